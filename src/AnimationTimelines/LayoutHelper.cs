@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+using System.Windows.Threading;
+using AiATbdWaoYbvagKhRN6;
+using AnimatedLayout;
+using aw;
+using Ellnl9pC8TrwFEC2mGo;
+using EvNwrSpmtiMte6SG7af;
+using FjtKB3prTFIk0D7mdWW;
+using k;
+using MediaViewer;
+using Oss0XHpkgAooblGnFAa;
+using PhotoSlideshow;
+using ra1i2MefdDapqKVYs1B;
+using s;
+using T0yFTJpygMwAdKlVK0i;
+using TaskScheduling;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
+
+namespace AnimationTimelines
+{
+    partial class LayoutHelper
+    {
+        /// <summary>
+        /// Rebuilds the visibility entries of one item and, for container types, of every
+        /// descendant. Types are matched exactly, so a subclass of a listed type is neither rebuilt
+        /// nor descended into.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static void RefreshTree(object item)
+        {
+            // A null item, or one for which jdp35VKLEC returns true, is left as it is along with
+            // its whole subtree.
+            if ( item == null || jdp35VKLEC ( item ) ) return;
+            if ( item.GetType () == typeof ( BitmapItem ) )       { BitmapItem bitmap = (BitmapItem) item;          bitmap.w72VrSQbl = BuildVisibilityEntries ( bitmap.Vepw2TtDS , bitmap ); }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )  { FifthGroupEntry fifth = (FifthGroupEntry) item;  fifth.ptPaaFauQ = BuildVisibilityEntries ( fifth.gYKfY0iL0 , fifth ); }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.i5ungnlP3 = BuildVisibilityEntries ( fourth.aHQDqPlZ0 , fourth ); }
+            // Each container rebuilds its own entries before recursing, so a parent is always
+            // refreshed ahead of its children.
+            if ( item.GetType () == typeof ( PhotoAlbum ) )       { PhotoAlbum album = (PhotoAlbum) item;          album.Ep9kY2HdK = BuildVisibilityEntries ( album.HgEVRsG27 , album ); foreach ( object child in album.Q7SDt5Uct ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( LayoutItem ) )       { LayoutItem layout = (LayoutItem) item;         layout.Bo8GFlubB = BuildVisibilityEntries ( layout.biy , layout ); }
+            if ( item.GetType () == typeof ( AudioItem ) )        { AudioItem audio = (AudioItem) item;            audio.biw = BuildVisibilityEntries ( audio.NZ1ccun2f , audio ); }
+            if ( item.GetType () == typeof ( PhotoSlide ) )       { PhotoSlide slide = (PhotoSlide) item;          slide.pageQueue = BuildVisibilityEntries ( slide.IntroStoryboard , slide ); foreach ( object child in slide.Animations ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( EffectHostBase ) )   { EffectHostBase host = (EffectHostBase) item;   host.mTB3nHkqKw = BuildVisibilityEntries ( host.MainStoryboard , host ); foreach ( object child in host.Animators ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( LabelItem ) )        { LabelItem label = (LabelItem) item;            label.USMS8FpDk = BuildVisibilityEntries ( label.MaPEjNva9 , label ); foreach ( object child in label.lV5pRW9rP ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( FrameItem ) )        { FrameItem frame = (FrameItem) item;            frame.USMS8FpDk = BuildVisibilityEntries ( frame.MaPEjNva9 , frame ); foreach ( object child in frame.lV5pRW9rP ) RefreshTree ( child ); }
+            // BoxItem passes null in place of a storyboard, and its children are still walked.
+            if ( item.GetType () == typeof ( BoxItem ) )          { BoxItem box = (BoxItem) item;                  box.L9A35r9WJZ = BuildVisibilityEntries ( null , box ); foreach ( object child in box.Items2 ) RefreshTree ( child ); }
+            // ImageItem keeps its own entries and only has its children refreshed.
+            if ( item.GetType () == typeof ( ImageItem ) )        { ImageItem image = (ImageItem) item;            foreach ( object child in image.Children ) RefreshTree ( child ); }
+        }
+
+        /// <summary>
+        /// Reads Tag from the listed WPF controls only. A null input, any other type, and
+        /// subclasses of these controls all give null.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static object GetTag(object item)
+        {
+            object tag = null;
+            if ( item == null ) return tag;
+            if ( item.GetType () == typeof ( Border ) )         tag = ( (Border) item ).Tag; 
+            if ( item.GetType () == typeof ( Image ) )          tag = ( (Image) item ).Tag;  
+            if ( item.GetType () == typeof ( Canvas ) )          tag = ( (Canvas) item ).Tag; 
+            if ( item.GetType () == typeof ( Path ) )           tag = ( (Path) item ).Tag;   
+            if ( item.GetType () == typeof ( TextBlock ) )      tag = ( (TextBlock) item ).Tag;
+            if ( item.GetType () == typeof ( MediaElement ) )   tag = ( (MediaElement) item ).Tag;
+            if ( item.GetType () == typeof ( WebBrowser ) )     tag = ( (WebBrowser) item ).Tag;
+            if ( item.GetType () == typeof ( Label ) )          tag = ( (Label) item ).Tag;
+            if ( item.GetType () == typeof ( Grid ) )           tag = ( (Grid) item ).Tag;
+            if ( item.GetType () == typeof ( TextBox ) )        tag = ( (TextBox) item ).Tag;   
+            return tag;
+        }
+
+        /// <summary>
+        /// Only these eight types yield an owner, and anything else, including ItemGroup, gives
+        /// null. Several types share a field name, such as bkb on PhotoItem and BitmapItem.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static ItemBase GetOwner ( object item )
+        {
+            if ( item == null ) return null;
+            if ( item.GetType () == typeof ( PhotoItem ) )          return ( (PhotoItem) item ).bkb;
+            if ( item.GetType () == typeof ( OverlayItem ) )        return ( (OverlayItem) item ).Zb5LWl4PG;
+            if ( item.GetType () == typeof ( ElementItem ) )        return ( (ElementItem) item ).MnmKm5DXy;
+            if ( item.GetType () == typeof ( BitmapItem ) )         return ( (BitmapItem) item ).bkb;
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   return ( (FourthGroupEntry) item ).Zb5LWl4PG;
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    return ( (FifthGroupEntry) item ).MnmKm5DXy;
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         return ( (PhotoAlbum) item ).hQqu6OU9t;
+            if ( item.GetType () == typeof ( LayoutItem ) )         return ( (LayoutItem) item ).BqqUuAPO8;
+            return null;
+        }
+
+        /// <summary>
+        /// Unlike GetOwner, this covers ItemGroup but not BitmapItem, FourthGroupEntry,
+        /// FifthGroupEntry, PhotoAlbum or LayoutItem. It has no null guard, so item must not be
+        /// null.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        private static ItemBase ResolveOwner ( object item )
+        {
+            ItemBase owner = null;
+            if ( item.GetType () == typeof ( PhotoItem ) )          { PhotoItem photo = (PhotoItem) item;          owner = photo.bkb; }
+            if ( item.GetType () == typeof ( OverlayItem ) )        { OverlayItem overlay = (OverlayItem) item;    owner = overlay.Zb5LWl4PG; }
+            if ( item.GetType () == typeof ( ElementItem ) )        { ElementItem element = (ElementItem) item;    owner = element.MnmKm5DXy; }
+            if ( item.GetType () == typeof ( ItemGroup ) )          { ItemGroup group = (ItemGroup) item;          owner = group.hQqu6OU9t; }
+            return owner;
+        }
+
+        /// <summary>
+        /// Writes the owner on five types only. PhotoItem, OverlayItem, ElementItem, ItemGroup and
+        /// every other type are ignored without error, so GetOwner can return an owner that
+        /// SetOwner does not change.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static void SetOwner ( object item , ItemBase owner )
+        {
+            if ( item == null ) return;
+            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.bkb = owner; }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Zb5LWl4PG = owner; }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.MnmKm5DXy = owner; }
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.hQqu6OU9t = owner; }
+            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.BqqUuAPO8 = owner; }
+        }
+
+        /// <summary>
+        /// Covers the same five types as SetOwner, setting each one's owner field to null.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static void ClearOwner ( object item )
+        {
+            if ( item == null ) return;
+            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.bkb = null; }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Zb5LWl4PG = null; }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.MnmKm5DXy = null; }
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.hQqu6OU9t = null; }
+            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.BqqUuAPO8 = null; }
+        }
+
+        /// <summary>
+        /// Counts the children whose skip flags are all false. A type with no branch is always
+        /// counted. For example, a list holding a BitmapItem with x3Jnsa2Sc set, an AudioItem with
+        /// lBaajdASY clear and a string gives 2.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+
+        public static int CountVisibleChildren ( List<object> children )
+        {
+            int count = 0;
+            // A null or empty list gives 0 without iterating.
+            if ( children == null || children.Count < 1 ) return count;
+            // child.GetType() throws on a null entry, so the list must not hold nulls.
+            foreach ( object child in children )
+            {
+                if ( child.GetType () == typeof ( BitmapItem ) ) { BitmapItem bitmap = (BitmapItem) child;
+                if ( bitmap.x3Jnsa2Sc || bitmap.okfovB56O ) continue; }
+                if ( child.GetType () == typeof ( PhotoItem ) ) { PhotoItem photo = (PhotoItem) child;
+                if ( photo.x3Jnsa2Sc || photo.okfovB56O ) continue; }
+                if ( child.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) child;
+                if ( fourth.OCeGu53uW || fourth.YMnO4YDxK ) continue; }
+                if ( child.GetType () == typeof ( OverlayItem ) ) { OverlayItem overlay = (OverlayItem) child;
+                if ( overlay.OCeGu53uW || overlay.YMnO4YDxK ) continue; }
+                if ( child.GetType () == typeof ( FifthGroupEntry ) ) { FifthGroupEntry fifth = (FifthGroupEntry) child;
+                if ( fifth.dkKj2iX6b || fifth.JvlywPcAP ) continue; }
+                if ( child.GetType () == typeof ( ElementItem ) ) { ElementItem element = (ElementItem) child;
+                if ( element.dkKj2iX6b || element.JvlywPcAP ) continue; }
+                if ( child.GetType () == typeof ( PhotoAlbum ) ) { PhotoAlbum album = (PhotoAlbum) child;
+                if ( album.QmqnnWEb7 || album.N0qRbw28t ) continue; }
+                if ( child.GetType () == typeof ( ItemGroup ) ) { ItemGroup group = (ItemGroup) child;
+                if ( group.QmqnnWEb7 || group.N0qRbw28t ) continue; }
+                // LayoutItem and AudioItem each test a single flag rather than a pair.
+                if ( child.GetType () == typeof ( LayoutItem ) ) { LayoutItem layout = (LayoutItem) child;
+                if ( layout.Q7SDt5Uct ) continue; }
+                if ( child.GetType () == typeof ( AudioItem ) ) { AudioItem audio = (AudioItem) child;
+                if ( audio.lBaajdASY ) continue; }
+                if ( child.GetType () == typeof ( BoxItem ) ) { BoxItem box = (BoxItem) child;
+                if ( box.Iso3Hd7s9Y || box.lHk3KIBubi ) continue; }
+                if ( child.GetType () == typeof ( PhotoSlide ) ) { PhotoSlide slide = (PhotoSlide) child;
+                // The non-short-circuit | reads both flags. With bools the result matches ||.
+                if ( slide.isLoaded | slide.isZoomed ) continue; }
+                if ( child.GetType () == typeof ( FrameItem ) ) { FrameItem frame = (FrameItem) child;
+                if ( frame.CmyTDvsnG || frame.oHnoAmwjp ) continue; }
+                if ( child.GetType () == typeof ( LabelItem ) ) { LabelItem label = (LabelItem) child;
+                if ( label.lBaajdASY || label.bit ) continue; }
+                // Besides an exact EffectHostBase, any child accepted by IsKnownType reaches this
+                // cast, even one an earlier branch matched without skipping.
+                if ( child.GetType () == typeof ( EffectHostBase ) || EffectHostBase.IsKnownType ( child ) ) { EffectHostBase host = (EffectHostBase) child;
+                if ( host.IsStopped || host.IsHidden ) continue; }
+                count ++;
+            }
+            return count;
+        }
+    }
+}

@@ -1,0 +1,243 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace App.Dashboard
+{
+    using OCsepMNKNX45yaeAxp;
+    using y;
+    using u2Ej0pBhoHuqW8QLuGl;
+    using x5Qs7KhaicTZNIlFRHW;
+    using ntViDMWXdQq6e56PQSe;
+    using l0EbJk1woemqS8cdPc;
+    using tJMCILB6fO28rExFroU;
+    using wQ0IBAhwxFhFkUcwXra;
+    using k;
+    using PhotoSlideshow;
+    using xuqyFkWcM15He0j1UR2;
+    using Oss0XHpkgAooblGnFAa;
+
+    internal partial class GaugePanel : EditorPageBase
+    {
+        public delegate void ItemSizeChangedHandler(object sender, ItemChangeArgs e);
+
+        /// <summary>
+        /// Passes value to every clip in FirstGroup whose bdf is this property. If nothing matches,
+        /// or the group is empty, nothing happens. The other five Apply methods follow the same
+        /// rule for their own group and value type.
+        /// </summary>
+        private void ApplyPropertyToFirstGroup(PhotoSlide value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in FirstGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        private void ApplyPropertyToSecondGroup(PhotoAlbum value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in SecondGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        private void ApplyPropertyToThirdGroup(BitmapItem value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in ThirdGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        private void ApplyPropertyToFourthGroup(FourthGroupEntry value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in FourthGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        private void ApplyPropertyToFifthGroup(FifthGroupEntry value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in FifthGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        private void ApplyPropertyToSixthGroup(LayoutItem value, System.Windows.DependencyProperty property)
+        {
+            foreach (Timeline2.ClipControl clip in SixthGroup)
+            {
+                if (clip.eJt3UIxuZE.bdf == property)
+                {
+                    clip.MSXzqsRIi(value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Does nothing if the clip or its eJt3UIxuZE is null. Otherwise each kind check runs on
+        /// its own, and the matching sub-control receives the width.
+        /// </summary>
+        private void ResizeItem(Timeline2.ClipControl clip, double width)
+        {
+            if (clip != null && clip.eJt3UIxuZE != null)
+            {
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
+                {
+                    clip.WAG3nUGwHy.X57mOJyXM(width);
+                }
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.nlu1CuyKylnoJXuNHkp)
+                {
+                    clip.saG3RasTyp.WlIIfVEBc(width);
+                }
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.saElQYCvdEFHkdLaZZx)
+                {
+                    clip.HLH3oNY0UQ.RopbmGVPf(width);
+                }
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.uLFm4yAGnDGCc9mQaUE)
+                {
+                    clip.iRL3bHaryL.hg(width);
+                }
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
+                {
+                    clip.WAG3nUGwHy.X57mOJyXM(width);
+                }
+                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.zA5MSSKvvb)
+                {
+                    clip.FFU3Ec0HaU.JbeNTyrTk(width);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Brings the host panel and the nested items to the given size and records it as LastSize.
+        /// Only ScalableItem children of a StackPanel content are visited; any other content just
+        /// resizes the host panel.
+        /// </summary>
+        public void ArrangeContent(Size size)
+        {
+            // Each dimension is compared before assigning, so a dimension that already matches is
+            // never written again.
+            if (hostPanel.Height != size.Height)
+            {
+                hostPanel.Height = size.Height;
+            }
+            if (hostPanel.Width != size.Width)
+            {
+                hostPanel.Width = size.Width;
+            }
+            // The exact-type checks here and below skip subclasses, which an "is" test would let
+            // through.
+            if (dEkcd4lat != null && dEkcd4lat.GetType() == typeof(StackPanel))
+            {
+                StackPanel stack = (StackPanel)dEkcd4lat;
+                foreach (UIElement child in stack.Children)
+                {
+                    if (child.GetType() == typeof(ScalableItem))
+                    {
+                        ScalableItem scalable = (ScalableItem)child;
+                        // A ScalableItem that already has the target width is skipped along with
+                        // everything nested inside it, so its children are only resized when their
+                        // parent's width changes.
+                        if (scalable.Width == size.Width)
+                        {
+                            continue;
+                        }
+                        // The children below are sized to gYKfY0iL0.Width, read after this call,
+                        // not to size.Width. That is the inner width as it stands once FPa8NIeP9
+                        // has run.
+                        scalable.FPa8NIeP9(size.Width);
+                        foreach (UIElement element in scalable.gYKfY0iL0.Children)
+                        {
+                            if (element.GetType() == typeof(GroupPanel))
+                            {
+                                GroupPanel groupPanel = (GroupPanel)element;
+                                groupPanel.gncZwb7Gs(scalable.gYKfY0iL0.Width);
+                                foreach (EditorPageBase page in groupPanel.jyI7H4Vcf)
+                                {
+                                    // Only pages whose content is exactly a Grid have their clips
+                                    // resized. Pages with any other layout are left as they are.
+                                    if (page.dEkcd4lat != null && page.dEkcd4lat.GetType() == typeof(Grid))
+                                    {
+                                        Grid grid = (Grid)page.dEkcd4lat;
+                                        foreach (UIElement gridChild in grid.Children)
+                                        {
+                                            if (gridChild.GetType() == typeof(Timeline2.ClipControl))
+                                            {
+                                                ResizeItem((Timeline2.ClipControl)gridChild, scalable.gYKfY0iL0.Width);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            if (element.GetType() == typeof(ValueItem))
+                            {
+                                ValueItem valueItem = (ValueItem)element;
+                                valueItem.XbuHHLI1P(scalable.gYKfY0iL0.Width);
+                            }
+                            if (element.GetType() == typeof(SliderItem))
+                            {
+                                SliderItem sliderItem = (SliderItem)element;
+                                sliderItem.WlIIfVEBc(scalable.gYKfY0iL0.Width);
+                            }
+                            if (element.GetType() == typeof(Timeline2.ClipControl))
+                            {
+                                ResizeItem((Timeline2.ClipControl)element, scalable.gYKfY0iL0.Width);
+                            }
+                        }
+                    }
+                }
+            }
+            // This is recorded on every call, including when nothing nested was visited.
+            LastSize = size;
+        }
+    }
+}
+namespace Events
+{
+    using System;
+    using System.Windows.Input;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Event data for a mouse button event on an item, holding the pointer source and the raw WPF
+    /// button arguments.
+    /// </summary>
+    internal class ItemMouseEventArgs : EventArgs
+    {
+        public LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource Source;
+
+        public int ItemIndex;
+
+        public MouseButtonEventArgs ButtonArgs;
+
+        /// <summary>
+        /// NoInlining keeps this constructor as a separate call rather than letting the JIT fold it
+        /// into callers.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ItemMouseEventArgs(LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource source, MouseButtonEventArgs buttonArgs)
+        {
+            // ItemIndex is not set here and keeps its default of 0 until a caller assigns it.
+            Source = source;
+            ButtonArgs = buttonArgs;
+        }
+    }
+}

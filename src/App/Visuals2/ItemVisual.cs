@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Security;
+
+namespace App.Visuals2
+{
+    class ItemVisual : Ellnl9pC8TrwFEC2mGo.ItemBase
+    {
+        public System.Windows.UIElement Visual;
+        public System.Windows.Controls.Grid RootGrid;
+        public Boolean IsRendered = false;
+        public ItemVisual(Ellnl9pC8TrwFEC2mGo.ItemBase source)
+        {
+            Bootstrap.AppBootstrapper.Initialize();
+            IsRendered = false;
+            tj9mUIJYC = source.tj9mUIJYC;
+            MmH0CebPN = source.MmH0CebPN;
+            // The item object is shared with the source, not copied.
+            SxDwVQEWP = source.SxDwVQEWP;
+        }
+        public void BuildVisual()
+        {
+            // With no item nothing is built and Visual stays as it was.
+            if (!(SxDwVQEWP == null))
+            {
+                // Exact type tests, so subclasses match no branch; at most one branch runs, and
+                // with no match Visual keeps its earlier value.
+                if (SxDwVQEWP.GetType() == typeof(k.BitmapItem))
+                {
+                    k.BitmapItem bitmapItem = (k.BitmapItem)SxDwVQEWP;
+                    System.Windows.Controls.Image image = new System.Windows.Controls.Image();
+                    // Throws InvalidCastException if the stored object is not an ImageSource.
+                    image.Source = (System.Windows.Media.ImageSource)bitmapItem.DPOr4IQ4U;
+                    // The tag lets code holding the element get back to its item.
+                    image.Tag = bitmapItem;
+                    Visual = image;
+                }
+                if (SxDwVQEWP.GetType() == typeof(y.PhotoAlbum))
+                {
+                    y.PhotoAlbum album = (y.PhotoAlbum)SxDwVQEWP;
+                    System.Windows.Controls.Image image = album.oHnoAmwjp();
+                    image.Tag = album;
+                    Visual = image;
+                }
+                if (SxDwVQEWP.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                {
+                    wQ0IBAhwxFhFkUcwXra.FourthGroupEntry shapeEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)SxDwVQEWP;
+                    // Without geometry no shape is built and Visual is left unchanged.
+                    if ((object)shapeEntry.aps != null)
+                    {
+                        System.Windows.Shapes.Path shapePath = new System.Windows.Shapes.Path();
+                        // Clones give the preview its own geometry and brushes, so changes made to
+                        // the preview do not reach the item's objects.
+                        shapePath.Data = (System.Windows.Media.Geometry)shapeEntry.aps.Clone();
+                        if ((object)shapeEntry.IwPjbofWU != null)
+                        {
+                            shapePath.Fill = shapeEntry.IwPjbofWU.Clone();
+                        }
+                        // This stroke wins; the other is used only when this one is null, and its
+                        // brush is assigned uncloned, so it stays shared with the item.
+                        if ((object)shapeEntry.aHQDqPlZ0 != null)
+                        {
+                            shapePath.Stroke = shapeEntry.aHQDqPlZ0.Brush.Clone();
+                            shapePath.StrokeThickness = shapeEntry.aHQDqPlZ0.Thickness;
+                        }
+                        else
+                        {
+                            if (shapeEntry.apu != null)
+                            {
+                                shapePath.Stroke = shapeEntry.apu.G4ntGUTS6;
+                                shapePath.StrokeThickness = shapeEntry.apu.bfv;
+                            }
+                        }
+                        // Scales the shape to fit its box while keeping its proportions.
+                        shapePath.Stretch = System.Windows.Media.Stretch.Uniform;
+                        shapePath.Tag = shapeEntry;
+                        Visual = shapePath;
+                    }
+                }
+                if (SxDwVQEWP.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                {
+                    xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)SxDwVQEWP;
+                    System.Windows.Controls.Image image = fifthEntry.wOZ5vobi8();
+                    image.Tag = fifthEntry;
+                    Visual = image;
+                }
+                if (SxDwVQEWP.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+                {
+                    Oss0XHpkgAooblGnFAa.LayoutItem layoutItem = (Oss0XHpkgAooblGnFAa.LayoutItem)SxDwVQEWP;
+                    System.Windows.Controls.Image image = App.Tree.ItemKind.XGI3eyJ69r(App.Strings.AttributeNames.jyf1ylR6Rn);
+                    image.Tag = layoutItem;
+                    Visual = image;
+                }
+                if (SxDwVQEWP.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+                {
+                    EvNwrSpmtiMte6SG7af.AudioItem audioItem = (EvNwrSpmtiMte6SG7af.AudioItem)SxDwVQEWP;
+                    System.Windows.Controls.Image image = App.Tree.ItemKind.XGI3eyJ69r(App.Strings.AttributeNames.gTwMn5I3WT);
+                    image.Tag = audioItem;
+                    Visual = image;
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,1409 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Xml;
+using System.IO;
+
+using MiscUtil.IO;
+using MiscUtil.Conversion;
+using PhotoSlideshow;
+
+
+namespace PackageReader
+{
+
+	/// <summary>
+	/// Loads a packed presentation in the constructor. Callers check IsLoaded before using Records,
+	/// Config or Metadata, because no load error is thrown to them.
+	/// </summary>
+	class PackageLoader
+	{
+		public bool IsLoaded = false;
+		public List<ImageItem> Records = null;
+		private string extractDirectory = null;
+		private string packagePath = null;
+		private bool loadTemplates = true;
+		public SvAqwnpby9BQ0N6AnbR.cx Metadata;
+		public ZBIkcbpB49VGQSixeZM.XstsmipW192LYfR84xJ Config;
+
+		
+
+		public PackageLoader(string path)
+		{
+			Load(path);
+		}
+
+		public PackageLoader(string path, bool includeTemplates)
+		{
+			loadTemplates = includeTemplates;
+			Load(path);
+		}
+
+		
+
+		/// <summary>
+		/// A missing file leaves IsLoaded false and Records null without any exception.
+		/// </summary>
+		private void Load(string path)
+		{
+			bool exists = File.Exists(path);
+			
+			if (!exists)
+			{
+				
+			}
+			else
+			{
+				
+				// The package's folder is stored before extraction so that later lookups can
+				// resolve files next to the package.
+				DrawingResources.ItemKind.Jdr3QSyD9M = Path.GetDirectoryName(path);
+				packagePath = path;
+				extractDirectory = LayoutHelper.DiL3X7BkV5();
+				ExtractPackage(path);
+				XmlDocument document = null;
+
+				try
+				{
+					document = new XmlDocument();
+					// With no resolver, external DTDs and entities named in the manifest are never
+					// fetched.
+					document.XmlResolver = null;
+					document.Load(extractDirectory + AttributeNames.iCVnBSVbkf);
+				}
+				catch
+				{
+					IsLoaded = false;
+					return;
+				}
+
+				Records = new List<ImageItem>();
+
+				// The manifest's first node is taken to be the XML declaration, so the element
+				// after it is treated as the root.
+				XmlNode root = document.FirstChild;
+				root = root.NextSibling;
+
+				try
+				{
+					foreach (XmlNode child in root.ChildNodes)
+					{
+						// Config and Metadata are read only when templates were requested.
+						// Otherwise they stay null.
+						if (loadTemplates)
+						{
+							if (child.Name == AttributeNames.ZtepZEFZrh)
+							{
+								Config = SlideLoader.EKU6wnQsj(child);
+							}
+
+							if (child.Name == AttributeNames.KmqpCh5M0j)
+							{
+								Metadata = SlideLoader.sGyqDL8fG(child, extractDirectory, packagePath);
+							}
+						}
+
+						if (child.Name == AttributeNames.elKU4XGAj)
+						{
+							ReadRecord(child);
+						}
+					}
+					IsLoaded = true;
+				}
+				catch (Exception)
+				{
+					IsLoaded = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Prints the name and size from the start of a package to the console. Nothing else uses
+		/// this, and it is separate from ExtractPackage's record layout.
+		/// </summary>
+		private void DumpPackageHeader(string path)
+		{
+			bool isPackage = path.EndsWith(AttributeNames.adx);
+			
+			if (!isPackage)
+			{
+				
+			}
+			else
+			{
+				FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
+				StreamReader reader = new StreamReader(stream);
+
+				int i = 0;
+				// Skips a fixed 14-byte prefix before the name.
+				while (i < 14)
+				{
+					stream.ReadByte();
+					i++;
+				}
+				string name = "";
+				// The name runs up to a zero byte or to the end of the stream, one byte per char,
+				// so only single-byte characters come through as written.
+				while (true)
+				{
+					int value = stream.ReadByte();
+					isPackage = (value == 0);
+					if (isPackage)
+					{
+						break;
+					}
+					isPackage = (stream.Position >= stream.Length);
+					if (isPackage)
+					{
+						break;
+					}
+					name += Convert.ToChar(value);
+				}
+
+				byte[] sizeBytes = new byte[8];
+				stream.Read(sizeBytes, 0, 8);
+				int size = 0;
+				int j = 0;
+				// Folds the 8 bytes big-endian into an int. For 00 00 00 00 00 00 01 00 this gives
+				// 256. Into a 32-bit int, only the low four bytes survive the shifts.
+				while (j < 8)
+				{
+					size = (size << 8) + (sizeBytes[j] & 0xFF);
+					j++;
+				}
+				Console.WriteLine(TextCatalog.b5Q3ja976(1002)+reader.CurrentEncoding.ToString()
+					+ TextCatalog.b5Q3ja976(1024) + name+ TextCatalog.b5Q3ja976(1030) + size);
+
+
+				stream.Close();
+				stream.Dispose();
+			}
+
+		}
+		/// <summary>
+		/// Unpacks each entry of the package into extractDirectory. The stream is big-endian: a
+		/// 12-byte header, then repeated records of Int16 kind, length-prefixed name, Int32 size
+		/// and the content bytes.
+		/// </summary>
+		private void ExtractPackage(string path)
+		{
+			bool isPackage = path.EndsWith(AttributeNames.adx);
+
+			if (!isPackage)
+			{
+
+			}
+			else
+			{
+				FileStream  realFileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
+				BigEndianBitConverter conv = new BigEndianBitConverter();
+				EndianBinaryReader filestreamReaderF = new EndianBinaryReader(conv, realFileStream);
+
+				// The header words and the eight bytes after them are read only to move past the
+				// 12-byte header; their values are not used.
+				Int16 headerWord1 = filestreamReaderF.ReadInt16();
+				Int16 headerWord2 = filestreamReaderF.ReadInt16();
+				byte[] data4 = filestreamReaderF.ReadBytes(8);
+				
+
+				// Each record is read inside its own try, so a record that fails to parse or write
+				// is skipped and the loop carries on until the stream position reaches its length.
+				while (realFileStream.Position < realFileStream.Length)
+				{
+					try
+					{
+						Int16 offset = filestreamReaderF.ReadInt16();
+						String entryName = filestreamReaderF.ReadString();
+						Int32 fileSize = filestreamReaderF.ReadInt32();
+						// Kinds 1 and 2 are written to disk the same way; File.Create overwrites a
+						// file of the same name, so a later duplicate entry wins.
+						if (offset == 1)
+						{
+							String targetPath = extractDirectory + entryName;
+							// The content is read before the path check, so a rejected entry's
+							// bytes are still consumed and the next record starts at the right
+							// offset.
+							byte[] content = filestreamReaderF.ReadBytes(fileSize);
+							if (IsWithinExtractDirectory(targetPath))
+							{
+								FileStream output = File.Create(targetPath);
+								output.Write(content, 0, fileSize);
+								output.Close();
+								output.Dispose();
+							}
+						}
+						if (offset == 2)
+						{
+							String targetPath = extractDirectory + entryName;
+							byte[] content = filestreamReaderF.ReadBytes(fileSize);
+							if (IsWithinExtractDirectory(targetPath))
+							{
+								FileStream output = File.Create(targetPath);
+								output.Write(content, 0, fileSize);
+								output.Close();
+								output.Dispose();
+							}
+						}
+					}
+					catch
+					{ }
+				}
+
+				filestreamReaderF.Close();
+				filestreamReaderF.Dispose();
+
+				realFileStream.Close();
+				realFileStream.Dispose();
+			}
+
+		}
+
+		/// <summary>
+		/// Returns true only when the fully resolved target lies strictly inside the working
+		/// folder. Entry names with ".." segments or rooted paths resolve outside it and are
+		/// rejected.
+		/// </summary>
+		private bool IsWithinExtractDirectory(string targetPath)
+		{
+			string basePath = string.IsNullOrEmpty(extractDirectory)
+				? Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar
+				: Path.GetFullPath(extractDirectory);
+			string fullTarget = Path.GetFullPath(targetPath);
+			// The length test rejects a target equal to the base folder itself. The
+			// case-insensitive prefix match follows Windows path rules, so "C:\Work\" accepts
+			// "c:\work\a.png".
+			return fullTarget.Length > basePath.Length
+				&& fullTarget.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// Builds one slide record. Items are added in document order, which is the order they are
+		/// stored in the slide's item list.
+		/// </summary>
+		private void ReadRecord(XmlNode node)
+		{
+			ImageItem record = new ImageItem();
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					record.sLl1s0cAE = attribute.Value;
+				}
+			}
+
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, record.lBaajdASY);
+				}
+
+				if (child.Name == AttributeNames.ys)
+				{
+					BoxItem item = ReadBox(child);
+					if (item != null)
+					{
+						record.Zhs7rZBvI.Add(item);
+					}
+				}
+
+				// Effect-host elements are matched by name suffix, so any prefix before it is
+				// accepted. The full name later picks the host kind.
+				if (child.Name.EndsWith(AttributeNames.ck0NNcAvp))
+				{
+					EffectHostBase effectHost = ReadEffectHost(child);
+					if (effectHost != null)
+					{
+						record.Zhs7rZBvI.Add(effectHost);
+
+					}
+				}
+				if (child.Name == AttributeNames.Onv9M3mCo)
+				{
+					PhotoSlide item = ReadPhotoSlide(child);
+					if (item != null)
+					{
+						record.Zhs7rZBvI.Add(item);
+
+					}
+
+				}
+
+
+				if (child.Name == AttributeNames.HZBDqX8Dc)
+				{
+					FrameItem item = ReadFrame(child);
+					if (item != null)
+					{
+						record.Zhs7rZBvI.Add(item);
+					}
+
+				}
+				if (child.Name == AttributeNames.JtGReepmo)
+				{
+					LabelItem item = ReadLabel(child);
+					if (item != null)
+					{
+						record.Zhs7rZBvI.Add(item);
+					}
+
+				}
+			}
+
+			Records.Add(record);
+		}
+		/// <summary>
+		/// Reads a box element. Its nested items go to the box's own list, not to the slide.
+		/// </summary>
+		private BoxItem ReadBox(XmlNode node)
+		{
+			BoxItem result = new BoxItem();
+			result.lXH3g6Dw5(node, packagePath);
+			result.MPCJuOZNVO = extractDirectory;
+
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.j8Wl23Ndrv)
+				{
+					result.U44J8u2FuY.Add(SlideLoader.NMaCrmvvW(child));
+				}
+
+				if (child.Name == AttributeNames.SkasnwxxV)
+				{
+					SlideLoader.ge(result, child);
+				}
+
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.Tc33pDo0lQ);
+				}
+
+				if (child.Name.EndsWith(AttributeNames.ck0NNcAvp))
+				{
+					EffectHostBase effectHost = ReadEffectHost(child);
+					if (effectHost != null)
+					{
+						result.alf.Add(effectHost);
+					}
+				}
+
+
+				if (child.Name == AttributeNames.Onv9M3mCo)
+				{
+					PhotoSlide item = ReadPhotoSlide(child);
+					if (item != null)
+					{
+						result.alf.Add(item);
+
+					}
+
+				}
+
+				if (child.Name == AttributeNames.HZBDqX8Dc)
+				{
+					FrameItem item = ReadFrame(child);
+					if (item != null)
+					{
+						result.alf.Add(item);
+
+					}
+
+				}
+				if (child.Name == AttributeNames.JtGReepmo)
+				{
+					LabelItem item = ReadLabel(child);
+					if (item != null)
+					{
+						result.alf.Add(item);
+
+					}
+
+				}
+			}
+			return result;
+		}
+		/// <summary>
+		/// Reads a photo slide. Child elements are read first; ReadAttributes runs after, so values
+		/// set from attributes replace any set from children.
+		/// </summary>
+		private PhotoSlide ReadPhotoSlide(XmlNode node)
+		{
+			PhotoSlide result = new PhotoSlide();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.h8OdSS4rRh)
+				{
+					result.FXB32pyAwf = SlideLoader.SGygLBgyA(child);
+				}
+				if (child.Name == AttributeNames.IPgdUckV3d)
+				{
+					result.ye13TOvmwv = SlideLoader.SGygLBgyA(child);
+				}
+				if (child.Name == AttributeNames.SkasnwxxV)
+				{
+					SlideLoader.ge(result, child);
+				}
+
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.ayb = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.DgN3rB1JdG);
+				}
+
+
+				if (child.Name == AttributeNames.oKN3VOcncJ)
+				{
+					PhotoAlbum item = ReadAlbum(child);
+					if (item != null)
+					{
+						result.iIvbYQRKp.Add(item);
+
+					}
+
+				}
+				if (child.Name == AttributeNames.gvSzRxQmU)
+				{
+					BitmapItem item = ReadBitmap(child);
+					if (item != null)
+					{
+						result.iIvbYQRKp.Add(item);
+
+					}
+
+				}
+				if (child.Name == AttributeNames.mB93YwYwq8)
+				{
+					FourthGroupEntry item = ReadFourthGroupEntry(child);
+					if (item != null)
+					{
+						result.iIvbYQRKp.Add(item);
+
+					}
+
+				}
+				if (child.Name == AttributeNames.EPg33y7OOh)
+				{
+					FifthGroupEntry item = ReadFifthGroupEntry(child);
+					if (item != null)
+					{
+						result.iIvbYQRKp.Add(item);
+
+					}
+				}
+
+				if (child.Name == AttributeNames.xUdMcePEMK)
+				{
+					result.iqcRmnaBj = SlideLoader.MIaikBmPl(child);
+				}
+				if (child.Name == AttributeNames.Cav3dfWPrs)
+				{
+					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					if (item != null)
+					{
+						result.iIvbYQRKp.Add(item);
+
+					}
+				}
+				if (child.Name == AttributeNames.sNC3WySmYA)
+				{
+					result.lgWJlg7cgY = SlideLoader.Pcjr8BndI(child, extractDirectory);
+				}
+				if (child.Name == AttributeNames.k3dlNpkh7v)
+				{
+					SlideLoader.kgcAks9Fx(child, result.KwNJA9EMAe);
+				}
+
+				if (child.Name == AttributeNames.abg + AttributeNames.Rakpio2Zyn)
+				{
+					result.ayg = SlideLoader.ZNZR7mn7M(child);
+				}
+				if (child.Name == AttributeNames.TeBbZRw6Ww + AttributeNames.Rakpio2Zyn)
+				{
+					result.xbdJkTynA2 = SlideLoader.hBKSn5792(child, extractDirectory);
+				}
+			}
+
+			result.ReadAttributes(node);
+			result.ZUnJue9uCk = extractDirectory;
+
+
+			
+			return result;
+		}
+		/// <summary>
+		/// Reads an effect host whose kind comes from the element name. If no kind is found, the
+		/// extra settings go on the host itself instead of the kind object.
+		/// </summary>
+		private EffectHostBase ReadEffectHost(XmlNode node)
+		{
+			EffectHostBase result = new EffectHostBase();
+			result.v5s3W7OPkt = EffectHostBase.qCsHucEX9(node.Name);
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.aej)
+				{
+					// Rect.Parse uses the invariant culture and expects "x,y,width,height", for
+					// example "10,20,300,200". Any other form throws and aborts the whole load.
+					result.ka = Rect.Parse(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					result.Y293oNr5ed = attribute.Value;
+				}
+
+				if (attribute.Name == AttributeNames.jAaMYvGdkk)
+				{
+					result.iVl32sNYRb = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.TJopbScdfT)
+				{
+					result.kg = extractDirectory;
+					result.aQf38J1Ppp = attribute.Value;
+	
+				}
+
+
+			}
+
+			result.jy = SlideLoader.anNwAcPbN(node);
+
+			if (result.v5s3W7OPkt != null)
+			{
+				SlideLoader.llMaLeRUl(node, result.v5s3W7OPkt.ZxtQE00Rs);
+			}
+			else
+			{
+				SlideLoader.llMaLeRUl(node, result.ZxtQE00Rs);
+			}
+
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.SkasnwxxV)
+				{
+					SlideLoader.ge(result, child);
+				}
+
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.mLA3fWnAbj = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.irK3iuAfkO);
+				}
+
+				if (child.Name == AttributeNames.sNC3WySmYA)
+				{
+					result.ZNW3AjD6xU = SlideLoader.Pcjr8BndI(child, extractDirectory);
+				}
+
+				if (child.Name == AttributeNames.oKN3VOcncJ)
+				{
+					PhotoAlbum item = ReadAlbum(child);
+					if (item != null)
+					{
+						result.GaDEgmVhD.Add(item);
+					}
+
+				}
+
+				if (child.Name == AttributeNames.Cav3dfWPrs)
+				{
+					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					if (item != null)
+					{
+						result.GaDEgmVhD.Add(item);
+					}
+
+				}
+				if (child.Name == AttributeNames.gvSzRxQmU)
+				{
+					BitmapItem item = ReadBitmap(child);
+					if (item != null)
+					{
+						result.GaDEgmVhD.Add(item);
+					}
+
+				}
+				if (child.Name == AttributeNames.mB93YwYwq8)
+				{
+					FourthGroupEntry item = ReadFourthGroupEntry(child);
+					if (item != null)
+					{
+						result.GaDEgmVhD.Add(item);
+					}
+
+				}
+				if (child.Name == AttributeNames.EPg33y7OOh)
+				{
+					FifthGroupEntry item = ReadFifthGroupEntry(child);
+					if (item != null)
+					{
+						result.GaDEgmVhD.Add(item);
+					}
+				}
+			}
+
+			return result;
+		}
+		/// <summary>
+		/// Frames and labels read their children first and their attributes second.
+		/// Convert.ToBoolean accepts only "True" or "False" in any case, and throws on anything
+		/// else.
+		/// </summary>
+		private FrameItem ReadFrame(XmlNode node)
+		{
+			FrameItem result = new FrameItem();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.SkasnwxxV)
+				{
+					SlideLoader.ge(result, child);
+				}
+
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					
+					result.N0qRbw28t = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
+				}
+				if (child.Name == AttributeNames.aei)
+				{
+					AudioItem item = SlideLoader.kAl4DEunq(child);
+					if (item != null)
+					{
+						result.lV5pRW9rP.Add(item);
+					}
+				}
+			}
+
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.UteeHe2QrD)
+				{
+					result.GiQK26DTN = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.aej)
+				{
+					result.drs5y3v0Z = Rect.Parse(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					result.BqqUuAPO8 = attribute.Value;
+				}
+
+
+				if (attribute.Name == AttributeNames.yOip15S0jW)
+				{
+					result.jMoX1YcTR = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.kXIpMOWWtR)
+				{
+					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
+				}
+
+
+				if (attribute.Name == AttributeNames.TJopbScdfT)
+				{
+					result.VHZt1XHjj = extractDirectory;
+					result.uJqs2BcjC = attribute.Value;
+				
+				}
+
+
+
+			}
+
+			return result;
+		}
+		private LabelItem ReadLabel(XmlNode node)
+		{
+			LabelItem result = new LabelItem();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.SkasnwxxV)
+				{
+					SlideLoader.ge(result, child);
+				}
+
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.N0qRbw28t = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
+				}
+				if (child.Name == AttributeNames.aei)
+				{
+					LayoutItem item = SlideLoader.td8PpMxQI(child, packagePath);
+					if (item != null)
+					{
+						result.lV5pRW9rP.Add(item);
+					}
+				}
+			}
+
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.aej)
+				{
+					result.drs5y3v0Z = Rect.Parse(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					result.BqqUuAPO8 = attribute.Value;
+				}
+
+
+				if (attribute.Name == AttributeNames.yOip15S0jW)
+				{
+					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.kXIpMOWWtR)
+				{
+					result.i0R8HtknT = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.TJopbScdfT)
+				{
+					result.VHZt1XHjj = extractDirectory;
+					result.jMoX1YcTR = attribute.Value;
+				
+				}
+
+
+
+			}
+
+			return result;
+		}
+		/// <summary>
+		/// Reads a picture. It returns null, and the item is dropped, when the attribute behind
+		/// oPp3dkNJcH is missing.
+		/// </summary>
+		private BitmapItem ReadBitmap(XmlNode node)
+		{
+			BitmapItem result = new BitmapItem();
+			result.uuZ3lWIqoQ = extractDirectory;
+			try
+			{
+				
+				foreach (XmlNode child in node.ChildNodes)
+				{
+
+					if (child.Name == AttributeNames.eOQ1XJA7n3)
+					{
+						result.yJQbXL2vP = child.OuterXml;
+					}
+
+					if (child.Name == AttributeNames.G8ieUUfURg)
+					{
+						result.a5XE2SgEU = child.OuterXml;
+					}
+
+
+					if (child.Name.EndsWith(AttributeNames.WsBhAFkH2))
+					{
+						MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK entry = CreateNodeEntry(child, result);
+						if (entry != null)
+						{
+							result.DbtD8bMSQ.Add(entry);
+						}
+					}
+
+
+					if (child.Name == AttributeNames.aau)
+					{
+						SlideLoader.CBp7BW81m(child, result.i7JzSwwJP);
+					}
+
+					if (child.Name == AttributeNames.i273BmppNb)
+					{
+						result.bkb = SlideLoader.j4Jydio9Y(child, packagePath);
+					}
+
+					if (child.Name == AttributeNames.sNC3WySmYA)
+					{
+						result.bke = SlideLoader.Pcjr8BndI(child, extractDirectory);
+					}
+				}
+
+				foreach (XmlAttribute attribute in node.Attributes)
+				{
+					if (attribute.Name == AttributeNames.NMD1H0ti6N)
+					{
+						result.bkc = attribute.Value;
+					}
+
+					if (attribute.Name == AttributeNames.aej)
+					{
+						result.dbCc7wM7q = Rect.Parse(attribute.Value);
+					}
+
+					if (attribute.Name == AttributeNames.aek)
+					{
+						// The same value is kept in two fields.
+						result.oPp3dkNJcH = attribute.Value;
+						result.bkd = attribute.Value;
+					}
+
+					if (attribute.Name == AttributeNames.sr9lA6ccZk)
+					{
+						result.Ae00q973H = LayoutHelper.jSH33NZFmU(attribute.Value);
+					}
+
+					if (attribute.Name == AttributeNames.YSb3ApehFP)
+					{
+						result.bjy = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					}
+
+					if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
+					{
+						result.RFG3W2v7aj = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					}
+
+					if (attribute.Name == AttributeNames.ib8py53Ksm)
+					{
+						result.Wdq34XeVso = Convert.ToBoolean(attribute.Value);
+					}
+					if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
+					{
+						result.wMZ3GlN0fO = Convert.ToBoolean(attribute.Value);
+					}
+				}
+
+				if (result.oPp3dkNJcH == null)
+				{
+					return null;
+				}
+
+			}
+			catch { }
+
+			return result;
+		}
+		/// <summary>
+		/// Raw XML of several child kinds is collected into one list in document order, for later
+		/// parsing.
+		/// </summary>
+		private FourthGroupEntry ReadFourthGroupEntry(XmlNode node)
+		{
+			FourthGroupEntry result = new FourthGroupEntry();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.C5GecEavVc)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+
+
+				if (child.Name == AttributeNames.bF9e4uBsl7)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.DpLeXCHvGV)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+
+
+				if (child.Name == AttributeNames.EWWeQwxuhC)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+
+
+				if (child.Name == AttributeNames.G8ieUUfURg)
+				{
+					result.apr.Add(child.OuterXml);
+				}
+
+				if (child.Name == AttributeNames.IOalT7B4cb)
+				{
+					result.Ehpr5cVK6 = SlideLoader.gg(child, result.uidh2x3Sf);
+				}
+
+				if (child.Name == AttributeNames.zx)
+				{
+					result.apu = SlideLoader.MLRfU7bQL(child, result.uidh2x3Sf);
+				}
+
+
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.apv);
+				}
+
+				if (child.Name == AttributeNames.i273BmppNb)
+				{
+					result.Zb5LWl4PG = SlideLoader.j4Jydio9Y(child, packagePath);
+				}
+
+				if (child.Name == AttributeNames.sNC3WySmYA)
+				{
+					result.EJD4nS67S = SlideLoader.Pcjr8BndI(child, extractDirectory);
+				}
+
+			}
+
+
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					result.dltwbflUP = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.aej)
+				{
+					((OverlayItem)result).cLtuJ1MMY = Rect.Parse(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.sr9lA6ccZk)
+				{
+					result.apo = LayoutHelper.jSH33NZFmU(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.YSb3ApehFP)
+				{
+					((OverlayItem)result).yOP7MoMDh = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+
+
+
+
+				if (attribute.Name == AttributeNames.s9X3JnWAur)
+				{
+					result.apt = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
+				{
+					result.vyiMi1Dxu = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.ib8py53Ksm)
+				{
+					result.xUI23P6B1 = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
+				{
+					result.DObtbwqXH = Convert.ToBoolean(attribute.Value);
+				}
+			}
+			return result;
+		}
+		/// <summary>
+		/// The casts to ElementItem reach base-class members that share a name with members of this
+		/// type.
+		/// </summary>
+		private FifthGroupEntry ReadFifthGroupEntry(XmlNode node)
+		{
+			FifthGroupEntry result = new FifthGroupEntry();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.bF9e4uBsl7)
+				{
+					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.DpLeXCHvGV)
+				{
+					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.EWWeQwxuhC)
+				{
+					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.IOalT7B4cb)
+				{
+					((ElementItem)result).BcJThHtcl = SlideLoader.gg(child, ((ElementItem)result).i0HbgI3J0);
+				}
+				if (child.Name == AttributeNames.Ps91v8rKO6)
+				{
+					result.azy.Add(SlideLoader.gf(child));
+				}
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.bab = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.G8ieUUfURg)
+				{
+					((ElementItem)result).ojJCxcUsn = child.OuterXml;
+				}
+
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, ((ElementItem)result).Bo2GswjBq);
+
+				}
+				if (child.Name == AttributeNames.i273BmppNb)
+				{
+					((ElementItem)result).MnmKm5DXy = SlideLoader.j4Jydio9Y(child, packagePath);
+				}
+
+				if (child.Name == AttributeNames.sNC3WySmYA)
+				{
+					result.IE0on2mTI = SlideLoader.Pcjr8BndI(child, extractDirectory);
+				}
+
+
+			}
+
+			
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					((ElementItem)result).hE1RF4PGs = attribute.Value;
+				}
+
+				if (attribute.Name == AttributeNames.EPg33y7OOh)
+				{
+					((ElementItem)result).tT3sDY6jO = attribute.Value;
+				}
+
+				if (attribute.Name == AttributeNames.XHNlWoR3e0)
+				{
+
+					result.azz = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.rkelB0gXw2)
+				{
+
+					((ElementItem)result).jweel02eI = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.ONWlmeyOOH)
+				{
+					((ElementItem)result).YEyuaYdqm = attribute.Value;
+				}
+
+				if (attribute.Name == AttributeNames.WFHlgy5YSc)
+				{
+					result.baa = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.aej)
+				{
+					((ElementItem)result).AZcNHCtkG = Rect.Parse(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.sr9lA6ccZk)
+				{
+					((ElementItem)result).vGDrYoc8S = LayoutHelper.jSH33NZFmU(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.YSb3ApehFP)
+				{
+					((ElementItem)result).G8KIcihOV = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
+				{
+					result.uV7nKDt1n = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.ib8py53Ksm)
+				{
+					result.bac = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
+				{
+					result.bad = Convert.ToBoolean(attribute.Value);
+				}
+			}
+			return result;
+		}
+		/// <summary>
+		/// Reads a shape: its geometry, one of four kinds, and an optional point list.
+		/// </summary>
+		private Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL ReadShape(XmlNode node)
+		{
+			Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL result = new Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL();
+			
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				
+				if (child.Name == AttributeNames.C5GecEavVc)
+				{
+					result.feyZwptUe = child.OuterXml;
+				}
+				if (child.Name == AttributeNames.G8ieUUfURg)
+				{
+					result.nfJMcXm9Q = child.OuterXml;
+				}
+			}
+
+
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.aej)
+				{
+					result.MK33YB52p0 = Rect.Parse(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.k3L391GBn3)
+				{
+					result.PF3N7Bn38 = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.s9X3JnWAur)
+				{
+					result.WXR3Jgakqw = Convert.ToBoolean(attribute.Value);
+				}
+				// A kind value matching none of the four names leaves the kind at its default.
+				if (attribute.Name == AttributeNames.A3DI26u39)
+				{
+					if (attribute.Value == AttributeNames.zp)
+					{
+						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.scLMFdpZ0AVgxlBWCdq;
+					}
+					if (attribute.Value == AttributeNames.n9slVbfpo2)
+					{
+						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.prdhKQFe9MnOON9YzHN;
+					}
+					if (attribute.Value == AttributeNames.aaq)
+					{
+						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.mRu5Nu2BS7NNNBjYdSZ;
+					}
+					if (attribute.Value == AttributeNames.ZaalpQNqZP)
+					{
+						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.hBXLtSb3vfJ40qkzfeN;
+					}
+				}
+
+				if (attribute.Name == AttributeNames.FfZJCP1leo)
+				{
+					result.Dy53XwHFIx = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.aei)
+				{
+					// Points are written as "x,y" pairs separated by single spaces, for example
+					// "0,0 100,50". A pair without exactly one comma, or with a number that does
+					// not parse, is skipped.
+					string[] pairs = attribute.Value.Split(' ');
+					foreach (string pair in pairs)
+					{
+						string[] coordinates = pair.Split(',');
+						if (coordinates.Length == 2)
+						{
+							try
+							{
+								Point point = new Point(Convert.ToDouble(coordinates[0]), Convert.ToDouble(coordinates[1]));
+								result.ajy.Add(point);
+							}
+							catch { }
+						}
+
+					}
+
+				}
+			}
+
+
+			return result;
+		}
+		/// <summary>
+		/// Reads an album. Albums can nest, so this recurses for every inner album element.
+		/// </summary>
+		private PhotoAlbum ReadAlbum(XmlNode node)
+		{
+			PhotoAlbum result = new PhotoAlbum();
+			
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				if (attribute.Name == AttributeNames.Ellipsis)
+				{
+					result.Bo8GFlubB = attribute.Value;
+				}
+
+				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				{
+					result.CJ3O5ZIZ9 = attribute.Value;
+				}
+				if (attribute.Name == AttributeNames.aej)
+				{
+					result.bjf = Rect.Parse(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.sr9lA6ccZk)
+				{
+					result.tbdFiqJgj = LayoutHelper.jSH33NZFmU(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.Bi9MVP5ZRd)
+				{
+					result.thw9ZhYP2 = LayoutHelper.vGk3dJ31pS(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.YSb3ApehFP)
+				{
+					result.ADX3kS2EiE = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
+				{
+					result.bjg = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.ib8py53Ksm)
+				{
+					result.LI73A0XmTV = Convert.ToBoolean(attribute.Value);
+				}
+
+				if (attribute.Name == AttributeNames.L2SVdcvSHe + AttributeNames.PfgV3QX4vt)
+				{
+					result.pyk3dpyOXA = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+				if (attribute.Name == AttributeNames.KnhdLfhPkW)
+				{
+					result.QON36cPBap = LayoutHelper.K7R3n1kPOL(attribute.Value);
+				}
+
+				// A layout-mode value matching none of the three names leaves bji unchanged.
+				if (attribute.Name == AttributeNames.y7OphCnFKR)
+				{
+					if (attribute.Value == AttributeNames.DGJdOIlBvE)
+					{
+						result.bji = ItemGroup.LayoutMode.NextExecuted;
+					}
+					if (attribute.Value == AttributeNames.sbVdouqiFG)
+					{
+						result.bji = ItemGroup.LayoutMode.Slideshow;
+					}
+					if (attribute.Value == AttributeNames.qZpb6KqIDb)
+					{
+						result.bji = ItemGroup.LayoutMode.Publish;
+					}
+
+
+				}
+
+
+				if (attribute.Name == AttributeNames.TJopbScdfT)
+				{
+					result.IY63IDH0Vd = extractDirectory;
+					result.bjj = attribute.Value;
+				}
+
+
+
+			}
+
+
+
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.G8ieUUfURg)
+				{
+					result.upLyWcmBL.Add(child.OuterXml);
+				}
+
+				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				{
+					result.upLyWcmBL.Add(child.OuterXml);
+				}
+				if (child.Name == AttributeNames.gvSzRxQmU)
+				{
+					BitmapItem item = ReadBitmap(child);
+					if (item != null)
+					{
+						result.Q7SDt5Uct.Add(item);
+					}
+
+				}
+				if (child.Name == AttributeNames.mB93YwYwq8)
+				{
+					FourthGroupEntry item = ReadFourthGroupEntry(child);
+					if (item != null)
+					{
+						result.Q7SDt5Uct.Add(item);
+					}
+				}
+				if (child.Name == AttributeNames.EPg33y7OOh)
+				{
+					FifthGroupEntry item = ReadFifthGroupEntry(child);
+					if (item != null)
+					{
+						result.Q7SDt5Uct.Add(item);
+
+					}
+				}
+				if (child.Name == AttributeNames.Cav3dfWPrs)
+				{
+					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					if (item != null)
+					{
+						result.Q7SDt5Uct.Add(item);
+
+					}
+				}
+				if (child.Name == AttributeNames.oKN3VOcncJ)
+				{
+					PhotoAlbum item = ReadAlbum(child);
+					if (item != null)
+					{
+						result.Q7SDt5Uct.Add(item);
+
+					}
+
+				}
+				if (child.Name.EndsWith(AttributeNames.WsBhAFkH2))
+				{
+					MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK entry = CreateNodeEntry(child, result);
+					if (entry != null)
+					{
+						result.DeTeY3P9u.Add(entry);
+					}
+				}
+
+				if (child.Name == AttributeNames.aau)
+				{
+					SlideLoader.CBp7BW81m(child, result.VFDQs8diG);
+				}
+
+				if (child.Name == AttributeNames.i273BmppNb)
+				{
+					result.hQqu6OU9t = SlideLoader.j4Jydio9Y(child, packagePath);
+				}
+
+				if (child.Name == AttributeNames.sNC3WySmYA)
+				{
+					result.BVWzhiuss = SlideLoader.Pcjr8BndI(child, extractDirectory);
+				}
+
+
+
+			}
+
+			return result;
+		}
+		/// <summary>
+		/// Picks the entry type from the part of the element name before the suffix. For "Fade"
+		/// plus the suffix, "Fade" is passed to the factory along with the owning item.
+		/// </summary>
+		private MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK CreateNodeEntry(XmlNode node, object owner)
+		{
+			// IndexOf finds the first occurrence of the suffix. Callers match only names ending in
+			// it, so the index is never -1 here.
+			int suffixIndex = node.Name.IndexOf(AttributeNames.WsBhAFkH2);
+			MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK result = MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK.G68AfIq6O(node.Name.Substring(0, suffixIndex), owner);
+			SlideLoader.llMaLeRUl(node, result.jjvDdRZjS);
+			result.xbHdkRuys(node);
+			return result;
+		}
+
+	}
+
+}

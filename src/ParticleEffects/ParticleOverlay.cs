@@ -1,0 +1,540 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace ParticleEffects
+{
+    /// <summary>
+    /// Drives a sparkle effect on a borderless, transparent, topmost window placed over
+    /// jy.tj9mUIJYC. One update tick moves, fades and shrinks the particles and adds at most one
+    /// new particle, until the run time ends.
+    /// </summary>
+    class ParticleOverlay : EffectHostBase
+    {
+        int spawnCount;
+        int frameCount;
+        Rect region;
+        Canvas canvas;
+        List<Particle> particles;
+        Point[] spawnPoints;
+        int spawnPointIndex = 0;
+        DateTime startTime;
+        bool fadingOut;
+        double fadeStep;
+        System.Windows.Threading.DispatcherTimer updateTimer = null;
+        System.Windows.Threading.DispatcherTimer spawnTimer = null;
+        public ParticleOverlay()
+        {
+            particles = new List<Particle>();
+            RegisterSupportedKinds();
+        }
+        public void Start()
+        {
+            // No effect runs while either list is empty.
+            if (jy.ADX3kS2EiE.Count < 1 || jy.ADX3kS2EiE[0].Q7SDt5Uct.Count < 1)
+                return;
+            // Clears timers and particles from any earlier run before the counters are reset.
+            StopEffect();
+            PrepareOverlay();
+            startTime = DateTime.Now;
+
+            // Both timers share one interval, so spawning and moving keep the same tick.
+            System.Windows.Threading.DispatcherTimer updateTick = new System.Windows.Threading.DispatcherTimer();
+            updateTick.Interval = TimingConstants.k97uAGXdo;
+            updateTick.Tick += OnUpdateTick;
+            updateTimer = updateTick;
+            System.Windows.Threading.DispatcherTimer spawnTick = new System.Windows.Threading.DispatcherTimer();
+            spawnTick.Interval = TimingConstants.k97uAGXdo;
+            spawnTick.Tick += base.YQgWWS2OS;
+            spawnTimer = spawnTick;
+            updateTick.Start();
+            spawnTick.Start();
+            spawnPointIndex++;
+        }
+        private void PrepareOverlay()
+        {
+            spawnCount = 0;
+            frameCount = 0;
+            fadingOut = false;
+            // Opacity taken off per tick during the fade-out, sized so a fully opaque particle
+            // reaches zero when the fade period ends. With the defaults (1 s fade, 100 ms tick)
+            // this is 1 / (1000 / 100) = 0.1 per tick, so 10 ticks.
+            fadeStep = 1.0 / (TimingConstants.GbOTqiWaP.TotalMilliseconds / TimingConstants.k97uAGXdo.TotalMilliseconds);
+            // Defaults for out-of-range settings: a direction-change interval below 1 becomes 20,
+            // and jy.HgEVRsG27 outside 0 to 1 becomes 0.
+            if (jy.k9wWNIC0n < 1)
+            {
+                jy.k9wWNIC0n = 20;
+            }
+            if (jy.HgEVRsG27 < 0 || jy.HgEVRsG27 > 1)
+            {
+                jy.HgEVRsG27 = 0;
+            }
+            // When jz is empty, one point at the centre of the region is used instead. It is in
+            // canvas coordinates, so it is measured from the window's own corner.
+            spawnPoints = ogxoWQNKk();
+            if (jz == null || jz.Count < 1)
+            {
+                spawnPoints = new Point[] { new Point(jy.tj9mUIJYC.Width / 2, jy.tj9mUIJYC.Height / 2) };
+            }
+            // The window and canvas are made only once and reused on later starts. Topmost is set
+            // again on every start.
+            if (mMu3JKjrqg == null)
+            {
+                mMu3JKjrqg = new Window();
+                mMu3JKjrqg.Left = jy.tj9mUIJYC.X;
+                mMu3JKjrqg.Top = jy.tj9mUIJYC.Y;
+                mMu3JKjrqg.Width = jy.tj9mUIJYC.Width;
+                mMu3JKjrqg.Height = jy.tj9mUIJYC.Height;
+                mMu3JKjrqg.WindowStyle = WindowStyle.None;
+                mMu3JKjrqg.ResizeMode = ResizeMode.NoResize;
+                mMu3JKjrqg.AllowsTransparency = true;
+                mMu3JKjrqg.Background = Brushes.Transparent;
+                mMu3JKjrqg.ShowInTaskbar = false;
+                canvas = new Canvas();
+                mMu3JKjrqg.Content = canvas;
+                g7w3dtixu9 = canvas;
+                if (jy.BUD3pqM0Rq || jy.tH03LhYm4p)
+                {
+                    base.aTkSITps4();
+                }
+                mMu3JKjrqg.Show();
+            }
+            mMu3JKjrqg.Topmost = true;
+        }
+        private void SpawnParticle()
+        {
+            // Wraps around so the spawn points are used in turn and the index never runs past the
+            // array.
+            if (spawnPointIndex >= spawnPoints.Length)
+            {
+                spawnPointIndex = 0;
+            }
+            Particle particle = ParticleFactory.NbcdZLhhr(jy);
+            if (particle == null)
+                return;
+            Point point = spawnPoints[spawnPointIndex];
+            particle.BDQkapENb = point.X;
+            particle.tj9mUIJYC = point.Y;
+            particle.BqqUuAPO8 = 0;
+            // Start heading in the range 0 to 7. It is kept in CmyTDvsnG as the base for later
+            // heading changes.
+            particle.CmyTDvsnG = DrawingResources.ItemKind.eI53sgJoGF.Next(0, 8);
+            particle.N0qRbw28t = particle.CmyTDvsnG;
+
+            // Scale first, then rotation, both about the particle's centre, so it spins and
+            // shrinks in place. ApplyTransforms depends on RenderTransform being exactly this
+            // TransformGroup.
+            TransformGroup transformGroup = new TransformGroup();
+            transformGroup.Children
+                        .Add(new ScaleTransform(particle.lV5pRW9rP,
+                                                particle.wcoLYZJR5,
+                                                particle.o2A2PSwAW.Width / 2.0,
+                                                particle.o2A2PSwAW.Height / 2.0));
+            transformGroup.Children
+                        .Add(new RotateTransform(particle.drs5y3v0Z,
+                                                particle.o2A2PSwAW.Width / 2.0,
+                                                particle.o2A2PSwAW.Height / 2.0));
+            particle.P7Hfljb5i.RenderTransform = transformGroup;
+            particles.Add(particle);
+            Canvas.SetLeft(particle.P7Hfljb5i, particle.BDQkapENb);
+            Canvas.SetTop(particle.P7Hfljb5i, particle.tj9mUIJYC);
+            canvas.Children.Add(particle.P7Hfljb5i);
+        }
+        private void UpdateParticles()
+        {
+            if (particles.Count < 1)
+                return;
+            // Finished particles are only flagged here, never taken out of the list, because the
+            // list is being enumerated. The list is emptied only in StopEffect.
+            foreach (Particle a in particles)
+            {
+                if (a.hQqu6OU9t)
+                    continue;
+                if (fadingOut)
+                {
+                    a.Zhs7rZBvI -= fadeStep;
+                    // Once flagged, the particle leaves the canvas at once and is skipped on every
+                    // later tick.
+                    if (a.Zhs7rZBvI <= 0)
+                    {
+                        a.hQqu6OU9t = true;
+                        canvas.Children.Remove(a.P7Hfljb5i);
+                        continue;
+                    }
+                }
+                Double size = (a.o2A2PSwAW.Width + a.o2A2PSwAW.Height) / 2.0;
+                // Step length per tick, drawn uniformly between jy.UcWqAii7q and jy.bhf times the
+                // particle's mean size. With the defaults 0.1 and 0.2, a 20 px particle moves 2 to
+                // 4 px.
+                Double distance = jy.UcWqAii7q * size
+                    + DrawingResources.ItemKind.eI53sgJoGF.NextDouble()
+                    * (jy.bhf - jy.UcWqAii7q) * size;
+                Point point = VectorMath.gvs3QHcTy(a.N0qRbw28t, distance, 45);
+                a.BDQkapENb += point.X;
+                a.tj9mUIJYC += point.Y;
+                a.Zhs7rZBvI -= jy.bhe;
+                // Both scale axes shrink by the same jy.wcoLYZJR5 step (0.02 by default). A
+                // full-size particle goes negative after about 50 ticks and is then removed in
+                // RemoveFinishedParticles.
+                a.lV5pRW9rP -= jy.wcoLYZJR5;
+                a.wcoLYZJR5 -= jy.wcoLYZJR5;
+                a.drs5y3v0Z += jy.lBaajdASY;
+                // The post-increment means the heading changes once the counter was already past
+                // jy.k9wWNIC0n. With 20, that is every 22 ticks.
+                if (a.BqqUuAPO8++ > jy.k9wWNIC0n)
+                {
+                    // A new heading is always the start heading plus 0 to jy.bhh - 1, so a
+                    // particle stays close to its first direction. With bhh = 2 it is the start
+                    // value or one above it.
+                    a.N0qRbw28t = a.CmyTDvsnG + DrawingResources.ItemKind.eI53sgJoGF.Next(0, jy.bhh);
+                    a.BqqUuAPO8 = 0;
+                }
+                ApplyTransforms(a);
+            }
+        }
+        private void ApplyTransforms(Particle a)
+        {
+            // The cast holds only for particles set up by SpawnParticle.
+            TransformGroup transformGroup = ((TransformGroup)a.P7Hfljb5i.RenderTransform);
+            foreach (Transform t in transformGroup.Children)
+            {
+                if (t.GetType() == typeof(ScaleTransform))
+                {
+                    ScaleTransform s = (ScaleTransform)t;
+                    s.ScaleX = a.lV5pRW9rP;
+                    s.ScaleY = a.wcoLYZJR5;
+                }
+                if (t.GetType() == typeof(RotateTransform))
+                {
+                    RotateTransform r = (RotateTransform)t;
+                    r.Angle = a.drs5y3v0Z;
+                }
+            }
+            a.P7Hfljb5i.Opacity = a.Zhs7rZBvI;
+            Canvas.SetLeft(a.P7Hfljb5i, a.BDQkapENb);
+            Canvas.SetTop(a.P7Hfljb5i, a.tj9mUIJYC);
+        }
+        private void RemoveFinishedParticles()
+        {
+            foreach (Particle a in particles)
+            {
+                if (a.hQqu6OU9t)
+                {
+                    continue;
+                }
+                if (a.P7Hfljb5i == null)
+                {
+                    continue;
+                }
+                // Opacity here is the value ApplyTransforms copied from Zhs7rZBvI on the last
+                // update.
+                if (a.P7Hfljb5i.Opacity <= 0)
+                {
+                    if (canvas.Children.Contains(a.P7Hfljb5i))
+                    {
+                        canvas.Children.Remove(a.P7Hfljb5i);
+                        a.hQqu6OU9t = true;
+                    }
+                }
+                // A negative scale would mirror the image, so the particle is removed as soon as
+                // either axis drops below zero.
+                if (a.lV5pRW9rP < 0 || a.wcoLYZJR5 < 0)
+                {
+                    if (canvas.Children.Contains(a.P7Hfljb5i))
+                    {
+                        canvas.Children.Remove(a.P7Hfljb5i);
+                        a.hQqu6OU9t = true;
+                    }
+                }
+            }
+        }
+        private void OnUpdateTick(object sender, EventArgs e)
+        {
+            // The fade-out starts one fade period before the end. With the defaults (10 s run, 1 s
+            // fade) that is 9 s after start.
+            if (DateTime.Now > startTime + TimingConstants.ii - TimingConstants.GbOTqiWaP)
+            {
+                fadingOut = true;
+            }
+            // This check runs before any update, so no particle moves after the end time. Hiding
+            // the overlay window also ends the run.
+            if (DateTime.Now > startTime + TimingConstants.ii || mMu3JKjrqg.Visibility == Visibility.Hidden)
+            {
+                StopEffect();
+                return;
+            }
+            UpdateParticles();
+            RemoveFinishedParticles();
+            // The post-increment lets exactly jy.BDQkapENb particles spawn, one per tick. With the
+            // default of 25 and 100 ms ticks, spawning ends after about 2.5 s.
+            if (spawnCount++ >= jy.BDQkapENb)
+                return;
+            SpawnParticle();
+        }
+        /// <summary>
+        /// Can be called more than once and before Start. The overlay window stays open.
+        /// </summary>
+        public void StopEffect()
+        {
+            if (updateTimer != null && updateTimer.IsEnabled)
+            {
+                updateTimer.Stop();
+            }
+            if (spawnTimer != null && spawnTimer.IsEnabled)
+            {
+                spawnTimer.Stop();
+            }
+            if (particles.Count > 0)
+            {
+                foreach (Particle a in particles)
+                {
+                    if (a.P7Hfljb5i == null)
+                        continue;
+                    if (canvas.Children.Contains(a.P7Hfljb5i))
+                    {
+                        canvas.Children.Remove(a.P7Hfljb5i);
+                    }
+                }
+                particles.Clear();
+            }
+        }
+        /// <summary>
+        /// When useDefaults is false, the constructor returns before the bounds, timings and
+        /// supported kinds are set.
+        /// </summary>
+        public ParticleOverlay(bool useDefaults, Rect bounds)
+        {
+            spawnPointIndex = 0;
+            updateTimer = null;
+            spawnTimer = null;
+            particles = new List<Particle>();
+            jy = new VCo8fjp0O5bFmD2iomx.ckIUobpIfxiAMmpo24D();
+            if (!useDefaults)
+            {
+                return;
+            }
+            jy.tj9mUIJYC = bounds;
+            // TimingConstants is set through its type name, so these timings are shared by every
+            // instance, not just this one.
+            TimingConstants.ii = TimeSpan.FromSeconds(10);
+            TimingConstants.k97uAGXdo = TimeSpan.FromMilliseconds(100);
+            TimingConstants.GbOTqiWaP = TimeSpan.FromSeconds(1);
+            jy.rHh3wfxHJp = AttributeNames.snIdeaktNv;
+            jy.BDQkapENb = 25;
+            jy.k9wWNIC0n = 20;
+            jy.UcWqAii7q = 0.1;
+            jy.bhf = 0.2;
+            jy.bhh = 2;
+            jy.lBaajdASY = 2;
+            jy.bhe = 0.02;
+            jy.wcoLYZJR5 = 0.02;
+            jy.P7Hfljb5i = true;
+            RegisterSupportedKinds();
+        }
+        /// <summary>
+        /// Returns, in input order, the clips whose direction belongs to the given strip kind. Each
+        /// clip is added at most once, because every branch tests a different direction. Any kind
+        /// not listed here gives an empty list.
+        /// </summary>
+        public List<Timeline2.ClipControl>
+            FilterStrips(DrawingResources.ItemKind.StripKind kind,
+                    List<Timeline2.ClipControl> strips)
+        {
+            List<Timeline2.ClipControl> result = new
+                                    List<Timeline2.ClipControl>();
+            foreach (Timeline2.ClipControl a in strips)
+            {
+                if (kind == DrawingResources.ItemKind.StripKind.Kind2)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction43)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction56)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction50)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction51)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind5)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                         DrawingResources.ItemKind.ClipDirection.Direction41)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction35)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction59)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction34)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind9)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction12)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind10)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction25)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind11)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction19)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind17)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction198)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction202)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction151)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction152)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction153)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction154)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction200)
+                    {
+                        result.Add(a);
+                    }
+                }
+                if (kind ==
+                    DrawingResources.ItemKind.StripKind.Kind18)
+                {
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction199)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction203)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction155)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction156)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction157)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction158)
+                    {
+                        result.Add(a);
+                    }
+                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
+                        DrawingResources.ItemKind.ClipDirection.Direction201)
+                    {
+                        result.Add(a);
+                    }
+                }
+            }
+            return result;
+        }
+        /// <summary>
+        /// This list is exactly the union of the directions accepted in FilterStrips, so the two
+        /// must change together.
+        /// </summary>
+        private void RegisterSupportedKinds()
+        {
+            dHq3hUpMCk = new List<DrawingResources.ItemKind.ClipDirection>();
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction41);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction35);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction59);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction34);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction43);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction56);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction50);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction51);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction12);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction25);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction19);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction198);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction200);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction199);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction201);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction151);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction152);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction153);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction154);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction155);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction156);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction157);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction158);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction202);
+            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction203);
+        }
+    }
+}
