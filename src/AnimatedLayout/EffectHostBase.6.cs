@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 
 namespace AnimatedLayout
 {
-  class EffectHostBase
+  partial class EffectHostBase
   {
 
             /// <summary>

@@ -16,7 +16,7 @@ namespace AnimationTimelines
     /// Every type check compares GetType() for equality. Only the exact WPF key-frame animation
     /// types are handled, and derived types fall through to the default result.
     /// </summary>
-    internal class LayoutHelper
+    internal partial class LayoutHelper
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Timeline CloneWithResolvedTarget(Timeline source, object sourceElement, object targetElement)

@@ -12,7 +12,7 @@ namespace ParameterCatalog {
     /// Produces the fixed, ordered set of clip settings. Every entry shares ClipKind 3 and the same
     /// display size and differs only in its direction value, name and bounds.
     /// </summary>
-    internal class ParameterFactory {
+    internal partial class ParameterFactory {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ClipBinding> CreateParameters(System.Windows.Size size) {
