@@ -8,7 +8,7 @@ using System.Windows.Media;
 using PhotoSlideshow;
 using App.Dashboard;
 using Exporting;
-using DataSources;
+using A1SXlgBnUHqbPSna9KP;
 using MediaViewer;
 using Pickers;
 using Charts;
@@ -24,9 +24,9 @@ using AnimationTimelines;
 using ThemeModels;
 using App.Strings;
 using Inserters;
-using Errors;
+using UdWWXLOgObLt9bkXGTX;
 using TaskScheduling;
-using EditorPages;
+using OCsepMNKNX45yaeAxp;
 
 namespace App.Tree
 {

@@ -1,0 +1,6 @@
+namespace A1SXlgBnUHqbPSna9KP
+{
+    internal class DataSourceInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace App.Dashboard
+{
+    internal partial class GaugePanel
+    {
+    }
+}

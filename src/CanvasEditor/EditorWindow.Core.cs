@@ -1,0 +1,6 @@
+namespace CanvasEditor
+{
+    internal partial class EditorWindow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Charts
+{
+    internal class ChartControl
+    {
+    }
+}

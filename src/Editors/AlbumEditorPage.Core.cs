@@ -1,0 +1,6 @@
+namespace Editors
+{
+    internal partial class AlbumEditorPage
+    {
+    }
+}

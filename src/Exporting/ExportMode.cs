@@ -1,0 +1,6 @@
+namespace Exporting
+{
+    internal class ExportMode
+    {
+    }
+}

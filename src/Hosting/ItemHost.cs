@@ -1,0 +1,6 @@
+namespace Hosting
+{
+    internal class ItemHost
+    {
+    }
+}

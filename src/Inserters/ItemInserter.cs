@@ -1,0 +1,6 @@
+namespace Inserters
+{
+    internal class ItemInserter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MediaViewer
+{
+    internal partial class BoxItem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Packaging
+{
+    internal class PackageManifest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Playlists
+{
+    internal class PlaylistItem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TaskScheduling
+{
+    internal class ImageItem
+    {
+    }
+}

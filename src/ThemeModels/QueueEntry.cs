@@ -1,0 +1,6 @@
+namespace ThemeModels
+{
+    internal class QueueEntry
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace UdWWXLOgObLt9bkXGTX
+{
+    internal class ErrorCatalog
+    {
+    }
+}

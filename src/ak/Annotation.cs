@@ -1,0 +1,6 @@
+namespace ak
+{
+    internal class Annotation
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace u2Ej0pBhoHuqW8QLuGl
+{
+    internal class ScalableItem
+    {
+    }
+}
