@@ -1,6 +1,46 @@
+using System.Windows;
+using System.Windows.Controls;
+
 namespace A1SXlgBnUHqbPSna9KP
 {
+    /// <summary>
+    /// The scene a board view shows: its canvas, with overlays placed on it, and the range and
+    /// current value of the view's scale (for Zoom, in percent).
+    /// </summary>
     internal class DataSourceInfo
     {
+        public enum SceneMode
+        {
+            Zoom,
+        }
+
+        public SceneMode Mode;
+        public double Minimum;
+        public double Maximum;
+        public double Value;
+        public Canvas Scene;
+
+        public DataSourceInfo(SceneMode mode, double minimum, double maximum, double value)
+        {
+            Mode = mode;
+            Minimum = minimum;
+            Maximum = maximum;
+            Value = value;
+        }
+
+        public void SetCanvas(Canvas canvas)
+        {
+            Scene = canvas;
+        }
+
+        /// <summary>
+        /// Places the element on the scene canvas at the point.
+        /// </summary>
+        public void AddOverlay(UIElement element, Point position)
+        {
+            Canvas.SetLeft(element, position.X);
+            Canvas.SetTop(element, position.Y);
+            Scene.Children.Add(element);
+        }
     }
 }

@@ -13,6 +13,10 @@ using System.Xml.Serialization;
 using MiscUtil.Conversion;
 using Path = System.Windows.Shapes.Path;
 using System.Collections;
+using k;
+using y;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
 namespace AnimatedLayout
 {
     internal partial class EffectHostBase
@@ -50,7 +54,7 @@ namespace AnimatedLayout
                     {
                         longest = duration;
                     }
-                    subGroup.Start(new Transits.PageLayout((object)this, (object)ContentCanvas));
+                    subGroup.Start(new PlaybackContext((object)this, (object)ContentCanvas));
                 }
                 if (item.GetType() == typeof(Handles.PhotoItem))
                 {
@@ -68,7 +72,7 @@ namespace AnimatedLayout
                     {
                         longest = duration;
                     }
-                    photo.Start(new Transits.PageLayout((object)this, (object)ContentCanvas));
+                    photo.Start(new PlaybackContext((object)this, (object)ContentCanvas));
                 }
                 if (item.GetType() == typeof(Effects2.OverlayItem))
                 {
@@ -86,7 +90,7 @@ namespace AnimatedLayout
                     {
                         longest = duration;
                     }
-                    overlay.Start(new Transits.PageLayout((object)this, (object)ContentCanvas));
+                    overlay.Start(new PlaybackContext((object)this, (object)ContentCanvas));
                 }
                 if (item.GetType() == typeof(Markers.ElementItem))
                 {
@@ -104,7 +108,7 @@ namespace AnimatedLayout
                     {
                         longest = duration;
                     }
-                    element.Start(new Transits.PageLayout((object)this, (object)ContentCanvas));
+                    element.Start(new PlaybackContext((object)this, (object)ContentCanvas));
                 }
                 // Items skipped by continue are not counted here. Items of other types are
                 // counted.
@@ -408,7 +412,7 @@ namespace AnimatedLayout
             // The parent is rebuilt from its kind name and then gets a clone of Model rather than
             // sharing it.
             if ((object)Parent != null) {
-                string kindName = GetKindName(Parent);
+                string kindName = Parent.GetKindName();
                 copy.Parent = CreateByName(kindName);
                 copy.Parent.Model = Model.Clone();
             }

@@ -9,6 +9,14 @@ using AnimatedLayout;
 using PhotoSlideshow;
 using App.Tree;
 using static App.Tree.ItemKind;
+using FjtKB3prTFIk0D7mdWW;
+using GenOBdBxQrX5dSEab3Z;
+using k;
+using nVCyv4B7tYOfeOTQDO9;
+using T0yFTJpygMwAdKlVK0i;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
 
 namespace AnimationTimelines
 {
@@ -35,9 +43,9 @@ namespace AnimationTimelines
             // decides which branches below apply.
             AnimationTarget target = new AnimationTarget();
             if (sourceElement.GetType() == typeof(FourthGroupEntry))
-                target = ((FourthGroupEntry)sourceElement).GetAnimationTarget(chartItem);
+                target = ((FourthGroupEntry)sourceElement).ResolveTarget(chartItem);
             else if (sourceElement.GetType() == typeof(FifthGroupEntry))
-                target = ((FifthGroupEntry)sourceElement).GetAnimationTarget(chartItem);
+                target = ((FifthGroupEntry)sourceElement).ResolveTarget(chartItem);
             if (clone.GetType() == typeof(DoubleAnimationUsingKeyFrames))
             {
                 var path = Storyboard.GetTargetProperty(clone);
@@ -48,19 +56,19 @@ namespace AnimationTimelines
                 // property target. When the stop cannot be found, the source timeline is returned.
                 if (property == GradientStop.OffsetProperty)
                 {
-                    if (target.State == ResolveState.bzGradientStopOffset)
+                    if (target.State == ResolveState.GradientStop)
                     {
                         GradientStop stop = null;
                         if (sourceElement.GetType() == typeof(FourthGroupEntry))
-                            stop = ((FourthGroupEntry)targetElement).GetGradientStop(target);
+                            stop = ((FourthGroupEntry)targetElement).FindGradientStop(target);
                         else if (sourceElement.GetType() == typeof(FifthGroupEntry))
-                            stop = ((FifthGroupEntry)targetElement).GetGradientStop(target);
+                            stop = ((FifthGroupEntry)targetElement).FindGradientStop(target);
                         if (stop != null)
                         {
                             // Register the object only if it has no name yet, then read the name
                             // back. If no name comes back, the clone keeps the source's target
                             // name.
-                            if (ChartItem.GetRegisteredName(stop) == null) ChartItem.Items.Add(new ChartItem(stop));
+                            if (ChartItem.GetRegisteredName(stop) == null) ChartItem.bft.Add(new ChartItem(stop));
                             var registeredName = ChartItem.GetRegisteredName(stop);
                             if (registeredName != null) Storyboard.SetTargetName(clone, registeredName);
                         }
@@ -79,20 +87,20 @@ namespace AnimationTimelines
                     if (targetElement.GetType() == typeof(EffectHostBase))
                         animated = ((EffectHostBase)targetElement).ResolveVisibility(property);
                     if (targetElement.GetType() == typeof(FrameItem))
-                        animated = ((FrameItem)targetElement).GetPropertyTarget(property);
+                        animated = ((FrameItem)targetElement).ReadProperty(property);
                     if (targetElement.GetType() == typeof(LabelItem))
-                        animated = ((LabelItem)targetElement).GetPropertyTarget(property);
+                        animated = ((LabelItem)targetElement).ReadProperty(property);
                     if (targetElement.GetType() == typeof(PhotoAlbum))
-                        animated = ((PhotoAlbum)targetElement).GetPropertyTarget(property);
+                        animated = ((PhotoAlbum)targetElement).ReadProperty(property);
                     if (targetElement.GetType() == typeof(BitmapItem))
-                        animated = ((BitmapItem)targetElement).GetPropertyTarget(property);
+                        animated = ((BitmapItem)targetElement).ReadProperty(property);
                     if (targetElement.GetType() == typeof(FourthGroupEntry))
-                        animated = ((FourthGroupEntry)targetElement).GetPropertyTarget(property);
+                        animated = ((FourthGroupEntry)targetElement).ReadProperty(property);
                     if (targetElement.GetType() == typeof(FifthGroupEntry))
-                        animated = ((FifthGroupEntry)targetElement).GetPropertyTarget(property);
+                        animated = ((FifthGroupEntry)targetElement).ReadProperty(property);
                     if (animated != null)
                     {
-                        if (ChartItem.GetRegisteredName(animated) == null) ChartItem.Items.Add(new ChartItem(animated));
+                        if (ChartItem.GetRegisteredName(animated) == null) ChartItem.bft.Add(new ChartItem(animated));
                         var registeredName = ChartItem.GetRegisteredName(animated);
                         if (registeredName != null) Storyboard.SetTargetName(clone, registeredName);
                     }
@@ -102,44 +110,44 @@ namespace AnimationTimelines
             {
                 // The resolved state picks which brush or stop a colour timeline drives. Any other
                 // state returns the source rather than a half-resolved clone.
-                if (target.State == ResolveState.bzColorStartAlpha)
+                if (target.State == ResolveState.Foreground)
                 {
                     Brush brush = null;
                     if (sourceElement.GetType() == typeof(FourthGroupEntry))
-                        brush = ((FourthGroupEntry)targetElement).GetColorTarget(true);
+                        brush = ((FourthGroupEntry)targetElement).GetBrush(true);
                     else if (sourceElement.GetType() == typeof(FifthGroupEntry))
-                        brush = ((FifthGroupEntry)targetElement).GetColorTarget(true);
+                        brush = ((FifthGroupEntry)targetElement).GetBrush(true);
                     if (brush != null)
                     {
-                        if (ChartItem.GetRegisteredName(brush) == null) ChartItem.Items.Add(new ChartItem(brush));
+                        if (ChartItem.GetRegisteredName(brush) == null) ChartItem.bft.Add(new ChartItem(brush));
                         var registeredName = ChartItem.GetRegisteredName(brush);
                         if (registeredName != null) Storyboard.SetTargetName(clone, registeredName);
                     }
                     else return source;
                 }
-                else if (target.State == ResolveState.bzColorEndAlpha)
+                else if (target.State == ResolveState.Background)
                 {
                     Brush brush = null;
                     if (sourceElement.GetType() == typeof(FourthGroupEntry))
-                        brush = ((FourthGroupEntry)targetElement).GetColorTarget(false);
+                        brush = ((FourthGroupEntry)targetElement).GetBrush(false);
                     if (brush != null)
                     {
-                        if (ChartItem.GetRegisteredName(brush) == null) ChartItem.Items.Add(new ChartItem(brush));
+                        if (ChartItem.GetRegisteredName(brush) == null) ChartItem.bft.Add(new ChartItem(brush));
                         var registeredName = ChartItem.GetRegisteredName(brush);
                         if (registeredName != null) Storyboard.SetTargetName(clone, registeredName);
                     }
                     else return source;
                 }
-                else if (target.State == ResolveState.bzGradientStopOffset)
+                else if (target.State == ResolveState.GradientStop)
                 {
                     GradientStop stop = null;
                     if (sourceElement.GetType() == typeof(FourthGroupEntry))
-                        stop = ((FourthGroupEntry)targetElement).GetGradientStop(target);
+                        stop = ((FourthGroupEntry)targetElement).FindGradientStop(target);
                     else if (sourceElement.GetType() == typeof(FifthGroupEntry))
-                        stop = ((FifthGroupEntry)targetElement).GetGradientStop(target);
+                        stop = ((FifthGroupEntry)targetElement).FindGradientStop(target);
                     if (stop != null)
                     {
-                        if (ChartItem.GetRegisteredName(stop) == null) ChartItem.Items.Add(new ChartItem(stop));
+                        if (ChartItem.GetRegisteredName(stop) == null) ChartItem.bft.Add(new ChartItem(stop));
                         var registeredName = ChartItem.GetRegisteredName(stop);
                         if (registeredName != null) Storyboard.SetTargetName(clone, registeredName);
                     }

@@ -5,9 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using AiATbdWaoYbvagKhRN6;
+using Markers;
 using AnimatedLayout;
-using aw;
+using Effects2;
 using Ellnl9pC8TrwFEC2mGo;
 using EvNwrSpmtiMte6SG7af;
 using FjtKB3prTFIk0D7mdWW;
@@ -15,8 +15,8 @@ using k;
 using MediaViewer;
 using Oss0XHpkgAooblGnFAa;
 using PhotoSlideshow;
-using ra1i2MefdDapqKVYs1B;
-using s;
+using Disposables;
+using Handles;
 using T0yFTJpygMwAdKlVK0i;
 using TaskScheduling;
 using wQ0IBAhwxFhFkUcwXra;
@@ -41,7 +41,7 @@ namespace AnimationTimelines
             if ( item == null || jdp35VKLEC ( item ) ) return;
             if ( item.GetType () == typeof ( BitmapItem ) )       { BitmapItem bitmap = (BitmapItem) item;          bitmap.w72VrSQbl = BuildVisibilityEntries ( bitmap.Vepw2TtDS , bitmap ); }
             if ( item.GetType () == typeof ( FifthGroupEntry ) )  { FifthGroupEntry fifth = (FifthGroupEntry) item;  fifth.ptPaaFauQ = BuildVisibilityEntries ( fifth.gYKfY0iL0 , fifth ); }
-            if ( item.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.i5ungnlP3 = BuildVisibilityEntries ( fourth.aHQDqPlZ0 , fourth ); }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.i5ungnlP3 = BuildVisibilityEntries ( fourth.MainStoryboard , fourth ); }
             // Each container rebuilds its own entries before recursing, so a parent is always
             // refreshed ahead of its children.
             if ( item.GetType () == typeof ( PhotoAlbum ) )       { PhotoAlbum album = (PhotoAlbum) item;          album.Ep9kY2HdK = BuildVisibilityEntries ( album.HgEVRsG27 , album ); foreach ( object child in album.Q7SDt5Uct ) RefreshTree ( child ); }

@@ -1,5 +1,23 @@
 #pragma warning disable 1591
 
+using aj;
+using ay;
+using ElementModels;
+using EvNwrSpmtiMte6SG7af;
+using EYUbnMOFnkZs2YCcgAB;
+using FjtKB3prTFIk0D7mdWW;
+using Formulas;
+using k;
+using l;
+using ntViDMWXdQq6e56PQSe;
+using Oss0XHpkgAooblGnFAa;
+using T0yFTJpygMwAdKlVK0i;
+using vGuJZShxc4hDy37olqh;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
+using Zw9HXPhFjEwiPmRy6Zb;
+
 namespace BoardLayout
 {
     internal partial class ClipControl : global::System.Windows.Controls.Canvas

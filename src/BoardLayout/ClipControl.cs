@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using App.Visuals;
-using Normalization;
+using AnimatedLayout;
 using App.Strings;
 using System.Runtime.CompilerServices;
 using AsMxwWeLafowvSYr9iT;
@@ -23,11 +23,11 @@ using xuqyFkWcM15He0j1UR2;
 using aj;
 using l;
 using vGuJZShxc4hDy37olqh;
-using MHrpahdweG1A5hUsNr6;
+using ElementModels;
 using EYUbnMOFnkZs2YCcgAB;
 using ay;
 using y;
-using sh4YCOBITAngHc4f3Qu;
+using Scripting;
 
 namespace BoardLayout {
     partial class ClipControl:Canvas {
@@ -37,7 +37,7 @@ namespace BoardLayout {
            // Formula must be non-null, because GetType() is called on it first. Each branch tests
            // the exact type, so a subclass of a listed type matches none of them. If no branch
            // matches, the check box keeps whatever state it already had.
-           if(Formula.GetType()==typeof(Normalization.EffectHostBase)){
+           if(Formula.GetType()==typeof(AnimatedLayout.EffectHostBase)){
            EffectHostBase effectHost=(EffectHostBase)Formula;
             // A host with no Parent leaves the check box as it was, rather than reading a flag.
             if(effectHost.Parent!=null){

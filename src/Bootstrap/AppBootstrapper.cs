@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Media;
 using App.Tree;
-using ThemeModels;
+using App.Strings;
 using Rendering.Models;
 
 namespace Bootstrap
@@ -30,7 +30,6 @@ namespace Bootstrap
             ItemKind.SecondaryLabel = workFolder + Path.DirectorySeparatorChar;
             ItemKind.Randomizer = new Random();
             ItemKind.RecentFiles = new List<string>();
-            ItemKind.QueueItems = new List<QueueEntry>();
             ItemKind.Bookmarks = new List<ColumnItem>();
             ItemKind.RunningProcesses = new List<Process>();
             ItemKind.PrimaryColor = Color.FromRgb(0x2D, 0x2D, 0x30);
@@ -50,6 +49,8 @@ namespace Bootstrap
             ItemKind.ThumbSize = new Size(96d, 72d);
             ItemKind.MarginLeft = 1d;
             ItemKind.MarginTop = 1d;
+            ItemKind.PaddingRight = 1d;
+            ItemKind.Footer = AttributeNames.DefaultLanguage;
             ItemKind.PlaybackRate = 1d;
             ItemKind.Opacity = 1d;
             ItemKind.ScaleFactor = 1d;

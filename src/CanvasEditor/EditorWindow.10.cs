@@ -17,6 +17,18 @@ using App.Tree;
 using AnimatedLayout;
 using PathEditor;
 using PhotoSlideshow;
+using tJMCILB6fO28rExFroU;
+using Ellnl9pC8TrwFEC2mGo;
+using Oss0XHpkgAooblGnFAa;
+using y;
+using k;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using T0yFTJpygMwAdKlVK0i;
+using FjtKB3prTFIk0D7mdWW;
+using tabvQ9B2GaYpm88kNZv;
+using Formulas;
+using UdWWXLOgObLt9bkXGTX;
 
 #endregion
 
@@ -71,7 +83,7 @@ namespace CanvasEditor
 					}
 					else if(OverlayCanvas.Children.Contains(pathNode.Shape)) 
 					{
-						ItemKind.ProgressBar.Report(ErrorCatalog.ErrorKind.ItemLocked);
+						ItemKind.ProgressBar.ShowError(ErrorCatalog.ErrorKind.ItemLocked);
 					}
 
 				}
@@ -182,7 +194,7 @@ namespace CanvasEditor
 					// ColumnFormula edits and edits with a null NewValue are ignored above. The
 					// width is recorded before the album check, so it is kept even when that check
 					// returns without resizing.
-					RecordSnapshot(args.Item, args.Snapshot);
+					RecordUndo(args.Item, args.Snapshot);
 					// While a PhotoAlbum is pending, sizes are applied only when SecondaryTimeline
 					// is the active player.
 					if (pendingItem != null && pendingItem.GetType() == typeof(PhotoAlbum) )
@@ -210,7 +222,7 @@ namespace CanvasEditor
 				}
 				else  if(args.Snapshot.Property == HeightProperty)
 				{
-					RecordSnapshot(args.Item, args.Snapshot);
+					RecordUndo(args.Item, args.Snapshot);
 					if (pendingItem != null && pendingItem.GetType() == typeof(PhotoAlbum) )
 					{
 						if (ActivePlayer != SecondaryTimeline)
@@ -235,7 +247,7 @@ namespace CanvasEditor
 				}
 				else
 				{
-					RecordSnapshot(args.Item,args.Snapshot);
+					RecordUndo(args.Item,args.Snapshot);
 					// PathNode edits are recorded but never applied here.
 					if(args.Item.GetType() == typeof(PathNode)) return; 
 					ApplySnapshot(args.Item, args.Snapshot);

@@ -70,14 +70,14 @@ namespace CanvasEditor {
                             // does nothing.
                             bitmap.Visual.MouseDown -= HandleMouseDown;
                             bitmap.Visual.MouseDown += HandleMouseDown;
-                            if (bitmap.Animations != null) {
+                            if (bitmap.AnimationSource != null) {
                                 // A fresh snapshot list replaces the stored one only when it is
                                 // non-empty, so an empty result keeps the previous snapshots.
                                 // Clearing the flag sends later rebuilds through
                                 // CollectVisibilityEntries instead.
                                 if (bitmap.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(bitmap.Animations, bitmap, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(bitmap.AnimationSource, bitmap, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         bitmap.Snapshots = snapshots;
@@ -85,11 +85,11 @@ namespace CanvasEditor {
 
                                     bitmap.NeedsSnapshot = false;
                                 } else {
-                                    bitmap.Snapshots = LayoutHelper.CollectVisibilityEntries(bitmap.Animations, bitmap, bitmap);
+                                    bitmap.Snapshots = LayoutHelper.CollectVisibilityEntries(bitmap.AnimationSource, bitmap, bitmap);
                                 }
 
                                 if (bitmap.Snapshots != null) {
-                                    ApplySnapshots(bitmap.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(bitmap.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -104,10 +104,10 @@ namespace CanvasEditor {
                             fourth.Visual.MouseDown -= HandleMouseDown;
                             fourth.Visual.MouseDown += HandleMouseDown;
 
-                            if (fourth.Animations != null) {
+                            if (fourth.AnimationSource != null) {
                                 if (fourth.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(fourth.Animations, fourth, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(fourth.AnimationSource, fourth, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         fourth.Snapshots = snapshots;
@@ -115,11 +115,11 @@ namespace CanvasEditor {
 
                                     fourth.NeedsSnapshot = false;
                                 } else {
-                                    fourth.Snapshots = LayoutHelper.CollectVisibilityEntries(fourth.Animations, fourth, fourth);
+                                    fourth.Snapshots = LayoutHelper.CollectVisibilityEntries(fourth.AnimationSource, fourth, fourth);
                                 }
 
                                 if (fourth.Snapshots != null) {
-                                    ApplySnapshots(fourth.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(fourth.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -134,10 +134,10 @@ namespace CanvasEditor {
                             fifth.Visual.MouseDown -= HandleMouseDown;
                             fifth.Visual.MouseDown += HandleMouseDown;
 
-                            if (fifth.Animations != null) {
+                            if (fifth.AnimationSource != null) {
                                 if (fifth.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(fifth.Animations, fifth, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(fifth.AnimationSource, fifth, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         fifth.Snapshots = snapshots;
@@ -145,11 +145,11 @@ namespace CanvasEditor {
 
                                     fifth.NeedsSnapshot = false;
                                 } else {
-                                    fifth.Snapshots = LayoutHelper.CollectVisibilityEntries(fifth.Animations, fifth, fifth);
+                                    fifth.Snapshots = LayoutHelper.CollectVisibilityEntries(fifth.AnimationSource, fifth, fifth);
                                 }
 
                                 if (fifth.Snapshots != null) {
-                                    ApplySnapshots(fifth.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(fifth.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -195,10 +195,10 @@ namespace CanvasEditor {
                             bitmap.Visual.MouseDown += HandleMouseDown;
                             LowerCanvas.Children.Add(bitmap.Visual);
 
-                            if (bitmap.Animations != null) {
+                            if (bitmap.AnimationSource != null) {
                                 if (bitmap.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(bitmap.Animations, bitmap, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(bitmap.AnimationSource, bitmap, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         bitmap.Snapshots = snapshots;
@@ -206,11 +206,11 @@ namespace CanvasEditor {
 
                                     bitmap.NeedsSnapshot = false;
                                 } else {
-                                    bitmap.Snapshots = LayoutHelper.CollectVisibilityEntries(bitmap.Animations, bitmap, bitmap);
+                                    bitmap.Snapshots = LayoutHelper.CollectVisibilityEntries(bitmap.AnimationSource, bitmap, bitmap);
                                 }
 
                                 if (bitmap.Snapshots != null) {
-                                    ApplySnapshots(bitmap.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(bitmap.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -226,10 +226,10 @@ namespace CanvasEditor {
                             fourth.Visual.MouseDown += HandleMouseDown;
                             LowerCanvas.Children.Add(fourth.Visual);
 
-                            if (fourth.Animations != null) {
+                            if (fourth.AnimationSource != null) {
                                 if (fourth.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(fourth.Animations, fourth, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(fourth.AnimationSource, fourth, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         fourth.Snapshots = snapshots;
@@ -237,11 +237,11 @@ namespace CanvasEditor {
 
                                     fourth.NeedsSnapshot = false;
                                 } else {
-                                    fourth.Snapshots = LayoutHelper.CollectVisibilityEntries(fourth.Animations, fourth, fourth);
+                                    fourth.Snapshots = LayoutHelper.CollectVisibilityEntries(fourth.AnimationSource, fourth, fourth);
                                 }
 
                                 if (fourth.Snapshots != null) {
-                                    ApplySnapshots(fourth.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(fourth.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -257,10 +257,10 @@ namespace CanvasEditor {
                             fifth.Visual.MouseDown += HandleMouseDown;
                             LowerCanvas.Children.Add(fifth.Visual);
 
-                            if (fifth.Animations != null) {
+                            if (fifth.AnimationSource != null) {
                                 if (fifth.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(fifth.Animations, fifth, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(fifth.AnimationSource, fifth, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         fifth.Snapshots = snapshots;
@@ -268,11 +268,11 @@ namespace CanvasEditor {
 
                                     fifth.NeedsSnapshot = false;
                                 } else {
-                                    fifth.Snapshots = LayoutHelper.CollectVisibilityEntries(fifth.Animations, fifth, fifth);
+                                    fifth.Snapshots = LayoutHelper.CollectVisibilityEntries(fifth.AnimationSource, fifth, fifth);
                                 }
 
                                 if (fifth.Snapshots != null) {
-                                    ApplySnapshots(fifth.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(fifth.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -290,20 +290,20 @@ namespace CanvasEditor {
                             Canvas.SetTop(album.View, album.Position.Y);
                             LowerCanvas.Children.Add(album.View);
 
-                            if (album.Animations != null) {
+                            if (album.AnimationSource != null) {
                                 if (album.NeedsSnapshot) {
                                     List<ElementSnapshot> snapshots = new List<ElementSnapshot>();
-                                    LayoutHelper.FillVisibilityEntries(album.Animations, album, snapshots);
+                                    LayoutHelper.FillVisibilityEntries(album.AnimationSource, album, snapshots);
 
                                     if (snapshots.Count > 0) {
                                         album.Snapshots = snapshots;
                                     }
                                 } else {
-                                    album.Snapshots = LayoutHelper.CollectVisibilityEntries(album.Animations, album, album);
+                                    album.Snapshots = LayoutHelper.CollectVisibilityEntries(album.AnimationSource, album, album);
                                 }
 
                                 if (album.Snapshots != null) {
-                                    ApplySnapshots(album.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(album.Snapshots, LowerCanvas);
                                 }
                             }
                         }
@@ -319,12 +319,12 @@ namespace CanvasEditor {
                                 layout.CreatePlayer();
                                 // The Tag links the player back to the item that owns it.
                                 layout.Player.Tag = layout;
-                                layout.Player.MediaOpened += HandleMediaOpened;
+                                layout.Player.MediaOpened += OnMediaOpened;
                                 layout.Player.SizeChanged += HandleMediaSizeChanged;
                                 layout.Snapshots = LayoutHelper.BuildVisibilityEntries(layout.Animation, layout);
 
                                 if (layout.Snapshots != null) {
-                                    ApplySnapshots(layout.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(layout.Snapshots, LowerCanvas);
                                 }
                             }
 
@@ -340,7 +340,7 @@ namespace CanvasEditor {
                                 audio.Snapshots = LayoutHelper.BuildVisibilityEntries(audio.Animation, audio);
 
                                 if (audio.Snapshots != null) {
-                                    ApplySnapshots(audio.Snapshots, LowerCanvas);
+                                    AttachVisibilityEntries(audio.Snapshots, LowerCanvas);
                                 }
                             }
 

@@ -15,8 +15,7 @@ using AnimatedLayout;
 using T0yFTJpygMwAdKlVK0i;
 using FjtKB3prTFIk0D7mdWW;
 using Oss0XHpkgAooblGnFAa;
-using WxNb3y3d1XVHjygM01X;
-using ktSbwY3lcg2oPJ5roTP;
+using Playback;
 
 namespace CanvasEditor
 {

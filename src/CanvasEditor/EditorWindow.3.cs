@@ -15,6 +15,15 @@ using BoardLayout;
 using Diagramming;
 using Editors;
 using PathEditor;
+using T0yFTJpygMwAdKlVK0i;
+using FjtKB3prTFIk0D7mdWW;
+using Oss0XHpkgAooblGnFAa;
+using EvNwrSpmtiMte6SG7af;
+using y;
+using k;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using tabvQ9B2GaYpm88kNZv;
 
 namespace CanvasEditor
 {
@@ -147,7 +156,7 @@ namespace CanvasEditor
                             bitmapItem.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(bitmapItem.AnimationSource, bitmapItem, bitmapItem);
                             if (bitmapItem.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
                         // The handler is removed here because the per-type block below adds it
@@ -168,7 +177,7 @@ namespace CanvasEditor
                             fourthEntry.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(fourthEntry.AnimationSource, fourthEntry, fourthEntry);
                             if (fourthEntry.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
 
@@ -187,7 +196,7 @@ namespace CanvasEditor
                             fifthEntry.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(fifthEntry.AnimationSource, fifthEntry, fifthEntry);
                             if (fifthEntry.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
 
@@ -206,7 +215,7 @@ namespace CanvasEditor
                             album.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(album.AnimationSource, album, album);
                             if (album.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(album.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(album.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
                         album.Surface.MouseDown -= new MouseButtonEventHandler(HandleMouseDown);
@@ -273,7 +282,7 @@ namespace CanvasEditor
 
                             if (bitmapCopy.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(bitmapCopy.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(bitmapCopy.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
                         bitmapItem = bitmapCopy;
@@ -320,7 +329,7 @@ namespace CanvasEditor
 
                             if (fourthCopy.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(fourthCopy.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(fourthCopy.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
                         fourthEntry = fourthCopy;
@@ -364,7 +373,7 @@ namespace CanvasEditor
 
                             if (fifthCopy.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(fifthCopy.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(fifthCopy.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
 
@@ -447,7 +456,7 @@ namespace CanvasEditor
 
                             if (albumCopy.VisibilityEntries != null)
                             {
-                                RegisterVisibilityEntries(albumCopy.VisibilityEntries, canvas_Tmp);
+                                AttachVisibilityEntries(albumCopy.VisibilityEntries, canvas_Tmp);
                             } // if
                         } // if
                         album = albumCopy;
@@ -462,7 +471,7 @@ namespace CanvasEditor
 
                     // The album is registered with the secondary timeline before its children are
                     // turned into clips.
-                    SecondaryTimeline.RegisterAlbum(album);
+                    SecondaryTimeline.AddEntry(album);
 
                     // Each child clip is half the album layout's width and 20 high. For example, a
                     // Layout.Width of 400 gives clips of 200 by 20.
@@ -486,14 +495,14 @@ namespace CanvasEditor
                                     {
                                         bitmapItem.VisibilityEntries = new List<ElementSnapshot>();
                                         LayoutHelper.CopyVisibilityEntries(bitmapItem.AnimationSource, bitmapItem, bitmapItem.VisibilityEntries);
-                                        RegisterVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
+                                        AttachVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
                                     } // if
                                     else
                                     {
                                         bitmapItem.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(bitmapItem_Ori.AnimationSource, bitmapItem_Ori, bitmapItem);
                                         if (bitmapItem.VisibilityEntries != null)
                                         {
-                                            RegisterVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
+                                            AttachVisibilityEntries(bitmapItem.VisibilityEntries, canvas_Tmp);
                                         } // if
                                     } // else
                                 } // if
@@ -518,14 +527,14 @@ namespace CanvasEditor
                                     {
                                         fourthEntry.VisibilityEntries = new List<ElementSnapshot>();
                                         LayoutHelper.CopyVisibilityEntries(fourthEntry.AnimationSource, fourthEntry, fourthEntry.VisibilityEntries);
-                                        RegisterVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
+                                        AttachVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
                                     } // if
                                     else
                                     {
                                         fourthEntry.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(fourthEntry_Ori.AnimationSource, fourthEntry_Ori, fourthEntry);
                                         if (fourthEntry.VisibilityEntries != null)
                                         {
-                                            RegisterVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
+                                            AttachVisibilityEntries(fourthEntry.VisibilityEntries, canvas_Tmp);
                                         } // if
                                     } // else
                                 } // if
@@ -547,14 +556,14 @@ namespace CanvasEditor
                                     {
                                         fifthEntry.VisibilityEntries = new List<ElementSnapshot>();
                                         LayoutHelper.CopyVisibilityEntries(fifthEntry.AnimationSource, fifthEntry, fifthEntry.VisibilityEntries);
-                                        RegisterVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
+                                        AttachVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
                                     } // if
                                     else
                                     {
                                         fifthEntry.VisibilityEntries = LayoutHelper.CollectVisibilityEntries(fifthEntry_Ori.AnimationSource, fifthEntry_Ori, fifthEntry);
                                         if (fifthEntry.VisibilityEntries != null)
                                         {
-                                            RegisterVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
+                                            AttachVisibilityEntries(fifthEntry.VisibilityEntries, canvas_Tmp);
                                         } // if
                                     } // else
                                 } // if

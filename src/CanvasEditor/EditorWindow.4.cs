@@ -43,7 +43,7 @@ namespace CanvasEditor
 				{
 					rows.Add(clip.Marker);
 				}
-				SecondaryTimeline.Register(album);
+				SecondaryTimeline.AddEntry(album);
 				// The album's own items are placed on the album's track at half that track's
 				// width. For example, a TrackWidth of 400 gives clips 200 wide. Recursion ends
 				// when an album holds no further albums.
@@ -73,12 +73,12 @@ namespace CanvasEditor
 			if (item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
 			{
 				wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item;
-				if (!((aw.OverlayItem)fourthEntry).IsPrepared)
+				if (!((Effects2.OverlayItem)fourthEntry).IsPrepared)
 				{
 					fourthEntry.Prepare();
 				}
-				ShowOverlayItem(fourthEntry);
-				fourthEntry.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((aw.OverlayItem)fourthEntry).MainStoryboard, fourthEntry);
+				AddFourthEntry(fourthEntry);
+				fourthEntry.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((Effects2.OverlayItem)fourthEntry).MainStoryboard, fourthEntry);
 				if (fourthEntry.VisibilityEntries != null)
 				{
 					AttachVisibilityEntries(fourthEntry.VisibilityEntries, MainCanvas);
@@ -93,15 +93,15 @@ namespace CanvasEditor
 			if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
 			{
 				xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)item;
-				if (!((AiATbdWaoYbvagKhRN6.ElementItem)fifthEntry).IsPrepared)
+				if (!((Markers.ElementItem)fifthEntry).IsPrepared)
 				{
 					fifthEntry.Prepare();
 				}
-				ShowElementItem(fifthEntry);
-				((AiATbdWaoYbvagKhRN6.ElementItem)fifthEntry).VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((AiATbdWaoYbvagKhRN6.ElementItem)fifthEntry).MainStoryboard, fifthEntry);
-				if (((AiATbdWaoYbvagKhRN6.ElementItem)fifthEntry).VisibilityEntries != null)
+				AddFifthEntry(fifthEntry);
+				((Markers.ElementItem)fifthEntry).VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((Markers.ElementItem)fifthEntry).MainStoryboard, fifthEntry);
+				if (((Markers.ElementItem)fifthEntry).VisibilityEntries != null)
 				{
-					AttachVisibilityEntries(((AiATbdWaoYbvagKhRN6.ElementItem)fifthEntry).VisibilityEntries, MainCanvas);
+					AttachVisibilityEntries(((Markers.ElementItem)fifthEntry).VisibilityEntries, MainCanvas);
 				}
 				BoardLayout.ClipControl clip = MainTimeline.CreateClip(fifthEntry, width);
 				track.AddClip(clip, new Size(width, 20));
@@ -196,8 +196,8 @@ namespace CanvasEditor
 					BoardLayout.ClipControl clip = Sequencer.CreateBlockClip(effectHost, block.Handler.TrackWidth);
 					block.Handler.AddClip(clip, new Size(block.Handler.TrackWidth, 20));
 					AddToCanvas(effectHost);
-					MainTimeline.Register(effectHost);
-					PreviewPlayer.SetHost(effectHost);
+					MainTimeline.AddEntry(effectHost);
+					PreviewPlayer.Register(effectHost);
 					// Every placed block switches the editor to edit mode.
 					ActiveTool = App.Tree.ItemKind.DisplayMode.Edit;
 					// Animators are placed at half the host track width. Deferred items below use
@@ -212,7 +212,7 @@ namespace CanvasEditor
 						{
 							PathEditor.PathNode pathNode = (PathEditor.PathNode)animator;
 							pathNode.BuildShape();
-							ShowPathNode(pathNode);
+							AddPathNode(pathNode);
 						}
 						else
 						{
@@ -226,7 +226,7 @@ namespace CanvasEditor
 						{
 							k.BitmapItem bitmapItem = (k.BitmapItem)deferred;
 							bitmapItem.Prepare();
-							ShowBitmapItem(bitmapItem);
+							AddBitmapItem(bitmapItem);
 							BoardLayout.ClipControl bitmapClip = PreviewPlayer.CreateClip(bitmapItem, trackWidth);
 							effectHost.DeferredTrack.AddClip(bitmapClip, new Size(trackWidth, 20));
 						}
@@ -234,7 +234,7 @@ namespace CanvasEditor
 						{
 							wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)deferred;
 							fourthEntry.Prepare();
-							ShowOverlayItem(fourthEntry);
+							AddFourthEntry(fourthEntry);
 							BoardLayout.ClipControl overlayClip = PreviewPlayer.CreateClip(fourthEntry, trackWidth);
 							effectHost.DeferredTrack.AddClip(overlayClip, new Size(trackWidth, 20));
 						}
@@ -242,7 +242,7 @@ namespace CanvasEditor
 						{
 							xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)deferred;
 							fifthEntry.Prepare();
-							ShowElementItem(fifthEntry);
+							AddFifthEntry(fifthEntry);
 							BoardLayout.ClipControl elementClip = PreviewPlayer.CreateClip(fifthEntry, trackWidth);
 							effectHost.DeferredTrack.AddClip(elementClip, new Size(trackWidth, 20));
 						}
@@ -250,7 +250,7 @@ namespace CanvasEditor
 						{
 							PathEditor.PathNode pathNode = (PathEditor.PathNode)deferred;
 							pathNode.BuildShape();
-							ShowPathNode(pathNode);
+							AddPathNode(pathNode);
 						}
 					}
 				}
@@ -271,7 +271,7 @@ namespace CanvasEditor
 					BoardLayout.ClipControl slideClip = Sequencer.CreateBlockClip(slide, block.Handler.TrackWidth);
 					block.Handler.AddClip(slideClip, new Size(block.Handler.TrackWidth, 20));
 					AddToCanvas(slide);
-					MainTimeline.Register(slide);
+					MainTimeline.AddEntry(slide);
 					ActiveTool = App.Tree.ItemKind.DisplayMode.Edit;
 					double slideWidth = slide.pageRenderer.TrackWidth / 2.0;
 					foreach (object animation in slide.Animations)
@@ -280,7 +280,7 @@ namespace CanvasEditor
 						{
 							PathEditor.PathNode pathNode = (PathEditor.PathNode)animation;
 							pathNode.BuildShape();
-							ShowPathNode(pathNode);
+							AddPathNode(pathNode);
 						}
 						else
 						{
@@ -303,7 +303,7 @@ namespace CanvasEditor
 					BoardLayout.ClipControl frameClip = Sequencer.CreateBlockClip(frameItem, block.Handler.TrackWidth);
 					block.Handler.AddClip(frameClip, new Size(block.Handler.TrackWidth, 20));
 					AddToCanvas(frameItem);
-					MainTimeline.Register(frameItem);
+					MainTimeline.AddEntry(frameItem);
 					ActiveTool = App.Tree.ItemKind.DisplayMode.Edit;
 					double frameWidth = frameItem.Track.TrackWidth / 2.0;
 					// Each child goes through PlaceItem, so its clip and marker land on this
@@ -328,7 +328,7 @@ namespace CanvasEditor
 					BoardLayout.ClipControl labelClip = Sequencer.CreateBlockClip(labelItem, block.Handler.TrackWidth);
 					block.Handler.AddClip(labelClip, new Size(block.Handler.TrackWidth, 20));
 					AddToCanvas(labelItem);
-					MainTimeline.Register(labelItem);
+					MainTimeline.AddEntry(labelItem);
 					ActiveTool = App.Tree.ItemKind.DisplayMode.Edit;
 					double labelWidth = labelItem.Track.TrackWidth / 2.0;
 					foreach (object child in labelItem.Children)

@@ -25,7 +25,7 @@ namespace CanvasEditor
 
                 a.pageQueue = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(a.IntroStoryboard, a);
                 if (a.pageQueue != null)
-                    AddAnimationEntries(a.pageQueue, OverlayCanvas);
+                    AttachVisibilityEntries(a.pageQueue, OverlayCanvas);
 
                 BoardLayout.ClipControl sz = Sequencer.Arrange(a, child.Panel.LayoutWidth);
                 // Every slot gets the panel's full layout width and a fixed height of 20.
@@ -67,7 +67,7 @@ namespace CanvasEditor
 
                 a.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(a.MainStoryboard, a);
                 if (a.VisibilityEntries != null)
-                    AddAnimationEntries(a.VisibilityEntries, OverlayCanvas);
+                    AttachVisibilityEntries(a.VisibilityEntries, OverlayCanvas);
 
                 BoardLayout.ClipControl sz = Sequencer.Arrange(a, child.Panel.LayoutWidth);
                 child.Panel.SetSlot(sz, new System.Windows.Size(child.Panel.LayoutWidth, 20));
@@ -105,7 +105,7 @@ namespace CanvasEditor
                         var b = (k.BitmapItem)i;
                         b.ResetState();
                         AddBitmapItem(b);
-                        BoardLayout.ClipControl sz2 = PreviewPlayer.ArrangeEntry(b, fh);
+                        BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);
                         a.FooterPanel.SetSlot(sz2, new System.Windows.Size(fh, 20));
                     }
 
@@ -114,7 +114,7 @@ namespace CanvasEditor
                         var b = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)i;
                         b.ResetState();
                         AddFourthEntry(b);
-                        BoardLayout.ClipControl sz2 = PreviewPlayer.ArrangeEntry(b, fh);
+                        BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);
                         a.FooterPanel.SetSlot(sz2, new System.Windows.Size(fh, 20));
                     }
 
@@ -123,7 +123,7 @@ namespace CanvasEditor
                         var b = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)i;
                         b.ResetState();
                         AddFifthEntry(b);
-                        BoardLayout.ClipControl sz2 = PreviewPlayer.ArrangeEntry(b, fh);
+                        BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);
                         a.FooterPanel.SetSlot(sz2, new System.Windows.Size(fh, 20));
                     }
 
@@ -146,7 +146,7 @@ namespace CanvasEditor
 
                 a.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(a.MainStoryboard, a);
                 if (a.VisibilityEntries != null)
-                    AddAnimationEntries(a.VisibilityEntries, OverlayCanvas);
+                    AttachVisibilityEntries(a.VisibilityEntries, OverlayCanvas);
 
                 BoardLayout.ClipControl sz = Sequencer.Arrange(a, child.Panel.LayoutWidth);
                 child.Panel.SetSlot(sz, new System.Windows.Size(child.Panel.LayoutWidth, 20));
@@ -174,7 +174,7 @@ namespace CanvasEditor
 
                 a.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(a.MainStoryboard, a);
                 if (a.VisibilityEntries != null)
-                    AddAnimationEntries(a.VisibilityEntries, OverlayCanvas);
+                    AttachVisibilityEntries(a.VisibilityEntries, OverlayCanvas);
 
                 BoardLayout.ClipControl sz = Sequencer.Arrange(a, child.Panel.LayoutWidth);
                 child.Panel.SetSlot(sz, new System.Windows.Size(child.Panel.LayoutWidth, 20));
@@ -200,7 +200,7 @@ namespace CanvasEditor
             // storyboard.
             box.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(null, box);
             if (box.VisibilityEntries != null)
-                AddAnimationEntries(box.VisibilityEntries, OverlayCanvas);
+                AttachVisibilityEntries(box.VisibilityEntries, OverlayCanvas);
             Sequencer.AddTrackBlock(h, box);
             foreach (var i in box.Items2)
             {
@@ -289,7 +289,7 @@ namespace CanvasEditor
 
             App.Tree.ItemKind.IsFullScreen = false;
 
-            fileSaver.Bind(Sequencer);
+            fileSaver.H5mJp30sD(Sequencer);
 
             // This is kept as the open project's group list. ReparentSelection merges into it and
             // does nothing while it is null or empty.
@@ -449,7 +449,7 @@ namespace CanvasEditor
             // A merge sets this to true, while OpenDocument sets it to false.
             App.Tree.ItemKind.IsFullScreen = true;
 
-            fileSaver.Bind(Sequencer);
+            fileSaver.H5mJp30sD(Sequencer);
         }
     }
 }

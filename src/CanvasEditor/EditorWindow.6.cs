@@ -12,11 +12,9 @@ namespace CanvasEditor
     using App.Tree;
     using AnimatedLayout;
     using AnimationTimelines;
-    using AsMxwWeLafowvSYr9iT;
     using BoardLayout;
     using FjtKB3prTFIk0D7mdWW;
     using MediaViewer;
-    using P1oYMPeNk6dy72Urw1B;
     using PathEditor;
     using PhotoSlideshow;
     using ReportExport;
@@ -276,7 +274,7 @@ namespace CanvasEditor
                             }
                             else
                             {
-                                AddVisibilityEntries(box.VisibilityEntries, OverlayCanvas);
+                                AttachVisibilityEntries(box.VisibilityEntries, OverlayCanvas);
                             }
                             Sequencer.AddTrackBlock(segment, box);
                             foreach (object item in box.Items2)
@@ -295,7 +293,7 @@ namespace CanvasEditor
                                     }
                                     else
                                     {
-                                        AddVisibilityEntries(slide.pageQueue, OverlayCanvas);
+                                        AttachVisibilityEntries(slide.pageQueue, OverlayCanvas);
                                     }
                                     // Items inside a box get clips as wide as the box's lane.
                                     // Top-level items use the segment handler's lane. Each clip
@@ -303,7 +301,7 @@ namespace CanvasEditor
                                     ClipControl clip = Sequencer.CreateClip(slide, box.Lane.LaneWidth);
                                     box.Lane.AddClip(clip, new Size(box.Lane.LaneWidth, 20.0d));
                                     AddToCanvas(slide);
-                                    MainTimeline.AddItem(slide);
+                                    MainTimeline.AddEntry(slide);
                                     ActiveTool = ItemKind.DisplayMode.Editing;
                                     // Animations are placed around half the renderer's lane width.
                                     // For example, a lane 300 wide gives 150.
@@ -338,12 +336,12 @@ namespace CanvasEditor
                                     }
                                     else
                                     {
-                                        AddVisibilityEntries(label.VisibilityEntries, OverlayCanvas);
+                                        AttachVisibilityEntries(label.VisibilityEntries, OverlayCanvas);
                                     }
                                     ClipControl clip = Sequencer.CreateClip(label, box.Lane.LaneWidth);
                                     box.Lane.AddClip(clip, new Size(box.Lane.LaneWidth, 20.0d));
                                     AddToCanvas(label);
-                                    MainTimeline.AddItem(label);
+                                    MainTimeline.AddEntry(label);
                                     ActiveTool = ItemKind.DisplayMode.Editing;
                                     double halfWidth = label.Lane.LaneWidth / 2.0d;
                                     // Label animations all go through PlaceItem, with no PathNode
@@ -367,12 +365,12 @@ namespace CanvasEditor
                             }
                             else
                             {
-                                AddVisibilityEntries(slide.pageQueue, OverlayCanvas);
+                                AttachVisibilityEntries(slide.pageQueue, OverlayCanvas);
                             }
                             ClipControl clip = Sequencer.CreateClip(slide, segment.Handler.LaneWidth);
                             segment.Handler.AddClip(clip, new Size(segment.Handler.LaneWidth, 20.0d));
                             AddToCanvas(slide);
-                            MainTimeline.AddItem(slide);
+                            MainTimeline.AddEntry(slide);
                             ActiveTool = ItemKind.DisplayMode.Editing;
                             double halfWidth = slide.pageRenderer.LaneWidth / 2.0d;
                             foreach (var item in slide.Animations)
@@ -404,12 +402,12 @@ namespace CanvasEditor
                             }
                             else
                             {
-                                AddVisibilityEntries(label.VisibilityEntries, OverlayCanvas);
+                                AttachVisibilityEntries(label.VisibilityEntries, OverlayCanvas);
                             }
                             ClipControl clip = Sequencer.CreateClip(label, segment.Handler.LaneWidth);
                             segment.Handler.AddClip(clip, new Size(segment.Handler.LaneWidth, 20.0d));
                             AddToCanvas(label);
-                            MainTimeline.AddItem(label);
+                            MainTimeline.AddEntry(label);
                             ActiveTool = ItemKind.DisplayMode.Editing;
                             double halfWidth = label.Lane.LaneWidth / 2.0d;
                             foreach (var animation in label.Animations)
@@ -425,7 +423,7 @@ namespace CanvasEditor
                 // Setting the flag makes the next new, open or close ask about saving the imported
                 // content.
                 ItemKind.IsFullScreen = true;
-                fileSaver.Attach(Sequencer);
+                fileSaver.H5mJp30sD(Sequencer);
             }
         }
 
@@ -472,7 +470,7 @@ namespace CanvasEditor
             }
             else
             {
-                fileLoader.Bind(Selection);
+                fileLoader.H5mJp30sD(Selection);
                 WindowState = WindowState.Minimized;
                 // dragRouter is suspended and points at the board window only while that window is
                 // open modally. Resume and the cleared selector undo both steps afterwards.

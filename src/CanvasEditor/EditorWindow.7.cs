@@ -6,6 +6,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using k;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using LvrTqEh6uQMiwXkRhFA;
+using AkaKSE3IgYJMJusQ1cl;
+using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
 namespace CanvasEditor
 {
     internal partial class EditorWindow : System.Windows.Window
@@ -30,7 +36,7 @@ namespace CanvasEditor
                 node.Shape.MouseDown += new MouseButtonEventHandler(HandleMouseDown);
                 dockState = App.Tree.ItemKind.DockMode.EditPath;
                 dragRouter.AddPath(node);
-                AttachPath(node);
+                AddPathNode(node);
                 Selection.Select(PendingItem);
             }
             if (e.Source == PointerSource.DoubleClick)

@@ -12,7 +12,7 @@ using m30oUO3FLYXdvPjObTT;
 using y;
 using k;
 
-using JGcmekeUZaTwLw4CbsD;
+using Formulas;
 using pQ9sgNdOot48Xp2JKXh;
 
 using App.Strings;

@@ -45,7 +45,7 @@ namespace CanvasEditor
                 element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
 
             if (PendingItem.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                element = ((AiATbdWaoYbvagKhRN6.ElementItem)PendingItem).Root;
+                element = ((Markers.ElementItem)PendingItem).Root;
 
             if (PendingItem.GetType() == typeof(PathEditor.PathNode))
                 element = ((PathEditor.PathNode)PendingItem).Shape;
@@ -194,7 +194,7 @@ namespace CanvasEditor
                 element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
 
             if (PendingItem.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                element = ((AiATbdWaoYbvagKhRN6.ElementItem)PendingItem).Root;
+                element = ((Markers.ElementItem)PendingItem).Root;
 
             if (PendingItem.GetType() == typeof(PathEditor.PathNode))
                 element = ((PathEditor.PathNode)PendingItem).Shape;
@@ -259,7 +259,7 @@ namespace CanvasEditor
                     // The colour marker is re-attached to the line path only in the locked branch.
                     // It is only done when the marker sits on this canvas and the item is exactly
                     // a FourthGroupEntry.
-                    if (MainCanvas.Children.Contains((UIElement)colorApplier.Marker) == true &&
+                    if (MainCanvas.Children.Contains((UIElement)colorApplier.Handle) == true &&
                             PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     {
                         wQ0IBAhwxFhFkUcwXra.FourthGroupEntry entry =
@@ -301,7 +301,7 @@ namespace CanvasEditor
                     Selection.UpdateProperty(PendingItem, TranslateTransform.XProperty);
                     Selection.UpdateProperty(PendingItem, TranslateTransform.YProperty);
 
-                    if (LowerCanvas.Children.Contains((UIElement)colorApplier.Marker) == true &&
+                    if (LowerCanvas.Children.Contains((UIElement)colorApplier.Handle) == true &&
                             PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     {
                         wQ0IBAhwxFhFkUcwXra.FourthGroupEntry entry =

@@ -16,6 +16,10 @@ using Bootstrap;
 using AnimationTimelines;
 using SettingsLookup;
 using LvrTqEh6uQMiwXkRhFA;
+using ThemeModels;
+using Controls2;
+using Charts;
+using Inserters;
 using uLZi1R39F9PsTGCTZwy;
 using AkaKSE3IgYJMJusQ1cl;
 using UdWWXLOgObLt9bkXGTX;
@@ -27,13 +31,6 @@ using BoardLayout;
 using A1SXlgBnUHqbPSna9KP;
 using DtkJEJ3nIZAcQlZcHX5;
 using OCsepMNKNX45yaeAxp;
-using oN9gCo0MWMnWIKtpcU;
-using v;
-using JP2Ee1xKnXgr8WT9kx;
-using egF0PvhjAgImYSU7Iav;
-using liQWVAWYVTTTwrjIhjO;
-using p7eIn7WJ1LCnTCcV58L;
-using m;
 
 namespace CanvasEditor
 {
@@ -83,7 +80,7 @@ namespace CanvasEditor
         ConnectorTool colorApplier;
         CommandHandler activeTool;
         ItemKind.DockMode dockState;
-        Ekx18A3i8PagFr4Skaw ClipTracker;
+        UndoManager ClipTracker;
         ProcessStartInfo launchInfo;
         Process launchedProcess;
         string currentFilePath;
@@ -119,7 +116,7 @@ namespace CanvasEditor
             if (!ItemKind.IsRecording)
             {
                 // ProgressBar is non-null here because BuildLayout assigns it before this line.
-                ItemKind.ProgressBar.lXH3g6Dw5(ErrorCatalog.ErrorKind.on);
+                ItemKind.ProgressBar.ShowError(ErrorCatalog.ErrorKind.on);
             }
         }
 
@@ -174,7 +171,7 @@ namespace CanvasEditor
             ItemKind.YDk3oa3tVX(menuBarHost, a, new Point(30, menuBarHost.Height));
             a.Visibility = System.Windows.Visibility.Collapsed;
             ItemKind.ProgressBar = a;
-            ClipTracker = new Ekx18A3i8PagFr4Skaw();
+            ClipTracker = new UndoManager();
             ActiveTool = oJxJgKNCjX();
             bridge.MSXzqsRIi(this);
         }

@@ -1,6 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using App.Tree;
+using App.Visuals;
+using BoardLayout;
+using Formulas;
+using Hosting;
+using OCsepMNKNX45yaeAxp;
+using Oss0XHpkgAooblGnFAa;
+using tJMCILB6fO28rExFroU;
+using y;
+
 namespace Charts
 {
-    internal class ChartControl
+    /// <summary>
+    /// A timeline page of the editor. It times the items drawn on its canvas: every item gets a
+    /// clip row (CreateClip) and an entry holding the effects put on it (FindEntry); the page
+    /// lists the documents and albums registered with it. A click on a clip raises vGk3dJ31pS
+    /// (the item is picked), a right click raises QAb3QfPb5o (the item is taken off). Animator
+    /// holds the storyboard of the visibility changes on the canvas; SeekTo moves it.
+    /// </summary>
+    internal class ChartControl : EditorPageBase
     {
+        /// <summary>
+        /// Holds the storyboard that plays the timed changes of the canvas.
+        /// </summary>
+        internal class TimelineAnimator
+        {
+            private readonly Storyboard storyboard = new Storyboard();
+
+            public Storyboard GetStoryboard()
+            {
+                return storyboard;
+            }
+        }
+
+        public event ResizeHandle vGk3dJ31pS;
+        public event ResizeHandle QAb3QfPb5o;
+
+        public TimelineAnimator Animator = new TimelineAnimator();
+
+        protected Canvas host;
+        protected readonly StackPanel rows;
+        protected readonly SolidColorBrush rowBrush, selectedBrush, hoverBrush;
+        protected readonly Dictionary<object, ColumnFormula> entries = new Dictionary<object, ColumnFormula>();
+        protected readonly Dictionary<object, ClipControl> clips = new Dictionary<object, ClipControl>();
+        protected readonly List<object> documents = new List<object>();
+        private ClipControl selectedClip;
+        private bool isBegun;
+        private int begunCount;
+
+        public ChartControl(Canvas canvas, Size size, Color background, Color rowColor, Color hoverColor)
+            : base(size)
+        {
+            host = canvas;
+            Background = new SolidColorBrush(background);
+            rowBrush = new SolidColorBrush(rowColor);
+            hoverBrush = new SolidColorBrush(hoverColor);
+            selectedBrush = new SolidColorBrush(ItemKind.AccentColor);
+            rows = new StackPanel();
+            rows.Width = size.Width;
+            Canvas.SetTop(rows, 24d);
+            Children.Add(rows);
+        }
+
+        /// <summary>
+        /// Titles the page.
+        /// </summary>
+        public void RkDJCB5WF(string title)
+        {
+            SetTitle(title);
+        }
+
+        /// <summary>
+        /// A 20-high clip row for the item, tagged with it, and the item's entry. The caller puts
+        /// the clip on the track of the item's owner.
+        /// </summary>
+        public ClipControl CreateClip(object item, double width)
+        {
+            ClipControl clip = new ClipControl(new ClipBinding(ItemKind.ClipKind.Clip, new Size(width, 20d), (UIElement)null));
+            clip.Tag = item;
+            clip.Background = rowBrush;
+            clip.MouseLeftButtonUp += OnClipPicked;
+            clip.MouseRightButtonUp += OnClipRemoved;
+            clips[item] = clip;
+            if (!entries.ContainsKey(item)) entries[item] = new ColumnFormula(item);
+            return clip;
+        }
+
+        /// <summary>
+        /// Lists a document (a slide, effect host, frame or label) with the page.
+        /// </summary>
+        public void AddEntry(object document)
+        {
+            if (documents.Contains(document)) return;
+            documents.Add(document);
+            if (!entries.ContainsKey(document)) entries[document] = new ColumnFormula(document);
+        }
+
+        /// <summary>
+        /// Shows the clip rows of the album (its Layout) on the page.
+        /// </summary>
+        public void LoadAlbum(PhotoAlbum album)
+        {
+            rows.Children.Clear();
+            if (album.Layout != null && album.Layout.Parent == null) rows.Children.Add(album.Layout);
+        }
+
+        public ColumnFormula FindEntry(object item)
+        {
+            ColumnFormula entry;
+            return entries.TryGetValue(item, out entry) ? entry : null;
+        }
+
+        /// <summary>
+        /// Marks the item's clip as the picked one.
+        /// </summary>
+        public void SelectItem(object item)
+        {
+            if (selectedClip != null) selectedClip.Background = rowBrush;
+            selectedClip = null;
+            ClipControl clip;
+            if (item != null && clips.TryGetValue(item, out clip))
+            {
+                clip.Background = selectedBrush;
+                selectedClip = clip;
+            }
+        }
+
+        /// <summary>
+        /// Shows the item's clip again after the item changed (moved or resized).
+        /// </summary>
+        public void RefreshItem(object item)
+        {
+            ClipControl clip;
+            if (item == null || !clips.TryGetValue(item, out clip)) return;
+            clip.Background = clip == selectedClip ? selectedBrush : rowBrush;
+            clip.BringIntoView();
+        }
+
+        /// <summary>
+        /// The time (in seconds) at which the video starts on the timeline.
+        /// </summary>
+        public double GetStartSeconds(LayoutItem item)
+        {
+            return item.StartOffset.TotalSeconds;
+        }
+
+        /// <summary>
+        /// Shows the canvas as it is at the time.
+        /// </summary>
+        public void SeekTo(TimeSpan time)
+        {
+            Storyboard storyboard = Animator.GetStoryboard();
+            if (host == null || storyboard.Children.Count == 0) return;
+            // Changes added since the storyboard began only play once it begins again.
+            if (!isBegun || begunCount != storyboard.Children.Count)
+            {
+                storyboard.Begin(host, true);
+                storyboard.Pause(host);
+                isBegun = true;
+                begunCount = storyboard.Children.Count;
+            }
+            storyboard.Seek(host, time, TimeSeekOrigin.BeginTime);
+        }
+
+        /// <summary>
+        /// Forgets every item, clip and document and stops the storyboard.
+        /// </summary>
+        public void Clear()
+        {
+            Storyboard storyboard = Animator.GetStoryboard();
+            if (isBegun && host != null) storyboard.Stop(host);
+            storyboard.Children.Clear();
+            isBegun = false;
+            entries.Clear();
+            clips.Clear();
+            documents.Clear();
+            rows.Children.Clear();
+            selectedClip = null;
+            Tag = null;
+        }
+
+        private void OnClipPicked(object sender, MouseButtonEventArgs e)
+        {
+            object item = ((ClipControl)sender).Tag;
+            SelectItem(item);
+            if (vGk3dJ31pS != null) vGk3dJ31pS(this, new ItemChangeArgs(item));
+        }
+
+        /// <summary>
+        /// Takes the item's clip off its track and forgets the item.
+        /// </summary>
+        public void RemoveClip(object item)
+        {
+            ClipControl clip;
+            if (item == null || !clips.TryGetValue(item, out clip)) return;
+            Panel owner = clip.Parent as Panel;
+            if (owner != null) owner.Children.Remove(clip);
+            clips.Remove(item);
+            entries.Remove(item);
+            if (selectedClip == clip) selectedClip = null;
+        }
+
+        private void OnClipRemoved(object sender, MouseButtonEventArgs e)
+        {
+            object item = ((ClipControl)sender).Tag;
+            RemoveClip(item);
+            if (QAb3QfPb5o != null) QAb3QfPb5o(this, new ItemChangeArgs(item));
+        }
     }
 }

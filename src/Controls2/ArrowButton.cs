@@ -5,8 +5,9 @@ using System.Windows.Media;
 namespace Controls2
 {
     /// <summary>
-    /// A small tool button: a box of the button size in the background brush, with an optional
-    /// border brush, holding the icon area in the icon brush. The icon art is not part of this
+    /// A small tool button: a box of the button size in the background brush (the hover brush
+    /// while the mouse is over it), with an optional border brush, holding the icon area in the
+    /// icon brush. The icon art is not part of this
     /// code, so the icon area is a blank placeholder of the icon size.
     /// </summary>
     internal class ArrowButton : Border
@@ -78,22 +79,41 @@ namespace Controls2
 
         public ToolIcon Icon;
 
+        private Brush normalBrush;
+        private Brush hoverBrush;
+
         public ArrowButton(ToolIcon icon, Size size, Brush background)
-            : this(icon, size, size, background, null, null)
+            : this(icon, size, size, background, null, null, null)
         {
         }
 
         public ArrowButton(ToolIcon icon, Size size, Size iconSize, Brush background, Brush foreground)
-            : this(icon, size, iconSize, background, foreground, null)
+            : this(icon, size, iconSize, background, foreground, null, null)
         {
         }
 
-        public ArrowButton(ToolIcon icon, Size size, Size iconSize, Brush background, Brush foreground, Brush border)
+        public ArrowButton(ToolIcon icon, Size size, Size iconSize, Brush background, Brush foreground, Brush hover)
+            : this(icon, size, iconSize, background, foreground, hover, null)
+        {
+        }
+
+        /// <summary>
+        /// The hover brush, when given, replaces the background while the mouse is over the
+        /// button; the border brush, when given, draws a one-pixel frame.
+        /// </summary>
+        public ArrowButton(ToolIcon icon, Size size, Size iconSize, Brush background, Brush foreground, Brush hover, Brush border)
         {
             Icon = icon;
             Width = size.Width;
             Height = size.Height;
             Background = background;
+            normalBrush = background;
+            hoverBrush = hover;
+            if (hover != null)
+            {
+                MouseEnter += OnMouseEnter;
+                MouseLeave += OnMouseLeave;
+            }
             if (border != null)
             {
                 BorderBrush = border;
@@ -107,6 +127,16 @@ namespace Controls2
                 VerticalAlignment = VerticalAlignment.Center,
                 Tag = foreground,
             };
+        }
+
+        private void OnMouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            Background = hoverBrush;
+        }
+
+        private void OnMouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            Background = normalBrush;
         }
     }
 }

@@ -21,6 +21,10 @@ namespace Diagramming
         public ak.Annotation Handle;
         public object Source;
         public object Payload;
+        /// <summary>
+        /// The item the node moves (the editor reads it under this name).
+        /// </summary>
+        public object Owner { get { return Payload; } }
         public StackPanel Panel;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem ParentNode;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Control;

@@ -5,6 +5,20 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using AnimationTimelines;
+using Disposables;
+using EvNwrSpmtiMte6SG7af;
+using Handles;
+using k;
+using Markers;
+using OCsepMNKNX45yaeAxp;
+using Oss0XHpkgAooblGnFAa;
+using Rendering.Layout;
+using Rendering.Models;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
+using DrawingResources = App.Tree;
 
 namespace Editors
 {
@@ -143,7 +157,7 @@ namespace Editors
                 ob.GetType() == typeof(LayoutItem) ||
                 ob.GetType() == typeof(AudioItem))
                 return;
-            if (sender == kBjd5OTONM)
+            if (sender == aio)
                 isDragBlocked = true;
             else
                 isDragBlocked = false;
@@ -272,7 +286,7 @@ namespace Editors
             if (isDragBlocked)
                 return;
 
-            List<object> list = fVZJHMgiVu(e, new Point(0, 0));
+            List<object> list = GetDroppedItems(e, new Point(0, 0));
             UIElement element = (UIElement)dropZone.Tag;
             PhotoAlbum stp = null;
             object ob = LayoutHelper.td8PpMxQI(element);
@@ -422,9 +436,9 @@ namespace Editors
                     // otherwise. Only its extension is passed on.
                     string extension = m.bkd != null ? m.bkd : m.oPp3dkNJcH;
                     string ext = Path.GetExtension(extension);
-                    m_.bkd = IpxJIqLUlX(ext);
+                    m_.bkd = CreateTempFileName(ext);
                     m_.DPOr4IQ4U = m.DPOr4IQ4U.Clone();
-                    qqtJ93CSm9(m_.DPOr4IQ4U, m_.bkd);
+                    SaveImage(m_.DPOr4IQ4U, m_.bkd);
                     m_.uuZ3lWIqoQ = DrawingResources.ItemKind.dvB39WZKm6;
                     m_.e4oyuOx21();
 

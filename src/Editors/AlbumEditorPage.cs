@@ -136,7 +136,7 @@ new SolidColorBrush(ItemKind.BorderColor));
 		b.MouseLeftButtonUp += OnLayoutModeClick;
 		b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.LayoutMode);
 
-		PpNd8yVNiw = b;
+		autoModeButton = b;
 
 		b = new ArrowButton(ArrowButton.ToolIcon.Layout2,
 	new Size(18, 18), new Size(16, 16),
@@ -149,7 +149,7 @@ new SolidColorBrush(ItemKind.BorderColor));
 		b.MouseLeftButtonUp += OnLayoutModeClick;
 		b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.LayoutMode);
 
-		aip = b;
+		cropModeButton = b;
 
 		b = new ArrowButton(ArrowButton.ToolIcon.Layout3,
 	new Size(18, 18), new Size(16, 16),
@@ -162,7 +162,7 @@ new SolidColorBrush(ItemKind.BorderColor));
 		b.MouseLeftButtonUp += OnLayoutModeClick;
 		b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.LayoutMode);
 
-		eXsdSBJo4I = b;
+		fillModeButton = b;
 
 		b = new ArrowButton(ArrowButton.ToolIcon.Layout4,
 	new Size(18, 18), new Size(16, 16),
@@ -175,7 +175,7 @@ new SolidColorBrush(ItemKind.BorderColor));
 		b.MouseLeftButtonUp += OnLayoutModeClick;
 		b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.LayoutMode);
 
-		aiq = b;
+		fitModeButton = b;
 
 		b = new ArrowButton(ArrowButton.ToolIcon.Portrait,
 	new Size(18, 18), new Size(14, 12),
@@ -185,7 +185,7 @@ new SolidColorBrush(ItemKind.BorderColor));
 		ItemKind.AddChild(aim, b, new Point(20, 0));
 		b.MouseLeftButtonUp += OnOrientationClick;
 
-		YD9dgdCmkO = b;
+		copyButton = b;
 		b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Orientation);
 
 		b = new ArrowButton(ArrowButton.ToolIcon.Landscape,
@@ -196,14 +196,14 @@ new SolidColorBrush(ItemKind.BorderColor));
 		ItemKind.AddChild(aim, b, new Point(20, 0));
 		b.MouseLeftButtonUp += OnOrientationClick;
 
-		sQodRCP0u5 = b;
+		pasteButton = b;
 
-		iK3djBchYg = false;
+		isHovering = false;
 		  b.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Orientation);
 
 		// Portrait and landscape overlap at (20, 0). After this line only landscape is visible,
-		// and iK3djBchYg was set to false just above.
-		YD9dgdCmkO.Visibility = Visibility.Hidden;
+		// and isHovering was set to false just above.
+		copyButton.Visibility = Visibility.Hidden;
 
 		Polygon poly = new Polygon();
 		poly.Fill = new SolidColorBrush(ItemKind.ForegroundColor);

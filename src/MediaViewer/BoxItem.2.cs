@@ -5,11 +5,10 @@ using System.Windows.Controls;
 using TaskScheduling;
 using System.Windows.Media;
 using PhotoSlideshow;
-using o5cHVhlq48AZFdeLqxe;
-using YJ5kiElk2R9DW6bJ3kG;
-using TklWIbTxuD4IIiJmlD;
+using Oss0XHpkgAooblGnFAa;
+using Playback;
 using Ellnl9pC8TrwFEC2mGo;
-using WxNb3y3d1XVHjygM01X;
+using Slides;
 
 namespace MediaViewer
 {

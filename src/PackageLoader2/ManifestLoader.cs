@@ -214,7 +214,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var bitmap = new Bitmaps.BitmapItem();
+                        var bitmap = new k.BitmapItem();
                         var read = ReadPhoto(child, bitmap);
                         if (read)
                         {
@@ -236,7 +236,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new Overlays.FourthGroupEntry();
+                        var entry = new wQ0IBAhwxFhFkUcwXra.FourthGroupEntry();
                         var read = ReadOverlay(child, entry);
                         if (read)
                         {
@@ -258,7 +258,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var album = new Albums.PhotoAlbum();
+                        var album = new y.PhotoAlbum();
                         var read = ReadGroup(child, album);
                         if (read)
                         {
@@ -281,7 +281,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new Elements.FifthGroupEntry();
+                        var entry = new xuqyFkWcM15He0j1UR2.FifthGroupEntry();
                         var read = ReadElement(child, entry);
                         if (read)
                         {
@@ -293,7 +293,7 @@ namespace PackageLoader2
                 // Layout, audio and media use the same type in both modes.
                 if (child.Name == App.Strings.AttributeNames.Layout)
                 {
-                    var layout = new Layouts.LayoutItem();
+                    var layout = new Oss0XHpkgAooblGnFAa.LayoutItem();
                     var read = ReadLayout(child, layout);
                     if (read)
                     {
@@ -302,7 +302,7 @@ namespace PackageLoader2
                 }
                 if (child.Name == App.Strings.AttributeNames.Audio)
                 {
-                    var audio = new Audio.AudioItem();
+                    var audio = new EvNwrSpmtiMte6SG7af.AudioItem();
                     var read = ReadAudio(child, audio);
                     if (read)
                     {
@@ -436,7 +436,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var bitmap = new Bitmaps.BitmapItem();
+                        var bitmap = new k.BitmapItem();
                         var read = ReadPhoto(child, bitmap);
                         if (read)
                         {
@@ -458,7 +458,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new Overlays.FourthGroupEntry();
+                        var entry = new wQ0IBAhwxFhFkUcwXra.FourthGroupEntry();
                         var read = ReadOverlay(child, entry);
                         if (read)
                         {
@@ -480,7 +480,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new Elements.FifthGroupEntry();
+                        var entry = new xuqyFkWcM15He0j1UR2.FifthGroupEntry();
                         var read = ReadElement(child, entry);
                         if (read)
                         {
@@ -493,7 +493,7 @@ namespace PackageLoader2
                 {
                     if (editMode)
                     {
-                        var path = new Paths.PathElement();
+                        var path = new L2iTvClKwTmB3n9FOpH.PathElement();
                         var read = ReadPath(child, path);
                         if (read)
                         {
@@ -525,7 +525,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var album = new Albums.PhotoAlbum();
+                        var album = new y.PhotoAlbum();
                         var read = ReadGroup(child, album);
                         if (read)
                         {
@@ -905,7 +905,7 @@ namespace PackageLoader2
         /// <summary>
         /// Fill and effect are kept as raw XML. For these, the last occurrence wins.
         /// </summary>
-        bool ReadPath(System.Xml.XmlNode node, Paths.PathElement path)
+        bool ReadPath(System.Xml.XmlNode node, L2iTvClKwTmB3n9FOpH.PathElement path)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
@@ -994,7 +994,7 @@ namespace PackageLoader2
         /// Items and schedule come from child nodes. File, grid, id, bounds and name come from
         /// attributes.
         /// </summary>
-        bool ReadLayout(System.Xml.XmlNode node, Layouts.LayoutItem layout)
+        bool ReadLayout(System.Xml.XmlNode node, Oss0XHpkgAooblGnFAa.LayoutItem layout)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
@@ -1045,7 +1045,7 @@ namespace PackageLoader2
         /// <summary>
         /// Only item children and the file, id, name and bounds attributes are read.
         /// </summary>
-        bool ReadAudio(System.Xml.XmlNode node, Audio.AudioItem audio)
+        bool ReadAudio(System.Xml.XmlNode node, EvNwrSpmtiMte6SG7af.AudioItem audio)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {

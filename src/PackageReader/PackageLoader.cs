@@ -7,6 +7,23 @@ using System.IO;
 using MiscUtil.IO;
 using MiscUtil.Conversion;
 using PhotoSlideshow;
+using App.Strings;
+using AnimationTimelines;
+using MediaViewer;
+using AnimatedLayout;
+using TaskScheduling;
+using Slides;
+using T0yFTJpygMwAdKlVK0i;
+using FjtKB3prTFIk0D7mdWW;
+using Oss0XHpkgAooblGnFAa;
+using EvNwrSpmtiMte6SG7af;
+using k;
+using y;
+using Disposables;
+using Effects2;
+using Markers;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
 
 
 namespace PackageReader
@@ -23,8 +40,8 @@ namespace PackageReader
 		private string extractDirectory = null;
 		private string packagePath = null;
 		private bool loadTemplates = true;
-		public SvAqwnpby9BQ0N6AnbR.cx Metadata;
-		public ZBIkcbpB49VGQSixeZM.XstsmipW192LYfR84xJ Config;
+		public Packaging.PackageManifest Metadata;
+		public Exporting.ExportMode Config;
 
 		
 
@@ -57,7 +74,7 @@ namespace PackageReader
 				
 				// The package's folder is stored before extraction so that later lookups can
 				// resolve files next to the package.
-				DrawingResources.ItemKind.Jdr3QSyD9M = Path.GetDirectoryName(path);
+				App.Tree.ItemKind.Jdr3QSyD9M = Path.GetDirectoryName(path);
 				packagePath = path;
 				extractDirectory = LayoutHelper.DiL3X7BkV5();
 				ExtractPackage(path);
@@ -69,7 +86,7 @@ namespace PackageReader
 					// With no resolver, external DTDs and entities named in the manifest are never
 					// fetched.
 					document.XmlResolver = null;
-					document.Load(extractDirectory + AttributeNames.iCVnBSVbkf);
+					document.Load(extractDirectory + AttributeNames.ContentFile);
 				}
 				catch
 				{
@@ -92,18 +109,18 @@ namespace PackageReader
 						// Otherwise they stay null.
 						if (loadTemplates)
 						{
-							if (child.Name == AttributeNames.ZtepZEFZrh)
+							if (child.Name == AttributeNames.Timing)
 							{
 								Config = SlideLoader.EKU6wnQsj(child);
 							}
 
-							if (child.Name == AttributeNames.KmqpCh5M0j)
+							if (child.Name == AttributeNames.Resource)
 							{
 								Metadata = SlideLoader.sGyqDL8fG(child, extractDirectory, packagePath);
 							}
 						}
 
-						if (child.Name == AttributeNames.elKU4XGAj)
+						if (child.Name == AttributeNames.Cluster)
 						{
 							ReadRecord(child);
 						}
@@ -187,7 +204,7 @@ namespace PackageReader
 		/// </summary>
 		private void ExtractPackage(string path)
 		{
-			bool isPackage = path.EndsWith(AttributeNames.adx);
+			bool isPackage = path.EndsWith(AttributeNames.ArchiveExtension);
 
 			if (!isPackage)
 			{
@@ -285,7 +302,7 @@ namespace PackageReader
 			ImageItem record = new ImageItem();
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
-				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				if (attribute.Name == AttributeNames.Key)
 				{
 					record.sLl1s0cAE = attribute.Value;
 				}
@@ -330,7 +347,7 @@ namespace PackageReader
 				}
 
 
-				if (child.Name == AttributeNames.HZBDqX8Dc)
+				if (child.Name == AttributeNames.Group)
 				{
 					FrameItem item = ReadFrame(child);
 					if (item != null)
@@ -339,7 +356,7 @@ namespace PackageReader
 					}
 
 				}
-				if (child.Name == AttributeNames.JtGReepmo)
+				if (child.Name == AttributeNames.Shape)
 				{
 					LabelItem item = ReadLabel(child);
 					if (item != null)
@@ -368,7 +385,7 @@ namespace PackageReader
 					result.U44J8u2FuY.Add(SlideLoader.NMaCrmvvW(child));
 				}
 
-				if (child.Name == AttributeNames.SkasnwxxV)
+				if (child.Name == AttributeNames.Animation)
 				{
 					SlideLoader.ge(result, child);
 				}
@@ -399,7 +416,7 @@ namespace PackageReader
 
 				}
 
-				if (child.Name == AttributeNames.HZBDqX8Dc)
+				if (child.Name == AttributeNames.Group)
 				{
 					FrameItem item = ReadFrame(child);
 					if (item != null)
@@ -409,7 +426,7 @@ namespace PackageReader
 					}
 
 				}
-				if (child.Name == AttributeNames.JtGReepmo)
+				if (child.Name == AttributeNames.Shape)
 				{
 					LabelItem item = ReadLabel(child);
 					if (item != null)
@@ -440,7 +457,7 @@ namespace PackageReader
 				{
 					result.ye13TOvmwv = SlideLoader.SGygLBgyA(child);
 				}
-				if (child.Name == AttributeNames.SkasnwxxV)
+				if (child.Name == AttributeNames.Animation)
 				{
 					SlideLoader.ge(result, child);
 				}
@@ -501,14 +518,14 @@ namespace PackageReader
 				}
 				if (child.Name == AttributeNames.Cav3dfWPrs)
 				{
-					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
 						result.iIvbYQRKp.Add(item);
 
 					}
 				}
-				if (child.Name == AttributeNames.sNC3WySmYA)
+				if (child.Name == AttributeNames.File)
 				{
 					result.lgWJlg7cgY = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
@@ -544,23 +561,23 @@ namespace PackageReader
 			result.v5s3W7OPkt = EffectHostBase.qCsHucEX9(node.Name);
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
-				if (attribute.Name == AttributeNames.aej)
+				if (attribute.Name == AttributeNames.Bounds)
 				{
 					// Rect.Parse uses the invariant culture and expects "x,y,width,height", for
 					// example "10,20,300,200". Any other form throws and aborts the whole load.
 					result.ka = Rect.Parse(attribute.Value);
 				}
-				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				if (attribute.Name == AttributeNames.Label)
 				{
 					result.Y293oNr5ed = attribute.Value;
 				}
 
-				if (attribute.Name == AttributeNames.jAaMYvGdkk)
+				if (attribute.Name == AttributeNames.LoopCount)
 				{
 					result.iVl32sNYRb = LayoutHelper.EiP3Wcwt7m(attribute.Value);
 				}
 
-				if (attribute.Name == AttributeNames.TJopbScdfT)
+				if (attribute.Name == AttributeNames.Source)
 				{
 					result.kg = extractDirectory;
 					result.aQf38J1Ppp = attribute.Value;
@@ -583,7 +600,7 @@ namespace PackageReader
 
 			foreach (XmlNode child in node.ChildNodes)
 			{
-				if (child.Name == AttributeNames.SkasnwxxV)
+				if (child.Name == AttributeNames.Timeline)
 				{
 					SlideLoader.ge(result, child);
 				}
@@ -597,7 +614,7 @@ namespace PackageReader
 					SlideLoader.CBp7BW81m(child, result.irK3iuAfkO);
 				}
 
-				if (child.Name == AttributeNames.sNC3WySmYA)
+				if (child.Name == AttributeNames.File)
 				{
 					result.ZNW3AjD6xU = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
@@ -614,7 +631,7 @@ namespace PackageReader
 
 				if (child.Name == AttributeNames.Cav3dfWPrs)
 				{
-					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
 						result.GaDEgmVhD.Add(item);
@@ -662,7 +679,7 @@ namespace PackageReader
 			
 			foreach (XmlNode child in node.ChildNodes)
 			{
-				if (child.Name == AttributeNames.SkasnwxxV)
+				if (child.Name == AttributeNames.Animation)
 				{
 					SlideLoader.ge(result, child);
 				}
@@ -676,7 +693,7 @@ namespace PackageReader
 				{
 					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
 				}
-				if (child.Name == AttributeNames.aei)
+				if (child.Name == AttributeNames.Group)
 				{
 					AudioItem item = SlideLoader.kAl4DEunq(child);
 					if (item != null)
@@ -692,28 +709,28 @@ namespace PackageReader
 				{
 					result.GiQK26DTN = attribute.Value;
 				}
-				if (attribute.Name == AttributeNames.aej)
+				if (attribute.Name == AttributeNames.Bounds)
 				{
 					result.drs5y3v0Z = Rect.Parse(attribute.Value);
 				}
-				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				if (attribute.Name == AttributeNames.Name)
 				{
 					result.BqqUuAPO8 = attribute.Value;
 				}
 
 
-				if (attribute.Name == AttributeNames.yOip15S0jW)
+				if (attribute.Name == AttributeNames.HitTestVisible)
 				{
 					result.jMoX1YcTR = Convert.ToBoolean(attribute.Value);
 				}
 
-				if (attribute.Name == AttributeNames.kXIpMOWWtR)
+				if (attribute.Name == AttributeNames.Enabled)
 				{
 					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
 				}
 
 
-				if (attribute.Name == AttributeNames.TJopbScdfT)
+				if (attribute.Name == AttributeNames.Document)
 				{
 					result.VHZt1XHjj = extractDirectory;
 					result.uJqs2BcjC = attribute.Value;
@@ -732,7 +749,7 @@ namespace PackageReader
 			
 			foreach (XmlNode child in node.ChildNodes)
 			{
-				if (child.Name == AttributeNames.SkasnwxxV)
+				if (child.Name == AttributeNames.Animation)
 				{
 					SlideLoader.ge(result, child);
 				}
@@ -745,7 +762,7 @@ namespace PackageReader
 				{
 					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
 				}
-				if (child.Name == AttributeNames.aei)
+				if (child.Name == AttributeNames.Group)
 				{
 					LayoutItem item = SlideLoader.td8PpMxQI(child, packagePath);
 					if (item != null)
@@ -757,26 +774,26 @@ namespace PackageReader
 
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
-				if (attribute.Name == AttributeNames.aej)
+				if (attribute.Name == AttributeNames.Bounds)
 				{
 					result.drs5y3v0Z = Rect.Parse(attribute.Value);
 				}
-				if (attribute.Name == AttributeNames.NMD1H0ti6N)
+				if (attribute.Name == AttributeNames.Name)
 				{
 					result.BqqUuAPO8 = attribute.Value;
 				}
 
 
-				if (attribute.Name == AttributeNames.yOip15S0jW)
+				if (attribute.Name == AttributeNames.Text)
 				{
 					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
 				}
-				if (attribute.Name == AttributeNames.kXIpMOWWtR)
+				if (attribute.Name == AttributeNames.Style)
 				{
 					result.i0R8HtknT = Convert.ToBoolean(attribute.Value);
 				}
 
-				if (attribute.Name == AttributeNames.TJopbScdfT)
+				if (attribute.Name == AttributeNames.Source)
 				{
 					result.VHZt1XHjj = extractDirectory;
 					result.jMoX1YcTR = attribute.Value;
@@ -816,7 +833,7 @@ namespace PackageReader
 
 					if (child.Name.EndsWith(AttributeNames.WsBhAFkH2))
 					{
-						MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK entry = CreateNodeEntry(child, result);
+						ElementModels.AnimationBase entry = CreateNodeEntry(child, result);
 						if (entry != null)
 						{
 							result.DbtD8bMSQ.Add(entry);
@@ -829,12 +846,12 @@ namespace PackageReader
 						SlideLoader.CBp7BW81m(child, result.i7JzSwwJP);
 					}
 
-					if (child.Name == AttributeNames.i273BmppNb)
+					if (child.Name == AttributeNames.Node)
 					{
 						result.bkb = SlideLoader.j4Jydio9Y(child, packagePath);
 					}
 
-					if (child.Name == AttributeNames.sNC3WySmYA)
+					if (child.Name == AttributeNames.File)
 					{
 						result.bke = SlideLoader.Pcjr8BndI(child, extractDirectory);
 					}
@@ -951,12 +968,12 @@ namespace PackageReader
 					SlideLoader.CBp7BW81m(child, result.apv);
 				}
 
-				if (child.Name == AttributeNames.i273BmppNb)
+				if (child.Name == AttributeNames.Node)
 				{
 					result.Zb5LWl4PG = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
-				if (child.Name == AttributeNames.sNC3WySmYA)
+				if (child.Name == AttributeNames.File)
 				{
 					result.EJD4nS67S = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
@@ -1052,12 +1069,12 @@ namespace PackageReader
 					SlideLoader.CBp7BW81m(child, ((ElementItem)result).Bo2GswjBq);
 
 				}
-				if (child.Name == AttributeNames.i273BmppNb)
+				if (child.Name == AttributeNames.Node)
 				{
 					((ElementItem)result).MnmKm5DXy = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
-				if (child.Name == AttributeNames.sNC3WySmYA)
+				if (child.Name == AttributeNames.File)
 				{
 					result.IE0on2mTI = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
@@ -1130,9 +1147,9 @@ namespace PackageReader
 		/// <summary>
 		/// Reads a shape: its geometry, one of four kinds, and an optional point list.
 		/// </summary>
-		private Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL ReadShape(XmlNode node)
+		private PathEditor.PathNode ReadShape(XmlNode node)
 		{
-			Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL result = new Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL();
+			PathEditor.PathNode result = new PathEditor.PathNode();
 			
 			foreach (XmlNode child in node.ChildNodes)
 			{
@@ -1169,19 +1186,19 @@ namespace PackageReader
 				{
 					if (attribute.Value == AttributeNames.zp)
 					{
-						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.scLMFdpZ0AVgxlBWCdq;
+						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.scLMFdpZ0AVgxlBWCdq;
 					}
 					if (attribute.Value == AttributeNames.n9slVbfpo2)
 					{
-						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.prdhKQFe9MnOON9YzHN;
+						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.prdhKQFe9MnOON9YzHN;
 					}
 					if (attribute.Value == AttributeNames.aaq)
 					{
-						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.mRu5Nu2BS7NNNBjYdSZ;
+						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.mRu5Nu2BS7NNNBjYdSZ;
 					}
 					if (attribute.Value == AttributeNames.ZaalpQNqZP)
 					{
-						((L2iTvClKwTmB3n9FOpH.cd)result).IcP4PjQaq = DrawingResources.ItemKind.NdJMyDJkl7el8jkll0S.hBXLtSb3vfJ40qkzfeN;
+						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.hBXLtSb3vfJ40qkzfeN;
 					}
 				}
 
@@ -1342,7 +1359,7 @@ namespace PackageReader
 				}
 				if (child.Name == AttributeNames.Cav3dfWPrs)
 				{
-					Rx7huuliBUhqL16SKCm.hGVClylt5t9lWjdB2iL item = ReadShape(child);
+					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
 						result.Q7SDt5Uct.Add(item);
@@ -1361,7 +1378,7 @@ namespace PackageReader
 				}
 				if (child.Name.EndsWith(AttributeNames.WsBhAFkH2))
 				{
-					MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK entry = CreateNodeEntry(child, result);
+					ElementModels.AnimationBase entry = CreateNodeEntry(child, result);
 					if (entry != null)
 					{
 						result.DeTeY3P9u.Add(entry);
@@ -1373,12 +1390,12 @@ namespace PackageReader
 					SlideLoader.CBp7BW81m(child, result.VFDQs8diG);
 				}
 
-				if (child.Name == AttributeNames.i273BmppNb)
+				if (child.Name == AttributeNames.Node)
 				{
 					result.hQqu6OU9t = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
-				if (child.Name == AttributeNames.sNC3WySmYA)
+				if (child.Name == AttributeNames.File)
 				{
 					result.BVWzhiuss = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
@@ -1393,14 +1410,14 @@ namespace PackageReader
 		/// Picks the entry type from the part of the element name before the suffix. For "Fade"
 		/// plus the suffix, "Fade" is passed to the factory along with the owning item.
 		/// </summary>
-		private MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK CreateNodeEntry(XmlNode node, object owner)
+		private ElementModels.AnimationBase CreateNodeEntry(XmlNode node, object owner)
 		{
 			// IndexOf finds the first occurrence of the suffix. Callers match only names ending in
 			// it, so the index is never -1 here.
 			int suffixIndex = node.Name.IndexOf(AttributeNames.WsBhAFkH2);
-			MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK result = MHrpahdweG1A5hUsNr6.oN5ek9db8xK6ch4mmCK.G68AfIq6O(node.Name.Substring(0, suffixIndex), owner);
-			SlideLoader.llMaLeRUl(node, result.jjvDdRZjS);
-			result.xbHdkRuys(node);
+			ElementModels.AnimationBase result = ElementModels.AnimationBase.Create(node.Name.Substring(0, suffixIndex), owner);
+			SlideLoader.llMaLeRUl(node, result.Properties);
+			result.Load(node);
 			return result;
 		}
 

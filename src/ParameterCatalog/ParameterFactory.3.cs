@@ -24,7 +24,7 @@ namespace ParameterCatalog
 			List<ClipControl> newselected = new List<ClipControl>();
 			foreach (ClipControl hud_item in strips)
 			{
-				if (hud_item.Address.Kind == ClipDirection.Knee)
+				if (hud_item.Address.Binding == ClipDirection.Knee)
 				{
 					if ((((type != FilterMode.ExpanderCompressorType_DeEsser) && 
 						(type != FilterMode.ExpanderCompressorType_Leveler)) && 
@@ -35,7 +35,7 @@ namespace ParameterCatalog
 					}
 				}
 				// Unlike Knee, Lookahead stays visible for Ducker.
-				if (hud_item.Address.Kind == ClipDirection.Lookahead)
+				if (hud_item.Address.Binding == ClipDirection.Lookahead)
 				{
 					if (((type != FilterMode.ExpanderCompressorType_DeEsser) && 
 						(type != FilterMode.ExpanderCompressorType_Leveler)) && 
@@ -47,8 +47,8 @@ namespace ParameterCatalog
 				// The one- and two-knob compressors get only Threshold and Ratio here, plus Knee
 				// and Lookahead. The full Compressor gets its Threshold and Ratio nowhere in this
 				// method.
-				if (((hud_item.Address.Kind == ClipDirection.Threshold) || 
-					(hud_item.Address.Kind == ClipDirection.Ratio)))
+				if (((hud_item.Address.Binding == ClipDirection.Threshold) || 
+					(hud_item.Address.Binding == ClipDirection.Ratio)))
 				{
 					if (((type == FilterMode.ExpanderCompressorType_Compressor_OneKnob) || 
 						(type == FilterMode.ExpanderCompressorType_Compressor_TwoKnob)))
@@ -60,84 +60,84 @@ namespace ParameterCatalog
 					(type == FilterMode.ExpanderCompressorType_Gate)) || 
 					(type == FilterMode.ExpanderCompressorType_Compressor)))
 				{
-					if ((hud_item.Address.Kind == ClipDirection.InputGain))
+					if ((hud_item.Address.Binding == ClipDirection.InputGain))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.OutputGain))
+					if ((hud_item.Address.Binding == ClipDirection.OutputGain))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Mix))
+					if ((hud_item.Address.Binding == ClipDirection.Mix))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Bypass))
+					if ((hud_item.Address.Binding == ClipDirection.Bypass))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Meter))
+					if ((hud_item.Address.Binding == ClipDirection.Meter))
 					{
 						newselected.Add(hud_item);
 					}
 				}
-				// Only Gate sets ranges together with selecting. Attack and Release get 0 to 1,
-				// and the two shapes get -1 to 2. The change is made through the strip's Address,
-				// so it affects the passed-in strips.
+				// Gate sets ranges together with selecting: Attack and Release get 0 to 1, and the
+				// two shapes get -1 to 2 (Limiter below gives its release shape -2 to 2). The
+				// change is made through the strip's Address, so it affects the passed-in strips.
 				if ((type == FilterMode.ExpanderCompressorType_Gate))
 				{
-					if ((hud_item.Address.Kind == ClipDirection.Attack))
+					if ((hud_item.Address.Binding == ClipDirection.Attack))
 					{
 						newselected.Add(hud_item);
-						hud_item.Address.SetRange(0, 1, 0.01, false);
+						hud_item.Address.SetBounds(0, 1, 0.01, false);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.AttackShape))
+					if ((hud_item.Address.Binding == ClipDirection.AttackShape))
 					{
 						newselected.Add(hud_item);
-						hud_item.Address.SetRange(-1, 2, 0.01, false);
+						hud_item.Address.SetBounds(-1, 2, 0.01, false);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Release))
+					if ((hud_item.Address.Binding == ClipDirection.Release))
 					{
 						newselected.Add(hud_item);
-						hud_item.Address.SetRange(0, 1, 0.01, false);
+						hud_item.Address.SetBounds(0, 1, 0.01, false);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.ReleaseShape))
+					if ((hud_item.Address.Binding == ClipDirection.ReleaseShape))
 					{
 						newselected.Add(hud_item);
-						hud_item.Address.SetRange(-1, 2, 0.01, false);
+						hud_item.Address.SetBounds(-1, 2, 0.01, false);
 					}
 				}
 				if ((type == FilterMode.ExpanderCompressorType_Limiter))
 				{
-					if ((hud_item.Address.Kind == ClipDirection.Attack))
+					if ((hud_item.Address.Binding == ClipDirection.Attack))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.AttackShape))
+					if ((hud_item.Address.Binding == ClipDirection.AttackShape))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Release))
+					if ((hud_item.Address.Binding == ClipDirection.Release))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.ReleaseShape))
+					if ((hud_item.Address.Binding == ClipDirection.ReleaseShape))
 					{
 						newselected.Add(hud_item);
+						hud_item.Address.SetBounds(-2, 2, 0.01, false);
 					}
-					hud_item.Address.SetRange(-2, 2, 0.01, false);
 				}
 				if ((type == FilterMode.ExpanderCompressorType_Compressor))
 				{
-					if ((hud_item.Address.Kind == ClipDirection.Range))
+					if ((hud_item.Address.Binding == ClipDirection.Range))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Makeup))
+					if ((hud_item.Address.Binding == ClipDirection.Makeup))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Detector))
+					if ((hud_item.Address.Binding == ClipDirection.Detector))
 					{
 						newselected.Add(hud_item);
 					}
@@ -148,40 +148,40 @@ namespace ParameterCatalog
 					// The remaining expander strips are shown either way.
 					if ((layout.ThemeName == AttributeNames.Capacity))
 					{
-						if ((hud_item.Address.Kind == ClipDirection.Attack))
+						if ((hud_item.Address.Binding == ClipDirection.Attack))
 						{
 							newselected.Add(hud_item);
 						}
-						if ((hud_item.Address.Kind == ClipDirection.Release))
+						if ((hud_item.Address.Binding == ClipDirection.Release))
 						{
 							newselected.Add(hud_item);
 						}
 					}
 					else
 					{
-						if ((hud_item.Address.Kind == ClipDirection.Range))
+						if ((hud_item.Address.Binding == ClipDirection.Range))
 						{
 							newselected.Add(hud_item);
 						}
-						if ((hud_item.Address.Kind == ClipDirection.Hold))
+						if ((hud_item.Address.Binding == ClipDirection.Hold))
 						{
 							newselected.Add(hud_item);
 						}
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Threshold)
-						|| (hud_item.Address.Kind == ClipDirection.Ratio))
+					if ((hud_item.Address.Binding == ClipDirection.Threshold)
+						|| (hud_item.Address.Binding == ClipDirection.Ratio))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.SideChain))
+					if ((hud_item.Address.Binding == ClipDirection.SideChain))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.SideChainFilter))
+					if ((hud_item.Address.Binding == ClipDirection.SideChainFilter))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.SideChainListen))
+					if ((hud_item.Address.Binding == ClipDirection.SideChainListen))
 					{
 						newselected.Add(hud_item);
 					}
@@ -189,11 +189,11 @@ namespace ParameterCatalog
 				if (((type == FilterMode.ExpanderCompressorType_MultiBand) || 
 					(type == FilterMode.ExpanderCompressorType_MultiBand_Lite)))
 				{
-					if ((hud_item.Address.Kind == ClipDirection.Band))
+					if ((hud_item.Address.Binding == ClipDirection.Band))
 					{
 						newselected.Add(hud_item);
 					}
-					if ((hud_item.Address.Kind == ClipDirection.Crossover))
+					if ((hud_item.Address.Binding == ClipDirection.Crossover))
 					{
 						newselected.Add(hud_item);
 					}

@@ -5,7 +5,6 @@ namespace ParameterCatalog {
     using App.Visuals;
     using App.Strings;
     using SettingsLookup;
-    using Strings2;
     
     
     /// <summary>

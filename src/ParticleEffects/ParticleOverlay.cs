@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using AnimatedLayout;
+using App.Strings;
 
 namespace ParticleEffects
 {
@@ -31,7 +33,7 @@ namespace ParticleEffects
             particles = new List<Particle>();
             RegisterSupportedKinds();
         }
-        public void Start()
+        public override void Start()
         {
             // No effect runs while either list is empty.
             if (jy.ADX3kS2EiE.Count < 1 || jy.ADX3kS2EiE[0].Q7SDt5Uct.Count < 1)
@@ -122,7 +124,7 @@ namespace ParticleEffects
             particle.BqqUuAPO8 = 0;
             // Start heading in the range 0 to 7. It is kept in CmyTDvsnG as the base for later
             // heading changes.
-            particle.CmyTDvsnG = DrawingResources.ItemKind.eI53sgJoGF.Next(0, 8);
+            particle.CmyTDvsnG = App.Tree.ItemKind.Randomizer.Next(0, 8);
             particle.N0qRbw28t = particle.CmyTDvsnG;
 
             // Scale first, then rotation, both about the particle's centre, so it spins and
@@ -171,7 +173,7 @@ namespace ParticleEffects
                 // particle's mean size. With the defaults 0.1 and 0.2, a 20 px particle moves 2 to
                 // 4 px.
                 Double distance = jy.UcWqAii7q * size
-                    + DrawingResources.ItemKind.eI53sgJoGF.NextDouble()
+                    + App.Tree.ItemKind.Randomizer.NextDouble()
                     * (jy.bhf - jy.UcWqAii7q) * size;
                 Point point = VectorMath.gvs3QHcTy(a.N0qRbw28t, distance, 45);
                 a.BDQkapENb += point.X;
@@ -190,7 +192,7 @@ namespace ParticleEffects
                     // A new heading is always the start heading plus 0 to jy.bhh - 1, so a
                     // particle stays close to its first direction. With bhh = 2 it is the start
                     // value or one above it.
-                    a.N0qRbw28t = a.CmyTDvsnG + DrawingResources.ItemKind.eI53sgJoGF.Next(0, jy.bhh);
+                    a.N0qRbw28t = a.CmyTDvsnG + App.Tree.ItemKind.Randomizer.Next(0, jy.bhh);
                     a.BqqUuAPO8 = 0;
                 }
                 ApplyTransforms(a);
@@ -312,7 +314,7 @@ namespace ParticleEffects
             updateTimer = null;
             spawnTimer = null;
             particles = new List<Particle>();
-            jy = new VCo8fjp0O5bFmD2iomx.ckIUobpIfxiAMmpo24D();
+            jy = new EffectModels.EffectModel();
             if (!useDefaults)
             {
                 return;
@@ -340,162 +342,162 @@ namespace ParticleEffects
         /// clip is added at most once, because every branch tests a different direction. Any kind
         /// not listed here gives an empty list.
         /// </summary>
-        public List<Timeline2.ClipControl>
-            FilterStrips(DrawingResources.ItemKind.StripKind kind,
-                    List<Timeline2.ClipControl> strips)
+        public List<BoardLayout.ClipControl>
+            FilterStrips(App.Tree.ItemKind.StripKind kind,
+                    List<BoardLayout.ClipControl> strips)
         {
-            List<Timeline2.ClipControl> result = new
-                                    List<Timeline2.ClipControl>();
-            foreach (Timeline2.ClipControl a in strips)
+            List<BoardLayout.ClipControl> result = new
+                                    List<BoardLayout.ClipControl>();
+            foreach (BoardLayout.ClipControl a in strips)
             {
-                if (kind == DrawingResources.ItemKind.StripKind.Kind2)
+                if (kind == App.Tree.ItemKind.StripKind.Kind2)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction43)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction43)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction56)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction56)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction50)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction50)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction51)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction51)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind5)
+                    App.Tree.ItemKind.StripKind.Kind5)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                         DrawingResources.ItemKind.ClipDirection.Direction41)
+                    if (a.Address.Direction ==
+                         App.Tree.ItemKind.ClipDirection.Direction41)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction35)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction35)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction59)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction59)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction34)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction34)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind9)
+                    App.Tree.ItemKind.StripKind.Kind9)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction12)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction12)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind10)
+                    App.Tree.ItemKind.StripKind.Kind10)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction25)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction25)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind11)
+                    App.Tree.ItemKind.StripKind.Kind11)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction19)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction19)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind17)
+                    App.Tree.ItemKind.StripKind.Kind17)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction198)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction198)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction202)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction202)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction151)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction151)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction152)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction152)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction153)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction153)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction154)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction154)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction200)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction200)
                     {
                         result.Add(a);
                     }
                 }
                 if (kind ==
-                    DrawingResources.ItemKind.StripKind.Kind18)
+                    App.Tree.ItemKind.StripKind.Kind18)
                 {
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction199)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction199)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction203)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction203)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction155)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction155)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction156)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction156)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction157)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction157)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction158)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction158)
                     {
                         result.Add(a);
                     }
-                    if (a.eJt3UIxuZE.FPa8NIeP9 ==
-                        DrawingResources.ItemKind.ClipDirection.Direction201)
+                    if (a.Address.Direction ==
+                        App.Tree.ItemKind.ClipDirection.Direction201)
                     {
                         result.Add(a);
                     }
@@ -509,32 +511,32 @@ namespace ParticleEffects
         /// </summary>
         private void RegisterSupportedKinds()
         {
-            dHq3hUpMCk = new List<DrawingResources.ItemKind.ClipDirection>();
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction41);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction35);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction59);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction34);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction43);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction56);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction50);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction51);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction12);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction25);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction19);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction198);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction200);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction199);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction201);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction151);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction152);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction153);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction154);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction155);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction156);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction157);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction158);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction202);
-            dHq3hUpMCk.Add(DrawingResources.ItemKind.ClipDirection.Direction203);
+            dHq3hUpMCk = new List<App.Tree.ItemKind.ClipDirection>();
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction41);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction35);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction59);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction34);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction43);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction56);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction50);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction51);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction12);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction25);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction19);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction198);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction200);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction199);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction201);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction151);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction152);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction153);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction154);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction155);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction156);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction157);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction158);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction202);
+            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction203);
         }
     }
 }

@@ -1,14 +1,11 @@
 using System;
 using System.ComponentModel.Design;
-using System.Drawing;
 using System.Runtime;
 using System.Media;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Security.Cryptography;
-using System.Windows.Forms;
-using MiscUtil;
 namespace PhotoSlideshow {
     internal partial class PhotoSlide {
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -72,7 +69,7 @@ namespace PhotoSlideshow {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CaptureSnapshot() {
-            Snapshots.ElementSnapshot snapshot = new Snapshots.ElementSnapshot();
+            tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot();
             snapshot.Owner = this;
             // If there is no target, Snapshot keeps its previous value, because the new snapshot
             // is only stored at the end.
@@ -118,7 +115,7 @@ namespace PhotoSlideshow {
             return Target;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ApplySnapshot(Snapshots.ElementSnapshot snapshot) {
+        public void ApplySnapshot(tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot) {
             // A null snapshot is ignored, leaving the element unchanged.
             if (snapshot == null) {
                 return;

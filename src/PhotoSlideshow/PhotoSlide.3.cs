@@ -1,4 +1,7 @@
 using System.Runtime.CompilerServices;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using ReportExport;
 
 namespace PhotoSlideshow {
 internal partial class PhotoSlide {

@@ -8,16 +8,15 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using ra1i2MefdDapqKVYs1B;
-using TklWIbTxuD4IIiJmlD;
-using s;
-using f;
-using aw;
-using AiATbdWaoYbvagKhRN6;
+using Disposables;
+using Handles;
+using Effects2;
+using Markers;
 using AsMxwWeLafowvSYr9iT;
-using fu8BvolFf8o8ZYCmXD;
-using sEaelFOyLIWb3fCl6nM;
-using v69WgjpPH1vgHncpcN0;
+using AnimationTimelines;
+using App.Strings;
+using Slides;
+using TaskScheduling;
 
 namespace PhotoSlideshow
 {
@@ -286,12 +285,12 @@ namespace PhotoSlideshow
             // Stays true for the whole start sequence and is cleared only when the method reaches
             // its end.
             isStarting = true;
-            Startup.Initialize();
+            Bootstrap.AppBootstrapper.Initialize();
             if (mediaTrack != null)
             {
                 mediaTrack.Prepare();
             }
-            foreach (object item in items)
+            foreach (object item in Animations)
             {
                 // Exact type comparison, so a subclass of these types is not matched by any
                 // branch.
@@ -330,8 +329,8 @@ namespace PhotoSlideshow
                     object parsed = XamlReader.Parse(storyboardXaml);
                     if (parsed != null && parsed.GetType() == typeof(Storyboard))
                     {
-                        storyboard = (Storyboard)parsed;
-                        foreach (Timeline timeline in storyboard.Children)
+                        IntroStoryboard = (Storyboard)parsed;
+                        foreach (Timeline timeline in IntroStoryboard.Children)
                         {
                             // Only child timelines with a positive BeginTime are shifted, and only
                             // when a media track exists.
@@ -353,9 +352,9 @@ namespace PhotoSlideshow
                 {
                 }
             }
-            if (clock != null)
+            if (Clock != null)
             {
-                clock.Restart();
+                Clock.Restart();
             }
             if (transition == TransitionKind.Effect)
             {
@@ -422,16 +421,16 @@ namespace PhotoSlideshow
                     object parsed = XamlReader.Parse(storyboardXaml);
                     if (parsed != null && parsed.GetType() == typeof(Storyboard))
                     {
-                        storyboard = (Storyboard)parsed;
+                        IntroStoryboard = (Storyboard)parsed;
                     }
                 }
                 catch
                 {
                 }
             }
-            if (clock != null)
+            if (Clock != null)
             {
-                clock.Restart();
+                Clock.Restart();
             }
             if (logoFile != null)
             {
@@ -533,7 +532,7 @@ namespace PhotoSlideshow
             List<object> looseItems = new List<object>();
             // Groups are arranged and kept as they are. Every other item goes into one new group
             // instead.
-            foreach (object item in slide.items)
+            foreach (object item in slide.Animations)
             {
                 if (item.GetType() == typeof(ItemGroup))
                 {
@@ -541,7 +540,7 @@ namespace PhotoSlideshow
                     {
                         ((ItemGroup)item).Arrange();
                     }
-                    items.Add(item);
+                    Animations.Add(item);
                 }
                 else
                 {
@@ -555,7 +554,7 @@ namespace PhotoSlideshow
                 // after the existing items.
                 ItemGroup group = new ItemGroup(slide.area, looseItems);
                 group.Arrange();
-                items.Add(group);
+                Animations.Add(group);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using aWxYNZ3p4hHY1i4wbrF;
 using App.Strings;
 using PhotoSlideshow;
-using YJ5kiElk2R9DW6bJ3kG;
+using Oss0XHpkgAooblGnFAa;
 using MediaViewer;
 using App.Tree;
 using T0yFTJpygMwAdKlVK0i;

@@ -11,9 +11,9 @@ using AnimationTimelines;
 using T0yFTJpygMwAdKlVK0i;
 using k;
 using wQ0IBAhwxFhFkUcwXra;
-using aw;
+using Effects2;
 using xuqyFkWcM15He0j1UR2;
-using AiATbdWaoYbvagKhRN6;
+using Markers;
 using y;
 using EvNwrSpmtiMte6SG7af;
 
@@ -22,7 +22,7 @@ namespace ReportExport
     partial class ClusterExporter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteSlide(PhotoSlide a)
+        private void WritePhotoSlide(PhotoSlide a)
         {
             // When isLoaded is set, nothing is written for this slide, not even an empty element.
             if (!(a.isLoaded))

@@ -12,6 +12,16 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading; 
 using App.Strings;
 using App.Tree;
+using FjtKB3prTFIk0D7mdWW;
+using Oss0XHpkgAooblGnFAa;
+using EvNwrSpmtiMte6SG7af;
+using y;
+using k;
+using Effects2;
+using wQ0IBAhwxFhFkUcwXra;
+using Markers;
+using xuqyFkWcM15He0j1UR2;
+using ElementModels;
 
 namespace ReportExport
 {  

@@ -51,7 +51,7 @@ namespace ReportExport
             // would also fail.
             if (codes != null)
             {
-                Models.EffectModel model = host.Parent.Model;
+                EffectModels.EffectModel model = host.Parent.Model;
                 // Each code is tested against every branch instead of stopping at the first match.
                 // A code that matches no branch writes nothing.
                 foreach (App.Tree.ItemKind.ClipDirection code in codes)
@@ -490,7 +490,7 @@ namespace ReportExport
                 // writes its timeline, but without any marks.
                 if (host.IsActive)
                 {
-                    foreach (TimelineMarks.Bookmark bookmark in host.Bookmarks)
+                    foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark bookmark in host.Bookmarks)
                     {
                         writer.WriteStartElement(App.Strings.AttributeNames.Bookmark);
                         // Each bookmark carries either a time or a frame, never both, depending on
@@ -528,7 +528,7 @@ namespace ReportExport
                     WriteClock(host.Clock);
                     if (host.IsActive)
                     {
-                        foreach (TimelineMarks.Bookmark bookmark in host.Bookmarks)
+                        foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark bookmark in host.Bookmarks)
                         {
                             writer.WriteStartElement(App.Strings.AttributeNames.Bookmark);
                             if (bookmark.UsesTime)
@@ -562,9 +562,9 @@ namespace ReportExport
             // type are skipped without notice. Collection order is kept in the output.
             foreach (object item in host.DeferredItems)
             {
-                if (item.GetType() == typeof (Bitmaps.BitmapItem))
+                if (item.GetType() == typeof (k.BitmapItem))
                 {
-                    Bitmaps.BitmapItem bitmap = (Bitmaps.BitmapItem) item;
+                    k.BitmapItem bitmap = (k.BitmapItem) item;
                     // Items flagged as skipped are left out of the export, but the rest of the
                     // host is still written.
                     if (!bitmap.IsSkipped)
@@ -572,19 +572,19 @@ namespace ReportExport
                         WriteTransformedElement(bitmap);
                     }
                 }
-                if (item.GetType() == typeof (FourthGroup.FourthGroupEntry))
+                if (item.GetType() == typeof (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                 {
-                    FourthGroup.FourthGroupEntry fourthEntry =
-                        (FourthGroup.FourthGroupEntry) item;
+                    wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry =
+                        (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) item;
                     if (!fourthEntry.IsSkipped)
                     {
                         WriteFourthGroupEntry(fourthEntry);
                     }
                 }
-                if (item.GetType() == typeof (FifthGroup.FifthGroupEntry))
+                if (item.GetType() == typeof (xuqyFkWcM15He0j1UR2.FifthGroupEntry))
                 {
-                    FifthGroup.FifthGroupEntry fifthEntry =
-                        (FifthGroup.FifthGroupEntry) item;
+                    xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry =
+                        (xuqyFkWcM15He0j1UR2.FifthGroupEntry) item;
                     if (!fifthEntry.IsSkipped)
                     {
                         WriteFifthGroupEntry(fifthEntry);
@@ -609,27 +609,27 @@ namespace ReportExport
                 writer.WriteStartElement(App.Strings.AttributeNames.Animators);
                 foreach (object item in host.Animators)
                 {
-                    if (item.GetType() == typeof (Bitmaps.BitmapItem))
+                    if (item.GetType() == typeof (k.BitmapItem))
                     {
-                        Bitmaps.BitmapItem bitmap = (Bitmaps.BitmapItem) item;
+                        k.BitmapItem bitmap = (k.BitmapItem) item;
                         if (!bitmap.IsSkipped)
                         {
                             WriteTransformedElement(bitmap);
                         }
                     }
-                    if (item.GetType() == typeof (FourthGroup.FourthGroupEntry))
+                    if (item.GetType() == typeof (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     {
-                        FourthGroup.FourthGroupEntry fourthEntry =
-                            (FourthGroup.FourthGroupEntry) item;
+                        wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry =
+                            (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) item;
                         if (!fourthEntry.IsSkipped)
                         {
                             WriteFourthGroupEntry(fourthEntry);
                         }
                     }
-                    if (item.GetType() == typeof (FifthGroup.FifthGroupEntry))
+                    if (item.GetType() == typeof (xuqyFkWcM15He0j1UR2.FifthGroupEntry))
                     {
-                        FifthGroup.FifthGroupEntry fifthEntry =
-                            (FifthGroup.FifthGroupEntry) item;
+                        xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry =
+                            (xuqyFkWcM15He0j1UR2.FifthGroupEntry) item;
                         if (!fifthEntry.IsSkipped)
                         {
                             WriteFifthGroupEntry(fifthEntry);
@@ -637,9 +637,9 @@ namespace ReportExport
                     }
                     // Photo albums are exported only as animators. The deferred-item loop above
                     // has no branch for them.
-                    if (item.GetType() == typeof (Albums.PhotoAlbum))
+                    if (item.GetType() == typeof (y.PhotoAlbum))
                     {
-                        Albums.PhotoAlbum album = (Albums.PhotoAlbum) item;
+                        y.PhotoAlbum album = (y.PhotoAlbum) item;
                         if (!album.IsSkipped)
                         {
                             WriteVisual(album);

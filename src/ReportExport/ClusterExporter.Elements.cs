@@ -3,6 +3,10 @@ using App.Strings;
 using App.Styling;
 using App.Tree;
 using PathEditor;
+using Oss0XHpkgAooblGnFAa;
+using Ellnl9pC8TrwFEC2mGo;
+using EYUbnMOFnkZs2YCcgAB;
+using L2iTvClKwTmB3n9FOpH;
 
 namespace ReportExport
 {

@@ -296,10 +296,10 @@ namespace ReportExport
                     WriteReportItem((MediaViewer.BoxItem) b);
                 if (b.GetType() == typeof(PhotoSlideshow.PhotoSlide))
                     WritePhotoSlide((PhotoSlideshow.PhotoSlide) b);
-                if (b.GetType() == typeof(Frames.FrameItem))
-                    WriteGroup((Frames.FrameItem) b);
-                if (b.GetType() == typeof(Labels.LabelItem))
-                    WriteShapeRoot((Labels.LabelItem) b);
+                if (b.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+                    WriteGroup((T0yFTJpygMwAdKlVK0i.FrameItem) b);
+                if (b.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+                    WriteShapeRoot((FjtKB3prTFIk0D7mdWW.LabelItem) b);
                 if (b.GetType() == typeof(AnimatedLayout.EffectHostBase))
                     WriteEffectHost((AnimatedLayout.EffectHostBase) b);
             }

@@ -363,188 +363,188 @@ namespace Routing
             // key that matches nothing changes nothing.
             foreach (var transit in transits)
             {
-                if (transit.Key == App.Strings.AttributeNames.ChannelsKey && Channels != null && transit.BoolValues != null)
+                if (transit.Name == App.Strings.AttributeNames.ChannelsKey && Channels != null && transit.Flags != null)
                 {
                     for (int i = 0; i < Channels.Length; i++)
                     {
-                        // BoolValues must hold at least Channels.Length entries, or the index
+                        // Flags must hold at least Channels.Length entries, or the index
                         // throws. Presets create arrays of 3, 5 or 6 channels, so the length
                         // needed depends on which preset ran. Values are copied into the existing
                         // array rather than replacing it.
-                        Channels[i] = transit.BoolValues[i];
+                        Channels[i] = transit.Flags[i];
                     }
                 }
 
-                if (transit.Key == App.Strings.AttributeNames.SmoothingKey)
+                if (transit.Name == App.Strings.AttributeNames.SmoothingKey)
                 {
                     UseSmoothing = transit.BoolValue;
                 }
 
-                if (transit.Key == App.Strings.AttributeNames.AnimatedKey)
+                if (transit.Name == App.Strings.AttributeNames.AnimatedKey)
                 {
                     IsAnimated = transit.BoolValue;
                 }
-                if (transit.Key == App.Strings.AttributeNames.AscendingKey)
+                if (transit.Name == App.Strings.AttributeNames.AscendingKey)
                 {
                     IsAscending = transit.BoolValue;
                 }
-                if (transit.Key == App.Strings.AttributeNames.LoopingKey)
+                if (transit.Name == App.Strings.AttributeNames.LoopingKey)
                 {
                     IsLooping = transit.BoolValue;
                 }
                 // MaxStopsKey, StopCountKey and StopLimitKey all write MaxStops, so when more than
                 // one is present the last in the list wins. The int casts drop any fraction toward
                 // zero, so 9.7 becomes 9.
-                if (transit.Key == App.Strings.AttributeNames.MaxStopsKey)
+                if (transit.Name == App.Strings.AttributeNames.MaxStopsKey)
                 {
                     MaxStops = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.MinStopsKey)
+                if (transit.Name == App.Strings.AttributeNames.MinStopsKey)
                 {
                     MinStops = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.StopCountKey)
+                if (transit.Name == App.Strings.AttributeNames.StopCountKey)
                 {
                     MaxStops = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.StopLimitKey)
+                if (transit.Name == App.Strings.AttributeNames.StopLimitKey)
                 {
                     MaxStops = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.LevelKey)
+                if (transit.Name == App.Strings.AttributeNames.LevelKey)
                 {
                     Level = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.DurationKey)
+                if (transit.Name == App.Strings.AttributeNames.DurationKey)
                 {
                     Duration = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.SpeedKey)
+                if (transit.Name == App.Strings.AttributeNames.SpeedKey)
                 {
                     Speed = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.MinEaseInKey)
+                if (transit.Name == App.Strings.AttributeNames.MinEaseInKey)
                 {
                     // The division by 100 runs in the type of Value before the cast to double, so
                     // the result follows that type. With a fractional Value, 15 becomes 0.15. The
                     // other ease, friction and drag keys scale the same way.
                     MinEaseIn = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.MaxEaseInKey)
+                if (transit.Name == App.Strings.AttributeNames.MaxEaseInKey)
                 {
                     MaxEaseIn = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.MinEaseOutKey)
+                if (transit.Name == App.Strings.AttributeNames.MinEaseOutKey)
                 {
                     MinEaseOut = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.MaxEaseOutKey)
+                if (transit.Name == App.Strings.AttributeNames.MaxEaseOutKey)
                 {
                     MaxEaseOut = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.FrictionKey)
+                if (transit.Name == App.Strings.AttributeNames.FrictionKey)
                 {
                     Friction = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.DragKey)
+                if (transit.Name == App.Strings.AttributeNames.DragKey)
                 {
                     Drag = (double)(transit.Value / 100);
                 }
-                if (transit.Key == App.Strings.AttributeNames.SpreadKey)
+                if (transit.Name == App.Strings.AttributeNames.SpreadKey)
                 {
                     Spread = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.WobbleKey)
+                if (transit.Name == App.Strings.AttributeNames.WobbleKey)
                 {
                     Wobble = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.SinkKey)
+                if (transit.Name == App.Strings.AttributeNames.SinkKey)
                 {
                     Sink = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.BounceKey)
+                if (transit.Name == App.Strings.AttributeNames.BounceKey)
                 {
                     Bounce = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.StrideKey)
+                if (transit.Name == App.Strings.AttributeNames.StrideKey)
                 {
                     Stride = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.ReachKey)
+                if (transit.Name == App.Strings.AttributeNames.ReachKey)
                 {
                     Reach = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.PauseKey)
+                if (transit.Name == App.Strings.AttributeNames.PauseKey)
                 {
                     Pause = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.HoldKey)
+                if (transit.Name == App.Strings.AttributeNames.HoldKey)
                 {
                     Hold = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.RiseKey)
+                if (transit.Name == App.Strings.AttributeNames.RiseKey)
                 {
                     Rise = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.FallKey)
+                if (transit.Name == App.Strings.AttributeNames.FallKey)
                 {
                     Fall = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.PriorityKey)
+                if (transit.Name == App.Strings.AttributeNames.PriorityKey)
                 {
                     Priority = (int)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.PitchKey)
+                if (transit.Name == App.Strings.AttributeNames.PitchKey)
                 {
                     Pitch = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.YawKey)
+                if (transit.Name == App.Strings.AttributeNames.YawKey)
                 {
                     Yaw = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.RollKey)
+                if (transit.Name == App.Strings.AttributeNames.RollKey)
                 {
                     Roll = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.SwingKey)
+                if (transit.Name == App.Strings.AttributeNames.SwingKey)
                 {
                     Swing = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.LiftKey)
+                if (transit.Name == App.Strings.AttributeNames.LiftKey)
                 {
                     Lift = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.ShiftKey)
+                if (transit.Name == App.Strings.AttributeNames.ShiftKey)
                 {
                     Shift = (double)transit.Value;
                 }
-                if (transit.Key == App.Strings.AttributeNames.HeadKey)
+                if (transit.Name == App.Strings.AttributeNames.HeadKey)
                 {
-                    // HeadKey needs at least one value in BoolValues, and TailSideCapKey needs at
+                    // HeadKey needs at least one value in Flags, and TailSideCapKey needs at
                     // least three, read in the order tail, side, cap. A null array throws here.
-                    HasHead = transit.BoolValues[0];
+                    HasHead = transit.Flags[0];
                 }
-                if (transit.Key == App.Strings.AttributeNames.TailSideCapKey)
+                if (transit.Name == App.Strings.AttributeNames.TailSideCapKey)
                 {
-                    HasTail = transit.BoolValues[0];
-                    HasSide = transit.BoolValues[1];
-                    HasCap = transit.BoolValues[2];
+                    HasTail = transit.Flags[0];
+                    HasSide = transit.Flags[1];
+                    HasCap = transit.Flags[2];
                 }
                 // Entries and Anchors exist only after the list constructor, so these keys are
                 // ignored for profiles built from defaults or a preset.
-                if (transit.Key == App.Strings.AttributeNames.EntriesKey && Entries != null)
+                if (transit.Name == App.Strings.AttributeNames.EntriesKey && Entries != null)
                 {
                     var color = new Rendering.PenStyles.PenDescriptor(transit.PenValue, transit.BrushValue);
                     Entries.Add(color);
                 }
-                if (transit.Key == App.Strings.AttributeNames.AnchorsKey && Anchors != null)
+                if (transit.Name == App.Strings.AttributeNames.AnchorsKey && Anchors != null)
                 {
                     var color = new Rendering.PenStyles.PenDescriptor(transit.PenValue, transit.BrushValue);
                     Anchors.Add(color);
                 }
                 // Extras is created only by the list constructor and is null after the other two.
                 // Every item must be a ChartLayout, or the cast throws InvalidCastException.
-                if (transit.Key == App.Strings.AttributeNames.ExtrasKey)
+                if (transit.Name == App.Strings.AttributeNames.ExtrasKey)
                 {
                     Tags = new List<string>();
                     foreach (var item in transit.Items)

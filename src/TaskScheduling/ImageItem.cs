@@ -1,6 +1,22 @@
+using System.Collections.Generic;
+
 namespace TaskScheduling
 {
-    internal class ImageItem
+    /// <summary>
+    /// One cluster of a project: its key, its scheduled marks and the boxes, slides, frames,
+    /// labels and effect hosts it holds, in order.
+    /// </summary>
+    internal partial class ImageItem
     {
+        public string Key;
+        public bool IsActive;
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> State = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<object> Children = new List<object>();
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Handler;
+
+        // The package reader's names for the same values.
+        public string sLl1s0cAE { get { return Key; } set { Key = value; } }
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> lBaajdASY { get { return State; } set { State = value; } }
+        public List<object> Zhs7rZBvI { get { return Children; } set { Children = value; } }
     }
 }

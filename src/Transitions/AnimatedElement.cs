@@ -8,6 +8,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Linq;
 using System.Windows.Media.Imaging;
+using ae;
+using qd2GJDJgd4tg31xsDbC;
+using tabvQ9B2GaYpm88kNZv;
 
 namespace Transitions{
 	//class that describes the picture
@@ -167,26 +170,26 @@ namespace Transitions{
 				TransformGroup xTransformGroup = (TransformGroup)Lne8APla8.RenderTransform;
 				foreach(Transform xTransform in xTransformGroup.Children){
 					if(xTransform.GetType()==typeof(TranslateTransform)){
-						result.hvqtW1Qx6 = ((TranslateTransform)xTransform).X;
-						result.Pt7qx4RMB = ((TranslateTransform)xTransform).Y;
+						result.TranslateX = ((TranslateTransform)xTransform).X;
+						result.TranslateY = ((TranslateTransform)xTransform).Y;
 					}
 					if(xTransform.GetType()==typeof(ScaleTransform)){
-						result.RTvSCgLN1 = ((ScaleTransform)xTransform).ScaleX;
-						result.L1KCeFpRu = ((ScaleTransform)xTransform).ScaleY;
+						result.ScaleX = ((ScaleTransform)xTransform).ScaleX;
+						result.ScaleY = ((ScaleTransform)xTransform).ScaleY;
 					}
 					if(xTransform.GetType()==typeof(RotateTransform)){
-						result.gmMfR8m1k = ((RotateTransform)xTransform).Angle;
+						result.Angle = ((RotateTransform)xTransform).Angle;
 					}
 					if(xTransform.GetType()==typeof(SkewTransform)){
-						result.R1UwB6HOk = ((SkewTransform)xTransform).AngleX;
-						result.pJTgnjw8F = ((SkewTransform)xTransform).AngleY;
+						result.SkewX = ((SkewTransform)xTransform).AngleX;
+						result.SkewY = ((SkewTransform)xTransform).AngleY;
 					}
 				}
-				result.gaHl3VCPH = Canvas.GetLeft(Lne8APla8);
-				result.vDH2HNibC = Canvas.GetTop(Lne8APla8);
-				result.DeiFYjICA = Lne8APla8.Opacity;
-				result.ats = wm9tr90BN;
-				result.kVa7gdCG9 = a0BdWA6x3;
+				result.Left = Canvas.GetLeft(Lne8APla8);
+				result.Top = Canvas.GetTop(Lne8APla8);
+				result.Opacity = Lne8APla8.Opacity;
+				result.Width = wm9tr90BN;
+				result.Height = a0BdWA6x3;
 			}
 			return (result);
 		}
@@ -195,10 +198,10 @@ namespace Transitions{
 		public void RestoreState(ElementSnapshot e){
 			// The origin is read here before the null check that comes later, so a null element
 			// throws for these two properties.
-			if(e.CGPmfNMtF == RotateTransform.CenterXProperty){
+			if(e.Property == RotateTransform.CenterXProperty){
 				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(e.atu.X,Lne8APla8.RenderTransformOrigin.Y);
 			}
-			if(e.CGPmfNMtF == RotateTransform.CenterYProperty){
+			if(e.Property == RotateTransform.CenterYProperty){
 				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(Lne8APla8.RenderTransformOrigin.X,e.atu.Y);
 			}
 			// Only the one property named in the snapshot is written back; all other stored values
@@ -208,53 +211,53 @@ namespace Transitions{
 				foreach(Transform xTransform in xTransformGroup.Children){
 					if(xTransform.GetType()==typeof(TranslateTransform)){
 						TranslateTransform xTranslateTransform = (TranslateTransform) xTransform;
-						if(e.CGPmfNMtF == TranslateTransform.XProperty){
-							xTranslateTransform.X = e.hvqtW1Qx6;
+						if(e.Property == TranslateTransform.XProperty){
+							xTranslateTransform.X = e.TranslateX;
 						}
-						if(e.CGPmfNMtF == TranslateTransform.YProperty){
-							xTranslateTransform.Y = e.Pt7qx4RMB;
+						if(e.Property == TranslateTransform.YProperty){
+							xTranslateTransform.Y = e.TranslateY;
 						}
 					}
 					if(xTransform.GetType()==typeof(RotateTransform)){
 						RotateTransform xRotateTransform = (RotateTransform) xTransform;
-						if(e.CGPmfNMtF == RotateTransform.AngleProperty){
-							xRotateTransform.Angle = e.gmMfR8m1k;
+						if(e.Property == RotateTransform.AngleProperty){
+							xRotateTransform.Angle = e.Angle;
 						}
 					}
 					if(xTransform.GetType()==typeof(ScaleTransform)){
 						ScaleTransform xScaleTransform = (ScaleTransform) xTransform;
-						if(e.CGPmfNMtF == ScaleTransform.ScaleXProperty){
-							xScaleTransform.ScaleX = e.RTvSCgLN1;
+						if(e.Property == ScaleTransform.ScaleXProperty){
+							xScaleTransform.ScaleX = e.ScaleX;
 						}
-						if(e.CGPmfNMtF == ScaleTransform.ScaleYProperty){
-							xScaleTransform.ScaleY = e.L1KCeFpRu;
+						if(e.Property == ScaleTransform.ScaleYProperty){
+							xScaleTransform.ScaleY = e.ScaleY;
 						}
 					}
 					if(xTransform.GetType()==typeof(SkewTransform)){
 						SkewTransform xSkewTransform = (SkewTransform) xTransform;
-						if(e.CGPmfNMtF == SkewTransform.AngleXProperty){
-							xSkewTransform.AngleX = e.R1UwB6HOk;
+						if(e.Property == SkewTransform.AngleXProperty){
+							xSkewTransform.AngleX = e.SkewX;
 						}
-						if(e.CGPmfNMtF == SkewTransform.AngleYProperty){
-							xSkewTransform.AngleY = e.pJTgnjw8F;
+						if(e.Property == SkewTransform.AngleYProperty){
+							xSkewTransform.AngleY = e.SkewY;
 						}
 					}
 				}
 			}
-			if(e.CGPmfNMtF == UIElement.OpacityProperty){
-				Lne8APla8.Opacity = e.DeiFYjICA;
+			if(e.Property == UIElement.OpacityProperty){
+				Lne8APla8.Opacity = e.Opacity;
 			}
-			if(e.CGPmfNMtF == Canvas.TopProperty){
-				Canvas.SetTop(Lne8APla8, e.vDH2HNibC);
+			if(e.Property == Canvas.TopProperty){
+				Canvas.SetTop(Lne8APla8, e.Top);
 			}
-			if(e.CGPmfNMtF == Canvas.LeftProperty){
-				Canvas.SetLeft(Lne8APla8, e.gaHl3VCPH);
+			if(e.Property == Canvas.LeftProperty){
+				Canvas.SetLeft(Lne8APla8, e.Left);
 			}
-			if(e.CGPmfNMtF == FrameworkElement.WidthProperty){
-				((Image)Lne8APla8).Width = e.ats;
+			if(e.Property == FrameworkElement.WidthProperty){
+				((Image)Lne8APla8).Width = e.Width;
 			}
-			if(e.CGPmfNMtF == FrameworkElement.HeightProperty){
-				((Image)Lne8APla8).Height = e.kVa7gdCG9;
+			if(e.Property == FrameworkElement.HeightProperty){
+				((Image)Lne8APla8).Height = e.Height;
 			}
 		}
 		

@@ -1,6 +1,14 @@
+using System.Collections.Generic;
+using System.Windows.Media.Animation;
+
 namespace ak
 {
+    /// <summary>
+    /// The animations of one element of an item: the element (Target) and its timelines.
+    /// </summary>
     internal class Annotation
     {
+        public object Target;
+        public List<Timeline> Timelines;
     }
 }

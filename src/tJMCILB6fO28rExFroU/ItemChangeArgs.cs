@@ -1,13 +1,16 @@
 using System;
+using App.Tree;
 
 namespace tJMCILB6fO28rExFroU
 {
     /// <summary>
-    /// Carries the item that was added, moved or changed to the listeners.
+    /// Carries the item that was added, moved or changed to the listeners, and what happened to it.
     /// </summary>
-    internal class ItemChangeArgs : EventArgs
+    internal partial class ItemChangeArgs : EventArgs
     {
         public object Item;
+
+        public ItemKind.ItemKind2 Kind;
 
         public ItemChangeArgs(object item)
         {

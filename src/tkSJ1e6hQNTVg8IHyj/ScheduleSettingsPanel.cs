@@ -48,7 +48,7 @@ namespace tkSJ1e6hQNTVg8IHyj
         private RadioButton _YiRatio;
         private RadioButton _changeRatio;
         private RadioButton _spaceRatio;
-        private tJwAPyjmCnqBBu8beM.TimePicker _DateTimePickerEx;
+        private Pickers.TimePicker _DateTimePickerEx;
         private object _data;
         private Boolean _isLoop;
         private App.Tree.ItemKind.ItemKind3 _changeRunMode;
@@ -249,7 +249,7 @@ namespace tkSJ1e6hQNTVg8IHyj
             _remainText.Foreground = new SolidColorBrush(App.Tree.ItemKind.IconColor);
             AnimationTimelines.LayoutHelper.AddChild(_removeTimeCanvas, _remainText, new Point(2, 2));
 
-            _DateTimePickerEx = new tJwAPyjmCnqBBu8beM.TimePicker();
+            _DateTimePickerEx = new Pickers.TimePicker();
             // Z-index 1 keeps the picker above the edit canvas and the show-time box, which are
             // added to this canvas after it.
             Panel.SetZIndex(_DateTimePickerEx, 1);

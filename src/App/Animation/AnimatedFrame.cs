@@ -8,6 +8,8 @@ using App.Strings;
 using App.Tree;
 using MediaViewer;
 using PhotoSlideshow;
+using FjtKB3prTFIk0D7mdWW;
+using T0yFTJpygMwAdKlVK0i;
 
 
 namespace App.Animation

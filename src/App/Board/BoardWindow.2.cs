@@ -1,7 +1,10 @@
-using Items;
+using App.Visuals;
 using Controls2;
-using DrawingResources;
-using Timeline2;
+using App.Tree;
+using BoardLayout;
+using AnimationTimelines;
+using App.Strings;
+using SettingsLookup;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -49,7 +52,7 @@ namespace App.Board
             LayoutHelper.PlaceInGrid(headerGrid, WorkCanvas, 0, 1);
             paneElements.Add(WorkCanvas);
 
-            contentGrid = ItemKind.Default.ContentGrid;
+            contentGrid = ContentGrid;
             LayoutHelper.PlaceInGrid(headerGrid, contentGrid, 0, 1);
             paneElements.Add(contentGrid);
 
@@ -122,10 +125,10 @@ namespace App.Board
         {
             Size itemSize = new Size(100, 18);
 
-			ClipBinding binding = new ClipBinding(ItemKind.ClipKind.Marker, ItemKind.ClipDirection.Horizontal, PropertyPaths.ForAttribute(AttributeNames.Pin), itemSize);
+			ClipBinding binding = new ClipBinding(ItemKind.ClipKind.Marker, ItemKind.ClipDirection.Horizontal, PropertyPaths.LookupKeyField(AttributeNames.Pin), itemSize);
             items.Add(CreateClipControl(binding));
 
-            binding = new ClipBinding(ItemKind.ClipKind.Label, ItemKind.ClipDirection.Vertical, PropertyPaths.ForAttribute(AttributeNames.Ellipsis), itemSize);
+            binding = new ClipBinding(ItemKind.ClipKind.Label, ItemKind.ClipDirection.Vertical, PropertyPaths.LookupKeyField(AttributeNames.Ellipsis), itemSize);
             items.Add(CreateClipControl(binding));
 
             // The detail strip gets no attribute path, and its height comes from detailCanvas,

@@ -7,6 +7,22 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
+using AnimatedLayout;
+using AnimationTimelines;
+using App.Strings;
+using EvNwrSpmtiMte6SG7af;
+using FjtKB3prTFIk0D7mdWW;
+using k;
+using MediaViewer;
+using Oss0XHpkgAooblGnFAa;
+using T0yFTJpygMwAdKlVK0i;
+using TaskScheduling;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
+using Items = App.Visuals;
+using Timeline2 = BoardLayout;
+using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -15,7 +31,7 @@ namespace App.Board
         /// <summary>
         /// Rebuilds the details grid from scratch for one selected item; earlier content, rows and
         /// columns are discarded on every call. Row 0 holds the icon or preview, row 1 (fixed at
-        /// 20) holds the size label placed at row 0, column 1.
+        /// 20) holds the size label placed at column 0, row 1.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RenderDetails(ItemDescriptor descriptor)
@@ -97,7 +113,7 @@ namespace App.Board
 
                 foreach (Timeline2.ClipControl control in controls)
                 {
-                    if (control.Binding.Kind == DrawingResources.ItemKind.ClipKind.Text)
+                    if (control.Address.Host == DrawingResources.ItemKind.ClipKind.Text)
                     {
                         TextBox box = (TextBox)control.GetElement(typeof(TextBox));
                         // A TextBox can have only one logical parent in WPF, so it is detached
@@ -118,7 +134,7 @@ namespace App.Board
             {
                 foreach (Timeline2.ClipControl control in controls)
                 {
-                    if (control.Binding.Kind == DrawingResources.ItemKind.ClipKind.Text)
+                    if (control.Address.Host == DrawingResources.ItemKind.ClipKind.Text)
                     {
                         TextBox box = (TextBox)control.GetElement(typeof(TextBox));
                         if (box.Parent != null && box.Parent.GetType() == typeof(Grid)) { ((Grid)box.Parent).Children.Remove(box); }

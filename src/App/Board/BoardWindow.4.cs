@@ -5,6 +5,21 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using PhotoSlideshow;
+using AnimatedLayout;
+using AnimationTimelines;
+using EvNwrSpmtiMte6SG7af;
+using FjtKB3prTFIk0D7mdWW;
+using k;
+using Markers;
+using MediaViewer;
+using Oss0XHpkgAooblGnFAa;
+using T0yFTJpygMwAdKlVK0i;
+using TaskScheduling;
+using tJMCILB6fO28rExFroU;
+using wQ0IBAhwxFhFkUcwXra;
+using xuqyFkWcM15He0j1UR2;
+using y;
+using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -553,7 +568,7 @@ namespace App.Board
         private void HandleCommand(object sender, ItemChangeArgs args)
         {
             // Duplicates the element and adds the copy to the element's container
-            if (args.Kind == DrawingResources.ItemKind.ChangeKind.Duplicate)
+            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Duplicate)
             {
                 // The copy is made before its container is looked up, so the board is marked
                 // changed even when no container is found and nothing is added.
@@ -569,7 +584,7 @@ namespace App.Board
             }
 
             // Marks the board as changed
-            if (args.Kind == DrawingResources.ItemKind.ChangeKind.Modified)
+            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Modified)
             {
                 IsDirty = true;
             }

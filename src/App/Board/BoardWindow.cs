@@ -3,12 +3,13 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using A1SXlgBnUHqbPSna9KP;
-using Ac0C6IeuhloRrknIuXU;
-using NrKhF9dhLiehsToQB34;
-using wCFWwvOrpeQdxRWpZ44;
-using xcwEOtBi04a47INZ9aY;
-using sEaelFOyLIWb3fCl6nM;
-using fu8BvolFf8o8ZYCmXD;
+using AnimationTimelines;
+using App.Strings;
+using SettingsLookup;
+using TextCatalog2;
+using Items = App.Visuals;
+using Timeline2 = BoardLayout;
+using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -109,23 +110,23 @@ namespace App.Board
 			Controls2.ArrowButton gridToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Grid, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			gridToggle.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnGridToggleClick);
 			LayoutHelper.PlaceInGrid(tools, gridToggle, 0, 1);
-			gridToggle.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.ShowGrid);
+			gridToggle.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ShowGrid);
 			Controls2.ArrowButton layersToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Layers, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.backgroundBrush, this.buttonBrush, this.hoverBrush);
 			layersToggle.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnLayersToggleClick);
 			LayoutHelper.PlaceInGrid(tools, layersToggle, 1, 1);
-			layersToggle.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.ShowLayers);
+			layersToggle.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ShowLayers);
 			// Zoom buttons react on MouseLeftButtonDown, unlike the navigation buttons, which use
 			// MouseLeftButtonUp.
 			Controls2.ArrowButton zoomIn = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomIn, new System.Windows.Size(16.0, 16.0), this.buttonBrush);
 			zoomIn.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomInClick);
 			LayoutHelper.PlaceInGrid(tools, zoomIn, 2, 1);
-			zoomIn.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.ZoomIn);
+			zoomIn.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomIn);
 			this.zoomInButton2 = zoomIn;
 			// Fit shares cell (2, 1) with zoom-in and starts hidden, so only one of the pair shows
 			// at a time. It uses the same handler and the same ZoomIn tooltip.
 			Controls2.ArrowButton fit = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Fit, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			this.fitButton = fit;
-			fit.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.ZoomIn);
+			fit.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomIn);
 			fit.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomInClick);
 			LayoutHelper.PlaceInGrid(tools, fit, 2, 1);
 			fit.Visibility = System.Windows.Visibility.Hidden;
@@ -136,24 +137,24 @@ namespace App.Board
 			last.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.lastButton = last;
 			this.lastButton.Visibility = System.Windows.Visibility.Hidden;
-			last.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Next);
+			last.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
 			Controls2.ArrowButton next = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, next, 3, 1);
 			next.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.nextButton = next;
-			next.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Next);
+			next.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
 			// Rewind and fast-forward share cell (4, 1) and both call OnSpeedClick; rewind is
 			// hidden once both exist, so fast-forward shows at first.
 			Controls2.ArrowButton rewind = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rewind, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, rewind, 4, 1);
-			rewind.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Speed);
+			rewind.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Speed);
 			rewind.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.rewindButton = rewind;
 			Controls2.ArrowButton fastForward = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.FastForward, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, fastForward, 4, 1);
 			fastForward.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.fastForwardButton = fastForward;
-			fastForward.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Speed);
+			fastForward.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Speed);
 			this.rewindButton.Visibility = System.Windows.Visibility.Hidden;
 			// Step, alternate step and replay all sit in cell (5, 1) and all call OnStepClick.
 			// Step and replay are hidden, so only the alternate step shows at first. isRunning is
@@ -162,27 +163,27 @@ namespace App.Board
 			LayoutHelper.PlaceInGrid(tools, step, 5, 1);
 			step.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.stepButton = step;
-			step.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Step);
+			step.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
 			Controls2.ArrowButton altStep = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.StepAlt, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, altStep, 5, 1);
 			altStep.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.altStepButton = altStep;
 			this.isRunning = false;
-			altStep.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Step);
+			altStep.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
 			this.stepButton.Visibility = System.Windows.Visibility.Hidden;
 			Controls2.ArrowButton replay = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Replay, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, replay, 5, 1);
 			replay.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.replayButton = replay;
 			this.isRunning = false;
-			replay.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.Step);
+			replay.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
 			this.replayButton.Visibility = System.Windows.Visibility.Hidden;
 			// The zoom-reset button is kept in firstZoomButton; it is the only control placed in
 			// column 6.
 			Controls2.ArrowButton zoomReset = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomReset, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
 			zoomReset.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomResetClick);
 			LayoutHelper.PlaceInGrid(tools, zoomReset, 6, 1);
-			zoomReset.ToolTip = ToolTipStrings.Get(ToolTipStrings.ToolTipKey.ZoomReset);
+			zoomReset.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomReset);
 			this.firstZoomButton = zoomReset;
 		}
 
@@ -213,7 +214,7 @@ namespace App.Board
 			Canvas selectorCanvas = this.WorkCanvas;
 			// The selector track is 10 narrower than the track width (248 - 10 = 238) and 22 high,
 			// and it grows to the right.
-			Items.ClipBinding selectorBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Selector, System.Windows.Controls.Primitives.Selector.SelectedItemProperty, PropertyPaths.FromName(AttributeNames.Ellipsis), new System.Windows.Size(trackSize.Width - 10.0, 22.0));
+			Items.ClipBinding selectorBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Selector, System.Windows.Controls.Primitives.Selector.SelectedItemProperty, PropertyPaths.LookupKeyField(AttributeNames.Ellipsis), new System.Windows.Size(trackSize.Width - 10.0, 22.0));
 			selectorBinding.Direction = DrawingResources.ItemKind.ClipDirection.Right;
 			Timeline2.ClipControl selectorClip = new Timeline2.ClipControl(selectorBinding);
 			selectorClip.Margin = new System.Windows.Thickness(0.0, 1.0, 3.0, 1.0);
@@ -227,7 +228,7 @@ namespace App.Board
 			Canvas durationCanvas = this.WorkCanvas;
 			// Duration is limited to between 1 and 999999, so zero or negative durations can never
 			// be entered through this spinner.
-			Items.ClipBinding durationBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Spinner, System.Windows.Media.Animation.Timeline.DurationProperty, PropertyPaths.FromName(AttributeNames.Duration), 1.0, 999999.0, trackSize);
+			Items.ClipBinding durationBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Spinner, System.Windows.Media.Animation.Timeline.DurationProperty, PropertyPaths.LookupKeyField(AttributeNames.Duration), 1.0, 999999.0, trackSize);
 			Timeline2.ClipControl durationClip = new Timeline2.ClipControl(durationBinding);
 			durationClip.Margin = new System.Windows.Thickness(0.0, 1.0, 0.0, 1.0);
 			durationClip.ValueChanged += new Timeline2.ClipControl.ClipChangedHandler(this.OnSelectItem);

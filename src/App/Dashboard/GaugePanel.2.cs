@@ -11,11 +11,10 @@ using App.Strings;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
-using Layout3;
+using u2Ej0pBhoHuqW8QLuGl;
 using SettingsLookup;
 using gsGwt9OvdRFPI24xqVe;
 using ntViDMWXdQq6e56PQSe;
-using tA9A0klVZXjys9xTZGa;
 using x5Qs7KhaicTZNIlFRHW;
 
 namespace App.Dashboard

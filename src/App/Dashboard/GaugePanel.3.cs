@@ -42,10 +42,10 @@ namespace App.Dashboard
             // cells of 120 × 20.
             var sz = new Size(item.ContentWidth / 2.0, 20.0);
             var thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Toggle, App.Tree.ItemKind.ClipDirection.KeepAspect, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.KeepAspect), sz);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             // The label joins two looked-up keys with nothing between them.
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Toggle, App.Tree.ItemKind.ClipDirection.LockPosition, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Lock) + SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Position), sz);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             BoardLayout.ClipControl.ArrangeCellRowsFlat(grid, thumbChildren, sz);
             // Two rows: 2 × 20 + 4 = 44, and 49 is reserved in the item.
             grid.Height = 2.0 * sz.Height + 4.0;
@@ -74,25 +74,25 @@ namespace App.Dashboard
             // Opacity is edited on a 0 to 100 scale in steps of 1. This is the only field in this
             // file whose last SetBounds argument is true.
             thumbVisual.SetBounds(0.0, 100.0, 1.0, true);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, FrameworkElement.WidthProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Width), sz2);
             thumbVisual.SetBounds(0.0, 5000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, FrameworkElement.HeightProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Height), sz2);
             thumbVisual.SetBounds(0.0, 5000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, Canvas.LeftProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Left), sz2);
             // Left and Top go down to -5000, so an item can sit partly or wholly left of or above
             // the zero origin.
             thumbVisual.SetBounds(-5000.0, 10000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, Canvas.TopProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Top), sz2);
             thumbVisual.SetBounds(-5000.0, 10000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, Panel.ZIndexProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.ZIndex), sz2);
             // Stacking order is kept between 0 and 1000 in steps of 1.
             thumbVisual.SetBounds(0.0, 1000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             BoardLayout.ClipControl.ArrangeCellRowsFlat(grid, thumbChildren, sz1);
             // Six rows: 6 × 20 + 12 = 132, and 137 is reserved in the item.
             grid.Height = 6.0 * sz1.Height + 12.0;
@@ -133,16 +133,16 @@ namespace App.Dashboard
             var sz2 = barStyle == App.Tree.ItemKind.BlockKind.CaptionAndBar || barStyle == App.Tree.ItemKind.BlockKind.FullAndCaptionAndBar ? new Size((item.ContentWidth - 70.0) / 2.0, 20.0) : new Size(item.ContentWidth / 2.0, 20.0);
             var thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, FrameworkElement.WidthProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Width), sz2);
             thumbVisual.SetBounds(0.0, 5000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, FrameworkElement.HeightProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Height), sz2);
             thumbVisual.SetBounds(0.0, 5000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, Canvas.LeftProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Left), sz2);
             thumbVisual.SetBounds(-5000.0, 10000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, Canvas.TopProperty, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Top), sz2);
             thumbVisual.SetBounds(-5000.0, 10000.0, 1.0, false);
-            thumbChildren.Add(CreateClipControl(thumbVisual));
+            thumbChildren.Add(CreateControl(thumbVisual));
             // The base height covers the four size and position rows: 4 × 20 + 8 = 88. Each
             // optional row below adds 25, so CaptionAndBar ends at 113 and FullAndCaptionAndBar
             // ends at 163.
@@ -151,7 +151,7 @@ namespace App.Dashboard
             {
                 grid.RowDefinitions.Add(new RowDefinition());
                 thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Color, App.Tree.ItemKind.ClipDirection.BackgroundColor, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Background), sz2);
-                thumbChildren.Add(CreateClipControl(thumbVisual));
+                thumbChildren.Add(CreateControl(thumbVisual));
                 grid.Height += sz1.Height + 5.0;
             }
             if (barStyle == App.Tree.ItemKind.BlockKind.FullAndCaptionAndBar)
@@ -159,15 +159,15 @@ namespace App.Dashboard
                 grid.RowDefinitions.Add(new RowDefinition());
                 thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Number, App.Tree.ItemKind.ClipDirection.BorderThickness, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Border) + SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Thickness), sz2);
                 thumbVisual.SetBounds(0.0, 50.0, 1.0, false);
-                thumbChildren.Add(CreateClipControl(thumbVisual));
+                thumbChildren.Add(CreateControl(thumbVisual));
                 grid.Height += sz1.Height + 5.0;
                 grid.RowDefinitions.Add(new RowDefinition());
                 thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Color, App.Tree.ItemKind.ClipDirection.BorderColor, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Border) + SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Color), sz2);
-                thumbChildren.Add(CreateClipControl(thumbVisual));
+                thumbChildren.Add(CreateControl(thumbVisual));
                 grid.Height += sz1.Height + 5.0;
                 grid.RowDefinitions.Add(new RowDefinition());
                 thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Color, App.Tree.ItemKind.ClipDirection.BackgroundColor, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Background), sz2);
-                thumbChildren.Add(CreateClipControl(thumbVisual));
+                thumbChildren.Add(CreateControl(thumbVisual));
                 grid.Height += sz1.Height + 5.0;
             }
             // This runs only once every field exists, including the optional ones, so those fields
@@ -191,7 +191,7 @@ namespace App.Dashboard
                 if (barStyle == App.Tree.ItemKind.BlockKind.CaptionAndBar)
                 {
                     thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Toggle, App.Tree.ItemKind.ClipDirection.BackgroundEnabled, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.ShowBackground), sz2);
-                    var thumbUnit1 = CreateClipControl(thumbVisual);
+                    var thumbUnit1 = CreateControl(thumbVisual);
                     strips.Add(thumbUnit1);
                     // The 4 matches the only row appended for CaptionAndBar, which comes after the
                     // four base rows numbered 0 to 3.
@@ -200,13 +200,13 @@ namespace App.Dashboard
                 if (barStyle == App.Tree.ItemKind.BlockKind.FullAndCaptionAndBar)
                 {
                     thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Toggle, App.Tree.ItemKind.ClipDirection.BorderEnabled, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.Border), sz2);
-                    var thumbUnit2 = CreateClipControl(thumbVisual);
+                    var thumbUnit2 = CreateControl(thumbVisual);
                     strips.Add(thumbUnit2);
                     // The 5 and 6 fall on the second and third of the three rows appended for
                     // FullAndCaptionAndBar, which are numbered 4, 5 and 6.
                     AnimationTimelines.LayoutHelper.PlaceInCell(grid, thumbUnit2.GetElement(), 0, 5);
                     thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Toggle, App.Tree.ItemKind.ClipDirection.BackgroundEnabled, SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.ShowBackground), sz2);
-                    var ddUnit1 = CreateClipControl(thumbVisual);
+                    var ddUnit1 = CreateControl(thumbVisual);
                     strips.Add(ddUnit1);
                     AnimationTimelines.LayoutHelper.PlaceInCell(grid, ddUnit1.GetElement(), 0, 6);
                 }

@@ -10,6 +10,14 @@ using System.Windows.Media.TextFormatting;
 using System.Windows.Media.Animation;
 using System.Runtime.CompilerServices;
 using System.Timers;
+using AnimationTimelines;
+using App.Strings;
+using OCsepMNKNX45yaeAxp;
+using SettingsLookup;
+using x5Qs7KhaicTZNIlFRHW;
+using DrawingResources = App.Tree;
+using Items = App.Visuals;
+using Timeline2 = BoardLayout;
 
 namespace App.Dashboard
 {
@@ -40,57 +48,57 @@ namespace App.Dashboard
 
             // Only one branch can match a given title, so a title matching none leaves the grid
             // with no rows and an empty strip list.
-            if( b == PropertyPaths.Get(AttributeNames.Translate) )
+            if( b == PropertyPaths.LookupKeyField(AttributeNames.Translate) )
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
                 Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, TranslateTransform.XProperty, TextCatalog.GetString(42802), -10000, 10000, sz);
-                animstrips.Add(CreateClip(i));
+                animstrips.Add(CreateControl(i));
                 i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, TranslateTransform.YProperty, TextCatalog.GetString(42808), -10000, 10000, sz);
-                animstrips.Add(CreateClip(i));
+                animstrips.Add(CreateControl(i));
             }
 
-            if (b == PropertyPaths.Get(AttributeNames.Rotate))
+            if (b == PropertyPaths.LookupKeyField(AttributeNames.Rotate))
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 // Angle range of plus or minus 36000 degrees allows up to 100 full turns either
                 // way.
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.AngleProperty, PropertyPaths.Get(AttributeNames.RotateAngle), -36000, 36000, sz);
-                animstrips.Add(CreateClip(i));
+                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.AngleProperty, PropertyPaths.LookupKeyField(AttributeNames.RotateAngle), -36000, 36000, sz);
+                animstrips.Add(CreateControl(i));
             }
-            if (b == PropertyPaths.Get(AttributeNames.Scale))
+            if (b == PropertyPaths.LookupKeyField(AttributeNames.Scale))
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleXProperty, PropertyPaths.Get(AttributeNames.ScaleX), -10, 10, sz);
+                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleXProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), -10, 10, sz);
                 // Scale steps of 0.05 over -10 to 10; negative values mirror the element.
                 i.Step = 0.05;
-                animstrips.Add(CreateClip(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleYProperty, PropertyPaths.Get(AttributeNames.ScaleY), -10, 10, sz);
+                animstrips.Add(CreateControl(i));
+                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleYProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), -10, 10, sz);
                 i.Step = 0.05;
-                animstrips.Add(CreateClip(i));
+                animstrips.Add(CreateControl(i));
             }
-            if (b == PropertyPaths.Get(AttributeNames.Skew))
+            if (b == PropertyPaths.LookupKeyField(AttributeNames.Skew))
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleXProperty, PropertyPaths.Get(AttributeNames.SkewX), -5000, 5000, sz);
-                animstrips.Add(CreateClip(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleYProperty, PropertyPaths.Get(AttributeNames.SkewY), -5000, 5000, sz);
-                animstrips.Add(CreateClip(i));
+                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleXProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewX), -5000, 5000, sz);
+                animstrips.Add(CreateControl(i));
+                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleYProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewY), -5000, 5000, sz);
+                animstrips.Add(CreateControl(i));
             }
-            if (b == PropertyPaths.Get(AttributeNames.RotateCenter))
+            if (b == PropertyPaths.LookupKeyField(AttributeNames.RotateCenter))
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
                 // Centre values run from 0 to 1 with steps of 0.05, so they read as fractions
                 // rather than pixels.
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterXProperty, PropertyPaths.Get(AttributeNames.CenterX), 0, 1, sz);
+                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterXProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterX), 0, 1, sz);
                 i.Step = 0.05;
-                animstrips.Add(CreateClip(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterYProperty, PropertyPaths.Get(AttributeNames.CenterY), 0, 1, sz);
+                animstrips.Add(CreateControl(i));
+                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterYProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterY), 0, 1, sz);
                 i.Step = 0.05;
-                animstrips.Add(CreateClip(i));
+                animstrips.Add(CreateControl(i));
             }
 
             // Strips are arranged into the grid before being added to the caller's list, so the
@@ -123,15 +131,15 @@ namespace App.Dashboard
 
             // The horizontal strip binds a combined path: the bar path followed by the X
             // attribute, while the vertical strip below binds the Y attribute alone.
-            Items.ClipBinding radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.LeftToRight, PropertyPaths.Get(AttributeNames.BarPath) + PropertyPaths.Get(AttributeNames.BarX), szblknsz);
+            Items.ClipBinding radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.LeftToRight, PropertyPaths.LookupKeyField(AttributeNames.BarPath) + PropertyPaths.LookupKeyField(AttributeNames.BarX), szblknsz);
             // Horizontal range runs from 1 to 1000 in steps of 1, so it never starts at zero,
             // unlike the vertical strip which starts at 0.
             radarmotion.SetRange(1, 1000, 1, false);
             List<Timeline2.ClipControl> strips = new List<Timeline2.ClipControl>();
-            strips.Add(CreateClip(radarmotion));
-            radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.TopToBottom, PropertyPaths.Get(AttributeNames.BarY), szblknsz);
+            strips.Add(CreateControl(radarmotion));
+            radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.TopToBottom, PropertyPaths.LookupKeyField(AttributeNames.BarY), szblknsz);
             radarmotion.SetRange(0, 500, 1, false);
-            strips.Add(CreateClip(radarmotion));
+            strips.Add(CreateControl(radarmotion));
 
             Timeline2.ClipControl.Arrange(g, strips, a);
             // These strips go into SecondGroup, the same list the summary row later hands to
@@ -149,7 +157,7 @@ namespace App.Dashboard
         {
             a.Direction = GroupPanel.LayoutDirection.Horizontal;
             a.SetColors(Brushes.LightSteelBlue, fillBrush, outlineBrush);
-            EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.Get(AttributeNames.Summary), b);
+            EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Summary), b);
             // The header width of 45 is set after AddColumn returns, so it overrides whatever
             // width AddColumn gave.
             colFirst.Header().Width = 45;
@@ -170,13 +178,13 @@ namespace App.Dashboard
             // direction and colours change.
             if (a == lastColumn)
             {
-                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.Get(AttributeNames.Number), b);
+                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
                 colFirst.Header().Width = 32;
 
-                EditorPageBase colfmtSymbol = a.AddColumn(DrawingResources.ItemKind.StripKind.Symbol, PropertyPaths.Get(AttributeNames.Symbol), b);
+                EditorPageBase colfmtSymbol = a.AddColumn(DrawingResources.ItemKind.StripKind.Symbol, PropertyPaths.LookupKeyField(AttributeNames.Symbol), b);
                 colfmtSymbol.Header().Width = 38;
 
-                EditorPageBase colLine = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.Get(AttributeNames.Line), b);
+                EditorPageBase colLine = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Line), b);
                 colLine.Header().Width = 27;
 
                 // The detail clips are attached to the Line column only, so it must be added
@@ -184,13 +192,13 @@ namespace App.Dashboard
                 AddDetailClips(
                     colLine, detailAnimations, b);
                 
-                EditorPageBase colFmt = a.AddColumn(DrawingResources.ItemKind.StripKind.Format, PropertyPaths.Get(AttributeNames.Format), b);
+                EditorPageBase colFmt = a.AddColumn(DrawingResources.ItemKind.StripKind.Format, PropertyPaths.LookupKeyField(AttributeNames.Format), b);
                 colFmt.Header().Width = 36;
                 
-                EditorPageBase colSpecial1 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special1, PropertyPaths.Get(AttributeNames.Special1), b);
+                EditorPageBase colSpecial1 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special1, PropertyPaths.LookupKeyField(AttributeNames.Special1), b);
                 colSpecial1.Header().Width = 39;
 
-                EditorPageBase colSpecial2 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special2, PropertyPaths.Get(AttributeNames.Special2), b);
+                EditorPageBase colSpecial2 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special2, PropertyPaths.LookupKeyField(AttributeNames.Special2), b);
                 colSpecial2.Header().Width = 40;
             }
         }
@@ -205,7 +213,7 @@ namespace App.Dashboard
             // colours.
             if(a == firstColumn)
             {
-                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.Get(AttributeNames.Number), b);
+                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
                 Controls2.ArrowButton wx = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.fullevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
                 EditorPageBase z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.siglevel, wx, b, 22);
                 // Body is cast to Grid, so AddIconColumn must return a column whose body is a Grid

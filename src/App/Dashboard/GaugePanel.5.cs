@@ -65,9 +65,9 @@ namespace App.Dashboard
 			size = new Size((size.Width - 10.0) / 2.0, 20.0);
 			List<ClipControl> strips = new List<ClipControl>();
 			ClipBinding s = new ClipBinding(ItemKind.ClipKind.Slider, ItemKind.ClipDirection.Minimum, PropertyPaths.LookupKeyField(AttributeNames.Minimum), size);
-			strips.Add(CreateClip(s));
+			strips.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Slider, ItemKind.ClipDirection.Maximum, PropertyPaths.LookupKeyField(AttributeNames.Maximum), size);
-			strips.Add(CreateClip(s));
+			strips.Add(CreateControl(s));
 			Grid grid = (Grid)section.Body;
 			// Empty the body before filling it, so it holds only the strips built below.
 			grid.Children.Clear();
@@ -93,9 +93,9 @@ namespace App.Dashboard
 			size = new Size((size.Width - 10.0) / 2.0, 20.0);
 			List<ClipControl> strips = new List<ClipControl>();
 			ClipBinding s = new ClipBinding(ItemKind.ClipKind.Slider, ItemKind.ClipDirection.Minimum, PropertyPaths.LookupKeyField(AttributeNames.Minimum), size);
-			strips.Add(CreateClip(s));
+			strips.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Slider, ItemKind.ClipDirection.Maximum, PropertyPaths.LookupKeyField(AttributeNames.Maximum), size);
-			strips.Add(CreateClip(s));
+			strips.Add(CreateControl(s));
 			Grid grid = (Grid)section.Body;
 			grid.Children.Clear();
 			grid.RowDefinitions.Clear();
@@ -130,18 +130,18 @@ namespace App.Dashboard
 			grid.RowDefinitions.Add(new RowDefinition());
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.ScaleX, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), actualSize);
 			s.SetBounds(1, 1000, 1, false);
-			tileStrips.Add(CreateClip(s));
+			tileStrips.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.ScaleY, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), actualSize);
 			s.SetBounds(1, 1000, 1, false);
-			tileStrips.Add(CreateClip(s));
+			tileStrips.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.ScaleZ, PropertyPaths.LookupKeyField(AttributeNames.ScaleZ), actualSize);
 			s.SetBounds(1, 1000, 1, false);
-			tileStrips.Add(CreateClip(s));
+			tileStrips.Add(CreateControl(s));
 			// The uniform toggle goes into the list before the placement loop, so it takes row
 			// index 3 after the three scale fields.
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.UniformScale, PropertyPaths.LookupKeyField(AttributeNames.Uniform), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42814);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			tileStrips.Add(stripAfter);
 			int rowIndex = 0;
 			foreach (ClipControl strip in tileStrips)
@@ -153,17 +153,17 @@ namespace App.Dashboard
 			// still join the list so the caller keeps them with the other controls.
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.LockScaleX, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42836);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			LayoutHelper.PlaceInCell(grid, stripAfter.GetElement(), 0, 0);
 			tileStrips.Add(stripAfter);
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.LockScaleY, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42858);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			LayoutHelper.PlaceInCell(grid, stripAfter.GetElement(), 0, 1);
 			tileStrips.Add(stripAfter);
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.LockScaleZ, PropertyPaths.LookupKeyField(AttributeNames.ScaleZ), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42880);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			LayoutHelper.PlaceInCell(grid, stripAfter.GetElement(), 0, 2);
 			tileStrips.Add(stripAfter);
 			// This replaces the page body with the new grid. Anything that was in it before is no
@@ -193,16 +193,16 @@ namespace App.Dashboard
 			List<ClipControl> stripsFisrtColumn = new List<ClipControl>();
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.Width, PropertyPaths.LookupKeyField(AttributeNames.Width), actualSize);
 			s.SetBounds(10, 10000, 1, false);
-			stripsFisrtColumn.Add(CreateClip(s));
+			stripsFisrtColumn.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.Height, PropertyPaths.LookupKeyField(AttributeNames.Height), actualSize);
 			s.SetBounds(10, 10000, 1, false);
-			stripsFisrtColumn.Add(CreateClip(s));
+			stripsFisrtColumn.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.ScaleX, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), actualSize);
 			s.SetBounds(1, 1000, 1, false);
-			stripsFisrtColumn.Add(CreateClip(s));
+			stripsFisrtColumn.Add(CreateControl(s));
 			s = new ClipBinding(ItemKind.ClipKind.Numeric, ItemKind.ClipDirection.ScaleY, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), actualSize);
 			s.SetBounds(1, 1000, 1, false);
-			stripsFisrtColumn.Add(CreateClip(s));
+			stripsFisrtColumn.Add(CreateControl(s));
 			ClipControl.ArrangeCellRowsFlat(grid, stripsFisrtColumn, size);
 			// Shift every arranged field one column right so the 20-wide column 0 stays free for
 			// the lock toggles. This must run before the toggles are added, or they would be
@@ -217,14 +217,14 @@ namespace App.Dashboard
 			tileStrips.AddRange(stripsFisrtColumn);
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.LockScaleX, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42902);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			// The lock toggles go in only after the shift, so their cells stay where they are
 			// placed here.
 			LayoutHelper.PlaceInCell(grid, stripAfter.GetElement(), 0, 2);
 			tileStrips.Add(stripAfter);
 			s = new ClipBinding(ItemKind.ClipKind.Toggle, ItemKind.ClipDirection.LockScaleY, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), new Size(12, 20));
 			s.Name = TextCatalog.GetString(42924);
-			stripAfter = CreateClip(s);
+			stripAfter = CreateControl(s);
 			LayoutHelper.PlaceInCell(grid, stripAfter.GetElement(), 0, 3);
 			tileStrips.Add(stripAfter);
 			page.Body = grid;

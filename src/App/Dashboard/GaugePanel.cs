@@ -93,7 +93,7 @@ namespace App.Dashboard
             Panel.SetZIndex(tb2, 1);
             // 0.1.5 날짜
             ScalableItem tb3 = new ScalableItem( ItemKind.BlockKind.WideBoard,
-                PropertyPaths.LookupKeyField(AttributeNames.ck0NNcAvp), LastSize.Width, AccentBrush.Color, fillBrush.Color);
+                PropertyPaths.LookupKeyField(AttributeNames.fNdl86adix), LastSize.Width, AccentBrush.Color, fillBrush.Color);
             tb3.Name = AttributeNames.fNdl86adix;
             // Each row ends with a 3-unit gap below it.
             tb3.Margin = new Thickness(0, 0, 0, 3);

@@ -8,13 +8,14 @@ namespace App.Dashboard
     using u2Ej0pBhoHuqW8QLuGl;
     using x5Qs7KhaicTZNIlFRHW;
     using ntViDMWXdQq6e56PQSe;
-    using l0EbJk1woemqS8cdPc;
     using tJMCILB6fO28rExFroU;
     using wQ0IBAhwxFhFkUcwXra;
     using k;
     using PhotoSlideshow;
     using xuqyFkWcM15He0j1UR2;
     using Oss0XHpkgAooblGnFAa;
+    using DrawingResources = App.Tree;
+    using Timeline2 = BoardLayout;
 
     internal partial class GaugePanel : EditorPageBase
     {

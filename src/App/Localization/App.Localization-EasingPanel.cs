@@ -1,4 +1,4 @@
-using MHrpahdweG1A5hUsNr6;
+using ElementModels;
 using tJMCILB6fO28rExFroU;
 using tabvQ9B2GaYpm88kNZv;
 using App.Strings;
@@ -37,20 +37,20 @@ namespace App.Localization
                         var frame = (EasingDoubleKeyFrame)animation.KeyFrame;
                         // Only the property named in the snapshot is copied onto the frame; the
                         // others keep their stored values.
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.Opacity) frame.Value=animation.Opacity;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.Rotation) frame.Value=animation.Rotation;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.OffsetX) frame.Value=animation.OffsetX;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.OffsetY) frame.Value=animation.OffsetY;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.ScaleX) frame.Value = animation.ScaleX;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.ScaleY) frame.Value = animation.ScaleY;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.SkewX) frame.Value = animation.SkewX;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.SkewY) frame.Value = animation.SkewY;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.BlurRadius) frame.Value = animation.BlurRadius;
+                        if (args.Snapshot.Property == UIElement.OpacityProperty) frame.Value=animation.Opacity;
+                        if (args.Snapshot.Property == RotateTransform.AngleProperty) frame.Value=animation.Rotation;
+                        if (args.Snapshot.Property == TranslateTransform.XProperty) frame.Value=animation.OffsetX;
+                        if (args.Snapshot.Property == TranslateTransform.YProperty) frame.Value=animation.OffsetY;
+                        if (args.Snapshot.Property == ScaleTransform.ScaleXProperty) frame.Value = animation.ScaleX;
+                        if (args.Snapshot.Property == ScaleTransform.ScaleYProperty) frame.Value = animation.ScaleY;
+                        if (args.Snapshot.Property == SkewTransform.AngleXProperty) frame.Value = animation.SkewX;
+                        if (args.Snapshot.Property == SkewTransform.AngleYProperty) frame.Value = animation.SkewY;
+                        if (args.Snapshot.Property == System.Windows.Media.Effects.BlurEffect.RadiusProperty) frame.Value = animation.BlurRadius;
                     }
                     if (animation.KeyFrame.GetType() == typeof(EasingColorKeyFrame))
                     {
                         var frame = (EasingColorKeyFrame)animation.KeyFrame;
-                        if (args.Snapshot.Property == ItemKind.ClipDirection.FillColor) frame.Value=animation.FillColor;
+                        if (args.Snapshot.Property == SolidColorBrush.ColorProperty) frame.Value=animation.FillColor;
                     }
                 }
             }

@@ -60,7 +60,7 @@ namespace App.Localization
 
             // Effects are chosen through ListPanel.Tag and keyframes through SourceData.Tag. The
             // effect branch is checked first.
-            if (ElementModels.AnimationBase.yap0LpCN5(ListPanel.Tag))
+            if (ElementModels.AnimationBase.IsAnimation(ListPanel.Tag))
             {
                 var obj = (ElementModels.AnimationBase)ListPanel.Tag;
                 if (!ActiveItem.sd.mOwlwX0JW.f9loQDyby.Contains(obj)) return;
@@ -110,7 +110,7 @@ namespace App.Localization
             // The last section has no next one.
             if (idx >= lista.Count - 1) return;
 
-            if (ElementModels.AnimationBase.yap0LpCN5(ListPanel.Tag))
+            if (ElementModels.AnimationBase.IsAnimation(ListPanel.Tag))
             {
                 var obj = (ElementModels.AnimationBase)ListPanel.Tag;
                 if (!ActiveItem.sd.mOwlwX0JW.f9loQDyby.Contains(obj)) return;
@@ -152,7 +152,7 @@ namespace App.Localization
             l1H3EBankL.Children.Clear();
             var anim = ActiveItem.ElZBHiYly;
 
-            if (ElementModels.AnimationBase.yap0LpCN5(ListPanel.Tag))
+            if (ElementModels.AnimationBase.IsAnimation(ListPanel.Tag))
             {
                 var obj = (ElementModels.AnimationBase)ListPanel.Tag;
                 // The effect is removed only from the first section that holds it. The entry
@@ -278,7 +278,7 @@ namespace App.Localization
 
             clicked.Background = new SolidColorBrush(App.Tree.ItemKind.BorderColor);
 
-            if (clicked.Tag != null && ElementModels.AnimationBase.yap0LpCN5(clicked.Tag))
+            if (clicked.Tag != null && ElementModels.AnimationBase.IsAnimation(clicked.Tag))
             {
                 vQx6FVAMh((ElementModels.AnimationBase)clicked.Tag);
                 IsDirty = false;

@@ -331,7 +331,7 @@ namespace App.Tree
                     // A top-level row gets a null parent, which sends MoveGroup into the branch
                     // that takes the row off the panel.
                     DiagramNode
-                        node = new DiagramNode(Ekx18A3i8PagFr4Skaw.DiagramHost.Move, this, null, row);
+                        node = new DiagramNode(UndoManager.DiagramHost.Move, this, null, row);
                     MoveGroup(row, node);
                     // Return right after the move, because MoveGroup can remove this row from
                     // overflowPanel.Children while this loop is still enumerating it.
@@ -349,7 +349,7 @@ namespace App.Tree
                             // A nested group gets its row as parent, so MoveGroup hands it to that
                             // parent through bei instead.
                             DiagramNode
-                                node = new DiagramNode(Ekx18A3i8PagFr4Skaw.DiagramHost.Move, row.Tag, row, subGroup);
+                                node = new DiagramNode(UndoManager.DiagramHost.Move, row.Tag, row, subGroup);
                             MoveGroup(subGroup, node);
                             return;
                             }
@@ -358,7 +358,7 @@ namespace App.Tree
                             if (subChild == hoverTarget)
                                 {
                                 DiagramNode
-                                    node = new DiagramNode(Ekx18A3i8PagFr4Skaw.DiagramHost.Move, subGroup.Tag, subGroup, (ClipControl)hoverTarget);
+                                    node = new DiagramNode(UndoManager.DiagramHost.Move, subGroup.Tag, subGroup, (ClipControl)hoverTarget);
                                 MoveClip((ClipControl)hoverTarget, node);
                                 return;
                                 }
@@ -371,7 +371,7 @@ namespace App.Tree
                         if (child == hoverTarget)
                             {
                             DiagramNode
-                                node = new DiagramNode(Ekx18A3i8PagFr4Skaw.DiagramHost.Move, row.Tag, row, (ClipControl)hoverTarget);
+                                node = new DiagramNode(UndoManager.DiagramHost.Move, row.Tag, row, (ClipControl)hoverTarget);
                             MoveClip((ClipControl)hoverTarget, node);
                             return;
                             }
@@ -389,7 +389,7 @@ namespace App.Tree
             List<object>
                 items =
                     AlbumEditorPage
-                        .fVZJHMgiVu(e,
+                        .GetDroppedItems(e,
                                     new Point(0, 0));
             foreach (object
                 item in items)
@@ -404,7 +404,7 @@ namespace App.Tree
                     if (node.Source == this)
                         {
                         uLZi1R39F9PsTGCTZwy
-                            .Ekx18A3i8PagFr4Skaw
+                            .UndoManager
                             .ClearSelected(node);
                         if (node.Control != null)
                             {
@@ -471,7 +471,7 @@ namespace App.Tree
                                 {
                                 ImageItem image = (ImageItem)group.Tag;
                                 activeButton = image;
-                                XTHJGhumPO = null;
+                                activeBlock = null;
                                 hoverTarget = image.Handler;
                                 if (IsRecording)
                                     {
@@ -502,7 +502,7 @@ namespace App.Tree
             List<object>
                 items =
                     AlbumEditorPage
-                        .fVZJHMgiVu(e,
+                        .GetDroppedItems(e,
                                     pt);
             foreach (object
                 item in items)

@@ -1,3 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using AnimatedLayout;
+using AnimationTimelines;
+using App.Strings;
+using App.Visuals;
+using BoardLayout;
+using Controls2;
+using Diagramming;
+using Editors;
+using FjtKB3prTFIk0D7mdWW;
+using Hosting;
+using MediaViewer;
+using PhotoSlideshow;
+using Playback;
+using T0yFTJpygMwAdKlVK0i;
+using TaskScheduling;
+using tJMCILB6fO28rExFroU;
+using u2Ej0pBhoHuqW8QLuGl;
+using uLZi1R39F9PsTGCTZwy;
+using Zw9HXPhFjEwiPmRy6Zb;
+
 namespace App.Tree
 {
     internal partial class ItemKind
@@ -676,6 +704,8 @@ namespace App.Tree
         {
             Moved,
             Selected,
+            Duplicate,
+            Modified,
         }
 
         public enum ItemKind3
@@ -747,14 +777,40 @@ namespace App.Tree
             TimeSpanSelected,
         }
 
-        public enum ChangeKind
-        {
-            Duplicate,
-            Modified,
-        }
 
         public enum EasingMode2
         {
+            None,
+            BackEaseIn,
+            BackEaseOut,
+            BackEaseInOut,
+            CircleEaseIn,
+            CircleEaseOut,
+            CircleEaseInOut,
+            CubicEaseIn,
+            CubicEaseOut,
+            CubicEaseInOut,
+            BounceEaseIn,
+            BounceEaseOut,
+            BounceEaseInOut,
+            ElasticEaseIn,
+            ElasticEaseOut,
+            ElasticEaseInOut,
+            ExponentialEaseIn,
+            ExponentialEaseOut,
+            ExponentialEaseInOut,
+            QuadraticEaseIn,
+            QuadraticEaseOut,
+            QuadraticEaseInOut,
+            QuarticEaseIn,
+            QuarticEaseOut,
+            QuarticEaseInOut,
+            QuinticEaseIn,
+            QuinticEaseOut,
+            QuinticEaseInOut,
+            SineEaseIn,
+            SineEaseOut,
+            SineEaseInOut,
         }
 
         public enum NdJMyDJkl7el8jkll0S
@@ -764,5 +820,775 @@ namespace App.Tree
             prdhKQFe9MnOON9YzHN,
             scLMFdpZ0AVgxlBWCdq,
         }
+
+        /// <summary>
+        /// Directory of the package last opened.
+        /// </summary>
+        public static string Jdr3QSyD9M;
+        /// <summary>
+        /// Remembered position for the media item dialog (the settings file may set it).
+        /// </summary>
+        public static Point l1H3EBankL;
+        /// <summary>
+        /// Receives every complete DiagramNode as it is made, so the moves can be undone.
+        /// </summary>
+        public static UndoManager NodeRegistry = new UndoManager();
+        /// <summary>
+        /// Index shared by all loaded packages (alternate group ids).
+        /// </summary>
+        public static Packaging.PackageManifest ResourceIndex = new Packaging.PackageManifest();
+        public static UpdateLog Logger = new UpdateLog();
+
+        /// <summary>
+        /// Trace of slide updates and package loading, with the lookup of update targets.
+        /// </summary>
+        internal class UpdateLog
+        {
+            public void Write(string text)
+            {
+                System.Diagnostics.Trace.WriteLine(text);
+            }
+
+            public void Log(string text)
+            {
+                Write(text);
+            }
+
+            /// <summary>
+            /// The first item of the kind (Group, Photo, Overlay or Element) whose Options.Name is
+            /// the id; null when there is none.
+            /// </summary>
+            public object FindItem(List<object> items, BlockKind kind, object id)
+            {
+                foreach (object item in items)
+                {
+                    if (kind == BlockKind.Group && item is Disposables.ItemGroup && Equals(((Disposables.ItemGroup)item).Options.Name, id))
+                        return item;
+                    if (kind == BlockKind.Photo && item is Handles.PhotoItem && Equals(((Handles.PhotoItem)item).Options.Name, id))
+                        return item;
+                    if (kind == BlockKind.Overlay && item is Effects2.OverlayItem && Equals(((Effects2.OverlayItem)item).Options.Name, id))
+                        return item;
+                    if (kind == BlockKind.Element && item is Markers.ElementItem && Equals(((Markers.ElementItem)item).Options.Name, id))
+                        return item;
+                }
+                return null;
+            }
+        }
+
+        // Names the board and dashboard code use for the shared colours and values.
+        public static Color BaseColor { get { return PrimaryColor; } }
+        public static Color EdgeColor { get { return BorderColor; } }
+        public static Color HighlightColor { get { return ForegroundColor; } }
+        public static Color IconHoverColor { get { return HoverColor; } }
+        public static Color IconPressedColor { get { return PressedColor; } }
+        public static string dvB39WZKm6 { get { return SecondaryLabel; } }
+        public static Random eI53sgJoGF { get { return Randomizer; } }
+
+        /// <summary>
+        /// The block whose rows take new visual items; null while a segment itself is active.
+        /// </summary>
+        private BoxItem activeBlock;
+
+        /// <summary>
+        /// Builds the sequencer page: the tool palette, the window, row and time buttons on top,
+        /// and under them the row tree (left half) beside the lane canvas of row bars (right
+        /// half). Board visuals of the items live on `canvas`. The page becomes ActiveToolbar.
+        /// </summary>
+        public ItemKind(Canvas canvas, Size size, Color primary, Color background, Color hover) : base(size)
+        {
+            ActiveToolbar = this;
+            dropCanvas = canvas;
+            normalBrush = new SolidColorBrush(primary);
+            accentBrush = new SolidColorBrush(background);
+            pressedBrush = new SolidColorBrush(hover);
+            Background = normalBrush;
+            groupOffsetX = 100d;
+            buttonRowY = 50d;
+            rowOffset = 0d;
+            zoomLevel = 1d;
+            blockSize = size;
+            InitializeButtonList();
+            buttonCanvas = new Canvas();
+            buttonCanvas.Width = size.Width;
+            buttonCanvas.Height = buttonRowY + 20d;
+            LayoutHelper.PlaceAt(this, buttonCanvas, new Point(0d, 0d));
+            BuildPrimaryButtons();
+            BuildSecondaryButtons();
+            toolbarCanvas = new Canvas();
+            toolbarCanvas.Width = size.Width;
+            toolbarCanvas.Height = Math.Max(0d, size.Height - buttonRowY - 22d);
+            toolbarCanvas.ClipToBounds = true;
+            LayoutHelper.PlaceAt(this, toolbarCanvas, new Point(0d, buttonRowY + 22d));
+            overflowPanel = new StackPanel();
+            overflowPanel.Orientation = Orientation.Vertical;
+            overflowPanel.Width = blockSize.Width / 2;
+            overflowPanel.MinHeight = toolbarCanvas.Height;
+            overflowPanel.Background = normalBrush;
+            overflowPanel.AllowDrop = true;
+            overflowPanel.Drop += OnPanelDrop;
+            LayoutHelper.PlaceAt(toolbarCanvas, overflowPanel, new Point(0d, 0d));
+            Host = new ItemHost(new Size(size.Width - blockSize.Width / 2, toolbarCanvas.Height), accentBrush);
+            LayoutHelper.PlaceAt(toolbarCanvas, Host, new Point(blockSize.Width / 2, 0d));
+            RefreshButtons();
+        }
+
+        #region Images and placing
+
+        /// <summary>
+        /// The picture of that name from the program's folder, or an empty Image when there is none.
+        /// </summary>
+        public static Image XGI3eyJ69r(string name)
+        {
+            Image image = new Image();
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+            if (File.Exists(path))
+                image.Source = new BitmapImage(new Uri(path, UriKind.Absolute));
+            return image;
+        }
+
+        public static Image CreateImage(string name) { return XGI3eyJ69r(name); }
+        public static Image LoadImage(string name) { return XGI3eyJ69r(name); }
+        public static Image CreateIcon(string name) { return XGI3eyJ69r(name); }
+        private static Image CreateIconImage(string name) { return XGI3eyJ69r(name); }
+
+        // Names the other pages use for LayoutHelper.PlaceAt.
+        public static void YDk3oa3tVX(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void PlaceElement(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void PlaceOnCanvas(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void Place(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void AddChild(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void PlaceAt(Canvas canvas, UIElement element, Point position) { LayoutHelper.PlaceAt(canvas, element, position); }
+        public static void PlaceClip(Canvas canvas, ClipControl clip, Point position) { LayoutHelper.PlaceAt(canvas, clip, position); }
+
+        private void AddToolButton(Canvas canvas, ArrowButton button, Point position)
+        {
+            LayoutHelper.PlaceAt(canvas, button, position);
+        }
+
+        #endregion
+
+        #region Rows
+
+        /// <summary>
+        /// The 20-high row of an item in a segment or block: the item's title, as its card shows
+        /// it, and a bar on the lanes. Its Tag is the item.
+        /// </summary>
+        public ClipControl CreateClip(object item, double width)
+        {
+            TextBlock title = new TextBlock();
+            title.Foreground = new SolidColorBrush(ForegroundColor);
+            title.Margin = new Thickness(4d, 2d, 0d, 0d);
+            if (item.GetType() == typeof(PhotoSlide)) title.Text = ((PhotoSlide)item).titleText;
+            if (item.GetType() == typeof(EffectHostBase)) title.Text = ((EffectHostBase)item).Label;
+            if (item.GetType() == typeof(FrameItem)) title.Text = ((FrameItem)item).BqqUuAPO8;
+            if (item.GetType() == typeof(LabelItem)) title.Text = ((LabelItem)item).BqqUuAPO8;
+            ClipControl clip = new ClipControl(new ClipBinding(ClipKind.Clip, new Size(width, 20d), title));
+            clip.Children.Add(title);
+            clip.Tag = item;
+            clip.rUF3IBJQJ7 = Host.CreateNode(item, clip);
+            clip.MouseLeftButtonUp += OnClipMouseUp;
+            return clip;
+        }
+
+        public ClipControl CreateBlockClip(object item, double width) { return CreateClip(item, width); }
+        public ClipControl Arrange(object item, double width) { return CreateClip(item, width); }
+
+        /// <summary>
+        /// Empties the tree and the lanes; the models in ButtonModels are left to the caller.
+        /// </summary>
+        public void ClearTracks()
+        {
+            overflowPanel.Children.Clear();
+            Host.Children.Clear();
+            activeButton = null;
+            activeBlock = null;
+            hoverTarget = null;
+            RefreshButtons();
+        }
+
+        /// <summary>
+        /// Puts the lane bars at the height of their rows and renumbers the board's drawing order.
+        /// </summary>
+        public void RefreshLayout()
+        {
+            ArrangeRows();
+            UpdateZOrder();
+        }
+
+        public void ArrangeSegments() { RefreshLayout(); }
+
+        /// <summary>
+        /// A block needs an active segment; the visual items need an active segment or block.
+        /// </summary>
+        private void RefreshButtons()
+        {
+            foreach (UIElement child in buttonCanvas.Children)
+            {
+                if (child.GetType() != typeof(ArrowButton))
+                    continue;
+                ArrowButton button = (ArrowButton)child;
+                if (button.Name == AttributeNames.Block)
+                    button.IsEnabled = activeButton != null;
+                if (button.Name == AttributeNames.CanvasItem || button.Name == AttributeNames.RectangleItem || button.Name == AttributeNames.OvalItem || button.Name == AttributeNames.MediaItem)
+                    button.IsEnabled = activeButton != null || activeBlock != null;
+            }
+        }
+
+        private void OnSegmentMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            ScalableItem view = (ScalableItem)sender;
+            activeButton = (ImageItem)view.Tag;
+            activeBlock = null;
+            hoverTarget = view;
+            RefreshButtons();
+            if (LeftResizeHandle != null)
+                LeftResizeHandle(this, new ItemChangeArgs(activeButton));
+        }
+
+        /// <summary>
+        /// Makes the block and its segment active. The click is marked handled so the segment row
+        /// around the block does not take it back.
+        /// </summary>
+        private void OnBlockMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            ScalableItem view = (ScalableItem)sender;
+            activeBlock = (BoxItem)view.Tag;
+            ScalableItem owner = OwnerOf(view);
+            if (owner != null && owner.Tag != null && owner.Tag.GetType() == typeof(ImageItem))
+                activeButton = (ImageItem)owner.Tag;
+            hoverTarget = view;
+            RefreshButtons();
+            if (LeftResizeHandle != null)
+                LeftResizeHandle(this, new ItemChangeArgs(activeBlock));
+        }
+
+        private void OnClipMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            ClipControl clip = (ClipControl)sender;
+            hoverTarget = clip;
+            if (LeftResizeHandle != null)
+                LeftResizeHandle(this, new ItemChangeArgs(clip.Tag));
+        }
+
+        /// <summary>
+        /// The block whose rows panel holds the element, or null.
+        /// </summary>
+        private static ScalableItem OwnerOf(FrameworkElement element)
+        {
+            FrameworkElement panel = element.Parent as FrameworkElement;
+            if (panel != null && panel.Parent != null && panel.Parent.GetType() == typeof(ScalableItem))
+                return (ScalableItem)panel.Parent;
+            return null;
+        }
+
+        /// <summary>
+        /// The row of the active block, else of the active segment.
+        /// </summary>
+        private ScalableItem ActiveRow()
+        {
+            if (activeBlock != null)
+                return activeBlock.Handler;
+            if (activeButton != null)
+                return activeButton.Handler;
+            return null;
+        }
+
+        /// <summary>
+        /// Moves the active row one place up (-1) or down (+1) among its siblings, in the tree
+        /// and in the model, which also changes the board's drawing order.
+        /// </summary>
+        private void MoveActiveRow(int step)
+        {
+            ScalableItem row = ActiveRow();
+            if (row == null)
+                return;
+            Panel panel = (Panel)row.Parent;
+            int index = panel.Children.IndexOf(row);
+            if (index + step < 0 || index + step >= panel.Children.Count)
+                return;
+            panel.Children.RemoveAt(index);
+            panel.Children.Insert(index + step, row);
+            if (activeBlock != null)
+            {
+                List<object> children = activeButton.Children;
+                int modelIndex = children.IndexOf(activeBlock);
+                if (modelIndex + step >= 0 && modelIndex + step < children.Count)
+                {
+                    children.RemoveAt(modelIndex);
+                    children.Insert(modelIndex + step, activeBlock);
+                }
+            }
+            else
+            {
+                // Segments are shown newest first, so ButtonModels is the panel in reverse.
+                ButtonModels.Clear();
+                for (int i = overflowPanel.Children.Count - 1; i >= 0; i--)
+                    ButtonModels.Add((ImageItem)((ScalableItem)overflowPanel.Children[i]).Tag);
+            }
+            hoverTarget = row;
+            RefreshLayout();
+            if (RightResizeHandle != null)
+                RightResizeHandle(this, new ItemChangeArgs(row.Tag));
+        }
+
+        private void OnUpClick(object sender, MouseButtonEventArgs e) { MoveActiveRow(-1); }
+        private void OnDownClick(object sender, MouseButtonEventArgs e) { MoveActiveRow(1); }
+
+        /// <summary>
+        /// The add button: a new empty segment.
+        /// </summary>
+        private void OnItemClick(object sender, MouseButtonEventArgs e)
+        {
+            ImageItem segment = AddSegment(null);
+            if (RightResizeHandle != null)
+                RightResizeHandle(this, new ItemChangeArgs(segment));
+            RefreshButtons();
+            RefreshLayout();
+        }
+
+        private void SetCollapsed(ScalableItem row, bool collapsed)
+        {
+            row.dfPxSnCR2 = collapsed;
+            row.Refresh();
+        }
+
+        private void OnFirstImageClick(object sender, MouseButtonEventArgs e)
+        {
+            ScalableItem row = ActiveRow();
+            if (row == null)
+                return;
+            SetCollapsed(row, true);
+            RefreshLayout();
+        }
+
+        private void OnSecondImageClick(object sender, MouseButtonEventArgs e)
+        {
+            ScalableItem row = ActiveRow();
+            if (row == null)
+                return;
+            SetCollapsed(row, false);
+            RefreshLayout();
+        }
+
+        #endregion
+
+        #region Window row
+
+        private void OnButtonMouseEnter(object sender, MouseEventArgs e)
+        {
+            ((ArrowButton)sender).Background = pressedBrush;
+        }
+
+        private void OnButtonMouseLeave(object sender, MouseEventArgs e)
+        {
+            ((ArrowButton)sender).Background = normalBrush;
+        }
+
+        /// <summary>
+        /// Minimize: every segment collapsed.
+        /// </summary>
+        private void OnFirstButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            foreach (ScalableItem row in overflowPanel.Children)
+                SetCollapsed(row, true);
+            RefreshLayout();
+        }
+
+        /// <summary>
+        /// Maximize: every segment open.
+        /// </summary>
+        private void OnSecondButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            foreach (ScalableItem row in overflowPanel.Children)
+                SetCollapsed(row, false);
+            RefreshLayout();
+        }
+
+        private void OnCloseMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            ((ArrowButton)sender).Background = accentBrush;
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Close: removes the active block from its segment, or else the active segment, with its
+        /// lane bars and board visuals.
+        /// </summary>
+        private void OnCloseClick(object sender, MouseButtonEventArgs e)
+        {
+            ((ArrowButton)sender).Background = normalBrush;
+            ScalableItem row = ActiveRow();
+            if (row == null)
+                return;
+            object removed = row.Tag;
+            DetachRow(row);
+            if (activeBlock != null)
+            {
+                ScalableItem owner = OwnerOf(row);
+                if (owner != null)
+                    owner.bei(row);
+                activeButton.Children.Remove(activeBlock);
+                activeBlock = null;
+            }
+            else
+            {
+                overflowPanel.Children.Remove(row);
+                ButtonModels.Remove(activeButton);
+                activeButton = null;
+            }
+            hoverTarget = null;
+            RefreshButtons();
+            ArrangeRows();
+            if (RightResizeHandle != null)
+                RightResizeHandle(this, new ItemChangeArgs(removed));
+        }
+
+        /// <summary>
+        /// Takes a row's lane bars (its own and those of its clip rows, two levels deep) off the
+        /// lanes and its items' visuals off the board.
+        /// </summary>
+        private void DetachRow(ScalableItem row)
+        {
+            if (row.beg != null)
+                Host.CBp7BW81m(row.beg);
+            foreach (UIElement child in row.gYKfY0iL0.Children)
+            {
+                if (child.GetType() == typeof(ScalableItem))
+                    DetachRow((ScalableItem)child);
+                if (child.GetType() == typeof(ClipControl))
+                {
+                    ClipControl clip = (ClipControl)child;
+                    Host.CBp7BW81m(clip.rUF3IBJQJ7);
+                    UIElement visual = LayoutHelper.tkBQrxSqy(clip.Tag);
+                    if (visual != null && dropCanvas.Children.Contains(visual))
+                        dropCanvas.Children.Remove(visual);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Help: tool tips on or off for the whole button area.
+        /// </summary>
+        private void OnFourthButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            ShowTooltips = !ShowTooltips;
+            foreach (UIElement child in buttonCanvas.Children)
+                ToolTipService.SetIsEnabled(child, ShowTooltips);
+        }
+
+        /// <summary>
+        /// Settings: hands the active block or segment to the listeners, as a click on its row does.
+        /// </summary>
+        private void OnFifthButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            ScalableItem row = ActiveRow();
+            if (row != null && LeftResizeHandle != null)
+                LeftResizeHandle(this, new ItemChangeArgs(row.Tag));
+        }
+
+        /// <summary>
+        /// Pin: switches auto-hide.
+        /// </summary>
+        private void OnSixthButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            IsAutoHide = !IsAutoHide;
+        }
+
+        private void OnOptionsClick(object sender, MouseButtonEventArgs e)
+        {
+            volumeSlider.Visibility = volumeSlider.Visibility == Visibility.Visible ? Visibility.Hidden : Visibility.Visible;
+        }
+
+        private void OnRefreshClick(object sender, MouseButtonEventArgs e)
+        {
+            RefreshButtons();
+            RefreshLayout();
+        }
+
+        /// <summary>
+        /// The time label gives way to the picker while it shows.
+        /// </summary>
+        private void OnVolumeVisibilityChanged(object sender, EventArgs e)
+        {
+            timeLabel.Visibility = volumeSlider.IsVisible ? Visibility.Hidden : Visibility.Visible;
+        }
+
+        #endregion
+
+        #region Drops
+
+        private void OnItemDrop(object sender, DragEventArgs e)
+        {
+            OnGroupDrop(sender, e);
+        }
+
+        /// <summary>
+        /// A drop on a block's header puts the dropped rows first in that block.
+        /// </summary>
+        private void OnBlockDropped(object sender, DragEventArgs e)
+        {
+            foreach (object item in AlbumEditorPage.GetDroppedItems(e, new Point(0d, 0d)))
+            {
+                if (item.GetType() == typeof(DiagramNode))
+                    DropElement((ScalableItem)sender, (DiagramNode)item, new Point(0d, 0d));
+            }
+        }
+
+        /// <summary>
+        /// Puts a dragged row (a block's row or a clip row) into the target block above the row
+        /// under the point, moves its model from the node's Source to the target's item, and puts
+        /// its lane bars and board visual back.
+        /// </summary>
+        private void DropElement(ScalableItem target, DiagramNode node, Point point)
+        {
+            UndoManager.ClearSelected(node);
+            UIElement element = node.Control != null ? (UIElement)node.Control : node.Item;
+            if (element == null || element == target)
+                return;
+            int index = 0;
+            double bottom = 0d;
+            foreach (UIElement child in target.gYKfY0iL0.Children)
+            {
+                bottom += ((FrameworkElement)child).Height;
+                if (bottom > point.Y - target.dkKj2iX6b.Height)
+                    break;
+                index++;
+            }
+            target.FT8wE6DTm(element, node.DesiredSize, index);
+            if (node.Source != null && node.Source.GetType() == typeof(ImageItem))
+                ((ImageItem)node.Source).Children.Remove(node.Payload);
+            if (node.Source != null && node.Source.GetType() == typeof(BoxItem))
+                ((BoxItem)node.Source).Items2.Remove(node.Payload);
+            if (target.Tag != null && target.Tag.GetType() == typeof(ImageItem))
+                ((ImageItem)target.Tag).Children.Add(node.Payload);
+            if (target.Tag != null && target.Tag.GetType() == typeof(BoxItem))
+                ((BoxItem)target.Tag).Items2.Add(node.Payload);
+            if (node.Control != null && node.Control.beg != null)
+                Host.Pcjr8BndI(node.Control.beg);
+            if (node.Item != null)
+            {
+                Host.Pcjr8BndI(node.Item.rUF3IBJQJ7);
+                UIElement visual = LayoutHelper.tkBQrxSqy(node.Item.Tag);
+                if (visual != null && !dropCanvas.Children.Contains(visual))
+                    dropCanvas.Children.Add(visual);
+            }
+            hoverTarget = element;
+            RefreshLayout();
+            if (RightResizeHandle != null)
+                RightResizeHandle(this, new ItemChangeArgs(node));
+        }
+
+        /// <summary>
+        /// Tells the listeners of a change to the item. ItemChangeArgs carries no kind of its own
+        /// here, so the kind is not passed on.
+        /// </summary>
+        private void SeU33vqoUa(ItemKind2 kind, object item)
+        {
+            if (LeftResizeHandle != null)
+                LeftResizeHandle(this, new ItemChangeArgs(item));
+        }
+
+        #endregion
+
+        #region Playback
+
+        public void Stop()
+        {
+            IsPlaying = false;
+        }
+
+        public void Rewind()
+        {
+            SeekTo(TimeSpan.Zero);
+        }
+
+        /// <summary>
+        /// Shows the board as it stands at the position: each item's visual takes the state of its
+        /// last key frame at or before the position (hidden before the first), and a block that is
+        /// hidden hides its items. Items without a clock stay visible.
+        /// </summary>
+        public void SeekTo(TimeSpan position)
+        {
+            ElapsedSeconds = position.TotalSeconds;
+            timeLabel.Content = position.ToString();
+            foreach (ImageItem segment in ButtonModels)
+            {
+                foreach (object child in segment.Children)
+                {
+                    if (child.GetType() == typeof(BoxItem))
+                    {
+                        BoxItem block = (BoxItem)child;
+                        bool shown = StateAt(block.Timeline, position) == Visibility.Visible;
+                        foreach (object item in block.Items2)
+                            ShowAt(item, position, shown);
+                    }
+                    else
+                        ShowAt(child, position, true);
+                }
+            }
+        }
+
+        private static Visibility StateAt(PlaybackClock clock, TimeSpan position)
+        {
+            if (clock == null || clock.KeyFrames == null || clock.KeyFrames.Count == 0)
+                return Visibility.Visible;
+            Visibility state = Visibility.Hidden;
+            foreach (KeyFrame frame in clock.KeyFrames)
+            {
+                if (frame.Time <= position)
+                    state = frame.State;
+            }
+            return state;
+        }
+
+        private static void ShowAt(object item, TimeSpan position, bool shown)
+        {
+            UIElement visual = null;
+            PlaybackClock clock = null;
+            if (item.GetType() == typeof(PhotoSlide)) { visual = ((PhotoSlide)item).Target; clock = ((PhotoSlide)item).Clock; }
+            if (item.GetType() == typeof(EffectHostBase)) { visual = ((EffectHostBase)item).Element; clock = ((EffectHostBase)item).Clock; }
+            if (item.GetType() == typeof(FrameItem)) { visual = ((FrameItem)item).Element; clock = ((FrameItem)item).Clock; }
+            if (item.GetType() == typeof(LabelItem)) { visual = ((LabelItem)item).Element; clock = ((LabelItem)item).Clock; }
+            if (visual != null)
+                visual.Visibility = shown ? StateAt(clock, position) : Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// Takes an item's position back from where its visual was dragged on the board.
+        /// </summary>
+        public void UpdateItem(object item)
+        {
+            if (item.GetType() == typeof(PhotoSlide))
+            {
+                PhotoSlide slide = (PhotoSlide)item;
+                slide.Bounds = new Rect(Canvas.GetLeft(slide.Target), Canvas.GetTop(slide.Target), slide.Bounds.Width, slide.Bounds.Height);
+            }
+            if (item.GetType() == typeof(EffectHostBase))
+            {
+                EffectHostBase effect = (EffectHostBase)item;
+                effect.Bounds = new Rect(Canvas.GetLeft(effect.Element), Canvas.GetTop(effect.Element), effect.Bounds.Width, effect.Bounds.Height);
+            }
+            if (item.GetType() == typeof(FrameItem))
+            {
+                FrameItem frameItem = (FrameItem)item;
+                frameItem.Bounds = new Rect(Canvas.GetLeft(frameItem.Element), Canvas.GetTop(frameItem.Element), frameItem.Bounds.Width, frameItem.Bounds.Height);
+            }
+            if (item.GetType() == typeof(LabelItem))
+            {
+                LabelItem labelItem = (LabelItem)item;
+                labelItem.Bounds = new Rect(Canvas.GetLeft(labelItem.Element), Canvas.GetTop(labelItem.Element), labelItem.Bounds.Width, labelItem.Bounds.Height);
+            }
+        }
+
+        #endregion
+
+        #region Oval and media items
+
+        /// <summary>
+        /// Same as AddOvalItem, but the item goes into the block's Items2 and view.
+        /// </summary>
+        FrameItem AddOvalItemToTrack(BoxItem block, FrameItem frameItem)
+        {
+            if (block == null || block.Handler == null) return null;
+            if (frameItem == null)
+            {
+                frameItem = NewItem<FrameItem>(AttributeNames.OvalItem, ref FourthAnchor, ref FourthExtent, ref FourthStart, ref AnimationSpeed, Brushes.Silver, Brushes.BlanchedAlmond);
+                if (frameItem == null) return null;
+                block.Items2.Add(frameItem);
+            }
+            double width = block.Handler.ContentWidth;
+            block.Handler.AddChild(CreateClip(frameItem, width), new Size(width, 20));
+            return frameItem;
+        }
+
+        /// <summary>
+        /// Media items remember their own position, size and times between dialogs.
+        /// </summary>
+        LabelItem AddMediaItem(ImageItem segment, LabelItem labelItem)
+        {
+            if (segment == null || segment.Handler == null) return null;
+            if (labelItem == null)
+            {
+                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref l1H3EBankL, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
+                if (labelItem == null) return null;
+                segment.Children.Add(labelItem);
+            }
+            double width = segment.Handler.ContentWidth;
+            segment.Handler.AddChild(CreateClip(labelItem, width), new Size(width, 20));
+            return labelItem;
+        }
+
+        /// <summary>
+        /// Same as AddMediaItem, but the item goes into the block's Items2 and view.
+        /// </summary>
+        LabelItem AddMediaItemToTrack(BoxItem block, LabelItem labelItem)
+        {
+            if (block == null || block.Handler == null) return null;
+            if (labelItem == null)
+            {
+                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref l1H3EBankL, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
+                if (labelItem == null) return null;
+                block.Items2.Add(labelItem);
+            }
+            double width = block.Handler.ContentWidth;
+            block.Handler.AddChild(CreateClip(labelItem, width), new Size(width, 20));
+            return labelItem;
+        }
+
+        /// <summary>
+        /// The dialog flow of the frame and label items: asks from the remembered values, stores
+        /// the answers back, builds the card at the chosen place and, for a positive duration, the
+        /// show and hide key frames. Null when the dialog is cancelled.
+        /// </summary>
+        private T NewItem<T>(string title, ref Point anchor, ref Size extent, ref double start, ref double duration, Brush background, Brush frame) where T : class, new()
+        {
+            PercentFormula dialog = new PercentFormula(new Rect(anchor.X, anchor.Y, extent.Width, extent.Height), title);
+            dialog.ShowDialog();
+            if (!dialog.Accepted)
+                return null;
+            anchor = new Point(dialog.Area.X, dialog.Area.Y);
+            extent = new Size(dialog.Area.Width, dialog.Area.Height);
+            start = dialog.StartSeconds;
+            duration = dialog.DurationSeconds;
+            T item = new T();
+            Border card = CreateItemBorder(item, background, frame, extent);
+            Canvas.SetLeft(card, dialog.Area.X);
+            Canvas.SetTop(card, dialog.Area.Y);
+            PlaybackClock clock = null;
+            if (dialog.DurationSeconds > 0)
+            {
+                clock = new PlaybackClock();
+                clock.KeyFrames = new List<KeyFrame>();
+                clock.KeyFrames.Add(new KeyFrame(TimeSpan.FromSeconds(dialog.StartSeconds), Visibility.Visible));
+                clock.KeyFrames.Add(new KeyFrame(TimeSpan.FromSeconds(dialog.StartSeconds + dialog.DurationSeconds), Visibility.Hidden));
+            }
+            if (typeof(T) == typeof(FrameItem))
+            {
+                FrameItem frameItem = (FrameItem)(object)item;
+                frameItem.Element = card;
+                frameItem.Bounds = dialog.Area;
+                if (clock != null)
+                {
+                    frameItem.Clock = clock;
+                    frameItem.VisibilityQueue = LayoutHelper.BuildVisibilityEntries(frameItem.MainStoryboard, frameItem);
+                }
+            }
+            if (typeof(T) == typeof(LabelItem))
+            {
+                LabelItem labelItem = (LabelItem)(object)item;
+                labelItem.Element = card;
+                labelItem.Bounds = dialog.Area;
+                if (clock != null)
+                {
+                    labelItem.Clock = clock;
+                    labelItem.VisibilityQueue = LayoutHelper.BuildVisibilityEntries(labelItem.MainStoryboard, labelItem);
+                }
+            }
+            return item;
+        }
+
+        #endregion
     }
 }

@@ -4,18 +4,17 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Editing;
+using OCsepMNKNX45yaeAxp;
 using PhotoSlideshow;
 using Playback;
 using AnimatedLayout;
-using Frames;
-using Layout3;
+using T0yFTJpygMwAdKlVK0i;
+using u2Ej0pBhoHuqW8QLuGl;
 using MediaViewer;
 using BoardLayout;
-using Dialogs;
-using FrameData;
+using Zw9HXPhFjEwiPmRy6Zb;
 using Hosting;
-using ItemEvents;
+using tJMCILB6fO28rExFroU;
 using TaskScheduling;
 using AnimationTimelines;
 using Controls2;
@@ -88,7 +87,7 @@ namespace App.Tree{
 			// segment whose Handler is null.
 			segment.Handler=view;
 			ButtonModels.Add(segment);
-			view.Node=Host.CreateNode(segment,null);
+			view.beg=Host.CreateNode(segment,null);
 			result=segment;
 			return result;
 		}
@@ -146,7 +145,7 @@ namespace App.Tree{
 			block.Handler=blockView;
 			segment.Handler.AddChild(blockView,new Size(width,blockView.Height));
 			block.Refresh();
-			blockView. Node=Host.CreateNode(block,block.ParentNode);
+			blockView. beg=Host.CreateNode(block,block.ParentNode);
 			return block;
 		}
 		/// <summary>

@@ -585,9 +585,9 @@ namespace App.Tree
         /// Values other than Horizontal, Vertical and Grid get the shared W0KdqsU2hq text.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetSourceLabel(ra1i2MefdDapqKVYs1B.ItemGroup.LayoutMode a)
+        public static string GetSourceLabel(Disposables.ItemGroup.LayoutMode a)
         {
-            bool a81 = a == ra1i2MefdDapqKVYs1B.ItemGroup.LayoutMode.Horizontal;
+            bool a81 = a == Disposables.ItemGroup.LayoutMode.Horizontal;
             string result;
             if (a81)
             {
@@ -595,14 +595,14 @@ namespace App.Tree
             }
             else
             {
-                bool a82 = a == ra1i2MefdDapqKVYs1B.ItemGroup.LayoutMode.Vertical;
+                bool a82 = a == Disposables.ItemGroup.LayoutMode.Vertical;
                 if (a82)
                 {
                     result = App.Strings.AttributeNames.DGJdOIlBvE;
                 }
                 else
                 {
-                    bool a83 = a == ra1i2MefdDapqKVYs1B.ItemGroup.LayoutMode.Grid;
+                    bool a83 = a == Disposables.ItemGroup.LayoutMode.Grid;
                     if (a83)
                     {
                         result = App.Strings.AttributeNames.qZpb6KqIDb;
@@ -668,8 +668,8 @@ namespace App.Tree
             }
             // These two calls run after every single node, not once per tree. Placing a tree of N
             // nodes runs each of them N times.
-            slhIWy9SD();
-            Z90QRHaid();
+            ArrangeRows();
+            UpdateZOrder();
         }
         /// <summary>
         /// Places a node and at most two levels below it. Great-grandchildren and deeper nodes are

@@ -178,7 +178,7 @@ namespace App.Tree
             // built.
             ArrowButton button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Pointer, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Pointer);
-            button.Name = App.Strings.AttributeNames.PointerTool;
+            button.Name = App.Strings.AttributeNames.Segment;
             // All six tool buttons share HandleItemClick. Apart from icon, size and position, only
             // their Name and tool tip tell them apart.
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
@@ -187,29 +187,29 @@ namespace App.Tree
             // neighbours, and spans x 24 to 46 in the top row.
             button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Text, new System.Windows.Size(22d,22d), new System.Windows.Size(16d,16d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Text);
-            button.Name = App.Strings.AttributeNames.TextTool;
+            button.Name = App.Strings.AttributeNames.Block;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(24d,2d));
             button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Image, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Image);
-            button.Name = App.Strings.AttributeNames.ImageTool;
+            button.Name = App.Strings.AttributeNames.MediaItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             // The second row starts at y 26. That is 4 below the 20-high pointer button and 2
             // below the 22-high text button.
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(2d,26d));
             button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Line, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Line);
-            button.Name = App.Strings.AttributeNames.LineTool;
+            button.Name = App.Strings.AttributeNames.CanvasItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(24d,26d));
             button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rectangle, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Rectangle);
-            button.Name = App.Strings.AttributeNames.RectangleTool;
+            button.Name = App.Strings.AttributeNames.RectangleItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(48d,26d));
             button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Ellipse, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
             button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Ellipse);
-            button.Name = App.Strings.AttributeNames.EllipseTool;
+            button.Name = App.Strings.AttributeNames.OvalItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(72d,26d));
             // This overload takes a third brush, built from BorderColor. The options button has no

@@ -10,7 +10,7 @@ namespace App.Visuals
     /// their language defaults: references are null, numbers are 0, IsEnabled is false and Binding
     /// holds the enum's default value.
     /// </summary>
-    class ClipBinding
+    partial class ClipBinding
     {
         #region Fields
         /// <summary>
@@ -39,7 +39,7 @@ namespace App.Visuals
         public int RowSpan;
         public int ColumnSpan;
         public bool IsEnabled;
-        public Layout3.ScalableItem Layout;
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
         #endregion
 
         #region Constructors

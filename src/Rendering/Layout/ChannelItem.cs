@@ -17,7 +17,7 @@ namespace Rendering.Layout
     /// <summary>
     ///     Defines a drawing place holder (rectangle) that stands for an item of a drawing.
     /// </summary>
-    internal class ChannelItem
+    internal partial class ChannelItem
     {
         /// <summary>
         /// The Grid of the place holder.

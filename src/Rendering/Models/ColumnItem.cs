@@ -9,7 +9,7 @@ namespace Rendering.Models
     using Bootstrap;
     using u2Ej0pBhoHuqW8QLuGl;
 
-    internal class ColumnItem
+    internal partial class ColumnItem
     {
         public object Payload;
 

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
 using App.Strings;
-using gvaZnrBgAhiP3blBmOV;
+using Transits;
 using System.Collections.Generic;
 
 namespace Transit.Settings
@@ -66,25 +66,25 @@ namespace Transit.Settings
             if (transits == null) return;
             foreach (PageLayout a in transits)
             {
-                if (a.dkKj2iX6b == AttributeNames.Dgpbiind6o) StartTime = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.kucbEP6Y5n) EndTime = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.RAcbqVMeR4) HoldTime = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.adq) FadeTime = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.VjsbHjcsQr) Enabled = a.rbB92j8G4;
-                if (a.dkKj2iX6b == AttributeNames.ZSCb8psqii) Reversed = a.rbB92j8G4;
-                // This one entry sets three flags at once, so its bge needs at least three
+                if (a.Name == AttributeNames.Dgpbiind6o) StartTime = (int)a.Value;
+                if (a.Name == AttributeNames.kucbEP6Y5n) EndTime = (int)a.Value;
+                if (a.Name == AttributeNames.RAcbqVMeR4) HoldTime = (int)a.Value;
+                if (a.Name == AttributeNames.adq) FadeTime = (int)a.Value;
+                if (a.Name == AttributeNames.VjsbHjcsQr) Enabled = a.BoolValue;
+                if (a.Name == AttributeNames.ZSCb8psqii) Reversed = a.BoolValue;
+                // This one entry sets three flags at once, so its Flags needs at least three
                 // elements or indexing throws.
-                if (a.dkKj2iX6b == AttributeNames.n9slVbfpo2)
+                if (a.Name == AttributeNames.n9slVbfpo2)
                 {
-                    Visible = a.bge[0];
-                    Looping = a.bge[1];
-                    Clamped = a.bge[2];
+                    Visible = a.Flags[0];
+                    Looping = a.Flags[1];
+                    Clamped = a.Flags[2];
                 }
-                if (a.dkKj2iX6b == AttributeNames.adr) InitialValue = (double)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.ads) FinalValue = (double)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.HsUbvI6ts0) Steps = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.adt) Repeats = (int)a.JvlywPcAP;
-                if (a.dkKj2iX6b == AttributeNames.HhYngVLlWy) Priority = (int)a.JvlywPcAP;
+                if (a.Name == AttributeNames.adr) InitialValue = (double)a.Value;
+                if (a.Name == AttributeNames.ads) FinalValue = (double)a.Value;
+                if (a.Name == AttributeNames.HsUbvI6ts0) Steps = (int)a.Value;
+                if (a.Name == AttributeNames.adt) Repeats = (int)a.Value;
+                if (a.Name == AttributeNames.HhYngVLlWy) Priority = (int)a.Value;
             }
         }
     }

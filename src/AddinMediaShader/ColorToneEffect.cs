@@ -1,0 +1,52 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Effects;
+
+namespace AddinMediaShader
+{
+    /// <summary>
+    /// Pixel-shader colour tone: desaturates the image and tints it between a dark and a light
+    /// colour. Desaturation goes to register c0, LightColor to c2 and DarkColor to c3.
+    /// </summary>
+    internal class ColorToneEffect : ShaderEffect
+    {
+        public static readonly DependencyProperty InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty("Input", typeof(ColorToneEffect), 0);
+        public static readonly DependencyProperty DesaturationProperty = DependencyProperty.Register("Desaturation", typeof(double), typeof(ColorToneEffect), new UIPropertyMetadata(0.5, PixelShaderConstantCallback(0)));
+        public static readonly DependencyProperty LightColorProperty = DependencyProperty.Register("LightColor", typeof(Color), typeof(ColorToneEffect), new UIPropertyMetadata(Color.FromArgb(255, 255, 229, 128), PixelShaderConstantCallback(2)));
+        public static readonly DependencyProperty DarkColorProperty = DependencyProperty.Register("DarkColor", typeof(Color), typeof(ColorToneEffect), new UIPropertyMetadata(Color.FromArgb(255, 51, 128, 0), PixelShaderConstantCallback(3)));
+
+        public ColorToneEffect()
+        {
+            PixelShader = new PixelShader { UriSource = new Uri("pack://application:,,,/App;component/AddinMediaShader/ColorToneEffect.ps") };
+            UpdateShaderValue(InputProperty);
+            UpdateShaderValue(DesaturationProperty);
+            UpdateShaderValue(LightColorProperty);
+            UpdateShaderValue(DarkColorProperty);
+        }
+
+        public Brush Input
+        {
+            get { return (Brush)GetValue(InputProperty); }
+            set { SetValue(InputProperty, value); }
+        }
+
+        public double Desaturation
+        {
+            get { return (double)GetValue(DesaturationProperty); }
+            set { SetValue(DesaturationProperty, value); }
+        }
+
+        public Color LightColor
+        {
+            get { return (Color)GetValue(LightColorProperty); }
+            set { SetValue(LightColorProperty, value); }
+        }
+
+        public Color DarkColor
+        {
+            get { return (Color)GetValue(DarkColorProperty); }
+            set { SetValue(DarkColorProperty, value); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace AnimatedLayout
+{
+    /// <summary>
+    /// What an item started on an effect host's overlay plays against: the host and the canvas
+    /// the item's visual sits on.
+    /// </summary>
+    internal class PlaybackContext
+    {
+        public object Host;
+        public object Canvas;
+
+        public PlaybackContext(object host, object canvas)
+        {
+            Host = host;
+            Canvas = canvas;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Media;
+
+namespace Coloring
+{
+    /// <summary>
+    /// A colour with the weight it carries in a transition's colour mix.
+    /// </summary>
+    internal class WeightedColor
+    {
+        public Color Color;
+        public int Weight;
+
+        public WeightedColor(Color color, int weight)
+        {
+            Color = color;
+            Weight = weight;
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Xml;
+using AnimatedLayout;
+using ElementModels;
+
+namespace Disposables
+{
+    /// <summary>
+    /// A group of items on a column: the editing form kept by the manifest loader in edit mode, and
+    /// the base of the playable PhotoAlbum. Groups nest.
+    /// </summary>
+    internal partial class ItemGroup
+    {
+        public enum LayoutMode
+        {
+            Auto,
+            Crop,
+            Fill,
+            Fit,
+            Grid,
+            Horizontal,
+            Vertical,
+            NextExecuted,
+            Slideshow,
+            Publish,
+            Writer,
+        }
+
+        public string Ellipsis;
+        public string Name;
+        public string Id;
+        public Rect Bounds;
+        public Brush Background;
+        public double Opacity = 1;
+        public Thickness Padding;
+        public double TransitionDuration;
+        public bool Visible = true;
+        public double CornerRadius;
+        public double Spacing;
+        public LayoutMode Mode;
+        public string SourceFolder;
+        public string Source;
+        public bool IsHidden;
+        public bool IsExcluded;
+        public bool IsSkipped;
+        public List<string> Decorations = new List<string>();
+        public List<object> Items = new List<object>();
+        public List<XmlNode> AnimationNodes = new List<XmlNode>();
+        public List<AnimationBase> Animations = new List<AnimationBase>();
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
+        public App.Layout.AnimationController Transition;
+        public Canvas Container;
+
+        // Names other readers use for the same values.
+        public List<object> Q7SDt5Uct { get { return Items; } set { Items = value; } }
+        public Ellnl9pC8TrwFEC2mGo.ItemBase hQqu6OU9t { get { return Schedule; } set { Schedule = value; } }
+
+        /// <summary>
+        /// The longest run among the group's own animations and its items.
+        /// </summary>
+        public TimeSpan GetDuration()
+        {
+            TimeSpan longest = TimeSpan.Zero;
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.Timing.Duration > longest)
+                    longest = animation.Timing.Duration;
+            }
+            foreach (object item in Items)
+            {
+                TimeSpan duration = TimeSpan.Zero;
+                if (item is ItemGroup) duration = ((ItemGroup)item).GetDuration();
+                if (item is Handles.PhotoItem) duration = ((Handles.PhotoItem)item).GetDuration();
+                if (item is Effects2.OverlayItem) duration = ((Effects2.OverlayItem)item).GetDuration();
+                if (item is Markers.ElementItem) duration = ((Markers.ElementItem)item).GetDuration();
+                if (duration > longest)
+                    longest = duration;
+            }
+            return longest;
+        }
+
+        /// <summary>
+        /// Points the group's animations at its container and starts the items inside it the same
+        /// way.
+        /// </summary>
+        public void Start(PlaybackContext context)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation == null) continue;
+                animation.TargetObject = Container;
+                AnimationBase.Refresh(animation);
+            }
+            foreach (object item in Items)
+            {
+                if (item is ItemGroup) ((ItemGroup)item).Start(context);
+                if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Start(context);
+                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Start(context);
+                if (item is Markers.ElementItem) ((Markers.ElementItem)item).Start(context);
+            }
+        }
+    }
+}

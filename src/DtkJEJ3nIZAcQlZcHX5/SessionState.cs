@@ -1,0 +1,9 @@
+namespace DtkJEJ3nIZAcQlZcHX5
+{
+    /// <summary>
+    /// The state of an editing session, as the editor's Session and cachedSession fields hold it.
+    /// </summary>
+    internal class SessionState
+    {
+    }
+}

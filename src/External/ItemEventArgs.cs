@@ -1,0 +1,9 @@
+namespace External
+{
+    /// <summary>
+    /// The data of an ItemUpdated notice.
+    /// </summary>
+    internal class ItemEventArgs
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System.Windows;
+using AnimatedLayout;
+
+namespace FrameViews
+{
+    /// <summary>
+    /// An effect kind played by the host's overlay and storyboards.
+    /// </summary>
+    internal class DashedStrip : EffectHostBase
+    {
+        public DashedStrip(bool createModel, Rect bounds)
+            : base(createModel, bounds)
+        {
+        }
+
+        /// <summary>
+        /// Stops the overlay's storyboard and hides the overlay window.
+        /// </summary>
+        public void StopEffect()
+        {
+            StopStoryboard();
+            if (HostWindow != null)
+                HostWindow.Hide();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Media;
+
+namespace Gradients
+{
+    /// <summary>
+    /// One colour swatch of a transition's gradient.
+    /// </summary>
+    internal class ColorStop
+    {
+        public Color Color;
+
+        public ColorStop(Color color)
+        {
+            Color = color;
+        }
+    }
+}

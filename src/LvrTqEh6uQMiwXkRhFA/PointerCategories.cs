@@ -1,0 +1,22 @@
+using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+
+namespace LvrTqEh6uQMiwXkRhFA
+{
+    /// <summary>
+    /// Groups the pointer tools: every drawing tool falls in the UP_MOUSE_DOWN category (a path
+    /// is drawn between the press and the release); each other tool is its own category.
+    /// </summary>
+    internal static class PointerCategories
+    {
+        public static PointerSource GetCategory(PointerSource source)
+        {
+            switch (source)
+            {
+                case PointerSource.UP_MOUSE_DOWN:
+                    return PointerSource.UP_MOUSE_DOWN;
+                default:
+                    return source;
+            }
+        }
+    }
+}

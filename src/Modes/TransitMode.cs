@@ -1,0 +1,6 @@
+namespace Modes
+{
+    internal class TransitMode
+    {
+    }
+}

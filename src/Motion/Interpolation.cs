@@ -1,0 +1,6 @@
+namespace Motion
+{
+    internal class Interpolation
+    {
+    }
+}

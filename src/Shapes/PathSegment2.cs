@@ -1,0 +1,21 @@
+using System.Windows;
+
+namespace Shapes
+{
+    /// <summary>
+    /// One named straight segment of a transition path, from Start to End in unit coordinates.
+    /// </summary>
+    internal class PathSegment2
+    {
+        public string Name;
+        public Point Start;
+        public Point End;
+
+        public PathSegment2(string name, Point start, Point end)
+        {
+            Name = name;
+            Start = start;
+            End = end;
+        }
+    }
+}

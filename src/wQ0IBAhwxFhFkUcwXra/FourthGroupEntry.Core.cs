@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using App.Tree;
+using ElementModels;
+using GenOBdBxQrX5dSEab3Z;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace wQ0IBAhwxFhFkUcwXra
+{
+    internal partial class FourthGroupEntry
+    {
+        public bool IsDisplayed = true;
+        public bool IsPrinted;
+        public bool IsTemplate;
+        public bool NeedsSnapshot;
+        public bool UsesOwnAnimation;
+        public Point Position;
+        public System.Windows.Shapes.Path CachedPath;
+        public List<Timeline> AnimationSource;
+        public List<ElementSnapshot> VisibilityEntries;
+
+        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshot> i5ungnlP3 { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public Brush Fill { get { return Background; } set { Background = value; } }
+        public Brush IwPjbofWU { get { return Background; } set { Background = value; } }
+        public Geometry Outline { get { return Geometry; } set { Geometry = value; } }
+        public Geometry aps { get { return Geometry; } set { Geometry = value; } }
+        public Pen aHQDqPlZ0 { get { return Pen; } set { Pen = value; } }
+        public UIElement View { get { return Visual; } set { Visual = value; } }
+        public UIElement ShapeElement { get { return Visual; } set { Visual = value; } }
+        public UIElement LinePath { get { return Visual; } set { Visual = value; } }
+        public UIElement SZHHwOIZ2 { get { return Visual; } set { Visual = value; } }
+
+        public FourthGroupEntry()
+        {
+        }
+
+        /// <summary>
+        /// The shape entry a drawn path becomes: its geometry, fill and stroke, at the path's place
+        /// on the canvas.
+        /// </summary>
+        public FourthGroupEntry(PathEditor.PathNode node)
+        {
+            Geometry = node.PathData;
+            if (node.Shape != null)
+            {
+                Background = node.Shape.Fill;
+                if (node.Shape.Stroke != null)
+                    Pen = new Pen(node.Shape.Stroke, node.Shape.StrokeThickness);
+                double left = Canvas.GetLeft(node.Shape);
+                double top = Canvas.GetTop(node.Shape);
+                Position = new Point(double.IsNaN(left) ? 0 : left, double.IsNaN(top) ? 0 : top);
+            }
+            Bounds = new Rect(Position, GetSize());
+        }
+
+        public FrameworkElement NPmoF9a8v()
+        {
+            return Visual as FrameworkElement;
+        }
+
+        public Rect GetBounds()
+        {
+            return new Rect(Position, GetSize());
+        }
+
+        public Point GetOffset()
+        {
+            return Position;
+        }
+
+        public Size GetSize()
+        {
+            return Geometry != null && !Geometry.Bounds.IsEmpty ? Geometry.Bounds.Size : Bounds.Size;
+        }
+
+        /// <summary>
+        /// A copy with its own lists and no visual; geometry, brushes and pen are shared.
+        /// </summary>
+        public FourthGroupEntry Clone()
+        {
+            FourthGroupEntry copy = (FourthGroupEntry)MemberwiseClone();
+            copy.Visual = null;
+            copy.PathShape = null;
+            copy.Decorations = new List<string>(Decorations);
+            copy.StoryboardNodes = new List<System.Xml.XmlNode>(StoryboardNodes);
+            copy.Animations = new List<AnimationBase>(Animations);
+            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.VisibilityEntries = null;
+            return copy;
+        }
+
+        public FourthGroupEntry CreateCopy()
+        {
+            return Clone();
+        }
+
+        public FourthGroupEntry aqd()
+        {
+            return Clone();
+        }
+
+        /// <summary>
+        /// Gives the copy this entry's placement and a visual of its own.
+        /// </summary>
+        public void mpDliSgGZ(FourthGroupEntry copy)
+        {
+            copy.Position = Position;
+            copy.Bounds = Bounds;
+            copy.Opacity = Opacity;
+            copy.CreateVisual();
+        }
+
+        /// <summary>
+        /// The fill (foreground) or the stroke (background) brush of the entry.
+        /// </summary>
+        public Brush GetBrush(bool foreground)
+        {
+            if (foreground)
+                return Background;
+            return Pen == null ? null : Pen.Brush;
+        }
+
+        /// <summary>
+        /// Which of the entry's brushes the target is: the fill, the stroke, or a gradient stop of
+        /// the fill.
+        /// </summary>
+        public AnimationTarget ResolveTarget(object target)
+        {
+            AnimationTarget result = new AnimationTarget();
+            if (target == null)
+                return result;
+            if (target == Background)
+                result.State = ItemKind.ResolveState.Foreground;
+            else if (Pen != null && target == Pen.Brush)
+                result.State = ItemKind.ResolveState.Background;
+            else if (target is GradientStop)
+                result.State = ItemKind.ResolveState.GradientStop;
+            return result;
+        }
+
+        /// <summary>
+        /// The first gradient stop of the fill, when the target names a stop and the fill is a
+        /// gradient.
+        /// </summary>
+        public GradientStop FindGradientStop(AnimationTarget target)
+        {
+            GradientBrush gradient = Background as GradientBrush;
+            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || gradient.GradientStops.Count == 0)
+                return null;
+            return gradient.GradientStops[0];
+        }
+
+        public object ReadProperty(DependencyProperty property)
+        {
+            return Visual == null ? null : Visual.GetValue(property);
+        }
+
+        public double GetValue(DependencyProperty property)
+        {
+            object value = ReadProperty(property);
+            return value == null ? 0 : Convert.ToDouble(value);
+        }
+
+        public bool GetFlag(ItemKind.ClipDirection setting)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.GetFlag(setting))
+                    return true;
+            }
+            return false;
+        }
+
+        public void ApplySnapshot(ElementSnapshot snapshot)
+        {
+            if (Visual != null && snapshot.Property != null)
+                Visual.SetValue(snapshot.Property, snapshot.Value);
+        }
+
+        public void ResetState()
+        {
+            IsSelected = false;
+            IsPrepared = false;
+            IsStopped = false;
+            IsReleased = false;
+        }
+    }
+}

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Imaging;
+using App.Tree;
+using ElementModels;
+using GenOBdBxQrX5dSEab3Z;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace xuqyFkWcM15He0j1UR2
+{
+    internal partial class FifthGroupEntry
+    {
+        public bool IsDisplayed = true;
+        public bool IsPrinted;
+        public bool IsLocked;
+        public bool IsSelected;
+        public bool IsTemplate;
+        public bool NeedsSnapshot;
+        public bool UsesOwnAnimation;
+        public TextBox Editor;
+        public List<Timeline> AnimationSource;
+
+        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshot> ptPaaFauQ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public Storyboard gYKfY0iL0 { get { return Storyboard; } set { Storyboard = value; } }
+        public UIElement View { get { return Visual; } set { Visual = value; } }
+
+        public new FrameworkElement rKUMUoEnD()
+        {
+            return Visual as FrameworkElement;
+        }
+
+        public Point GetPosition()
+        {
+            return Bounds.IsEmpty ? new Point() : Bounds.TopLeft;
+        }
+
+        public Rect GetBounds()
+        {
+            return Bounds;
+        }
+
+        /// <summary>
+        /// The element's text laid out in its font, size and colour, for drawing.
+        /// </summary>
+        public FormattedText CreateFormattedText()
+        {
+            string text = Text;
+            if (text == null) return null;
+            double size = FontSize != null ? AnimationTimelines.LayoutHelper.ParseNumber(FontSize) : 12;
+            Typeface face = new Typeface(FontFamily != null ? FontFamily : "Segoe UI");
+            FormattedText formatted = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, face, size, new SolidColorBrush(TextColor));
+            if (!Bounds.IsEmpty && Bounds.Width > 0)
+                formatted.MaxTextWidth = Bounds.Width;
+            return formatted;
+        }
+
+        /// <summary>
+        /// The element's text drawn into an image of its own size.
+        /// </summary>
+        public Image RenderImage()
+        {
+            FormattedText formatted = CreateFormattedText();
+            int width = (int)Math.Max(1, Math.Ceiling(formatted.WidthIncludingTrailingWhitespace));
+            int height = (int)Math.Max(1, Math.Ceiling(formatted.Height));
+            DrawingVisual drawing = new DrawingVisual();
+            using (DrawingContext context = drawing.RenderOpen())
+            {
+                if (Background != null)
+                    context.DrawRectangle(Background, null, new Rect(0, 0, width, height));
+                context.DrawText(formatted, new Point(0, 0));
+            }
+            RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(drawing);
+            Image image = new Image();
+            image.Source = bitmap;
+            image.Width = width;
+            image.Height = height;
+            return image;
+        }
+
+        public Image CreateImage()
+        {
+            return RenderImage();
+        }
+
+        public Image wOZ5vobi8()
+        {
+            return RenderImage();
+        }
+
+        /// <summary>
+        /// A copy with its own lists and no visual; runs are shared.
+        /// </summary>
+        public FifthGroupEntry Clone()
+        {
+            FifthGroupEntry copy = (FifthGroupEntry)MemberwiseClone();
+            copy.Visual = null;
+            copy.TextControl = null;
+            ((Markers.ElementItem)copy).rKUMUoEnD = null;
+            copy.Editor = null;
+            copy.Decorations = new List<string>(Decorations);
+            copy.StoryboardNodes = new List<System.Xml.XmlNode>(StoryboardNodes);
+            copy.Runs = new List<Run>(Runs);
+            copy.Animations = new List<AnimationBase>(Animations);
+            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.VisibilityEntries = null;
+            return copy;
+        }
+
+        public FifthGroupEntry CreateCopy()
+        {
+            return Clone();
+        }
+
+        public FifthGroupEntry cp7LGSZGH()
+        {
+            return Clone();
+        }
+
+        /// <summary>
+        /// Gives the copy this element's placement and a visual of its own.
+        /// </summary>
+        public void IdKgSePnE(FifthGroupEntry copy)
+        {
+            copy.Bounds = Bounds;
+            copy.Opacity = Opacity;
+            copy.CreateVisual();
+        }
+
+        /// <summary>
+        /// The text colour brush (foreground) or the background brush of the element's text block.
+        /// </summary>
+        public Brush GetBrush(bool foreground)
+        {
+            if (TextControl == null) return null;
+            return foreground ? TextControl.Foreground : TextControl.Background;
+        }
+
+        public AnimationTarget ResolveTarget(object target)
+        {
+            AnimationTarget result = new AnimationTarget();
+            if (target == null || TextControl == null)
+                return result;
+            if (target == TextControl.Foreground)
+                result.State = ItemKind.ResolveState.Foreground;
+            else if (target == TextControl.Background)
+                result.State = ItemKind.ResolveState.Background;
+            else if (target is GradientStop)
+                result.State = ItemKind.ResolveState.GradientStop;
+            return result;
+        }
+
+        public GradientStop FindGradientStop(AnimationTarget target)
+        {
+            GradientBrush gradient = TextControl == null ? null : TextControl.Foreground as GradientBrush;
+            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || gradient.GradientStops.Count == 0)
+                return null;
+            return gradient.GradientStops[0];
+        }
+
+        public object ReadProperty(DependencyProperty property)
+        {
+            return Visual == null ? null : Visual.GetValue(property);
+        }
+
+        public double GetPropertyValue(DependencyProperty property)
+        {
+            object value = ReadProperty(property);
+            return value == null ? 0 : Convert.ToDouble(value);
+        }
+
+        public bool GetFlag(ItemKind.ClipDirection setting)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.GetFlag(setting))
+                    return true;
+            }
+            return false;
+        }
+
+        public void ApplySnapshot(ElementSnapshot snapshot)
+        {
+            if (Visual != null && snapshot.Property != null)
+                Visual.SetValue(snapshot.Property, snapshot.Value);
+        }
+
+        public void ResetState()
+        {
+            IsSelected = false;
+            IsPrepared = false;
+            IsStopped = false;
+            IsReleased = false;
+        }
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Imaging;
+using App.Tree;
+using ElementModels;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace y
+{
+    internal partial class PhotoAlbum
+    {
+        public bool IsSelected;
+        public bool IsTemplate;
+        public bool IsTransient;
+        public bool NeedsSnapshot;
+        public bool UsesOwnAnimation;
+        public bool BqqUuAPO8;
+        public bool USMS8FpDk;
+        public Point Position;
+        public Storyboard MainStoryboard;
+        public List<Timeline> AnimationSource;
+        public List<ElementSnapshot> VisibilityEntries;
+        public List<ak.Annotation> Annotations = new List<ak.Annotation>();
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
+        public Canvas ogFhxl4w3;
+
+        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshot> Ep9kY2HdK { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public Storyboard HgEVRsG27 { get { return MainStoryboard; } set { MainStoryboard = value; } }
+        public List<ak.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
+        public List<object> Images { get { return Items; } }
+        public UIElement Element { get { return Visual; } set { Visual = value; } }
+        public FrameworkElement View { get { return Visual as FrameworkElement; } set { Visual = value; } }
+        public Canvas Surface { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
+        public Canvas HostCanvas { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
+        public Size Size { get { return GetSize(); } }
+        public bool IsEmpty { get { return Items.Count == 0; } }
+
+        public PhotoAlbum()
+        {
+            ogFhxl4w3 = new Canvas();
+            Frame = new Border();
+        }
+
+        /// <summary>
+        /// An album holding the one text element, placed where the element is.
+        /// </summary>
+        public PhotoAlbum(xuqyFkWcM15He0j1UR2.FifthGroupEntry entry)
+        {
+            ogFhxl4w3 = new Canvas();
+            Frame = new Border();
+            if (entry == null) return;
+            Bounds = entry.Bounds;
+            Position = entry.GetPosition();
+            Items.Add(entry);
+        }
+
+        public Size GetSize()
+        {
+            FrameworkElement element = Visual as FrameworkElement;
+            if (element != null && !double.IsNaN(element.Width))
+                return new Size(element.Width, element.Height);
+            return Bounds.Size;
+        }
+
+        /// <summary>
+        /// Moves the album's visual to its position.
+        /// </summary>
+        public void RefreshPosition()
+        {
+            if (Visual == null) return;
+            Canvas.SetLeft(Visual, Position.X);
+            Canvas.SetTop(Visual, Position.Y);
+        }
+
+        /// <summary>
+        /// The album's surface drawn into an image of its size.
+        /// </summary>
+        public Image RenderToImage()
+        {
+            Size size = GetSize();
+            int width = (int)Math.Max(1, Math.Ceiling(size.Width));
+            int height = (int)Math.Max(1, Math.Ceiling(size.Height));
+            RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
+            UIElement source = ogFhxl4w3 != null ? (UIElement)ogFhxl4w3 : Visual;
+            if (source != null)
+            {
+                source.Measure(size);
+                source.Arrange(new Rect(size));
+                bitmap.Render(source);
+            }
+            Image image = new Image();
+            image.Source = bitmap;
+            image.Width = width;
+            image.Height = height;
+            return image;
+        }
+
+        public Image CreatePreview()
+        {
+            return RenderToImage();
+        }
+
+        public Image oHnoAmwjp()
+        {
+            return RenderToImage();
+        }
+
+        /// <summary>
+        /// A copy with its own item and list copies and no visual.
+        /// </summary>
+        public PhotoAlbum Clone()
+        {
+            PhotoAlbum copy = (PhotoAlbum)MemberwiseClone();
+            copy.Visual = null;
+            copy.Container = null;
+            copy.ogFhxl4w3 = new Canvas();
+            copy.Items = new List<object>(Items);
+            copy.Animations = new List<AnimationBase>(Animations);
+            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Annotations = new List<ak.Annotation>();
+            copy.Placements = new Dictionary<object, TransformInfo>(Placements);
+            copy.VisibilityEntries = null;
+            return copy;
+        }
+
+        public PhotoAlbum CreateCopy()
+        {
+            return Clone();
+        }
+
+        public object ReadProperty(DependencyProperty property)
+        {
+            return Visual == null ? null : Visual.GetValue(property);
+        }
+
+        public double GetPropertyValue(DependencyProperty property)
+        {
+            object value = ReadProperty(property);
+            return value == null ? 0 : Convert.ToDouble(value);
+        }
+
+        /// <summary>
+        /// The number of the setting in the first of the album's animations that carries it.
+        /// </summary>
+        public double GetBindingValue(ItemKind.ClipDirection setting)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null)
+                    return animation.GetValue(setting);
+            }
+            return 0;
+        }
+
+        public bool GetFlag(ItemKind.ClipDirection setting)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.GetFlag(setting))
+                    return true;
+            }
+            return false;
+        }
+
+        public void ApplySnapshot(ElementSnapshot snapshot)
+        {
+            if (Visual != null && snapshot.Property != null)
+                Visual.SetValue(snapshot.Property, snapshot.Value);
+        }
+    }
+}
