@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using App.Strings;
+using Routing;
 using Transit.Settings;
 using Transits;
 using Xunit;
@@ -56,6 +57,20 @@ namespace App.Tests
 
             config.ApplyTransits(null);
             Assert.Equal(40, config.StartTime);
+        }
+
+        [Fact]
+        public void RouteProfile_PresetOverridesOnlyTheFieldsItNames()
+        {
+            var plain = new RouteProfile("other");
+            var ladder = new RouteProfile(AttributeNames.Ladder);
+
+            Assert.Equal(5, plain.MaxStops);
+            Assert.Equal(10, ladder.MaxStops);
+            Assert.Equal(6, ladder.MinStops);
+            Assert.Equal(5, ladder.Level);
+            Assert.Equal(10, ladder.Priority);
+            Assert.True(ladder.UseSmoothing);
         }
     }
 }

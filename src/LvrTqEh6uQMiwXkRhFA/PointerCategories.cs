@@ -10,13 +10,9 @@ namespace LvrTqEh6uQMiwXkRhFA
     {
         public static PointerSource GetCategory(PointerSource source)
         {
-            switch (source)
-            {
-                case PointerSource.UP_MOUSE_DOWN:
-                    return PointerSource.UP_MOUSE_DOWN;
-                default:
-                    return source;
-            }
+            // The path tool (UP_MOUSE_DOWN) is the one drawing tool, so every tool is the
+            // category it names.
+            return source;
         }
     }
 }

@@ -97,7 +97,7 @@ namespace MediaViewer
         private bool hasMoved;
 
         // Viewer window.
-        public PageSource Source;
+        public PageSource Source = new PageSource();
         public Rect pageBounds;
         public Packaging.PackageManifest Host;
         public ViewerWindow viewerWindow;

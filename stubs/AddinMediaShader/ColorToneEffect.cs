@@ -1,4 +1,6 @@
-using System;
+// Stand-in for the AddinMediaShader library's ColorToneEffect (no registry serves it). It keeps the
+// shader properties the animators set; the compiled pixel shader is not part of this code, so
+// no shader is loaded and the effect passes its input through unchanged.
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
@@ -18,7 +20,6 @@ namespace AddinMediaShader
 
         public ColorToneEffect()
         {
-            PixelShader = new PixelShader { UriSource = new Uri("pack://application:,,,/App;component/AddinMediaShader/ColorToneEffect.ps") };
             UpdateShaderValue(InputProperty);
             UpdateShaderValue(DesaturationProperty);
             UpdateShaderValue(LightColorProperty);

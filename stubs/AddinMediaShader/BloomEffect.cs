@@ -1,4 +1,6 @@
-using System;
+// Stand-in for the AddinMediaShader library's BloomEffect (no registry serves it). It keeps the
+// shader properties the animators set; the compiled pixel shader is not part of this code, so
+// no shader is loaded and the effect passes its input through unchanged.
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
@@ -19,7 +21,6 @@ namespace AddinMediaShader
 
         public BloomEffect()
         {
-            PixelShader = new PixelShader { UriSource = new Uri("pack://application:,,,/App;component/AddinMediaShader/BloomEffect.ps") };
             UpdateShaderValue(InputProperty);
             UpdateShaderValue(BloomIntensityProperty);
             UpdateShaderValue(BaseIntensityProperty);
