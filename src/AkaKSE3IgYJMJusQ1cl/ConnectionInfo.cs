@@ -20,7 +20,6 @@ namespace AkaKSE3IgYJMJusQ1cl
 
         private readonly Rectangle frame;
         private readonly Line link;
-        private Point dragStart;
 
         public ConnectionInfo()
         {
@@ -72,7 +71,6 @@ namespace AkaKSE3IgYJMJusQ1cl
         public void BeginDrag(object item, Point point)
         {
             Source = item;
-            dragStart = point;
             Rect from = BoundsOf(item);
             SetLink(new Point(point.X - from.X, point.Y - from.Y), new Point(point.X - from.X, point.Y - from.Y));
         }

@@ -23,7 +23,16 @@ namespace AnimatedLayout
         public Timeline FrameAnimation;
         public Playback.PlaybackClock Clock;
         public EffectTiming RenderState;
-        public EffectModels.EffectModel Model;
+        /// <summary>
+        /// The settings of the effect. A host's settings are those of its kind, so with a Parent
+        /// this is the Parent's model (what the panel, the export and Clone read).
+        /// </summary>
+        public EffectModels.EffectModel Model
+        {
+            get { return Parent != null ? Parent.Model : model; }
+            set { if (Parent != null) Parent.Model = value; else model = value; }
+        }
+        private EffectModels.EffectModel model;
         public EffectHostBase Parent;
         public App.Layout.AnimationController Controller;
         public List<EntranceElement> Elements;

@@ -481,6 +481,10 @@ namespace BoardLayout
                 {
                     ((MediaViewer.BoxItem)Formula).SetValue(Address.Binding, value);
                 }
+                else if (Formula.GetType() == typeof(AnimatedLayout.EffectHostBase))
+                {
+                    ((AnimatedLayout.EffectHostBase)Formula).ApplySetting(Address.Binding, value);
+                }
                 else if (Formula.GetType() == typeof(PathEditor.PathNode))
                 {
                     ((PathEditor.PathNode)Formula).SetValue(Address.Binding, value);

@@ -115,7 +115,8 @@ namespace CanvasEditor
             AddMenuItem(toolsMenuItem, PropertyPaths.LookupKeyField(AttributeNames.ShowLabelStart) + Strings2.TextCatalog.GetText(6460) + PropertyPaths.LookupKeyField(AttributeNames.HistoryLabelEnd));
 
             MenuItem effectsMenuItem = NewMenu(PropertyPaths.LookupKeyField(AttributeNames.Effects));
-            string[] effectNames = { AttributeNames.EffectName1, AttributeNames.EffectName2, AttributeNames.EffectName3, AttributeNames.EffectName4, AttributeNames.EffectName5, AttributeNames.EffectName6, AttributeNames.EffectName7, AttributeNames.EffectName8, AttributeNames.EffectName9, AttributeNames.EffectName10, AttributeNames.EffectName11, AttributeNames.EffectName12, AttributeNames.EffectName13, AttributeNames.EffectName14, AttributeNames.EffectName15, AttributeNames.EffectName16, AttributeNames.EffectName17 };
+            // The effects AnimationBase.Create builds.
+            string[] effectNames = { AttributeNames.EffectName1, AttributeNames.EffectName2, AttributeNames.EffectName3 };
             foreach (string effectName in effectNames)
             {
                 // In the default language the header is the effect's own name, otherwise its

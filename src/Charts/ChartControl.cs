@@ -93,13 +93,29 @@ namespace Charts
         }
 
         /// <summary>
-        /// Lists a document (a slide, effect host, frame or label) with the page.
+        /// Lists a document (a slide, effect host, frame or label) or an album with the page: its
+        /// track, the block the clip rows of its items go on, is made when it has none and shown.
         /// </summary>
         public void AddEntry(object document)
         {
             if (documents.Contains(document)) return;
             documents.Add(document);
             if (!entries.ContainsKey(document)) entries[document] = new ColumnFormula(document);
+            u2Ej0pBhoHuqW8QLuGl.ScalableItem track = null;
+            if (document.GetType() == typeof(PhotoSlideshow.PhotoSlide)) track = ((PhotoSlideshow.PhotoSlide)document).pageRenderer = TrackOr(((PhotoSlideshow.PhotoSlide)document).pageRenderer);
+            else if (document.GetType() == typeof(AnimatedLayout.EffectHostBase)) track = ((AnimatedLayout.EffectHostBase)document).Track = TrackOr(((AnimatedLayout.EffectHostBase)document).Track);
+            else if (document.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) track = ((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track = TrackOr(((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track);
+            else if (document.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) track = ((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track = TrackOr(((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track);
+            else if (document.GetType() == typeof(PhotoAlbum)) track = ((PhotoAlbum)document).Layout = TrackOr(((PhotoAlbum)document).Layout);
+            if (track != null && track.Parent == null) rows.Children.Add(track);
+        }
+
+        /// <summary>
+        /// The track given, or a new one as wide as the page's rows.
+        /// </summary>
+        protected u2Ej0pBhoHuqW8QLuGl.ScalableItem TrackOr(u2Ej0pBhoHuqW8QLuGl.ScalableItem track)
+        {
+            return track ?? new u2Ej0pBhoHuqW8QLuGl.ScalableItem(ItemKind.BlockKind.Content, null, rows.Width, ItemKind.AccentColor, ItemKind.PrimaryColor);
         }
 
         /// <summary>
@@ -107,6 +123,7 @@ namespace Charts
         /// </summary>
         public void LoadAlbum(PhotoAlbum album)
         {
+            AddEntry(album);
             rows.Children.Clear();
             if (album.Layout != null && album.Layout.Parent == null) rows.Children.Add(album.Layout);
         }

@@ -8,15 +8,10 @@ namespace Disposables
 {
     internal partial class ItemGroup
     {
-        public bool IsPrepared;
-        public bool IsReleased;
-        public bool IsRemoved;
-        public bool IsStopped;
         public bool QmqnnWEb7;
         public bool N0qRbw28t;
 
         public List<object> Children { get { return Items; } set { Items = value; } }
-        public ReportExport.ExportOptions Options = new ReportExport.ExportOptions();
 
         public ItemGroup()
         {
@@ -96,13 +91,9 @@ namespace Disposables
             }
         }
 
-        public void Advance()
+        public override void Advance()
         {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null)
-                    animation.Step++;
-            }
+            base.Advance();
             foreach (object item in Items)
             {
                 if (item is ItemGroup) ((ItemGroup)item).Advance();

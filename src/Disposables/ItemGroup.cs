@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using System.Xml;
 using AnimatedLayout;
 using ElementModels;
@@ -13,7 +12,7 @@ namespace Disposables
     /// A group of items on a column: the editing form kept by the manifest loader in edit mode, and
     /// the base of the playable PhotoAlbum. Groups nest.
     /// </summary>
-    internal partial class ItemGroup
+    internal partial class ItemGroup : SceneItem
     {
         public enum LayoutMode
         {
@@ -24,36 +23,24 @@ namespace Disposables
             Grid,
             Horizontal,
             Vertical,
-            NextExecuted,
-            Slideshow,
-            Publish,
             Writer,
+            // The package's names for the three layouts (ItemKind.GetSourceLabel writes them).
+            NextExecuted = Vertical,
+            Slideshow = Horizontal,
+            Publish = Grid,
         }
 
         public string Ellipsis;
-        public string Name;
-        public string Id;
-        public Rect Bounds;
-        public Brush Background;
-        public double Opacity = 1;
         public Thickness Padding;
-        public double TransitionDuration;
-        public bool Visible = true;
         public double CornerRadius;
         public double Spacing;
         public LayoutMode Mode;
         public string SourceFolder;
         public string Source;
-        public bool IsHidden;
-        public bool IsExcluded;
-        public bool IsSkipped;
         public List<string> Decorations = new List<string>();
         public List<object> Items = new List<object>();
         public List<XmlNode> AnimationNodes = new List<XmlNode>();
-        public List<AnimationBase> Animations = new List<AnimationBase>();
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
-        public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
-        public App.Layout.AnimationController Transition;
         public Canvas Container;
 
         // Names other readers use for the same values.
@@ -63,14 +50,9 @@ namespace Disposables
         /// <summary>
         /// The longest run among the group's own animations and its items.
         /// </summary>
-        public TimeSpan GetDuration()
+        public override TimeSpan GetDuration()
         {
-            TimeSpan longest = TimeSpan.Zero;
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null && animation.Timing.Duration > longest)
-                    longest = animation.Timing.Duration;
-            }
+            TimeSpan longest = base.GetDuration();
             foreach (object item in Items)
             {
                 TimeSpan duration = TimeSpan.Zero;
@@ -88,14 +70,9 @@ namespace Disposables
         /// Points the group's animations at its container and starts the items inside it the same
         /// way.
         /// </summary>
-        public void Start(PlaybackContext context)
+        public override void Start(PlaybackContext context)
         {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation == null) continue;
-                animation.TargetObject = Container;
-                AnimationBase.Refresh(animation);
-            }
+            StartAnimations(Container);
             foreach (object item in Items)
             {
                 if (item is ItemGroup) ((ItemGroup)item).Start(context);

@@ -28,7 +28,8 @@ namespace Ellnl9pC8TrwFEC2mGo
         public double Width;
         public string Source;
         public TextAlignment TextAlignment;
-        public string TextFont;
+        // The package writer stores this with ToString(), so it is never null.
+        public string TextFont = string.Empty;
         public string FontName;
         public double FontSize;
         public FontWeight FontWeight;

@@ -1,72 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Playback;
 using tabvQ9B2GaYpm88kNZv;
 
 namespace EvNwrSpmtiMte6SG7af
 {
     internal partial class AudioItem
     {
-        public bool IsTemplate;
-        public UIElement Target;
-        public MediaElement Player;
-        public Storyboard MainStoryboard;
-        public ObjectAnimationUsingKeyFrames VisibilityAnimation;
-        public List<ElementSnapshot> VisibilityEntries;
-
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public MediaElement Media { get { return Player; } set { Player = value; } }
-        public string Source { get { return File; } set { File = value; } }
-
-        /// <summary>
-        /// Builds the media element that plays the file, at the item's bounds, paused.
-        /// </summary>
-        public void CreatePlayer()
-        {
-            MediaElement player = new MediaElement();
-            player.LoadedBehavior = MediaState.Manual;
-            player.UnloadedBehavior = MediaState.Manual;
-            if (File != null)
-                player.Source = new Uri(File, UriKind.RelativeOrAbsolute);
-            if (!Bounds.IsEmpty)
-            {
-                player.Width = Bounds.Width;
-                player.Height = Bounds.Height;
-                Canvas.SetLeft(player, Bounds.X);
-                Canvas.SetTop(player, Bounds.Y);
-            }
-            Player = player;
-            Target = player;
-        }
-
-        public void Prepare()
-        {
-            if (Player == null)
-                CreatePlayer();
-        }
-
-        /// <summary>
-        /// Stops the player and rewinds it and the clock to the start.
-        /// </summary>
-        public void Reset()
-        {
-            if (Player != null)
-            {
-                Player.Stop();
-                Player.Position = TimeSpan.Zero;
-            }
-            if (Clock != null)
-                Clock.Reset();
-        }
-
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Target == null ? null : Target.GetValue(property);
-        }
-
         public double Volume = 0.5;
         public TimeSpan Offset;
         public TimeSpan Length;
@@ -82,9 +23,8 @@ namespace EvNwrSpmtiMte6SG7af
         {
         }
 
-        public AudioItem(string source)
+        public AudioItem(string source) : base(source)
         {
-            File = source;
         }
 
         /// <summary>

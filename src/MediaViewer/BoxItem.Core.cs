@@ -70,7 +70,8 @@ namespace MediaViewer
 
         // Editor views of the box.
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Handler;
-        public string Key;
+        // The box's key is its stored Id (the merge matches boxes by it).
+        public string Key { get { return Id; } set { Id = value; } }
         public object ParentNode;
         public UIElement Target;
 
@@ -325,7 +326,6 @@ namespace MediaViewer
         private void OnStripMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             BeginDrag(firstScroll, IsPinned, e.GetPosition(firstBorder));
-            firstCanvas.CaptureMouse();
         }
 
         private void OnStripMouseMove(object sender, MouseEventArgs e)
@@ -336,7 +336,6 @@ namespace MediaViewer
         private void OnStripMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             isDragging = false;
-            firstCanvas.ReleaseMouseCapture();
         }
 
         // Grid of the other items: dragged or swiped along its layout axis.
@@ -364,7 +363,6 @@ namespace MediaViewer
         private void OnCanvasMouseDown(object sender, MouseButtonEventArgs e)
         {
             BeginDrag(scrollViewer, layoutMode == PhotoSlide.PanelState.Horizontal, e.GetPosition(secondBorder));
-            contentCanvas.CaptureMouse();
         }
 
         private void OnCanvasMouseMove(object sender, MouseEventArgs e)
@@ -375,7 +373,6 @@ namespace MediaViewer
         private void OnCanvasMouseUp(object sender, MouseButtonEventArgs e)
         {
             isDragging = false;
-            contentCanvas.ReleaseMouseCapture();
         }
 
         private void BeginDrag(ScrollViewer viewer, bool horizontal, Point position)
@@ -405,7 +402,8 @@ namespace MediaViewer
         }
 
         // Taps on the thumbnails, the grid items and the "more" hint. A mouse release that ends a
-        // drag is not a tap.
+        // drag is not a tap. The strip and the grid do not capture the mouse while dragging, so
+        // the release still reaches the image under the pointer before its canvas.
 
         private void OnMediaTouchUp(object sender, TouchEventArgs e)
         {

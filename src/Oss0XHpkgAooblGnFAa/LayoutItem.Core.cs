@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Playback;
 using tabvQ9B2GaYpm88kNZv;
@@ -10,63 +8,6 @@ namespace Oss0XHpkgAooblGnFAa
 {
     internal partial class LayoutItem
     {
-        public bool IsTemplate;
-        public UIElement Target;
-        public MediaElement Player;
-        public Storyboard MainStoryboard;
-        public ObjectAnimationUsingKeyFrames VisibilityAnimation;
-        public List<ElementSnapshot> VisibilityEntries;
-
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public MediaElement Media { get { return Player; } set { Player = value; } }
-        public string Source { get { return File; } set { File = value; } }
-
-        /// <summary>
-        /// Builds the media element that plays the file, at the item's bounds, paused.
-        /// </summary>
-        public void CreatePlayer()
-        {
-            MediaElement player = new MediaElement();
-            player.LoadedBehavior = MediaState.Manual;
-            player.UnloadedBehavior = MediaState.Manual;
-            if (File != null)
-                player.Source = new Uri(File, UriKind.RelativeOrAbsolute);
-            if (!Bounds.IsEmpty)
-            {
-                player.Width = Bounds.Width;
-                player.Height = Bounds.Height;
-                Canvas.SetLeft(player, Bounds.X);
-                Canvas.SetTop(player, Bounds.Y);
-            }
-            Player = player;
-            Target = player;
-        }
-
-        public void Prepare()
-        {
-            if (Player == null)
-                CreatePlayer();
-        }
-
-        /// <summary>
-        /// Stops the player and rewinds it and the clock to the start.
-        /// </summary>
-        public void Reset()
-        {
-            if (Player != null)
-            {
-                Player.Stop();
-                Player.Position = TimeSpan.Zero;
-            }
-            if (Clock != null)
-                Clock.Reset();
-        }
-
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Target == null ? null : Target.GetValue(property);
-        }
-
         public bool IsActive;
         public bool IsModified;
         public bool Q7SDt5Uct;
@@ -77,7 +18,6 @@ namespace Oss0XHpkgAooblGnFAa
         public PlaybackClock ExternalClock;
         public List<Ellnl9pC8TrwFEC2mGo.ItemBase> Elements = new List<Ellnl9pC8TrwFEC2mGo.ItemBase>();
 
-        public Rect Bounds { get { return PNZA6MwlZ; } set { PNZA6MwlZ = value; } }
         public List<ElementSnapshot> Bo8GFlubB { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard biy { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public Ellnl9pC8TrwFEC2mGo.ItemBase BqqUuAPO8 { get { return Schedule; } set { Schedule = value; } }
@@ -86,9 +26,8 @@ namespace Oss0XHpkgAooblGnFAa
         {
         }
 
-        public LayoutItem(string source)
+        public LayoutItem(string source) : base(source)
         {
-            File = source;
         }
 
         /// <summary>

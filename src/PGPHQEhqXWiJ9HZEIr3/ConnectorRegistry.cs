@@ -31,11 +31,14 @@ namespace PGPHQEhqXWiJ9HZEIr3
         }
 
         /// <summary>
-        /// Lists the effect host whose deferred items this page times.
+        /// Lists the effect host whose deferred items this page times; their clips go on the
+        /// host's deferred track, shown here.
         /// </summary>
         public void Register(EffectHostBase host)
         {
             AddEntry(host);
+            host.DeferredTrack = TrackOr(host.DeferredTrack);
+            if (host.DeferredTrack.Parent == null) rows.Children.Add(host.DeferredTrack);
             Tag = host;
         }
     }

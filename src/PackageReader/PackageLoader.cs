@@ -324,9 +324,9 @@ namespace PackageReader
 					}
 				}
 
-				// Effect-host elements are matched by name suffix, so any prefix before it is
-				// accepted. The full name later picks the host kind.
-				if (child.Name.EndsWith(AttributeNames.ck0NNcAvp))
+				// Effect-host elements are named after the host kind (EffectHostBase.GetKindName);
+				// the full name later picks the host kind.
+				if (IsEffectHostName(child.Name))
 				{
 					EffectHostBase effectHost = ReadEffectHost(child);
 					if (effectHost != null)
@@ -395,7 +395,7 @@ namespace PackageReader
 					SlideLoader.CBp7BW81m(child, result.Tc33pDo0lQ);
 				}
 
-				if (child.Name.EndsWith(AttributeNames.ck0NNcAvp))
+				if (IsEffectHostName(child.Name))
 				{
 					EffectHostBase effectHost = ReadEffectHost(child);
 					if (effectHost != null)
@@ -462,7 +462,7 @@ namespace PackageReader
 					SlideLoader.ge(result, child);
 				}
 
-				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				if (child.Name == AttributeNames.Storyboard)
 				{
 					result.ayb = child.OuterXml;
 				}
@@ -598,14 +598,14 @@ namespace PackageReader
 				SlideLoader.llMaLeRUl(node, result.ZxtQE00Rs);
 			}
 
-			foreach (XmlNode child in node.ChildNodes)
+			foreach (XmlNode child in GetHostChildren(node))
 			{
 				if (child.Name == AttributeNames.Timeline)
 				{
 					SlideLoader.ge(result, child);
 				}
 
-				if (child.Name == AttributeNames.eOQ1XJA7n3)
+				if (child.Name == AttributeNames.Storyboard)
 				{
 					result.mLA3fWnAbj = child.OuterXml;
 				}
@@ -1406,6 +1406,31 @@ namespace PackageReader
 
 			return result;
 		}
+		/// <summary>
+		/// True for an element the writer names after an effect host's kind.
+		/// </summary>
+		private static bool IsEffectHostName(string name)
+		{
+			return name == AttributeNames.EffectHost || EffectHostBase.GetKindNames().Contains(name);
+		}
+
+		/// <summary>
+		/// The host element's children, with the items the writer puts inside its Animators
+		/// element read as the host's own.
+		/// </summary>
+		private static List<XmlNode> GetHostChildren(XmlNode node)
+		{
+			List<XmlNode> children = new List<XmlNode>();
+			foreach (XmlNode child in node.ChildNodes)
+			{
+				if (child.Name == AttributeNames.Animators)
+					foreach (XmlNode item in child.ChildNodes) children.Add(item);
+				else
+					children.Add(child);
+			}
+			return children;
+		}
+
 		/// <summary>
 		/// Picks the entry type from the part of the element name before the suffix. For "Fade"
 		/// plus the suffix, "Fade" is passed to the factory along with the owning item.

@@ -56,8 +56,6 @@ namespace PhotoSlideshow
         }
 
         // Read from the slide's attributes (ReadAttributes).
-        public Rect area;
-        public Rect sourceArea;
         public double duration;
         public double interval;
         public double delay;
@@ -180,11 +178,11 @@ namespace PhotoSlideshow
         public string documentPath;
 
         // Settings written with the slide.
-        public EYUbnMOFnkZs2YCcgAB.InverseFormula leftPanelSettings;
-        public EYUbnMOFnkZs2YCcgAB.InverseFormula rightPanelSettings;
+        public EYUbnMOFnkZs2YCcgAB.InverseFormula leftPanelSettings = new EYUbnMOFnkZs2YCcgAB.InverseFormula();
+        public EYUbnMOFnkZs2YCcgAB.InverseFormula rightPanelSettings = new EYUbnMOFnkZs2YCcgAB.InverseFormula();
         public App.Layout.AnimationController pageMargin;
-        public App.Styling.LoaderStyle watermark;
-        public App.Layout.LayoutState styleSheet;
+        public App.Styling.LoaderStyle watermark = new App.Styling.LoaderStyle();
+        public App.Layout.LayoutState styleSheet = new App.Layout.LayoutState();
         public InputGate InputGate = new InputGate();
         public SlideDescriptor Descriptor = new SlideDescriptor();
 
@@ -202,6 +200,8 @@ namespace PhotoSlideshow
         public List<string> Status;
 
         // The same values under the names the editor, the board and the package reader use.
+        public Rect area { get { return Bounds; } set { Bounds = value; } }
+        public Rect sourceArea { get { return Bounds2; } set { Bounds2 = value; } }
         public string Title { get { return title; } set { title = value; } }
         public string Caption { get { return captionText; } set { captionText = value; } }
         public string titleText { get { return slideName; } set { slideName = value; } }
@@ -266,13 +266,15 @@ namespace PhotoSlideshow
 
         /// <summary>
         /// Drives the Effect transition: ticks the slide's animations with its refresh timer, every
-        /// interval milliseconds, until OnTimerTick stops the timer.
+        /// interval milliseconds, until OnTimerTick stops the timer (after MaxTicks ticks or once
+        /// the ticks pass the slide's shown time, from its clock's first to last key frame).
         /// </summary>
         public class EffectController
         {
             public EffectController(PhotoSlide slide)
             {
                 slide.TickCount = 0;
+                slide.idleTimeout = slide.Clock == null ? TimeSpan.Zero : slide.Clock.End - slide.Clock.Begin;
                 slide.RefreshTimer = new DispatcherTimer();
                 slide.RefreshTimer.Interval = TimeSpan.FromMilliseconds(slide.interval);
                 slide.RefreshTimer.Tick += slide.OnTimerTick;

@@ -29,11 +29,11 @@ namespace PhotoSlideshow
             {
                 // Each attribute is checked against every name, so a later attribute with the same
                 // meaning overwrites an earlier value.
-                if (attribute.Name == AttributeNames.Area)
+                if (attribute.Name == AttributeNames.Bounds)
                 {
                     area = Rect.Parse(attribute.Value);
                 }
-                if (attribute.Name == AttributeNames.SourceArea)
+                if (attribute.Name == AttributeNames.Bounds2)
                 {
                     sourceArea = Rect.Parse(attribute.Value);
                 }

@@ -62,11 +62,6 @@ namespace Playback
             Restart();
         }
 
-        public bool IsValid()
-        {
-            return !IsEmpty;
-        }
-
         /// <summary>
         /// The time of the last key frame, where the clock's run ends.
         /// </summary>
@@ -127,6 +122,17 @@ namespace Playback
                     copy.KeyFrames.Add(new KeyFrame(frame.Time, frame.State));
             }
             return copy;
+        }
+    }
+
+    internal static class PlaybackClockChecks
+    {
+        /// <summary>
+        /// Whether the clock has key frames to run; an item without a clock (null) has none.
+        /// </summary>
+        public static bool IsValid(this PlaybackClock clock)
+        {
+            return clock != null && !clock.IsEmpty;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace ReportExport
 
             // XmlWriter only accepts attributes until the first child is started, so every
             // attribute below has to come before the Animation element and the child writers.
-            writer.WriteStartElement(AttributeNames.Box);
+            writer.WriteStartElement(AttributeNames.ys);
 
             writer.WriteAttributeString(AttributeNames.Id, box.Id);
             writer.WriteAttributeString(AttributeNames.Ellipsis, box.BaseName);

@@ -30,7 +30,7 @@ namespace ReportExport
                 // XmlWriter accepts attributes only before the first child content of an element.
                 // All attributes, including the optional Document, must therefore come before the
                 // Animation, storyboard and child writes below.
-                writer.WriteStartElement(AttributeNames.Slide);
+                writer.WriteStartElement(AttributeNames.Onv9M3mCo);
                 writer.WriteAttributeString(AttributeNames.Ellipsis, ItemKind.GetCategoryLabel(a.Mode));
                 writer.WriteAttributeString(AttributeNames.Name, a.titleText);
                 writer.WriteAttributeString(AttributeNames.Bounds, a.Bounds.ToString());

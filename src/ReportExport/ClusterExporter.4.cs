@@ -230,24 +230,24 @@ namespace ReportExport
 			if(album.Items.Count < 1) 
 				return;  
 
-			writer.WriteStartElement(AttributeNames.Album);  
-		    writer.WriteAttributeString(AttributeNames.Name, album.Name);   
-		    writer.WriteAttributeString(AttributeNames.Bounds, album.GetBounds().ToString());  
+			writer.WriteStartElement(AttributeNames.oKN3VOcncJ);  
+		    writer.WriteAttributeString(AttributeNames.NMD1H0ti6N, album.Name);   
+		    writer.WriteAttributeString(AttributeNames.aej, album.GetBounds().ToString());  
 		    writer.WriteAttributeString(AttributeNames.TransformOrigin, album.Visual.RenderTransformOrigin.ToString()); 
-			writer.WriteAttributeString(AttributeNames.Background, album.Background.ToString());  
-		    writer.WriteAttributeString(AttributeNames.Opacity, album.Visual.Opacity.ToString());  
+			writer.WriteAttributeString(AttributeNames.sr9lA6ccZk, album.Background.ToString());  
+		    writer.WriteAttributeString(AttributeNames.YSb3ApehFP, album.Visual.Opacity.ToString());  
 		    // The attribute name is built from two parts, so both must stay in step with whatever
 		    // reads the export.
 		    writer.WriteAttributeString(AttributeNames.LayerPrefix + AttributeNames.LayerSuffix, album.Layer.ToString());  
 		    writer.WriteAttributeString(AttributeNames.Angle, album.Angle.ToString());  
-		    writer.WriteAttributeString(AttributeNames.SourceKind, ItemKind.GetSourceLabel(album.SourceKind));  
+		    writer.WriteAttributeString(AttributeNames.y7OphCnFKR, ItemKind.GetSourceLabel(album.SourceKind));  
 			writer.WriteAttributeString(AttributeNames.FramePrefix + AttributeNames.FrameSuffix, album.Frame.ToString()); 
 			writer.WriteAttributeString(AttributeNames.Stretch, album.Stretch.ToString());   
 			
 			if(album.SourceFile != null && File.Exists(album.SourceFolder + album.SourceFile)) 
             { 
 				var assetPath = ResolveAssetPath(album.SourceFolder, album.SourceFile);    
-				writer.WriteAttributeString(AttributeNames.Source, assetPath);  
+				writer.WriteAttributeString(AttributeNames.TJopbScdfT, assetPath);  
 			} 
 			
 			WriteAttachedItems(album.AttachedItems); 
@@ -394,15 +394,15 @@ namespace ReportExport
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]  
 		private void WriteTransformedElement(BitmapItem bitmap)
 		{   
-			writer.WriteStartElement(AttributeNames.Image);    
-			writer.WriteAttributeString(AttributeNames.Name, bitmap.Name);  
+			writer.WriteStartElement(AttributeNames.gvSzRxQmU);    
+			writer.WriteAttributeString(AttributeNames.NMD1H0ti6N, bitmap.Name);  
 			// File is always written here, with no existence check, using whatever
 			// ResolveAssetPath returns.
 			var assetPath = ResolveAssetPath(bitmap.SourceFolder, bitmap.SourceFile);  
-			writer.WriteAttributeString(AttributeNames.File, assetPath);  
-			writer.WriteAttributeString(AttributeNames.Bounds, bitmap.GetBounds().ToString());  
+			writer.WriteAttributeString(AttributeNames.aek, assetPath);  
+			writer.WriteAttributeString(AttributeNames.aej, bitmap.GetBounds().ToString());  
 			writer.WriteAttributeString(AttributeNames.TransformOrigin, bitmap.Visual.RenderTransformOrigin.ToString());  
-			writer.WriteAttributeString(AttributeNames.Opacity, bitmap.Visual.Opacity.ToString()); 
+			writer.WriteAttributeString(AttributeNames.YSb3ApehFP, bitmap.Visual.Opacity.ToString()); 
 			writer.WriteAttributeString(AttributeNames.LayerPrefix + AttributeNames.LayerSuffix, bitmap.Layer.ToString()); 
 			writer.WriteAttributeString(AttributeNames.Angle, bitmap.Angle.ToString());    
 			writer.WriteAttributeString(AttributeNames.CropPrefix + AttributeNames.CropSuffix, bitmap.Crop.ToString());  

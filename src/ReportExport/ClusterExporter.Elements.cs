@@ -25,14 +25,14 @@ namespace ReportExport
                 // geometry bounds. If Left or Top was never set, WPF returns NaN, and NaN is what
                 // gets written.
                 bounds = new System.Windows.Rect(System.Windows.Controls.Canvas.GetLeft(node.Shape), System.Windows.Controls.Canvas.GetTop(node.Shape), node.Geometry.Bounds.Width, node.Geometry.Bounds.Height);
-                writer.WriteStartElement(AttributeNames.CanvasItem);
+                writer.WriteStartElement(AttributeNames.Cav3dfWPrs);
                 writer.WriteAttributeString(AttributeNames.Ellipsis, ItemKind.GetFieldLabel(((PathElement)node).Field));
                 writer.WriteAttributeString(AttributeNames.Order, node.Order.ToString());
                 writer.WriteAttributeString(AttributeNames.DisplayMode, ItemKind.GetModeLabel(((PathElement)node).DisplayMode));
                 writer.WriteAttributeString(AttributeNames.Title, node.Title);
                 // Rect.ToString gives "x,y,width,height", for example "10,20,30,40". Under a
                 // culture with a comma decimal separator, the list separator becomes ";".
-                writer.WriteAttributeString(AttributeNames.Bounds, bounds.ToString());
+                writer.WriteAttributeString(AttributeNames.aej, bounds.ToString());
                 writer.WriteAttributeString(AttributeNames.Closed, node.IsClosed.ToString());
                 // WriteRaw inserts this XAML unchecked as child content and closes the start tag.
                 // All attributes therefore have to be written before this point.
@@ -113,7 +113,7 @@ namespace ReportExport
         {
             if (item != null)
             {
-                writer.WriteStartElement(AttributeNames.Reference);
+                writer.WriteStartElement(AttributeNames.j8Wl23Ndrv);
                 writer.WriteAttributeString(AttributeNames.Bounds, item.Bounds.ToString());
                 writer.WriteEndElement();
             }
@@ -137,7 +137,7 @@ namespace ReportExport
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void WriteConnectorElement(LayoutState state)
         {
-            writer.WriteStartElement(AttributeNames.Connector + AttributeNames.Settings);
+            writer.WriteStartElement(AttributeNames.TeBbZRw6Ww + AttributeNames.Rakpio2Zyn);
             writer.WriteAttributeString(AttributeNames.Bounds, state.Bounds.ToString());
             writer.WriteAttributeString(AttributeNames.Offset, state.ScrollOffset.ToString());
             writer.WriteAttributeString(AttributeNames.Height, state.ViewportHeight.ToString());
@@ -181,7 +181,7 @@ namespace ReportExport
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void WriteLayoutElement(LoaderStyle style)
         {
-            writer.WriteStartElement(AttributeNames.Loader + AttributeNames.Settings);
+            writer.WriteStartElement(AttributeNames.abg + AttributeNames.Rakpio2Zyn);
             // Several attribute names differ from the property written under them: ShadowColor
             // goes under Loader+Color and DotSpacing under Indicator+Thickness. The names are what
             // the file holds, so renaming either side changes what an existing file means.
@@ -261,9 +261,11 @@ namespace ReportExport
             }
             else if (folder != null && System.IO.File.Exists(folder + fileName))
             {
-                // A path already queued is not queued again. Its name still goes through the
-                // uniqueness check further down.
-                if (!copiedPaths.Contains(folder + fileName))
+                // A path already queued is not queued again; it keeps the name it was declared
+                // under, so copiedPaths and declaredNames stay parallel.
+                if (copiedPaths.Contains(folder + fileName))
+                    return declaredNames[copiedPaths.IndexOf(folder + fileName)];
+                else
                 {
                     // Another asset has already claimed this name. The file is copied beside the
                     // original under a fresh name so both can be shipped. If the copy throws, the

@@ -31,13 +31,12 @@ namespace Slides
         public List<TaskScheduling.ImageItem> Images { get { return Pages; } }
 
         /// <summary>
-        /// Opens a project package. Pages stays null when it does not load.
+        /// Opens a project package. A file that does not load as one gives no pages.
         /// </summary>
         public SlideLoader(string path, string workFolder)
         {
             PackageReader.PackageLoader loader = new PackageReader.PackageLoader(path, false);
-            if (loader.IsLoaded)
-                Pages = loader.Records;
+            Pages = loader.IsLoaded ? loader.Records : new List<TaskScheduling.ImageItem>();
         }
 
         /// <summary>
@@ -261,6 +260,7 @@ namespace Slides
                 if (speed != null) box.AnimationSpeed = TimeSpan.Parse(speed);
                 if (clock != null) box.Timeline = clock;
                 if (animation != null) box.Animation = animation;
+                if (marks.Count > 0) box.HasBookmarks = true;
                 box.Bookmarks.AddRange(marks);
             }
             if (owner is AnimatedLayout.EffectHostBase)

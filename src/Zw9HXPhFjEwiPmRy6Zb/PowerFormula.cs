@@ -15,7 +15,7 @@ namespace Zw9HXPhFjEwiPmRy6Zb
     /// without confirming). As a formula of the value strips it gives its numbers by direction
     /// (GetResult).
     /// </summary>
-    internal class PowerFormula : Window
+    internal class PowerFormula : ToolDialog
     {
         public List<ImageItem> ImportedItems;
 
@@ -25,38 +25,16 @@ namespace Zw9HXPhFjEwiPmRy6Zb
 
         public PowerFormula()
         {
-            Width = 360d;
-            Height = 420d;
-            WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            Background = new SolidColorBrush(ItemKind.PrimaryColor);
-            DockPanel root = new DockPanel();
-            StackPanel buttons = new StackPanel();
-            buttons.Orientation = Orientation.Horizontal;
-            buttons.HorizontalAlignment = HorizontalAlignment.Right;
-            DockPanel.SetDock(buttons, Dock.Bottom);
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Add, OnPickFile));
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Approve, OnConfirm));
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Cancel, OnCancel));
-            root.Children.Add(buttons);
             segmentList = new StackPanel();
             ScrollViewer scroller = new ScrollViewer();
             scroller.Content = segmentList;
-            root.Children.Add(scroller);
-            Content = root;
+            BuildLayout(360d, 420d, scroller, OnPickFile, OnConfirm, OnCancel);
         }
 
         public double GetResult(ItemKind.ClipDirection direction)
         {
             double value;
             return results.TryGetValue(direction, out value) ? value : 0d;
-        }
-
-        private ArrowButton NewButton(ArrowButton.ToolIcon icon, MouseButtonEventHandler handler)
-        {
-            ArrowButton button = new ArrowButton(icon, new Size(28d, 28d), new SolidColorBrush(ItemKind.BackgroundColor));
-            button.Margin = new Thickness(4d);
-            button.MouseLeftButtonUp += handler;
-            return button;
         }
 
         private void OnPickFile(object sender, MouseButtonEventArgs e)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using App.Tree;
 
 namespace aj
@@ -6,22 +5,8 @@ namespace aj
     /// <summary>
     /// A reference filter whose flag, text and number settings a property strip shows.
     /// </summary>
-    internal class RefFilter
+    internal class RefFilter : SettingsFilter
     {
-        /// <summary>
-        /// The settings of this object by direction; a direction with no entry reads as unset.
-        /// </summary>
-        public Dictionary<ItemKind.ClipDirection, object> Values = new Dictionary<ItemKind.ClipDirection, object>();
-
-        /// <summary>
-        /// The on/off setting for the direction; false when unset.
-        /// </summary>
-        public bool GetFlag(ItemKind.ClipDirection direction)
-        {
-            object value;
-            return Values.TryGetValue(direction, out value) && (bool)value;
-        }
-
         /// <summary>
         /// The text setting for the direction; null when unset.
         /// </summary>
@@ -29,15 +14,6 @@ namespace aj
         {
             object value;
             return Values.TryGetValue(direction, out value) ? (string)value : null;
-        }
-
-        /// <summary>
-        /// The number setting for the direction; 0 when unset.
-        /// </summary>
-        public double GetResult(ItemKind.ClipDirection direction)
-        {
-            object value;
-            return Values.TryGetValue(direction, out value) ? (double)value : 0;
         }
     }
 }

@@ -1,10 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media;
 using System.Windows.Media.Animation;
-using App.Tree;
 using ElementModels;
 using tabvQ9B2GaYpm88kNZv;
 
@@ -12,21 +8,11 @@ namespace k
 {
     internal partial class BitmapItem
     {
-        public bool IsDisplayed = true;
-        public bool IsPrinted;
         public bool IsLocked;
-        public bool IsSelected;
-        public bool IsTemplate;
-        public bool IsTransient;
-        public bool NeedsSnapshot;
-        public bool UsesOwnAnimation;
         public string Label;
         public string SourcePath;
         public Storyboard MainStoryboard;
-        public List<Timeline> AnimationSource;
-        public List<ElementSnapshot> VisibilityEntries;
 
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> w72VrSQbl { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard Vepw2TtDS { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public System.Windows.Media.Imaging.BitmapSource ImageData { get { return Bitmap; } set { Bitmap = value; } }
@@ -78,44 +64,6 @@ namespace k
                 copy.Visual.RenderTransformOrigin = Visual.RenderTransformOrigin;
                 copy.Visual.Opacity = Visual.Opacity;
             }
-        }
-
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Visual == null ? null : Visual.GetValue(property);
-        }
-
-        public double GetPropertyValue(DependencyProperty property)
-        {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
-        }
-
-        /// <summary>
-        /// The flag of the setting in the first of the picture's animations that carries it.
-        /// </summary>
-        public bool GetFlag(ItemKind.ClipDirection setting)
-        {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null && animation.GetFlag(setting))
-                    return true;
-            }
-            return false;
-        }
-
-        public void ApplySnapshot(ElementSnapshot snapshot)
-        {
-            if (Visual != null && snapshot.Property != null)
-                Visual.SetValue(snapshot.Property, snapshot.Value);
-        }
-
-        public void ResetState()
-        {
-            IsSelected = false;
-            IsPrepared = false;
-            IsStopped = false;
-            IsReleased = false;
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Media;
-using App.Tree;
 using Controls2;
 using ThemeModels;
 
@@ -15,7 +13,7 @@ namespace m30oUO3FLYXdvPjObTT
     /// rectangle as x, y, width, height). Confirming sets Accepted, ResultCanvas (the edited
     /// entries) and CanvasSize (the size that holds all their rectangles).
     /// </summary>
-    internal class CanvasDialog : Window
+    internal class CanvasDialog : ToolDialog
     {
         public bool Accepted;
         public List<QueueEntry> ResultCanvas;
@@ -26,22 +24,8 @@ namespace m30oUO3FLYXdvPjObTT
 
         public CanvasDialog()
         {
-            Width = 420d;
-            Height = 300d;
-            WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            Background = new SolidColorBrush(ItemKind.PrimaryColor);
-            DockPanel root = new DockPanel();
-            StackPanel buttons = new StackPanel();
-            buttons.Orientation = Orientation.Horizontal;
-            buttons.HorizontalAlignment = HorizontalAlignment.Right;
-            DockPanel.SetDock(buttons, Dock.Bottom);
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Add, OnAddRow));
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Approve, OnConfirm));
-            buttons.Children.Add(NewButton(ArrowButton.ToolIcon.Cancel, OnCancel));
-            root.Children.Add(buttons);
             rowPanel = new StackPanel();
-            root.Children.Add(rowPanel);
-            Content = root;
+            BuildLayout(420d, 300d, rowPanel, OnAddRow, OnConfirm, OnCancel);
         }
 
         /// <summary>
@@ -71,14 +55,6 @@ namespace m30oUO3FLYXdvPjObTT
             }
             rows.Add(fields);
             rowPanel.Children.Add(line);
-        }
-
-        private ArrowButton NewButton(ArrowButton.ToolIcon icon, MouseButtonEventHandler handler)
-        {
-            ArrowButton button = new ArrowButton(icon, new Size(28d, 28d), new SolidColorBrush(ItemKind.BackgroundColor));
-            button.Margin = new Thickness(4d);
-            button.MouseLeftButtonUp += handler;
-            return button;
         }
 
         private void OnAddRow(object sender, MouseButtonEventArgs e)

@@ -1,11 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using App.Tree;
-using ElementModels;
 using GenOBdBxQrX5dSEab3Z;
 using tabvQ9B2GaYpm88kNZv;
 
@@ -13,17 +10,9 @@ namespace wQ0IBAhwxFhFkUcwXra
 {
     internal partial class FourthGroupEntry
     {
-        public bool IsDisplayed = true;
-        public bool IsPrinted;
-        public bool IsTemplate;
-        public bool NeedsSnapshot;
-        public bool UsesOwnAnimation;
         public Point Position;
         public System.Windows.Shapes.Path CachedPath;
-        public List<Timeline> AnimationSource;
-        public List<ElementSnapshot> VisibilityEntries;
 
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> i5ungnlP3 { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Brush Fill { get { return Background; } set { Background = value; } }
         public Brush IwPjbofWU { get { return Background; } set { Background = value; } }
@@ -83,14 +72,8 @@ namespace wQ0IBAhwxFhFkUcwXra
         /// </summary>
         public FourthGroupEntry Clone()
         {
-            FourthGroupEntry copy = (FourthGroupEntry)MemberwiseClone();
-            copy.Visual = null;
+            FourthGroupEntry copy = (FourthGroupEntry)CopyWithLists();
             copy.PathShape = null;
-            copy.Decorations = new List<string>(Decorations);
-            copy.StoryboardNodes = new List<System.Xml.XmlNode>(StoryboardNodes);
-            copy.Animations = new List<AnimationBase>(Animations);
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
-            copy.VisibilityEntries = null;
             return copy;
         }
 
@@ -155,39 +138,9 @@ namespace wQ0IBAhwxFhFkUcwXra
             return gradient.GradientStops[0];
         }
 
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Visual == null ? null : Visual.GetValue(property);
-        }
-
         public double GetValue(DependencyProperty property)
         {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
-        }
-
-        public bool GetFlag(ItemKind.ClipDirection setting)
-        {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null && animation.GetFlag(setting))
-                    return true;
-            }
-            return false;
-        }
-
-        public void ApplySnapshot(ElementSnapshot snapshot)
-        {
-            if (Visual != null && snapshot.Property != null)
-                Visual.SetValue(snapshot.Property, snapshot.Value);
-        }
-
-        public void ResetState()
-        {
-            IsSelected = false;
-            IsPrepared = false;
-            IsStopped = false;
-            IsReleased = false;
+            return GetPropertyValue(property);
         }
     }
 }

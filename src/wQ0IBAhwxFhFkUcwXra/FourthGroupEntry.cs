@@ -21,8 +21,6 @@ namespace wQ0IBAhwxFhFkUcwXra
         }
 
         public Stroke apu;
-        public bool IsSelected;
-        public bool IsSkipped;
 
         // The package reader's names for the same values.
         public List<string> apr { get { return Decorations; } set { Decorations = value; } }

@@ -181,8 +181,8 @@ namespace x5Qs7KhaicTZNIlFRHW
         }
 
         /// <summary>
-        /// Shows the page under a header of its own, or selects that header when the page is
-        /// shown already.
+        /// Adds the page under a header of its own (the first page added is the one shown), or
+        /// selects that header when the page is there already.
         /// </summary>
         public void H5mJp30sD(EditorPageBase page)
         {
@@ -198,7 +198,6 @@ namespace x5Qs7KhaicTZNIlFRHW
             tab.SetTitle(page.GetPageName() as string);
             tab.Body = page;
             AddSection(tab);
-            Select(tab);
         }
 
         /// <summary>

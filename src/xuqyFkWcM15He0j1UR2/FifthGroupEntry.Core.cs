@@ -16,17 +16,9 @@ namespace xuqyFkWcM15He0j1UR2
 {
     internal partial class FifthGroupEntry
     {
-        public bool IsDisplayed = true;
-        public bool IsPrinted;
         public bool IsLocked;
-        public bool IsSelected;
-        public bool IsTemplate;
-        public bool NeedsSnapshot;
-        public bool UsesOwnAnimation;
         public TextBox Editor;
-        public List<Timeline> AnimationSource;
 
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> ptPaaFauQ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard gYKfY0iL0 { get { return Storyboard; } set { Storyboard = value; } }
         public UIElement View { get { return Visual; } set { Visual = value; } }
@@ -78,11 +70,7 @@ namespace xuqyFkWcM15He0j1UR2
             }
             RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
             bitmap.Render(drawing);
-            Image image = new Image();
-            image.Source = bitmap;
-            image.Width = width;
-            image.Height = height;
-            return image;
+            return ToImage(bitmap, width, height);
         }
 
         public Image CreateImage()
@@ -100,17 +88,11 @@ namespace xuqyFkWcM15He0j1UR2
         /// </summary>
         public FifthGroupEntry Clone()
         {
-            FifthGroupEntry copy = (FifthGroupEntry)MemberwiseClone();
-            copy.Visual = null;
+            FifthGroupEntry copy = (FifthGroupEntry)CopyWithLists();
             copy.TextControl = null;
             ((Markers.ElementItem)copy).rKUMUoEnD = null;
             copy.Editor = null;
-            copy.Decorations = new List<string>(Decorations);
-            copy.StoryboardNodes = new List<System.Xml.XmlNode>(StoryboardNodes);
             copy.Runs = new List<Run>(Runs);
-            copy.Animations = new List<AnimationBase>(Animations);
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
-            copy.VisibilityEntries = null;
             return copy;
         }
 
@@ -163,41 +145,6 @@ namespace xuqyFkWcM15He0j1UR2
             if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || gradient.GradientStops.Count == 0)
                 return null;
             return gradient.GradientStops[0];
-        }
-
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Visual == null ? null : Visual.GetValue(property);
-        }
-
-        public double GetPropertyValue(DependencyProperty property)
-        {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
-        }
-
-        public bool GetFlag(ItemKind.ClipDirection setting)
-        {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null && animation.GetFlag(setting))
-                    return true;
-            }
-            return false;
-        }
-
-        public void ApplySnapshot(ElementSnapshot snapshot)
-        {
-            if (Visual != null && snapshot.Property != null)
-                Visual.SetValue(snapshot.Property, snapshot.Value);
-        }
-
-        public void ResetState()
-        {
-            IsSelected = false;
-            IsPrepared = false;
-            IsStopped = false;
-            IsReleased = false;
         }
     }
 }

@@ -9,7 +9,6 @@ namespace xuqyFkWcM15He0j1UR2
     /// </summary>
     internal partial class FifthGroupEntry : Markers.ElementItem
     {
-        public bool IsSkipped;
         // The text colour as the package stores it, a whole number.
         public int baa;
 

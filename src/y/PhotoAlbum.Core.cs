@@ -13,28 +13,19 @@ namespace y
 {
     internal partial class PhotoAlbum
     {
-        public bool IsSelected;
-        public bool IsTemplate;
-        public bool IsTransient;
-        public bool NeedsSnapshot;
-        public bool UsesOwnAnimation;
         public bool BqqUuAPO8;
         public bool USMS8FpDk;
         public Point Position;
         public Storyboard MainStoryboard;
-        public List<Timeline> AnimationSource;
-        public List<ElementSnapshot> VisibilityEntries;
         public List<ak.Annotation> Annotations = new List<ak.Annotation>();
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track { get { return Layout; } set { Layout = value; } }
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
         public Canvas ogFhxl4w3;
 
-        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> Ep9kY2HdK { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard HgEVRsG27 { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<ak.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
         public List<object> Images { get { return Items; } }
-        public UIElement Element { get { return Visual; } set { Visual = value; } }
         public FrameworkElement View { get { return Visual as FrameworkElement; } set { Visual = value; } }
         public Canvas Surface { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
         public Canvas HostCanvas { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
@@ -43,17 +34,19 @@ namespace y
 
         public PhotoAlbum()
         {
+            // The album is drawn as its surface: Visual, View and Element are that canvas.
             ogFhxl4w3 = new Canvas();
+            Visual = ogFhxl4w3;
             Frame = new Border();
+            // The package writer stores the album's background without a null check.
+            Background = Brushes.Transparent;
         }
 
         /// <summary>
         /// An album holding the one text element, placed where the element is.
         /// </summary>
-        public PhotoAlbum(xuqyFkWcM15He0j1UR2.FifthGroupEntry entry)
+        public PhotoAlbum(xuqyFkWcM15He0j1UR2.FifthGroupEntry entry) : this()
         {
-            ogFhxl4w3 = new Canvas();
-            Frame = new Border();
             if (entry == null) return;
             Bounds = entry.Bounds;
             Position = entry.GetPosition();
@@ -94,11 +87,7 @@ namespace y
                 source.Arrange(new Rect(size));
                 bitmap.Render(source);
             }
-            Image image = new Image();
-            image.Source = bitmap;
-            image.Width = width;
-            image.Height = height;
-            return image;
+            return ToImage(bitmap, width, height);
         }
 
         public Image CreatePreview()
@@ -117,9 +106,10 @@ namespace y
         public PhotoAlbum Clone()
         {
             PhotoAlbum copy = (PhotoAlbum)MemberwiseClone();
-            copy.Visual = null;
             copy.Container = null;
+            copy.Layout = null;
             copy.ogFhxl4w3 = new Canvas();
+            copy.Visual = copy.ogFhxl4w3;
             copy.Items = new List<object>(Items);
             copy.Animations = new List<AnimationBase>(Animations);
             copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
@@ -134,19 +124,8 @@ namespace y
             return Clone();
         }
 
-        public object ReadProperty(DependencyProperty property)
-        {
-            return Visual == null ? null : Visual.GetValue(property);
-        }
-
-        public double GetPropertyValue(DependencyProperty property)
-        {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
-        }
-
         /// <summary>
-        /// The number of the setting in the first of the album's animations that carries it.
+        /// The number of the setting in the album's first animation; 0 when it has none.
         /// </summary>
         public double GetBindingValue(ItemKind.ClipDirection setting)
         {
@@ -156,22 +135,6 @@ namespace y
                     return animation.GetValue(setting);
             }
             return 0;
-        }
-
-        public bool GetFlag(ItemKind.ClipDirection setting)
-        {
-            foreach (AnimationBase animation in Animations)
-            {
-                if (animation != null && animation.GetFlag(setting))
-                    return true;
-            }
-            return false;
-        }
-
-        public void ApplySnapshot(ElementSnapshot snapshot)
-        {
-            if (Visual != null && snapshot.Property != null)
-                Visual.SetValue(snapshot.Property, snapshot.Value);
         }
     }
 }

@@ -35,7 +35,6 @@ namespace y
         public Border Frame;
         public Stretch Stretch;
         public object SelectedItem;
-        public UIElement Visual;
         public new Canvas Decorations;
         public Dictionary<object, TransformInfo> Placements = new Dictionary<object, TransformInfo>();
 

@@ -147,7 +147,7 @@ namespace App.Animation
 					flag = (frameItem.IsLoaded || frameItem.HasFailed || frameItem.Clock == null || frameItem.Clock.IsEmpty);
 					if (flag)
 					{
-						frameItem.HasFailed = true;
+						this.HasError = true;
 					}
 					else
 					{

@@ -70,8 +70,8 @@ namespace App.Animation
 
 		/// <summary>
 		/// Cell i sits in row i / Columns and column i % Columns when vertical (the other way round
-		/// otherwise), offset by Padding inside Area and scaled by Scale. A column count below one
-		/// is taken as one.
+		/// otherwise), offset by Padding inside Area and scaled by Scale (when set). A column count
+		/// below one is taken as one.
 		/// </summary>
 		private void Arrange()
 		{
@@ -86,7 +86,14 @@ namespace App.Animation
 				}
 				int row = IsVertical ? index / columns : index % columns;
 				int column = IsVertical ? index % columns : index / columns;
-				element.RenderTransform = new ScaleTransform(Scale, Scale);
+				// The element keeps its own transform group (its animations and the editor work on it);
+				// only its scale is set, and a slide without a scale (0) leaves the element's own.
+				ScaleTransform scale = element.RenderTransform is TransformGroup ? (ScaleTransform)AnimationTimelines.LayoutHelper.FindTransform((TransformGroup)element.RenderTransform, typeof(ScaleTransform)) : null;
+				if (scale != null && Scale > 0)
+				{
+					scale.ScaleX = Scale;
+					scale.ScaleY = Scale;
+				}
 				Canvas.SetLeft(element, Area.X + Padding + column * (CellSize.Width + Padding));
 				Canvas.SetTop(element, Area.Y + Padding + row * (CellSize.Height + Padding));
 				index++;

@@ -42,13 +42,16 @@ namespace App.Board
         }
 
         /// <summary>
-        /// Adds a node for the copy under the container's node.
+        /// Adds a node for the copy under the container's node; the board window stands for the
+        /// root items, so a copy of a root item gets a top-level node.
         /// </summary>
         public void RecordAdd(object container, object copy)
         {
             TreeViewItem node = FindNode(tree.Items, container);
             if (node != null)
                 node.Items.Add(CreateNode(copy));
+            else if (container.GetType() == typeof(BoardWindow))
+                tree.Items.Add(CreateNode(copy));
         }
 
         private TreeViewItem CreateNode(object item)

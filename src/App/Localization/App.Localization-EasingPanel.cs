@@ -199,22 +199,22 @@ namespace App.Localization
         // at 1 + c*3 + m, so the third curve with InOut is at 9.
         var curves = new[]
         {
-            AttributeNames.FirstCurve,
-            AttributeNames.SecondCurve,
-            AttributeNames.ThirdCurve,
-            AttributeNames.FourthCurve,
-            AttributeNames.FifthCurve,
-            AttributeNames.SixthCurve,
-            AttributeNames.SeventhCurve,
-            AttributeNames.EighthCurve,
-            AttributeNames.NinthCurve,
-            AttributeNames.TenthCurve
+            AttributeNames.Back,
+            AttributeNames.Circle,
+            AttributeNames.Cubic,
+            AttributeNames.Bounce,
+            AttributeNames.Elastic,
+            AttributeNames.Exponential,
+            AttributeNames.Quadratic,
+            AttributeNames.Quartic,
+            AttributeNames.Quintic,
+            AttributeNames.Sine
         };
         var modes = new[]
         {
-            AttributeNames.ModeIn,
-            AttributeNames.ModeOut,
-            AttributeNames.ModeInOut
+            AttributeNames.EaseIn,
+            AttributeNames.EaseOut,
+            AttributeNames.EaseInOut
         };
         // Ten curves by three modes gives 30 entries, 31 with the base label.
         foreach (var curve in curves)

@@ -10,18 +10,18 @@ namespace App.Localization
     internal static class LabelKeys
     {
         public const string SingleKey = AttributeNames.BaseLabel;
-        public const string Group1 = AttributeNames.FirstCurve;
-        public const string Group2 = AttributeNames.SecondCurve;
-        public const string Group3 = AttributeNames.ThirdCurve;
-        public const string Group4 = AttributeNames.FourthCurve;
-        public const string Group5 = AttributeNames.FifthCurve;
-        public const string Group6 = AttributeNames.SixthCurve;
-        public const string Group7 = AttributeNames.SeventhCurve;
-        public const string Group8 = AttributeNames.EighthCurve;
-        public const string Group9 = AttributeNames.NinthCurve;
-        public const string Group10 = AttributeNames.TenthCurve;
-        public const string Suffix1 = AttributeNames.ModeIn;
-        public const string Suffix2 = AttributeNames.ModeOut;
-        public const string Suffix3 = AttributeNames.ModeInOut;
+        public const string Group1 = AttributeNames.Back;
+        public const string Group2 = AttributeNames.Circle;
+        public const string Group3 = AttributeNames.Cubic;
+        public const string Group4 = AttributeNames.Bounce;
+        public const string Group5 = AttributeNames.Elastic;
+        public const string Group6 = AttributeNames.Exponential;
+        public const string Group7 = AttributeNames.Quadratic;
+        public const string Group8 = AttributeNames.Quartic;
+        public const string Group9 = AttributeNames.Quintic;
+        public const string Group10 = AttributeNames.Sine;
+        public const string Suffix1 = AttributeNames.EaseIn;
+        public const string Suffix2 = AttributeNames.EaseOut;
+        public const string Suffix3 = AttributeNames.EaseInOut;
     }
 }

@@ -849,11 +849,6 @@ namespace App.Tree
                 System.Diagnostics.Trace.WriteLine(text);
             }
 
-            public void Log(string text)
-            {
-                Write(text);
-            }
-
             /// <summary>
             /// The first item of the kind (Group, Photo, Overlay or Element) whose Options.Name is
             /// the id; null when there is none.
@@ -882,7 +877,6 @@ namespace App.Tree
         public static Color IconHoverColor { get { return HoverColor; } }
         public static Color IconPressedColor { get { return PressedColor; } }
         public static string dvB39WZKm6 { get { return SecondaryLabel; } }
-        public static Random eI53sgJoGF { get { return Randomizer; } }
 
         /// <summary>
         /// The block whose rows take new visual items; null while a segment itself is active.

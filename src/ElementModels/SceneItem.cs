@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using AnimatedLayout;
+using App.Tree;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace ElementModels
+{
+    /// <summary>
+    /// What pictures, overlays, text elements and groups share: their place and look, their
+    /// animations and schedule, the visual they are drawn with, and the state of their playing.
+    /// </summary>
+    internal class SceneItem
+    {
+        public string Name;
+        public string Id;
+        public Rect Bounds;
+        public Brush Background;
+        public double Opacity = 1;
+        public double TransitionDuration;
+        public bool Visible = true;
+        public bool IsHidden;
+        public bool IsExcluded;
+        public bool IsSkipped;
+        public List<AnimationBase> Animations = new List<AnimationBase>();
+        public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
+        public App.Layout.AnimationController Transition;
+        public UIElement Visual;
+        public bool IsPrepared;
+        public bool IsReleased;
+        public bool IsRemoved;
+        public bool IsStopped;
+        public ReportExport.ExportOptions Options = new ReportExport.ExportOptions();
+
+        // The state the playable forms (BitmapItem, FourthGroupEntry, FifthGroupEntry,
+        // PhotoAlbum) keep.
+        public bool IsDisplayed = true;
+        public bool IsPrinted;
+        public bool IsSelected;
+        public bool IsTemplate;
+        public bool IsTransient;
+        public bool NeedsSnapshot;
+        public bool UsesOwnAnimation;
+        public List<Timeline> AnimationSource;
+        public List<ElementSnapshot> VisibilityEntries;
+
+        public UIElement Element { get { return Visual; } set { Visual = value; } }
+        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+
+        /// <summary>
+        /// The longest run of the item's animations.
+        /// </summary>
+        public virtual TimeSpan GetDuration()
+        {
+            TimeSpan longest = TimeSpan.Zero;
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.Timing.Duration > longest)
+                    longest = animation.Timing.Duration;
+            }
+            return longest;
+        }
+
+        /// <summary>
+        /// Points every animation at the item's visual and reads the visual's current values, so
+        /// the animations start from where the item is drawn on the host's canvas.
+        /// </summary>
+        public virtual void Start(PlaybackContext context)
+        {
+            StartAnimations(Visual);
+        }
+
+        protected void StartAnimations(UIElement target)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation == null) continue;
+                animation.TargetObject = target;
+                AnimationBase.Refresh(animation);
+            }
+        }
+
+        /// <summary>
+        /// Moves every animation of the item one step on.
+        /// </summary>
+        public virtual void Advance()
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null)
+                    animation.Step++;
+            }
+        }
+
+        /// <summary>
+        /// Puts a newly built visual at the item's bounds (sized to them when asked), with the
+        /// item's opacity and visibility, and keeps it as the item's visual.
+        /// </summary>
+        protected void PlaceVisual(FrameworkElement element, bool sized)
+        {
+            if (!Bounds.IsEmpty)
+            {
+                if (sized)
+                {
+                    element.Width = Bounds.Width;
+                    element.Height = Bounds.Height;
+                }
+                Canvas.SetLeft(element, Bounds.X);
+                Canvas.SetTop(element, Bounds.Y);
+            }
+            element.Opacity = Opacity;
+            element.Visibility = Visible ? Visibility.Visible : Visibility.Hidden;
+            element.Tag = this;
+            Visual = element;
+        }
+
+        /// <summary>
+        /// Takes the item's visual off its panel and lets go of it.
+        /// </summary>
+        protected void ReleaseVisual()
+        {
+            Panel parent = Visual == null ? null : VisualTreeHelper.GetParent(Visual) as Panel;
+            if (parent != null)
+                parent.Children.Remove(Visual);
+            Visual = null;
+            IsReleased = true;
+        }
+
+        /// <summary>
+        /// An image control showing the picture at its own size.
+        /// </summary>
+        protected static Image ToImage(ImageSource picture, int width, int height)
+        {
+            Image image = new Image();
+            image.Source = picture;
+            image.Width = width;
+            image.Height = height;
+            return image;
+        }
+
+        public object ReadProperty(DependencyProperty property)
+        {
+            return Visual == null ? null : Visual.GetValue(property);
+        }
+
+        public double GetPropertyValue(DependencyProperty property)
+        {
+            object value = ReadProperty(property);
+            return value == null ? 0 : Convert.ToDouble(value);
+        }
+
+        /// <summary>
+        /// The flag of the setting in the first of the item's animations that carries it.
+        /// </summary>
+        public bool GetFlag(ItemKind.ClipDirection setting)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null && animation.GetFlag(setting))
+                    return true;
+            }
+            return false;
+        }
+
+        public void ApplySnapshot(ElementSnapshot snapshot)
+        {
+            if (Visual != null && snapshot.Property != null)
+                Visual.SetValue(snapshot.Property, snapshot.Value);
+        }
+
+        public void ResetState()
+        {
+            IsSelected = false;
+            IsPrepared = false;
+            IsStopped = false;
+            IsReleased = false;
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace Playback
+{
+    /// <summary>
+    /// What labels and frames share: the card (a border at the item's bounds) they are shown in,
+    /// its storyboard, and the notes and children they hold.
+    /// </summary>
+    internal class CardItem : ScheduledItem
+    {
+        public Rect Bounds;
+        public string StoryboardXaml;
+        public bool IsLoaded;
+        public bool HasFailed;
+        public Image PreviewImage;
+        public List<ak.Annotation> Annotations = new List<ak.Annotation>();
+        public List<object> Children = new List<object>();
+        public bool CmyTDvsnG;
+        public bool oHnoAmwjp;
+        public object Owner;
+        // The card is the item's element on the canvas: one storage with Target/Element/Frame.
+        public Border Border { get { return Target as Border; } set { Target = value; } }
+        public Canvas Container;
+        public TextBlock tbdFiqJgj;
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
+        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Renderer { get { return Track; } set { Track = value; } }
+
+        public Storyboard MaPEjNva9 { get { return MainStoryboard; } set { MainStoryboard = value; } }
+        public List<ElementSnapshot> USMS8FpDk { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ak.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
+        public List<object> Items { get { return Children; } set { Children = value; } }
+        public UIElement Element { get { return Target; } set { Target = value; } }
+        public UIElement View { get { return Target; } set { Target = value; } }
+        public Size Size { get { return Bounds.Size; } }
+
+        // The package reader's names for the same values.
+        public string N0qRbw28t { get { return StoryboardXaml; } set { StoryboardXaml = value; } }
+        public List<object> lV5pRW9rP { get { return Children; } set { Children = value; } }
+        public Rect drs5y3v0Z { get { return Bounds; } set { Bounds = value; } }
+        public string BqqUuAPO8 { get { return Name; } set { Name = value; } }
+
+        /// <summary>
+        /// Builds the item's card, a border at its bounds, when it has none yet.
+        /// </summary>
+        public void Prepare()
+        {
+            if (Target != null) return;
+            Border card = new Border();
+            card.Width = Bounds.Width;
+            card.Height = Bounds.Height;
+            Canvas.SetLeft(card, Bounds.X);
+            Canvas.SetTop(card, Bounds.Y);
+            card.Tag = this;
+            Target = card;
+        }
+
+        /// <summary>
+        /// Shows the item's card and runs its clock from the start.
+        /// </summary>
+        public void Start()
+        {
+            Prepare();
+            Target.Visibility = Visibility.Visible;
+            if (Clock != null)
+                Clock.Restart();
+            FrameworkElement element = Target as FrameworkElement;
+            if (MainStoryboard != null && element != null)
+                MainStoryboard.Begin(element, true);
+        }
+
+        public void ResetState()
+        {
+            IsSelected = false;
+            if (Clock != null)
+                Clock.Reset();
+        }
+
+        public double GetPropertyValue(DependencyProperty property)
+        {
+            object value = ReadProperty(property);
+            return value == null ? 0 : Convert.ToDouble(value);
+        }
+
+        /// <summary>
+        /// A copy with its own lists and no card.
+        /// </summary>
+        protected CardItem CopyCard()
+        {
+            CardItem copy = (CardItem)MemberwiseClone();
+            copy.Target = null;
+            copy.Clock = Clock == null ? null : Clock.Clone();
+            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Annotations = new List<ak.Annotation>();
+            copy.Children = new List<object>(Children);
+            copy.VisibilityEntries = null;
+            return copy;
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace Playback
+{
+    /// <summary>
+    /// What audio and layout items share: the file played by a media element at the item's
+    /// bounds, and the animation that times it.
+    /// </summary>
+    internal class PlayerItem : ScheduledItem
+    {
+        public string File;
+        public string Id;
+        public Rect PNZA6MwlZ;
+        public bool IsTemplate;
+        public Storyboard Animation;
+        public Timeline AlternateAnimation;
+        public MediaElement Player;
+        public ObjectAnimationUsingKeyFrames VisibilityAnimation;
+        public List<string> Items = new List<string>();
+
+        public Rect Bounds { get { return PNZA6MwlZ; } set { PNZA6MwlZ = value; } }
+        public bool HasMarkers { get { return Bookmarks.Count > 0; } }
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public MediaElement Media { get { return Player; } set { Player = value; } }
+        public string Source { get { return File; } set { File = value; } }
+
+        public PlayerItem()
+        {
+        }
+
+        public PlayerItem(string source)
+        {
+            File = source;
+        }
+
+        /// <summary>
+        /// Builds the media element that plays the file, at the item's bounds, paused.
+        /// </summary>
+        public void CreatePlayer()
+        {
+            MediaElement player = new MediaElement();
+            player.LoadedBehavior = MediaState.Manual;
+            player.UnloadedBehavior = MediaState.Manual;
+            if (File != null)
+                player.Source = new Uri(File, UriKind.RelativeOrAbsolute);
+            if (!Bounds.IsEmpty)
+            {
+                player.Width = Bounds.Width;
+                player.Height = Bounds.Height;
+                Canvas.SetLeft(player, Bounds.X);
+                Canvas.SetTop(player, Bounds.Y);
+            }
+            Player = player;
+            Target = player;
+        }
+
+        public void Prepare()
+        {
+            if (Player == null)
+                CreatePlayer();
+        }
+
+        /// <summary>
+        /// Stops the player and rewinds it and the clock to the start.
+        /// </summary>
+        public void Reset()
+        {
+            if (Player != null)
+            {
+                Player.Stop();
+                Player.Position = TimeSpan.Zero;
+            }
+            if (Clock != null)
+                Clock.Reset();
+        }
+    }
+}

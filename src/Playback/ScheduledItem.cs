@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Media.Animation;
+using App.Tree;
+using tabvQ9B2GaYpm88kNZv;
+
+namespace Playback
+{
+    /// <summary>
+    /// What labels, frames, audio and layout items share: the schedule the schedule panel edits,
+    /// the clock, the bookmarks, and the visual the item is drawn with.
+    /// </summary>
+    internal class ScheduledItem
+    {
+        public string Name;
+        public bool IsHidden;
+        public bool IsSelected;
+        public bool IsLoop;
+        public PlaybackClock Clock;
+        public int AnimationDuration;
+        public ItemKind.ItemKind3 AnimationKind;
+        public TimeSpan AnimationDelay;
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public UIElement Target;
+        public Storyboard MainStoryboard;
+        public List<ElementSnapshot> VisibilityEntries;
+
+        // The schedule panel's names for the same values.
+        public ItemKind.ItemKind3 RunMode { get { return AnimationKind; } set { AnimationKind = value; } }
+        public TimeSpan RemainTime { get { return AnimationDelay; } set { AnimationDelay = value; } }
+        public int WaitTime { get { return AnimationDuration; } set { AnimationDuration = value; } }
+
+        public object ReadProperty(DependencyProperty property)
+        {
+            return Target == null ? null : Target.GetValue(property);
+        }
+    }
+}
