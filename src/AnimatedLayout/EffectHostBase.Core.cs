@@ -119,12 +119,16 @@ namespace AnimatedLayout
         }
 
         /// <summary>
-        /// Starts the effect: shows the overlay and starts its controller on the next tick. Kinds
-        /// with their own playback replace this.
+        /// Starts the effect: the host's items become the model's first group (what the overlay
+        /// puts on its canvas and the sparkle spawns over), then the overlay is shown and its
+        /// controller started on the next tick. A kind with its own playback (the sparkle) plays
+        /// the host in its place, as the host hands its other kind work to its Parent.
         /// </summary>
         public virtual void Start()
         {
-            StartTicking();
+            Model.Groups = new List<Disposables.ItemGroup> { new Disposables.ItemGroup(Rect.Empty, Animators) };
+            if (Parent != null && Parent.GetType() == typeof(ParticleEffects.ParticleOverlay)) Parent.Start();
+            else StartTicking();
         }
 
         public static EffectHostBase qCsHucEX9(string name)

@@ -466,8 +466,9 @@ namespace BoardLayout
         }
 
         /// <summary>
-        /// Writes the edited value to the bound object, for the objects that take values by
-        /// direction, then raises Changed with the value.
+        /// Writes the edited value to the bound object, through the member that matches the one
+        /// its value is read from (by direction or by dependency property), then raises Changed
+        /// with the value.
         /// </summary>
         private void ApplyValue(object value)
         {
@@ -500,6 +501,66 @@ namespace BoardLayout
                 else if (AnimationBase.IsAnimation(Formula) && value.GetType() == typeof(double))
                 {
                     ((AnimationBase)Formula).SetValue(Address.Binding, (double)value);
+                }
+                else if (AnimationBase.IsAnimation(Formula) && value.GetType() == typeof(bool))
+                {
+                    ((AnimationBase)Formula).SetFlag(Address.Binding, (bool)value);
+                }
+                else if (Formula.GetType() == typeof(PhotoSlideshow.PhotoSlide))
+                {
+                    PhotoSlideshow.PhotoSlide photoSlide = (PhotoSlideshow.PhotoSlide)Formula;
+                    if (value.GetType() == typeof(bool))
+                    {
+                        photoSlide.SetFlag(Address.Binding, (bool)value);
+                    }
+                    else if (value.GetType() == typeof(string))
+                    {
+                        photoSlide.SetText(Address.Binding, (string)value);
+                    }
+                    else if (value.GetType() == typeof(double) && Address.Property != null)
+                    {
+                        photoSlide.SetPropertyMetric(Address.Property, (double)value);
+                    }
+                    else if (value.GetType() == typeof(double))
+                    {
+                        photoSlide.SetMetric(Address.Binding, (double)value);
+                    }
+                }
+                else if (Formula.GetType() == typeof(y.PhotoAlbum) || Formula.GetType() == typeof(k.BitmapItem)
+                    || Formula.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) || Formula.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                {
+                    // Albums, bitmaps and overlay/element entries read flags from their
+                    // animations and numbers from their visual (an album's unbound numbers from
+                    // its first animation).
+                    SceneItem sceneItem = (SceneItem)Formula;
+                    if (value.GetType() == typeof(bool))
+                    {
+                        sceneItem.SetFlag(Address.Binding, (bool)value);
+                    }
+                    else if (value.GetType() == typeof(double) && Address.Property != null)
+                    {
+                        sceneItem.SetPropertyValue(Address.Property, (double)value);
+                    }
+                    else if (value.GetType() == typeof(double) && Formula.GetType() == typeof(y.PhotoAlbum))
+                    {
+                        ((y.PhotoAlbum)Formula).SetBindingValue(Address.Binding, (double)value);
+                    }
+                }
+                else if (Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) && value.GetType() == typeof(bool))
+                {
+                    ((T0yFTJpygMwAdKlVK0i.FrameItem)Formula).SetFlag(Address.Binding, (bool)value);
+                }
+                else if (Formula.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem) && value.GetType() == typeof(bool))
+                {
+                    ((FjtKB3prTFIk0D7mdWW.LabelItem)Formula).SetFlag(Address.Binding, (bool)value);
+                }
+                else if ((Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || Formula.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)
+                    || Formula.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || Formula.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+                    && Address.Property != null)
+                {
+                    // Frames, labels, layouts and audio items read their numbers and texts from
+                    // their element's property.
+                    ((Playback.ScheduledItem)Formula).WriteProperty(Address.Property, value);
                 }
             }
             if (Changed != null)

@@ -8,6 +8,7 @@ using System.Windows.Media.Animation;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
+using ElementModels;
 using Formulas;
 using Hosting;
 using OCsepMNKNX45yaeAxp;
@@ -169,10 +170,11 @@ namespace Charts
         }
 
         /// <summary>
-        /// Shows the canvas as it is at the time.
+        /// Shows the canvas as it is at the time, the image effects put on its items too.
         /// </summary>
         public void SeekTo(TimeSpan time)
         {
+            SeekEffects(time);
             Storyboard storyboard = Animator.GetStoryboard();
             if (host == null || storyboard.Children.Count == 0) return;
             // Changes added since the storyboard began only play once it begins again.
@@ -184,6 +186,61 @@ namespace Charts
                 begunCount = storyboard.Children.Count;
             }
             storyboard.Seek(host, time, TimeSeekOrigin.BeginTime);
+        }
+
+        /// <summary>
+        /// Hands the time on to the image effects of the entries. Each section of an entry starts
+        /// at its time; an effect of a section begun runs from its own values toward those of the
+        /// effect of its kind in the next section that has one (its own values when none has), so
+        /// the sections begun last are shown over the earlier ones.
+        /// </summary>
+        private void SeekEffects(TimeSpan time)
+        {
+            foreach (ColumnFormula entry in entries.Values)
+            {
+                List<FormulaSection> sections = entry.ElZBHiYly.vQBKv4eSI;
+                for (int i = 0; i < sections.Count; i++)
+                {
+                    if (sections[i].tkBQrxSqy > time) continue;
+                    foreach (AnimationBase effect in sections[i].mOwlwX0JW.f9loQDyby)
+                        SeekEffect(effect, entry.Item, NextOfKind(sections, i, effect), time - sections[i].tkBQrxSqy);
+                }
+            }
+        }
+
+        private static AnimationBase NextOfKind(List<FormulaSection> sections, int index, AnimationBase effect)
+        {
+            for (int i = index + 1; i < sections.Count; i++)
+            {
+                foreach (AnimationBase other in sections[i].mOwlwX0JW.f9loQDyby)
+                    if (other.GetType() == effect.GetType()) return other;
+            }
+            return effect;
+        }
+
+        /// <summary>
+        /// Shows the effect on the item the time after its section began: the item is made its
+        /// target (what SetTarget sets, without SetTarget's own timed run), its start and end
+        /// values are captured, then it is moved to the time.
+        /// </summary>
+        private static void SeekEffect(AnimationBase effect, object item, AnimationBase to, TimeSpan time)
+        {
+            effect.TargetObject = item;
+            if (effect.GetType() == typeof(BloomAnimations.BloomAnimation))
+            {
+                ((BloomAnimations.BloomAnimation)effect).CaptureFrom(to);
+                ((BloomAnimations.BloomAnimation)effect).SeekTo(time);
+            }
+            if (effect.GetType() == typeof(ShadowEffects.DropShadowAnimator))
+            {
+                ((ShadowEffects.DropShadowAnimator)effect).CaptureAnimationRange(to);
+                ((ShadowEffects.DropShadowAnimator)effect).SeekTo(time);
+            }
+            if (effect.GetType() == typeof(ColorToneEffects.ColorToneAnimator))
+            {
+                ((ColorToneEffects.ColorToneAnimator)effect).CaptureAnimationRange(to);
+                ((ColorToneEffects.ColorToneAnimator)effect).SeekTo(time);
+            }
         }
 
         /// <summary>

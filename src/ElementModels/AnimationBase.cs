@@ -269,6 +269,11 @@ namespace ElementModels
             return false;
         }
 
+        public void SetFlag(ItemKind.ClipDirection setting, bool flag)
+        {
+            if (setting == ItemKind.ClipDirection.Enabled) IsStaging = flag;
+        }
+
         public string GetText(ItemKind.ClipDirection setting)
         {
             return GetValue(setting).ToString(CultureInfo.CurrentCulture);

@@ -23,9 +23,6 @@ namespace ElementModels
         public double Opacity = 1;
         public double TransitionDuration;
         public bool Visible = true;
-        public bool IsHidden;
-        public bool IsExcluded;
-        public bool IsSkipped;
         public List<AnimationBase> Animations = new List<AnimationBase>();
         public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
         public App.Layout.AnimationController Transition;
@@ -41,6 +38,11 @@ namespace ElementModels
         public bool IsDisplayed = true;
         public bool IsPrinted;
         public bool IsSelected;
+        // The exporter's, the player's and the editor's names for the flag the undo manager sets
+        // on an item taken off the board (MarkSelected/ClearSelected): one flag.
+        public bool IsHidden { get { return IsSelected; } set { IsSelected = value; } }
+        public bool IsExcluded { get { return IsSelected; } set { IsSelected = value; } }
+        public bool IsSkipped { get { return IsSelected; } set { IsSelected = value; } }
         public bool IsTemplate;
         public bool IsTransient;
         public bool NeedsSnapshot;
@@ -154,6 +156,16 @@ namespace ElementModels
         }
 
         /// <summary>
+        /// Writes a property-panel number to the visual's property, in the property's own type,
+        /// so that GetPropertyValue reads it back.
+        /// </summary>
+        public void SetPropertyValue(DependencyProperty property, double value)
+        {
+            if (Visual != null)
+                Visual.SetValue(property, Convert.ChangeType(value, property.PropertyType));
+        }
+
+        /// <summary>
         /// The flag of the setting in the first of the item's animations that carries it.
         /// </summary>
         public bool GetFlag(ItemKind.ClipDirection setting)
@@ -164,6 +176,19 @@ namespace ElementModels
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Writes a property-panel flag to every one of the item's animations, so that GetFlag
+        /// reads it back.
+        /// </summary>
+        public void SetFlag(ItemKind.ClipDirection setting, bool flag)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null)
+                    animation.SetFlag(setting, flag);
+            }
         }
 
         public void ApplySnapshot(ElementSnapshot snapshot)

@@ -36,6 +36,14 @@ namespace FjtKB3prTFIk0D7mdWW
         }
 
         /// <summary>
+        /// Writes the flag GetFlag reads.
+        /// </summary>
+        public void SetFlag(ItemKind.ClipDirection setting, bool flag)
+        {
+            Text = flag;
+        }
+
+        /// <summary>
         /// A copy with its own lists and no card.
         /// </summary>
         public LabelItem Clone()

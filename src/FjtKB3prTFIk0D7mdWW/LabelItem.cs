@@ -16,7 +16,8 @@ namespace FjtKB3prTFIk0D7mdWW
         public string SourceFile;
         public Storyboard Animation;
         public Timeline AlternateAnimation;
-        public Storyboard Layout;
+        // The exporter's name for the label's storyboard, which it hands to each layout group.
+        public Storyboard Layout { get { return Animation; } set { Animation = value; } }
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
 
         public bool HasMarkers { get { return Bookmarks.Count > 0; } }

@@ -200,7 +200,7 @@ namespace MediaViewer
 			// Any failure stops loading silently. Entries from files read before the failure stay
 			// added.
 			try {
-				files = System.IO.Directory.GetFiles(Caption, TextCatalog.GetString(40052)+AttributeNames.SubtitleExtension);
+				files = System.IO.Directory.GetFiles(Caption, TextCatalog.GetString(40052)+AttributeNames.PackageExtension);
 				foreach (string file in files) {
 					string workFolder = LayoutHelper.GetWorkFolder();
 					ManifestLoader loader = new ManifestLoader(file, workFolder, true);

@@ -359,6 +359,89 @@ namespace PhotoSlideshow
         }
 
         /// <summary>
+        /// Writes a property-panel edit of a layout property through ApplySnapshot, so that
+        /// GetPropertyValue reads it back.
+        /// </summary>
+        public void SetPropertyMetric(DependencyProperty property, double value)
+        {
+            tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot();
+            snapshot.Property = property;
+            snapshot.RepeatCount = (int)value;
+            snapshot.Left = value;
+            snapshot.Top = value;
+            snapshot.Width = value;
+            snapshot.Height = value;
+            ApplySnapshot(snapshot);
+        }
+
+        /// <summary>
+        /// Writes a property-panel flag edit to the field GetFlag reads.
+        /// </summary>
+        public void SetFlag(App.Tree.ItemKind.ClipDirection kind, bool flag)
+        {
+            switch (kind)
+            {
+                case App.Tree.ItemKind.ClipDirection.AutoReverse: IsAutoReversed = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Locked: IsLocked = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Enabled: IsEnabled = flag; break;
+                case App.Tree.ItemKind.ClipDirection.HitTestVisible: IsHitTestVisible = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Collapsed: IsCollapsed = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Expanded: IsExpanded = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Smooth: IsSmooth = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Highlighted: IsHighlighted = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Bold: IsBold = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Running: IsRunning = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Paused: IsPaused = flag; break;
+                case App.Tree.ItemKind.ClipDirection.Frozen: IsFrozen = flag; break;
+            }
+        }
+
+        /// <summary>
+        /// Writes a property-panel number edit to the field GetMetric reads.
+        /// </summary>
+        public void SetMetric(App.Tree.ItemKind.ClipDirection kind, double value)
+        {
+            switch (kind)
+            {
+                case App.Tree.ItemKind.ClipDirection.Offset: Offset = value; break;
+                case App.Tree.ItemKind.ClipDirection.MarginLeft: MarginLeft = value; break;
+                case App.Tree.ItemKind.ClipDirection.ScaleX: ScaleX = value; break;
+                case App.Tree.ItemKind.ClipDirection.ScaleY: ScaleY = value; break;
+                case App.Tree.ItemKind.ClipDirection.Rotation: Rotation = value; break;
+                case App.Tree.ItemKind.ClipDirection.LeftPadding: LeftPadding = value; break;
+                case App.Tree.ItemKind.ClipDirection.SkewY: SkewY = value; break;
+                case App.Tree.ItemKind.ClipDirection.BorderWidth: BorderWidth = value; break;
+                case App.Tree.ItemKind.ClipDirection.BorderRadius: BorderRadius = value; break;
+                case App.Tree.ItemKind.ClipDirection.ClipX: Bounds2.X = value; break;
+                case App.Tree.ItemKind.ClipDirection.ClipY: Bounds2.Y = value; break;
+                case App.Tree.ItemKind.ClipDirection.ClipWidth: Bounds2.Width = value; break;
+                case App.Tree.ItemKind.ClipDirection.ClipHeight: Bounds2.Height = value; break;
+                case App.Tree.ItemKind.ClipDirection.LineSpacing: LineSpacing = value; break;
+            }
+        }
+
+        /// <summary>
+        /// Writes a property-panel text edit back: the mode whose looked-up label is the text for
+        /// BaseName, the caption for Caption.
+        /// </summary>
+        public void SetText(App.Tree.ItemKind.ClipDirection kind, string text)
+        {
+            if (kind == App.Tree.ItemKind.ClipDirection.BaseName)
+            {
+                foreach (DisplayMode mode in Enum.GetValues(typeof(DisplayMode)))
+                {
+                    if (SettingsLookup.PropertyPaths.LookupKeyField(App.Tree.ItemKind.GetCategoryLabel(mode)) == text)
+                    {
+                        Mode = mode;
+                        return;
+                    }
+                }
+            }
+            if (kind == App.Tree.ItemKind.ClipDirection.Caption)
+                Caption = text;
+        }
+
+        /// <summary>
         /// Moves the slide to new bounds; the element follows on its canvas.
         /// </summary>
         public void SetBounds(Rect bounds)

@@ -15,7 +15,8 @@ namespace Playback
     {
         public Rect Bounds;
         public string StoryboardXaml;
-        public bool IsLoaded;
+        // The exporter's name for the undo manager's taken-off-the-board flag (as isLoaded on a slide).
+        public bool IsLoaded { get { return IsSelected; } set { IsSelected = value; } }
         public bool HasFailed;
         public Image PreviewImage;
         public List<ak.Annotation> Annotations = new List<ak.Annotation>();

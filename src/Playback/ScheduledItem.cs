@@ -14,8 +14,9 @@ namespace Playback
     internal class ScheduledItem
     {
         public string Name;
-        public bool IsHidden;
         public bool IsSelected;
+        // The exporter's name for the flag the undo manager sets on an item taken off the board.
+        public bool IsHidden { get { return IsSelected; } set { IsSelected = value; } }
         public bool IsLoop;
         public PlaybackClock Clock;
         public int AnimationDuration;
@@ -34,6 +35,16 @@ namespace Playback
         public object ReadProperty(DependencyProperty property)
         {
             return Target == null ? null : Target.GetValue(property);
+        }
+
+        /// <summary>
+        /// Writes a property-panel edit to the element's property, in the property's own type,
+        /// so that ReadProperty reads it back.
+        /// </summary>
+        public void WriteProperty(DependencyProperty property, object value)
+        {
+            if (Target != null)
+                Target.SetValue(property, Convert.ChangeType(value, property.PropertyType));
         }
     }
 }

@@ -18,6 +18,14 @@ namespace T0yFTJpygMwAdKlVK0i
         }
 
         /// <summary>
+        /// Writes the flag GetFlag reads.
+        /// </summary>
+        public void SetFlag(ItemKind.ClipDirection setting, bool flag)
+        {
+            IsEnabled = flag;
+        }
+
+        /// <summary>
         /// A copy with its own lists and no card.
         /// </summary>
         public FrameItem Clone()

@@ -136,5 +136,21 @@ namespace y
             }
             return 0;
         }
+
+        /// <summary>
+        /// Writes the number of the setting to the album's first animation, the one
+        /// GetBindingValue reads.
+        /// </summary>
+        public void SetBindingValue(ItemKind.ClipDirection setting, double value)
+        {
+            foreach (AnimationBase animation in Animations)
+            {
+                if (animation != null)
+                {
+                    animation.SetValue(setting, value);
+                    return;
+                }
+            }
+        }
     }
 }
