@@ -144,15 +144,21 @@ namespace ElementModels
             return image;
         }
 
+        /// <summary>
+        /// The object the property is animated on, as the timeline snapshot builders target it:
+        /// for a transform property the matching transform of the visual's transform group,
+        /// otherwise the item's visual; null without one.
+        /// </summary>
         public object ReadProperty(DependencyProperty property)
         {
-            return Visual == null ? null : Visual.GetValue(property);
+            TransformGroup group = Visual == null ? null : Visual.RenderTransform as TransformGroup;
+            if (group != null && typeof(Transform).IsAssignableFrom(property.OwnerType)) return AnimationTimelines.LayoutHelper.FindTransform(group, property.OwnerType);
+            return Visual;
         }
 
         public double GetPropertyValue(DependencyProperty property)
         {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
+            return Visual == null ? 0 : Convert.ToDouble(Visual.GetValue(property));
         }
 
         /// <summary>

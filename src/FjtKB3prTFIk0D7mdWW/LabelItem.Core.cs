@@ -11,7 +11,7 @@ namespace FjtKB3prTFIk0D7mdWW
         public bool IsEnabled = true;
         public bool IsHitTestVisible = true;
         public bool bit;
-        public Storyboard IntroStoryboard;
+        public Storyboard IntroStoryboard { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<AnimationBase> Animations = new List<AnimationBase>();
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Lane { get { return Track; } set { Track = value; } }
         public UIElement TextElement { get { return Target; } set { Target = value; } }

@@ -7,5 +7,11 @@ namespace GenOBdBxQrX5dSEab3Z
     internal class AnimationTarget
     {
         public App.Tree.ItemKind.ResolveState State = App.Tree.ItemKind.ResolveState.None;
+
+        /// <summary>
+        /// For a gradient stop, its place among the stops of the entry's gradient, so the stop at
+        /// the same place can be found on a copy of the entry.
+        /// </summary>
+        public int Index = -1;
     }
 }

@@ -84,8 +84,7 @@ namespace Playback
 
         public double GetPropertyValue(DependencyProperty property)
         {
-            object value = ReadProperty(property);
-            return value == null ? 0 : Convert.ToDouble(value);
+            return Target == null ? 0 : Convert.ToDouble(Target.GetValue(property));
         }
 
         /// <summary>

@@ -17,7 +17,8 @@ namespace Playback
         public string Id;
         public Rect PNZA6MwlZ;
         public bool IsTemplate;
-        public Storyboard Animation;
+        // The loader's name for the item's storyboard, which the editor reads as MainStoryboard.
+        public Storyboard Animation { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public Timeline AlternateAnimation;
         public MediaElement Player;
         public ObjectAnimationUsingKeyFrames VisibilityAnimation;

@@ -32,14 +32,17 @@ namespace Playback
         public TimeSpan RemainTime { get { return AnimationDelay; } set { AnimationDelay = value; } }
         public int WaitTime { get { return AnimationDuration; } set { AnimationDuration = value; } }
 
+        /// <summary>
+        /// The object the property is animated on, as the timeline snapshot builders and the
+        /// schedule panel target it: the item's element (the property is not read), or null.
+        /// </summary>
         public object ReadProperty(DependencyProperty property)
         {
-            return Target == null ? null : Target.GetValue(property);
+            return Target;
         }
 
         /// <summary>
-        /// Writes a property-panel edit to the element's property, in the property's own type,
-        /// so that ReadProperty reads it back.
+        /// Writes a property-panel edit to the element's property, in the property's own type.
         /// </summary>
         public void WriteProperty(DependencyProperty property, object value)
         {

@@ -99,7 +99,7 @@ namespace TextCatalog2
             // This comparison runs on every call and is never cached, so a change to either side
             // takes effect at the next lookup. GetMessage makes the same test; keep the two alike
             // so both lookups switch source together.
-            if (ItemKind.Footer == AttributeNames.SecondaryLanguage)
+            if (ItemKind.Footer == AttributeNames.AlternateLanguageKey)
             {
                 return AlternateToolTips.ResolveText(text);
             }
@@ -114,7 +114,7 @@ namespace TextCatalog2
         {
             // This is a static member, so the first call here runs the static constructor. Every
             // cached field is therefore loaded even when the alternative source answers.
-            if (ItemKind.Footer == AttributeNames.SecondaryLanguage)
+            if (ItemKind.Footer == AttributeNames.AlternateLanguageKey)
             {
                 return AlternateToolTips.GetMessage(key);
             }

@@ -24,6 +24,8 @@ namespace XE4Mh6JZWVgCYC7yRws
             {
                 document.Load(fileName);
                 root = (XmlElement)document.FirstChild.NextSibling;
+                // A file with no node before its root gives SettingsLoader nothing to read either.
+                if (root == null) return;
             }
             catch
             {

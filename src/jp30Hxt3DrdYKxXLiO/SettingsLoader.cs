@@ -118,7 +118,7 @@ namespace jp30Hxt3DrdYKxXLiO
                     if (subAttr.Name == AttributeNames.Onv9M3mCo) { ItemKind.DragStartPoint = System.Windows.Point.Parse(subAttr.Value); }
                     if (subAttr.Name == AttributeNames.ck0NNcAvp) { ItemKind.LastMousePoint = System.Windows.Point.Parse(subAttr.Value); }
                     if (subAttr.Name == AttributeNames.HZBDqX8Dc) { ItemKind.FourthAnchor = System.Windows.Point.Parse(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.l1H3EBankL = System.Windows.Point.Parse(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.ThirdAnchor = System.Windows.Point.Parse(subAttr.Value); }
                     if (subAttr.Name == AttributeNames.oKN3VOcncJ) { ItemKind.AnchorPoint = System.Windows.Point.Parse(subAttr.Value); }
                 }
             }

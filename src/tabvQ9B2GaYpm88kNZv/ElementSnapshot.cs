@@ -34,7 +34,6 @@ namespace tabvQ9B2GaYpm88kNZv
         public double TranslateY;
         public Point Origin;
         public PathEditor.PathNode MotionPath;
-        public TimeSpan EasingTime;
         public IEasingFunction Easing;
 
         public Point atu { get { return Origin; } set { Origin = value; } }
@@ -66,11 +65,11 @@ namespace tabvQ9B2GaYpm88kNZv
         }
 
         /// <summary>
-        /// The easing of the key frame at the given time that leads to this state.
+        /// The time of this state and the easing of the key frame that leads to it.
         /// </summary>
         public void SetEasing(TimeSpan time, IEasingFunction easing)
         {
-            EasingTime = time;
+            Time = time;
             Easing = easing;
         }
     }

@@ -122,20 +122,23 @@ namespace wQ0IBAhwxFhFkUcwXra
             else if (Pen != null && target == Pen.Brush)
                 result.State = ItemKind.ResolveState.Background;
             else if (target is GradientStop)
+            {
                 result.State = ItemKind.ResolveState.GradientStop;
+                if (Background is GradientBrush) result.Index = ((GradientBrush)Background).GradientStops.IndexOf((GradientStop)target);
+            }
             return result;
         }
 
         /// <summary>
-        /// The first gradient stop of the fill, when the target names a stop and the fill is a
-        /// gradient.
+        /// The gradient stop of the fill at the target's place, when the target names a stop and
+        /// the fill is a gradient.
         /// </summary>
         public GradientStop FindGradientStop(AnimationTarget target)
         {
             GradientBrush gradient = Background as GradientBrush;
-            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || gradient.GradientStops.Count == 0)
+            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || target.Index < 0 || target.Index >= gradient.GradientStops.Count)
                 return null;
-            return gradient.GradientStops[0];
+            return gradient.GradientStops[target.Index];
         }
 
         public double GetValue(DependencyProperty property)

@@ -135,16 +135,19 @@ namespace xuqyFkWcM15He0j1UR2
             else if (target == TextControl.Background)
                 result.State = ItemKind.ResolveState.Background;
             else if (target is GradientStop)
+            {
                 result.State = ItemKind.ResolveState.GradientStop;
+                if (TextControl.Foreground is GradientBrush) result.Index = ((GradientBrush)TextControl.Foreground).GradientStops.IndexOf((GradientStop)target);
+            }
             return result;
         }
 
         public GradientStop FindGradientStop(AnimationTarget target)
         {
             GradientBrush gradient = TextControl == null ? null : TextControl.Foreground as GradientBrush;
-            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || gradient.GradientStops.Count == 0)
+            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || target.Index < 0 || target.Index >= gradient.GradientStops.Count)
                 return null;
-            return gradient.GradientStops[0];
+            return gradient.GradientStops[target.Index];
         }
     }
 }

@@ -760,7 +760,6 @@ namespace App.Strings
         public const string SecondLabel = "SecondLabel";
         public const string SecondSuffix = "SecondSuffix";
         public const string SecondaryFont = "SecondaryFont";
-        public const string SecondaryLanguage = "SecondaryLanguage";
         public const string SecondaryPrefix = "SecondaryPrefix";
         public const string SecondaryValue = "SecondaryValue";
         public const string SectionAppearance = "SectionAppearance";

@@ -826,10 +826,6 @@ namespace App.Tree
         /// </summary>
         public static string Jdr3QSyD9M;
         /// <summary>
-        /// Remembered position for the media item dialog (the settings file may set it).
-        /// </summary>
-        public static Point l1H3EBankL;
-        /// <summary>
         /// Receives every complete DiagramNode as it is made, so the moves can be undone.
         /// </summary>
         public static UndoManager NodeRegistry = new UndoManager();
@@ -1505,7 +1501,7 @@ namespace App.Tree
             if (segment == null || segment.Handler == null) return null;
             if (labelItem == null)
             {
-                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref l1H3EBankL, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
+                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref ThirdAnchor, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
                 if (labelItem == null) return null;
                 segment.Children.Add(labelItem);
             }
@@ -1522,7 +1518,7 @@ namespace App.Tree
             if (block == null || block.Handler == null) return null;
             if (labelItem == null)
             {
-                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref l1H3EBankL, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
+                labelItem = NewItem<LabelItem>(AttributeNames.MediaItem, ref ThirdAnchor, ref ThumbSize, ref Opacity, ref FadeDuration, Brushes.Gray, Brushes.Maroon);
                 if (labelItem == null) return null;
                 block.Items2.Add(labelItem);
             }
