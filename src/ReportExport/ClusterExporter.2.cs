@@ -131,7 +131,7 @@ namespace ReportExport
                     writer.WriteAttributeString(AttributeNames.Mode, box.AnimationMode.ToString());
                     writer.WriteAttributeString(AttributeNames.Kind, ItemKind.GetKindLabel(box.Kind));
                     writer.WriteAttributeString(AttributeNames.Speed, box.AnimationSpeed.ToString());
-                    WriteTimeline(box.Timeline);
+                    WriteClock(box.Timeline);
                     if (box.HasBookmarks)
                     {
                         foreach (Bookmark item in box.Bookmarks)

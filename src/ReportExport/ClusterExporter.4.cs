@@ -88,7 +88,7 @@ namespace ReportExport
 					writer.WriteAttributeString(AttributeNames.Kind, ItemKind.GetKindLabel(label.AnimationKind)); 
 					writer.WriteAttributeString(AttributeNames.Delay, label.AnimationDelay.ToString());   
 					
-					WriteAlternateAnimation(label.AlternateAnimation);  
+					WriteAnimation(label.AlternateAnimation);  
 					 
 					if(label.HasMarkers) 
 					{ 
@@ -153,7 +153,7 @@ namespace ReportExport
 				if(group.Animation != null) 
 				    WriteAnimation(group.Animation);  
 				else 
-				    WriteAlternateAnimation(group.AlternateAnimation); 
+				    WriteAnimation(group.AlternateAnimation); 
 				    
 				if(group.HasMarkers) 
 				{ 
@@ -200,7 +200,7 @@ namespace ReportExport
 				if(audio.Animation != null) 
 				    WriteAnimation(audio.Animation);  
 				else 
-				    WriteAlternateAnimation(audio.AlternateAnimation); 
+				    WriteAnimation(audio.AlternateAnimation); 
 				    
 				if(audio.HasMarkers) 
 				{ 

@@ -485,7 +485,7 @@ namespace ReportExport
                     App.Tree.ItemKind.GetKindLabel(host.TimelineKind));
                 writer.WriteAttributeString(
                     App.Strings.AttributeNames.Property38, host.Rate.ToString());
-                WriteFrameAnimation(host.FrameAnimation);
+                WriteAnimation(host.FrameAnimation);
                 // Bookmarks are exported only while the host is active. An inactive host still
                 // writes its timeline, but without any marks.
                 if (host.IsActive)

@@ -73,33 +73,12 @@ namespace ReportExport
         }
 
         /// <summary>
-        /// A box's clock, written like any other clock.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteTimeline(PlaybackClock clock)
-        {
-            WriteClock(clock);
-        }
-
-        /// <summary>
         /// A timeline as XAML, the form the loaders parse back with XamlReader.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteAnimation(Timeline animation)
         {
             writer.WriteRaw(XamlWriter.Save(animation));
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteAlternateAnimation(Timeline animation)
-        {
-            WriteAnimation(animation);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteFrameAnimation(Timeline animation)
-        {
-            WriteAnimation(animation);
         }
 
         /// <summary>
