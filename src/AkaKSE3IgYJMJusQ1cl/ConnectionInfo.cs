@@ -106,6 +106,15 @@ namespace AkaKSE3IgYJMJusQ1cl
         {
             FrameworkElement element = LayoutHelper.tkBQrxSqy(item) as FrameworkElement;
             if (item != null && item.GetType() == typeof(PathEditor.PathNode)) element = ((PathEditor.PathNode)item).Shape;
+            return BoundsOf(element);
+        }
+
+        /// <summary>
+        /// The element's place on its canvas (0 where none is set) and its drawn size; an empty
+        /// rect for no element.
+        /// </summary>
+        internal static Rect BoundsOf(FrameworkElement element)
+        {
             if (element == null) return new Rect();
             double left = GetLeft(element), top = GetTop(element);
             return new Rect(double.IsNaN(left) ? 0d : left, double.IsNaN(top) ? 0d : top, element.ActualWidth, element.ActualHeight);

@@ -205,6 +205,17 @@ namespace AnimatedLayout
         }
 
         /// <summary>
+        /// Stops the overlay's storyboard and hides the overlay window (what ReleaseResources
+        /// asks of each view kind; the particle overlay has its own).
+        /// </summary>
+        public void StopEffect()
+        {
+            StopStoryboard();
+            if (HostWindow != null)
+                HostWindow.Hide();
+        }
+
+        /// <summary>
         /// Moves the main storyboard to the given time on the overlay.
         /// </summary>
         public void Skip(TimeSpan time)

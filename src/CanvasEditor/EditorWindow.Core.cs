@@ -754,10 +754,7 @@ namespace CanvasEditor
         {
             FrameworkElement element = (VisualOf(item) ?? DocumentElement(item)) as FrameworkElement;
             if (element == null) return;
-            double left = Canvas.GetLeft(element), top = Canvas.GetTop(element);
-            if (double.IsNaN(left)) left = 0d;
-            if (double.IsNaN(top)) top = 0d;
-            Rect bounds = new Rect(left, top, element.ActualWidth, element.ActualHeight);
+            Rect bounds = ConnectionInfo.BoundsOf(element);
             if (item.GetType() == typeof(PhotoAlbum)) ((PhotoAlbum)item).Position = bounds.Location;
             else if (item.GetType() == typeof(FourthGroupEntry)) { ((FourthGroupEntry)item).Position = bounds.Location; ((FourthGroupEntry)item).Bounds = bounds; }
             else if (item.GetType() == typeof(FifthGroupEntry)) ((FifthGroupEntry)item).Bounds = bounds;

@@ -96,10 +96,7 @@ namespace Disposables
             base.Advance();
             foreach (object item in Items)
             {
-                if (item is ItemGroup) ((ItemGroup)item).Advance();
-                if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Advance();
-                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Advance();
-                if (item is Markers.ElementItem) ((Markers.ElementItem)item).Advance();
+                if (item is SceneItem) ((SceneItem)item).Advance();
             }
         }
 

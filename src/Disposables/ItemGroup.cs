@@ -55,11 +55,8 @@ namespace Disposables
             TimeSpan longest = base.GetDuration();
             foreach (object item in Items)
             {
-                TimeSpan duration = TimeSpan.Zero;
-                if (item is ItemGroup) duration = ((ItemGroup)item).GetDuration();
-                if (item is Handles.PhotoItem) duration = ((Handles.PhotoItem)item).GetDuration();
-                if (item is Effects2.OverlayItem) duration = ((Effects2.OverlayItem)item).GetDuration();
-                if (item is Markers.ElementItem) duration = ((Markers.ElementItem)item).GetDuration();
+                if (!(item is SceneItem)) continue;
+                TimeSpan duration = ((SceneItem)item).GetDuration();
                 if (duration > longest)
                     longest = duration;
             }
@@ -75,10 +72,7 @@ namespace Disposables
             StartAnimations(Container);
             foreach (object item in Items)
             {
-                if (item is ItemGroup) ((ItemGroup)item).Start(context);
-                if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Start(context);
-                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Start(context);
-                if (item is Markers.ElementItem) ((Markers.ElementItem)item).Start(context);
+                if (item is SceneItem) ((SceneItem)item).Start(context);
             }
         }
     }

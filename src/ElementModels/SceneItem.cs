@@ -121,6 +121,18 @@ namespace ElementModels
         }
 
         /// <summary>
+        /// The item's place on its parent: the canvas position and size of its visual when there
+        /// is one, otherwise the stored bounds.
+        /// </summary>
+        protected Rect GetVisualBounds()
+        {
+            FrameworkElement element = Visual as FrameworkElement;
+            if (element == null)
+                return Bounds;
+            return new Rect(Canvas.GetLeft(element), Canvas.GetTop(element), element.Width, element.Height);
+        }
+
+        /// <summary>
         /// Takes the item's visual off its panel and lets go of it.
         /// </summary>
         protected void ReleaseVisual()

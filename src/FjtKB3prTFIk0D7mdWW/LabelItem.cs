@@ -20,9 +20,6 @@ namespace FjtKB3prTFIk0D7mdWW
         public Storyboard Layout { get { return Animation; } set { Animation = value; } }
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
 
-        public bool HasMarkers { get { return Bookmarks.Count > 0; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
-
         // The package reader's names for the same values.
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> UcWqAii7q { get { return AttachedItems; } set { AttachedItems = value; } }
         public bool VvrHGfBnY { get { return Text; } set { Text = value; } }

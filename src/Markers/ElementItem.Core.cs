@@ -10,7 +10,7 @@ namespace Markers
         public bool dkKj2iX6b;
         public bool JvlywPcAP;
         public TextBlock TextControl;
-        public UIElement rKUMUoEnD;
+        public UIElement rKUMUoEnD { get { return TextControl; } }
 
         public UIElement Root { get { return Visual; } set { Visual = value; } }
         public TextBlock Source { get { return TextControl; } set { TextControl = value; } }
@@ -57,14 +57,12 @@ namespace Markers
             block.Background = Background;
             PlaceVisual(block, true);
             TextControl = block;
-            rKUMUoEnD = block;
         }
 
         public void Release()
         {
             ReleaseVisual();
             TextControl = null;
-            rKUMUoEnD = null;
         }
     }
 }

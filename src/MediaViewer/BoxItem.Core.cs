@@ -291,15 +291,8 @@ namespace MediaViewer
         /// </summary>
         public Image CreatePreview(App.Tree.ItemKind.ClipDirection kind)
         {
-            if (ImageFile == null || !System.IO.File.Exists(Folder + ImageFile)) return null;
-            System.Windows.Media.Imaging.BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
-            bitmap.BeginInit();
-            bitmap.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
-            bitmap.UriSource = new Uri(System.IO.Path.GetFullPath(Folder + ImageFile));
-            bitmap.EndInit();
-            Image image = new Image();
-            image.Source = bitmap;
-            return image;
+            if (ImageFile == null) return null;
+            return OverlayEntry.LoadImage(Folder + ImageFile);
         }
 
         // Strip (thumbnails of the running items): dragged or swiped along its axis.

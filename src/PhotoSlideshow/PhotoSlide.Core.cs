@@ -496,14 +496,24 @@ namespace PhotoSlideshow
         /// </summary>
         public void Load()
         {
-            if (FilePath == null || !File.Exists(FilePath)) return;
+            Image image = LoadImage(FilePath);
+            if (image != null) Target = image;
+        }
+
+        /// <summary>
+        /// An image of the file, read whole on load; null when there is no such file.
+        /// </summary>
+        public static Image LoadImage(string path)
+        {
+            if (path == null || !File.Exists(path)) return null;
             BitmapImage bitmap = new BitmapImage();
             bitmap.BeginInit();
             bitmap.CacheOption = BitmapCacheOption.OnLoad;
-            bitmap.UriSource = new Uri(Path.GetFullPath(FilePath));
+            bitmap.UriSource = new Uri(Path.GetFullPath(path));
             bitmap.EndInit();
-            Target = new Image();
-            Target.Source = bitmap;
+            Image image = new Image();
+            image.Source = bitmap;
+            return image;
         }
 
         /// <summary>

@@ -25,8 +25,6 @@ namespace Playback
         public List<string> Items = new List<string>();
 
         public Rect Bounds { get { return PNZA6MwlZ; } set { PNZA6MwlZ = value; } }
-        public bool HasMarkers { get { return Bookmarks.Count > 0; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
         public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public MediaElement Media { get { return Player; } set { Player = value; } }
         public string Source { get { return File; } set { File = value; } }

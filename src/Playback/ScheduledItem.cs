@@ -23,6 +23,8 @@ namespace Playback
         public ItemKind.ItemKind3 AnimationKind;
         public TimeSpan AnimationDelay;
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public bool HasMarkers { get { return Bookmarks.Count > 0; } }
+        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
         public UIElement Target;
         public Storyboard MainStoryboard;
         public List<ElementSnapshot> VisibilityEntries;

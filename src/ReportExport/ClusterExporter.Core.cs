@@ -181,6 +181,48 @@ namespace ReportExport
         }
 
         /// <summary>
+        /// An entry's storyboard: each of its timelines as XAML, inside the element the loaders
+        /// read back with SlideLoader.gg. A missing or empty storyboard writes nothing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void WriteTimelines(Storyboard storyboard)
+        {
+            if (storyboard == null || storyboard.Children.Count < 1) return;
+            writer.WriteStartElement(AttributeNames.IOalT7B4cb);
+            foreach (Timeline timeline in storyboard.Children)
+                WriteAnimation(timeline);
+            writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// The settings an overlay and a text entry share, as the last attributes of the entry's
+        /// element, followed by its raw decoration parts.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void WriteEntrySettings(StoryboardItem entry)
+        {
+            writer.WriteAttributeString(AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt, entry.TransitionDuration.ToString());
+            writer.WriteAttributeString(AttributeNames.ib8py53Ksm, entry.Visible.ToString());
+            writer.WriteAttributeString(AttributeNames.ys + AttributeNames.wCakC3v4R, entry.AutoPlay.ToString());
+            foreach (string part in entry.Decorations)
+                writer.WriteRaw(part);
+        }
+
+        /// <summary>
+        /// What an overlay or text entry writes last: its marks, node, file reference and the
+        /// transform of its visual.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void WriteEntryParts(StoryboardItem entry)
+        {
+            WriteAttachedItems(entry.Bookmarks);
+            WriteNodeElement(entry.Schedule);
+            WriteFileReference(entry.Transition);
+            if (entry.Visual != null && entry.Visual.RenderTransform != null)
+                WriteTransform(entry.Visual.RenderTransform);
+        }
+
+        /// <summary>
         /// An overlay entry with its attributes, its raw decoration parts, storyboard, triggers,
         /// marks, node and file reference.
         /// </summary>
@@ -195,18 +237,8 @@ namespace ReportExport
                 writer.WriteAttributeString(AttributeNames.sr9lA6ccZk, entry.Background.ToString());
             writer.WriteAttributeString(AttributeNames.YSb3ApehFP, entry.Opacity.ToString());
             writer.WriteAttributeString(AttributeNames.s9X3JnWAur, entry.Locked.ToString());
-            writer.WriteAttributeString(AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt, entry.TransitionDuration.ToString());
-            writer.WriteAttributeString(AttributeNames.ib8py53Ksm, entry.Visible.ToString());
-            writer.WriteAttributeString(AttributeNames.ys + AttributeNames.wCakC3v4R, entry.AutoPlay.ToString());
-            foreach (string part in entry.Decorations)
-                writer.WriteRaw(part);
-            if (entry.Storyboard != null && entry.Storyboard.Children.Count > 0)
-            {
-                writer.WriteStartElement(AttributeNames.IOalT7B4cb);
-                foreach (Timeline timeline in entry.Storyboard.Children)
-                    WriteAnimation(timeline);
-                writer.WriteEndElement();
-            }
+            WriteEntrySettings(entry);
+            WriteTimelines(entry.Storyboard);
             if (entry.apu != null)
             {
                 writer.WriteStartElement(AttributeNames.zx);
@@ -216,11 +248,7 @@ namespace ReportExport
                 writer.WriteEndElement();
             }
             WriteTriggers(entry.Triggers);
-            WriteAttachedItems(entry.Bookmarks);
-            WriteNodeElement(entry.Schedule);
-            WriteFileReference(entry.Transition);
-            if (entry.Visual != null && entry.Visual.RenderTransform != null)
-                WriteTransform(entry.Visual.RenderTransform);
+            WriteEntryParts(entry);
             writer.WriteEndElement();
         }
 
@@ -248,22 +276,12 @@ namespace ReportExport
             if (element.Background != null)
                 writer.WriteAttributeString(AttributeNames.sr9lA6ccZk, element.Background.ToString());
             writer.WriteAttributeString(AttributeNames.YSb3ApehFP, element.Opacity.ToString());
-            writer.WriteAttributeString(AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt, element.TransitionDuration.ToString());
-            writer.WriteAttributeString(AttributeNames.ib8py53Ksm, element.Visible.ToString());
-            writer.WriteAttributeString(AttributeNames.ys + AttributeNames.wCakC3v4R, element.AutoPlay.ToString());
-            foreach (string part in element.Decorations)
-                writer.WriteRaw(part);
+            WriteEntrySettings(element);
             if (element.Border != null)
                 writer.WriteRaw(element.Border);
             if (element.Effect != null)
                 writer.WriteRaw(element.Effect);
-            if (element.Storyboard != null && element.Storyboard.Children.Count > 0)
-            {
-                writer.WriteStartElement(AttributeNames.IOalT7B4cb);
-                foreach (Timeline timeline in element.Storyboard.Children)
-                    WriteAnimation(timeline);
-                writer.WriteEndElement();
-            }
+            WriteTimelines(element.Storyboard);
             foreach (System.Windows.Documents.Run run in element.Runs)
             {
                 writer.WriteStartElement(AttributeNames.Ps91v8rKO6);
@@ -273,11 +291,7 @@ namespace ReportExport
                 writer.WriteString(run.Text);
                 writer.WriteEndElement();
             }
-            WriteAttachedItems(element.Bookmarks);
-            WriteNodeElement(element.Schedule);
-            WriteFileReference(element.Transition);
-            if (element.Visual != null && element.Visual.RenderTransform != null)
-                WriteTransform(element.Visual.RenderTransform);
+            WriteEntryParts(element);
             writer.WriteEndElement();
         }
 

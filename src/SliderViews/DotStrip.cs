@@ -12,15 +12,5 @@ namespace SliderViews
             : base(createModel, bounds)
         {
         }
-
-        /// <summary>
-        /// Stops the overlay's storyboard and hides the overlay window.
-        /// </summary>
-        public void StopEffect()
-        {
-            StopStoryboard();
-            if (HostWindow != null)
-                HostWindow.Hide();
-        }
     }
 }

@@ -294,27 +294,27 @@ namespace Slides
         /// The common part of a layout or audio group: its Animation child's timing, animation and
         /// markers.
         /// </summary>
-        private static void ReadGroupAnimation(XmlNode node, out int duration, out ItemKind.ItemKind3 kind, out TimeSpan delay, out Timeline animation, List<Bookmark> marks)
+        private static void ReadGroupAnimation(XmlNode node, PlayerItem item)
         {
-            duration = 0;
-            kind = ItemKind.ItemKind3.None;
-            delay = TimeSpan.Zero;
-            animation = null;
+            item.AnimationKind = ItemKind.ItemKind3.None;
+            Timeline animation = null;
             foreach (XmlNode child in node.ChildNodes)
             {
                 if (child.Name != AttributeNames.Animation) continue;
                 string value = Attribute(child, AttributeNames.Duration);
-                if (value != null) duration = LayoutHelper.ParseInt(value);
-                kind = ParseKind(Attribute(child, AttributeNames.Kind), kind);
+                if (value != null) item.AnimationDuration = LayoutHelper.ParseInt(value);
+                item.AnimationKind = ParseKind(Attribute(child, AttributeNames.Kind), item.AnimationKind);
                 value = Attribute(child, AttributeNames.Delay);
-                if (value != null) delay = TimeSpan.Parse(value);
+                if (value != null) item.AnimationDelay = TimeSpan.Parse(value);
                 foreach (XmlNode inner in child.ChildNodes)
                 {
                     if (inner.NodeType != XmlNodeType.Element) continue;
-                    if (IsMark(inner)) marks.Add(ReadMark(inner));
+                    if (IsMark(inner)) item.Bookmarks.Add(ReadMark(inner));
                     else animation = ReadXaml(inner) as Timeline;
                 }
             }
+            if (animation is Storyboard) item.Animation = (Storyboard)animation;
+            else item.AlternateAnimation = animation;
         }
 
         /// <summary>
@@ -327,10 +327,7 @@ namespace Slides
             audio.Name = Attribute(node, AttributeNames.Name);
             string bounds = Attribute(node, AttributeNames.Bounds);
             if (bounds != null) audio.Bounds = LayoutHelper.ParseBounds(bounds);
-            Timeline animation;
-            ReadGroupAnimation(node, out audio.AnimationDuration, out audio.AnimationKind, out audio.AnimationDelay, out animation, audio.Bookmarks);
-            if (animation is Storyboard) audio.Animation = (Storyboard)animation;
-            else audio.AlternateAnimation = animation;
+            ReadGroupAnimation(node, audio);
             return audio;
         }
 
@@ -344,10 +341,7 @@ namespace Slides
             layout.Name = Attribute(node, AttributeNames.Name);
             string index = Attribute(node, AttributeNames.Index);
             if (index != null) layout.Index = LayoutHelper.ParseInt(index);
-            Timeline animation;
-            ReadGroupAnimation(node, out layout.AnimationDuration, out layout.AnimationKind, out layout.AnimationDelay, out animation, layout.Bookmarks);
-            if (animation is Storyboard) layout.Animation = (Storyboard)animation;
-            else layout.AlternateAnimation = animation;
+            ReadGroupAnimation(node, layout);
             foreach (XmlNode child in node.ChildNodes)
             {
                 if (child.Name == AttributeNames.Node)

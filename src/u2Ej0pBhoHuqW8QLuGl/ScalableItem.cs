@@ -153,9 +153,23 @@ namespace u2Ej0pBhoHuqW8QLuGl
             }
             gYKfY0iL0.Height = height;
             Height = dkKj2iX6b.Height + 2 * PJwUrNX3y + height;
-            FrameworkElement panel = Parent as FrameworkElement;
-            if (panel != null && panel.Parent != null && panel.Parent.GetType() == typeof(ScalableItem))
-                ((ScalableItem)panel.Parent).Refresh();
+            ScalableItem owner = Owner;
+            if (owner != null)
+                owner.Refresh();
+        }
+
+        /// <summary>
+        /// The block whose rows panel holds this block, or null.
+        /// </summary>
+        public ScalableItem Owner
+        {
+            get
+            {
+                FrameworkElement panel = Parent as FrameworkElement;
+                if (panel != null && panel.Parent != null && panel.Parent.GetType() == typeof(ScalableItem))
+                    return (ScalableItem)panel.Parent;
+                return null;
+            }
         }
 
         public void Relayout() { Refresh(); }

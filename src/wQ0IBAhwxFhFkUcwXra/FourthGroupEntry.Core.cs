@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using App.Tree;
 using GenOBdBxQrX5dSEab3Z;
 using tabvQ9B2GaYpm88kNZv;
 
@@ -114,19 +113,7 @@ namespace wQ0IBAhwxFhFkUcwXra
         /// </summary>
         public AnimationTarget ResolveTarget(object target)
         {
-            AnimationTarget result = new AnimationTarget();
-            if (target == null)
-                return result;
-            if (target == Background)
-                result.State = ItemKind.ResolveState.Foreground;
-            else if (Pen != null && target == Pen.Brush)
-                result.State = ItemKind.ResolveState.Background;
-            else if (target is GradientStop)
-            {
-                result.State = ItemKind.ResolveState.GradientStop;
-                if (Background is GradientBrush) result.Index = ((GradientBrush)Background).GradientStops.IndexOf((GradientStop)target);
-            }
-            return result;
+            return AnimationTarget.Resolve(target, GetBrush(true), GetBrush(false));
         }
 
         /// <summary>
@@ -135,10 +122,7 @@ namespace wQ0IBAhwxFhFkUcwXra
         /// </summary>
         public GradientStop FindGradientStop(AnimationTarget target)
         {
-            GradientBrush gradient = Background as GradientBrush;
-            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || target.Index < 0 || target.Index >= gradient.GradientStops.Count)
-                return null;
-            return gradient.GradientStops[target.Index];
+            return target.FindStop(Background);
         }
 
         public double GetValue(DependencyProperty property)

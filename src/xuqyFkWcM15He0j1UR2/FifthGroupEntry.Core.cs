@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using App.Tree;
 using ElementModels;
 using GenOBdBxQrX5dSEab3Z;
 using tabvQ9B2GaYpm88kNZv;
@@ -90,7 +89,6 @@ namespace xuqyFkWcM15He0j1UR2
         {
             FifthGroupEntry copy = (FifthGroupEntry)CopyWithLists();
             copy.TextControl = null;
-            ((Markers.ElementItem)copy).rKUMUoEnD = null;
             copy.Editor = null;
             copy.Runs = new List<Run>(Runs);
             return copy;
@@ -127,27 +125,14 @@ namespace xuqyFkWcM15He0j1UR2
 
         public AnimationTarget ResolveTarget(object target)
         {
-            AnimationTarget result = new AnimationTarget();
-            if (target == null || TextControl == null)
-                return result;
-            if (target == TextControl.Foreground)
-                result.State = ItemKind.ResolveState.Foreground;
-            else if (target == TextControl.Background)
-                result.State = ItemKind.ResolveState.Background;
-            else if (target is GradientStop)
-            {
-                result.State = ItemKind.ResolveState.GradientStop;
-                if (TextControl.Foreground is GradientBrush) result.Index = ((GradientBrush)TextControl.Foreground).GradientStops.IndexOf((GradientStop)target);
-            }
-            return result;
+            if (TextControl == null)
+                return new AnimationTarget();
+            return AnimationTarget.Resolve(target, TextControl.Foreground, TextControl.Background);
         }
 
         public GradientStop FindGradientStop(AnimationTarget target)
         {
-            GradientBrush gradient = TextControl == null ? null : TextControl.Foreground as GradientBrush;
-            if (target.State != ItemKind.ResolveState.GradientStop || gradient == null || target.Index < 0 || target.Index >= gradient.GradientStops.Count)
-                return null;
-            return gradient.GradientStops[target.Index];
+            return target.FindStop(GetBrush(true));
         }
     }
 }

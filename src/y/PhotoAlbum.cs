@@ -69,10 +69,7 @@ namespace y
         /// </summary>
         public Rect GetBounds()
         {
-            FrameworkElement element = Visual as FrameworkElement;
-            if (element == null)
-                return Bounds;
-            return new Rect(Canvas.GetLeft(element), Canvas.GetTop(element), element.Width, element.Height);
+            return GetVisualBounds();
         }
 
         /// <summary>

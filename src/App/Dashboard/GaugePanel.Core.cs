@@ -52,9 +52,11 @@ namespace App.Dashboard
         private ScalableItem FifthPanelEntry;
         private ScalableItem EighthPanelEntry;
         private ScalableItem NinthPanelEntry;
-        private List<ClipControl> FirstGroup;
-        private List<ClipControl> SecondGroup;
-        private List<ClipControl> ThirdGroup;
+        // The three boards keep their clips in their own lists; the groups the Apply methods
+        // push values to are those lists.
+        private List<ClipControl> FirstGroup { get { return MainItems; } }
+        private List<ClipControl> SecondGroup { get { return SecondItems; } }
+        private List<ClipControl> ThirdGroup { get { return BottomStrips; } }
         private List<ClipControl> FourthGroup;
         private List<ClipControl> FifthGroup;
         private List<ClipControl> SixthGroup;
@@ -116,11 +118,6 @@ namespace App.Dashboard
             BuildQuaternarySection();
             BuildQuinarySection();
             BuildSectionController();
-            // The three boards keep their clips in their own lists; the groups the Apply methods
-            // push values to are those lists.
-            FirstGroup = MainItems;
-            SecondGroup = SecondItems;
-            ThirdGroup = BottomStrips;
             SizeChanged += OnPanelSizeChanged;
         }
 

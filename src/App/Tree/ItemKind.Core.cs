@@ -1044,7 +1044,7 @@ namespace App.Tree
             e.Handled = true;
             ScalableItem view = (ScalableItem)sender;
             activeBlock = (BoxItem)view.Tag;
-            ScalableItem owner = OwnerOf(view);
+            ScalableItem owner = view.Owner;
             if (owner != null && owner.Tag != null && owner.Tag.GetType() == typeof(ImageItem))
                 activeButton = (ImageItem)owner.Tag;
             hoverTarget = view;
@@ -1060,17 +1060,6 @@ namespace App.Tree
             hoverTarget = clip;
             if (LeftResizeHandle != null)
                 LeftResizeHandle(this, new ItemChangeArgs(clip.Tag));
-        }
-
-        /// <summary>
-        /// The block whose rows panel holds the element, or null.
-        /// </summary>
-        private static ScalableItem OwnerOf(FrameworkElement element)
-        {
-            FrameworkElement panel = element.Parent as FrameworkElement;
-            if (panel != null && panel.Parent != null && panel.Parent.GetType() == typeof(ScalableItem))
-                return (ScalableItem)panel.Parent;
-            return null;
         }
 
         /// <summary>
@@ -1216,7 +1205,7 @@ namespace App.Tree
             DetachRow(row);
             if (activeBlock != null)
             {
-                ScalableItem owner = OwnerOf(row);
+                ScalableItem owner = row.Owner;
                 if (owner != null)
                     owner.bei(row);
                 activeButton.Children.Remove(activeBlock);
@@ -1371,13 +1360,12 @@ namespace App.Tree
         }
 
         /// <summary>
-        /// Tells the listeners of a change to the item. ItemChangeArgs carries no kind of its own
-        /// here, so the kind is not passed on.
+        /// Tells the listeners of a change of the kind to the item.
         /// </summary>
         private void SeU33vqoUa(ItemKind2 kind, object item)
         {
             if (LeftResizeHandle != null)
-                LeftResizeHandle(this, new ItemChangeArgs(item));
+                LeftResizeHandle(this, new ItemChangeArgs(item) { Kind = kind });
         }
 
         #endregion
