@@ -4,11 +4,18 @@
 /// </summary>
 internal static class TextCatalog
 {
-    public static string GetText(int id) => string.Empty;
+    public static string GetText(int id)
+    {
+        return string.Empty;
+    }
 
-    public static string GetString(int id) => string.Empty;
+    public static string GetString(int id)
+    {
+        return string.Empty;
+    }
 
-    public static string Get(int id) => string.Empty;
-
-    public static string b5Q3ja976(int id) => string.Empty;
+    public static string b5Q3ja976(int id)
+    {
+        return string.Empty;
+    }
 }

@@ -5,6 +5,9 @@ namespace AsMxwWeLafowvSYr9iT
     /// </summary>
     internal static class TextCatalog
     {
-        public static string b5Q3ja976(int id) => string.Empty;
+        public static string b5Q3ja976(int id)
+        {
+            return string.Empty;
+        }
     }
 }

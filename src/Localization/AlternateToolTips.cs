@@ -8,8 +8,14 @@ namespace Localization
     /// </summary>
     internal static class AlternateToolTips
     {
-        public static string GetMessage(ToolTipStrings.ToolTipKey key) => string.Empty;
+        public static string GetMessage(ToolTipStrings.ToolTipKey key)
+        {
+            return string.Empty;
+        }
 
-        public static string ResolveText(string text) => text;
+        public static string ResolveText(string text)
+        {
+            return text;
+        }
     }
 }

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 
 namespace Lookup
 {
-    /// <summary>
-    /// A page of named elements, found by its Key.
-    /// </summary>
-    internal class BoardPage
-    {
-        public string Key;
-        public List<object> Elements = new List<object>();
-    }
+	/// <summary>
+	/// A page of named elements, found by its Key.
+	/// </summary>
+	internal class BoardPage
+	{
+		public string Key;
+		public List<object> Elements = new List<object>();
+	}
 }

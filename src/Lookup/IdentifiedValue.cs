@@ -1,15 +1,15 @@
 namespace Lookup
 {
-    /// <summary>
-    /// A named value of a page.
-    /// </summary>
-    internal class IdentifiedValue
-    {
-        public string Name;
+	/// <summary>
+	/// A named value of a page.
+	/// </summary>
+	internal class IdentifiedValue
+	{
+		public string Name;
 
-        public IdentifiedValue Clone()
-        {
-            return (IdentifiedValue)MemberwiseClone();
-        }
-    }
+		public IdentifiedValue Clone()
+		{
+			return (IdentifiedValue)MemberwiseClone();
+		}
+	}
 }

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 
 namespace Lookup
 {
-    /// <summary>
-    /// The keyed pages that ObjectFinder searches.
-    /// </summary>
-    internal static class KeyDefinitions
-    {
-        public static List<BoardPage> Pages;
-    }
+	/// <summary>
+	/// The keyed pages that ObjectFinder searches.
+	/// </summary>
+	internal static class KeyDefinitions
+	{
+		public static List<BoardPage> Pages;
+	}
 }

@@ -1,15 +1,15 @@
 namespace Lookup
 {
-    /// <summary>
-    /// A named value of a page.
-    /// </summary>
-    internal class TaggedValue
-    {
-        public string Name;
+	/// <summary>
+	/// A named value of a page.
+	/// </summary>
+	internal class TaggedValue
+	{
+		public string Name;
 
-        public TaggedValue Clone()
-        {
-            return (TaggedValue)MemberwiseClone();
-        }
-    }
+		public TaggedValue Clone()
+		{
+			return (TaggedValue)MemberwiseClone();
+		}
+	}
 }

@@ -29,6 +29,5 @@ namespace Packaging
         public List<string> Entries = new List<string>();
         public List<string> AlternateEntries = new List<string>();
         public List<LinkEntry> Links = new List<LinkEntry>();
-        public List<string> AlternateGroups = new List<string>();
     }
 }

@@ -5,6 +5,9 @@ namespace SettingsLookup
         /// <summary>
         /// The display text for a key. No text table exists, so the key is its own text.
         /// </summary>
-        public static string LookupKeyField(string key) => key;
+        public static string LookupKeyField(string key)
+        {
+            return key;
+        }
     }
 }

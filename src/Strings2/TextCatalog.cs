@@ -5,10 +5,19 @@ namespace Strings2
     /// </summary>
     internal static class TextCatalog
     {
-        public static string GetText(int id) => string.Empty;
+        public static string GetText(int id)
+        {
+            return string.Empty;
+        }
 
-        public static string Get(int id) => string.Empty;
+        public static string Get(int id)
+        {
+            return string.Empty;
+        }
 
-        public static string Lookup(int id) => string.Empty;
+        public static string Lookup(int id)
+        {
+            return string.Empty;
+        }
     }
 }

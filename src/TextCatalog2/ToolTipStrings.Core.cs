@@ -2,11 +2,6 @@ namespace TextCatalog2
 {
     internal partial class ToolTipStrings
     {
-        /// <summary>
-        /// Same as GetMessage; the callers use this name.
-        /// </summary>
-        public static string Get(ToolTipKey key) { return GetMessage(key); }
-
         public enum ToolTipKey
         {
             Add,

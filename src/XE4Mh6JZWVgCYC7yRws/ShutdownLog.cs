@@ -2,7 +2,6 @@ using System.IO;
 using System.Xml;
 using App.Strings;
 using App.Tree;
-using AsMxwWeLafowvSYr9iT;
 
 namespace XE4Mh6JZWVgCYC7yRws
 {

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using ElementModels;
 using GenOBdBxQrX5dSEab3Z;
 using tabvQ9B2GaYpm88kNZv;
 

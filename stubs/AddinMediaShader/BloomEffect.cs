@@ -28,12 +28,6 @@ namespace AddinMediaShader
             UpdateShaderValue(BaseSaturationProperty);
         }
 
-        public Brush Input
-        {
-            get { return (Brush)GetValue(InputProperty); }
-            set { SetValue(InputProperty, value); }
-        }
-
         public double BloomIntensity
         {
             get { return (double)GetValue(BloomIntensityProperty); }

@@ -26,12 +26,6 @@ namespace AddinMediaShader
             UpdateShaderValue(DarkColorProperty);
         }
 
-        public Brush Input
-        {
-            get { return (Brush)GetValue(InputProperty); }
-            set { SetValue(InputProperty, value); }
-        }
-
         public double Desaturation
         {
             get { return (double)GetValue(DesaturationProperty); }

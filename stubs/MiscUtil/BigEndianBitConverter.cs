@@ -1,6 +1,5 @@
 // Stand-in for MiscUtil's BigEndianBitConverter (MiscUtil is served by no package registry).
 // Only what src/ calls: it tells the endian readers and writers to put the most significant byte first.
-using System;
 
 namespace MiscUtil.Conversion
 {

@@ -32,11 +32,15 @@ namespace MiscUtil.IO
             return bytes;
         }
 
-        public short ReadInt16() => (short)converter.ToInt64(ReadBytes(2), 2);
+        public short ReadInt16()
+        {
+            return (short)converter.ToInt64(ReadBytes(2), 2);
+        }
 
-        public int ReadInt32() => (int)converter.ToInt64(ReadBytes(4), 4);
-
-        public long ReadInt64() => converter.ToInt64(ReadBytes(8), 8);
+        public int ReadInt32()
+        {
+            return (int)converter.ToInt64(ReadBytes(4), 4);
+        }
 
         public string ReadString()
         {
@@ -51,8 +55,14 @@ namespace MiscUtil.IO
             return Encoding.UTF8.GetString(ReadBytes(length));
         }
 
-        public void Close() => stream.Close();
+        public void Close()
+        {
+            stream.Close();
+        }
 
-        public void Dispose() => stream.Dispose();
+        public void Dispose()
+        {
+            stream.Dispose();
+        }
     }
 }

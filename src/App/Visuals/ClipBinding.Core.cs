@@ -70,14 +70,6 @@ namespace App.Visuals
         }
 
         /// <summary>
-        /// Binding under its obfuscated name.
-        /// </summary>
-        public ItemKind.ClipDirection FPa8NIeP9
-        {
-            get { return Binding; }
-        }
-
-        /// <summary>
         /// Property under its obfuscated name.
         /// </summary>
         public System.Windows.DependencyProperty bdf
