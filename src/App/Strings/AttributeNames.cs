@@ -22,7 +22,6 @@ namespace App.Strings
         public const string Alignment = "Alignment";
         public const string Alternate = "Alternate";
         public const string AlternateLanguageKey = "AlternateLanguageKey";
-        public const string AlternatePrefix = "AlternatePrefix";
         public const string AmountKey = "AmountKey";
         public const string AnchorsKey = "AnchorsKey";
         public const string Angle = "Angle";
@@ -101,7 +100,6 @@ namespace App.Strings
         public const string Bounds2 = "Bounds2";
         public const string BoundsCommand = "BoundsCommand";
         public const string BoxIcon = "BoxIcon";
-        public const string BoxNode = "BoxNode";
         public const string Brightness = "Brightness";
         public const string BufferSize = "BufferSize";
         public const string Burst = "Burst";
@@ -133,7 +131,6 @@ namespace App.Strings
         public const string Circle = "Circle";
         public const string Clearance = "Clearance";
         public const string ClipStrip = "ClipStrip";
-        public const string ClockNode = "ClockNode";
         public const string CloseButtonName = "CloseButtonName";
         public const string CloseCommand = "CloseCommand";
         public const string Closed = "Closed";
@@ -233,7 +230,6 @@ namespace App.Strings
         public const string EffectName7 = "EffectName7";
         public const string EffectName8 = "EffectName8";
         public const string EffectName9 = "EffectName9";
-        public const string EffectSuffix = "EffectSuffix";
         public const string Effects = "Effects";
         public const string EffectsKey = "EffectsKey";
         public const string Elapsed = "Elapsed";
@@ -253,11 +249,9 @@ namespace App.Strings
         public const string EndStyle = "EndStyle";
         public const string EntriesKey = "EntriesKey";
         public const string Entry = "Entry";
-        public const string EntryName = "EntryName";
         public const string ExitCommand = "ExitCommand";
         public const string Exponential = "Exponential";
         public const string Export = "Export";
-        public const string ExportModeNode = "ExportModeNode";
         public const string ExtentX = "ExtentX";
         public const string ExtentY = "ExtentY";
         public const string ExtrasKey = "ExtrasKey";
@@ -283,8 +277,6 @@ namespace App.Strings
         public const string FfZJCP1leo = "FfZJCP1leo";
         public const string FifthKind = "FifthKind";
         public const string File = "File";
-        public const string FileName = "FileName";
-        public const string FileNode = "FileNode";
         public const string Fill = "Fill";
         public const string FillGradient = "FillGradient";
         public const string FillMode = "FillMode";
@@ -321,7 +313,6 @@ namespace App.Strings
         public const string Frame = "Frame";
         public const string FrameIcon = "FrameIcon";
         public const string FrameImage = "FrameImage";
-        public const string FrameNode = "FrameNode";
         public const string FramePrefix = "FramePrefix";
         public const string FrameSuffix = "FrameSuffix";
         public const string Freeze = "Freeze";
@@ -340,9 +331,7 @@ namespace App.Strings
         public const string Grid = "Grid";
         public const string Grip = "Grip";
         public const string Group = "Group";
-        public const string GroupId = "GroupId";
         public const string GroupIndex = "GroupIndex";
-        public const string GroupNode = "GroupNode";
         public const string GroupView = "GroupView";
         public const string Grow = "Grow";
         public const string Guide = "Guide";
@@ -384,7 +373,6 @@ namespace App.Strings
         public const string Interval = "Interval";
         public const string Inverted = "Inverted";
         public const string Item = "Item";
-        public const string ItemNode = "ItemNode";
         public const string Jd1W1krKLa = "Jd1W1krKLa";
         public const string JtGReepmo = "JtGReepmo";
         public const string KBjlIr4l6K = "KBjlIr4l6K";
@@ -405,7 +393,6 @@ namespace App.Strings
         public const string LabelCount = "LabelCount";
         public const string LabelIcon = "LabelIcon";
         public const string LabelImage = "LabelImage";
-        public const string LabelNode = "LabelNode";
         public const string Ladder = "Ladder";
         public const string LanguageChangedMessage = "LanguageChangedMessage";
         public const string LastKind = "LastKind";
@@ -443,8 +430,6 @@ namespace App.Strings
         public const string LineStyle = "LineStyle";
         public const string LineThickness = "LineThickness";
         public const string Link = "Link";
-        public const string LinkNode = "LinkNode";
-        public const string LinkTarget = "LinkTarget";
         public const string LlMdvE9yma = "LlMdvE9yma";
         public const string Load = "Load";
         public const string LoadCase = "LoadCase";
@@ -465,7 +450,6 @@ namespace App.Strings
         public const string LowerBound = "LowerBound";
         public const string MainIcon = "MainIcon";
         public const string ManifestFile = "ManifestFile";
-        public const string ManifestNode = "ManifestNode";
         public const string Margin = "Margin";
         public const string MarginLeft = "MarginLeft";
         public const string Mark = "Mark";
@@ -564,7 +548,6 @@ namespace App.Strings
         public const string Percentage = "Percentage";
         public const string PfgV3QX4vt = "PfgV3QX4vt";
         public const string Photo = "Photo";
-        public const string PhotoSlideNode = "PhotoSlideNode";
         public const string Pin = "Pin";
         public const string PitchKey = "PitchKey";
         public const string PivotX = "PivotX";
@@ -766,7 +749,6 @@ namespace App.Strings
         public const string SectionBehavior = "SectionBehavior";
         public const string SectionGeneral = "SectionGeneral";
         public const string SectionLayout = "SectionLayout";
-        public const string SectionNode = "SectionNode";
         public const string SectionTransform = "SectionTransform";
         public const string Segment = "Segment";
         public const string SegmentMaskKey = "SegmentMaskKey";
