@@ -15,8 +15,10 @@ namespace BoardLayout
 {
     /// <summary>
     /// A property strip. The binding (Address) decides the editing part the strip holds: a check
-    /// box for toggles, a drop-down for choices, a text block for labels, a text box for text, and
-    /// a text box in a border beside up/down arrows for numbers. A custom element given by the
+    /// box for toggles and for the visibility strip (which shows or hides the item's element), a
+    /// drop-down for choices, a text block for labels and for a path's points, a text box for text
+    /// and colours (#AARRGGBB), a live picture of the item's element for video and preview strips,
+    /// and a text box in a border beside up/down arrows for numbers. A custom element given by the
     /// binding is kept in Elements, which the grid layouts place in the cell beside the strip.
     /// Attach binds the object the value is read from (Formula) and shows the value; an edit
     /// writes the value back to objects that take it and raises Changed.
@@ -105,7 +107,9 @@ namespace BoardLayout
         private ScriptBuilder dropDown;
         private TextBox textBox;
         private TextBlock textBlock;
+        private Rectangle picture;
         private bool isNumeric;
+        private bool isColor;
         // Set while a value is being shown, so the controls' own change events do not count as
         // edits.
         private bool isShowing;
@@ -120,7 +124,7 @@ namespace BoardLayout
             MouseLeftButtonDown += OnStripMouseDown;
 
             ItemKind.ClipKind kind = address.Host;
-            if (kind == ItemKind.ClipKind.Toggle)
+            if (kind == ItemKind.ClipKind.Toggle || kind == ItemKind.ClipKind.Online)
             {
                 checkBox = new CheckBox();
                 checkBox.VerticalAlignment = VerticalAlignment.Center;
@@ -135,15 +139,16 @@ namespace BoardLayout
                 dropDown.SelectionChanged += OnSelectionChanged;
                 Children.Add(dropDown);
             }
-            else if (kind == ItemKind.ClipKind.Label || kind == ItemKind.ClipKind.Marker || kind == ItemKind.ClipKind.Detail)
+            else if (kind == ItemKind.ClipKind.Label || kind == ItemKind.ClipKind.Marker || kind == ItemKind.ClipKind.Detail || kind == ItemKind.ClipKind.Points_Path)
             {
                 textBlock = new TextBlock();
                 textBlock.Width = address.Size.Width;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 Children.Add(textBlock);
             }
-            else if (kind == ItemKind.ClipKind.Text || kind == ItemKind.ClipKind.TextValue)
+            else if (kind == ItemKind.ClipKind.Text || kind == ItemKind.ClipKind.TextValue || kind == ItemKind.ClipKind.Color)
             {
+                isColor = kind == ItemKind.ClipKind.Color;
                 textBox = new TextBox();
                 textBox.Width = address.Size.Width;
                 textBox.TextWrapping = TextWrapping.Wrap;
@@ -172,6 +177,15 @@ namespace BoardLayout
                 Canvas arrows = CreateArrows(address.Size.Height);
                 SetLeft(arrows, border.Width);
                 Children.Add(arrows);
+            }
+            else if (kind == ItemKind.ClipKind.Video || kind == ItemKind.ClipKind.Preview)
+            {
+                // The item's element, drawn live in the strip.
+                picture = new Rectangle();
+                picture.Width = address.Size.Width;
+                picture.Height = address.Size.Height;
+                picture.Stroke = Brushes.Gray;
+                Children.Add(picture);
             }
             if (address.Content != null)
             {
@@ -238,7 +252,12 @@ namespace BoardLayout
                 return;
             }
             isShowing = true;
-            if (checkBox != null)
+            if (checkBox != null && Address.Host == ItemKind.ClipKind.Online)
+            {
+                UIElement shown = ReadElement();
+                checkBox.IsChecked = shown != null && shown.Visibility == Visibility.Visible;
+            }
+            else if (checkBox != null)
             {
                 UpdateCheckState(checkBox);
             }
@@ -246,13 +265,27 @@ namespace BoardLayout
             {
                 WriteFilterValues(dropDown);
             }
-            if (textBox != null)
+            if (textBox != null && isColor)
+            {
+                ShowColorValue(textBox);
+            }
+            else if (textBox != null)
             {
                 ShowFormulaValue(textBox);
             }
-            if (textBlock != null)
+            if (textBlock != null && Formula.GetType() == typeof(PathEditor.PathNode))
+            {
+                Point[] points = ((PathEditor.PathNode)Formula).GetPoints();
+                textBlock.Text = points == null ? string.Empty : string.Join(Environment.NewLine, points);
+            }
+            else if (textBlock != null)
             {
                 ShowLabelText(textBlock);
+            }
+            if (picture != null)
+            {
+                UIElement element = ReadElement();
+                picture.Fill = element == null ? null : new VisualBrush(element);
             }
             isShowing = false;
         }
@@ -406,6 +439,18 @@ namespace BoardLayout
             {
                 return;
             }
+            if (isColor)
+            {
+                try
+                {
+                    ApplyValue((Color)ColorConverter.ConvertFromString(textBox.Text));
+                }
+                catch (FormatException)
+                {
+                    Refresh();
+                }
+                return;
+            }
             if (!isNumeric)
             {
                 ApplyValue(textBox.Text);
@@ -436,6 +481,47 @@ namespace BoardLayout
             }
             textBox.Text = Address.IsSelected ? (value * 100).ToString() : value.ToString();
             ApplyValue(value);
+        }
+
+        /// <summary>
+        /// The element the bound item shows, as the item gives it to the timeline (ReadProperty);
+        /// null for other objects.
+        /// </summary>
+        private UIElement ReadElement()
+        {
+            object element = null;
+            if (Formula.GetType() == typeof(PhotoSlideshow.PhotoSlide))
+            {
+                element = ((PhotoSlideshow.PhotoSlide)Formula).ReadProperty(Address.Property);
+            }
+            else if (Formula.GetType() == typeof(MediaViewer.BoxItem))
+            {
+                element = ((MediaViewer.BoxItem)Formula).ReadProperty(Address.Property);
+            }
+            else if (Formula is SceneItem)
+            {
+                element = ((SceneItem)Formula).ReadProperty(Address.Property);
+            }
+            else if (Formula is Playback.ScheduledItem)
+            {
+                element = ((Playback.ScheduledItem)Formula).ReadProperty(Address.Property);
+            }
+            return element as UIElement;
+        }
+
+        /// <summary>
+        /// Shows the bound colour as text (#AARRGGBB), read through the objects' colour readers.
+        /// </summary>
+        private void ShowColorValue(TextBox box)
+        {
+            if (Formula.GetType() == typeof(App.Localization.EasingPanel))
+            {
+                box.Text = ((App.Localization.EasingPanel)Formula).ReadColor(Address.Binding).ToString();
+            }
+            else if (Formula.GetType() == typeof(PhotoSlideshow.PhotoSlide))
+            {
+                box.Text = ((PhotoSlideshow.PhotoSlide)Formula).GetColor(Address.Binding).ToString();
+            }
         }
 
         private void OnCheckClick(object sender, RoutedEventArgs e)
@@ -474,7 +560,16 @@ namespace BoardLayout
         {
             if (Formula != null)
             {
-                if (Formula.GetType() == typeof(App.Board.BoardWindow))
+                if (Address.Host == ItemKind.ClipKind.Online)
+                {
+                    // The visibility strip shows or hides the item's element.
+                    UIElement element = ReadElement();
+                    if (element != null)
+                    {
+                        element.Visibility = (bool)value ? Visibility.Visible : Visibility.Hidden;
+                    }
+                }
+                else if (Formula.GetType() == typeof(App.Board.BoardWindow))
                 {
                     ((App.Board.BoardWindow)Formula).SetProperty(Address.Binding, value);
                 }
