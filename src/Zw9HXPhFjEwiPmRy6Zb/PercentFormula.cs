@@ -9,7 +9,7 @@ using SettingsLookup;
 namespace Zw9HXPhFjEwiPmRy6Zb
 {
     /// <summary>
-    /// The editor's modal dialog, in two forms. With (Rect, string) it asks for the area (left,
+    /// The editor's modal dialog, in two forms. With (Rect, string, start, duration) it asks for the area (left,
     /// top, width, height) and the start and duration in seconds of a new sequencer item, starting
     /// from the given values; Accepted tells whether it was confirmed. With (Rect, string, icon,
     /// buttons) it shows the message in a window of the rect's size and tells which button closed
@@ -54,7 +54,7 @@ namespace Zw9HXPhFjEwiPmRy6Zb
             return System.Convert.ToDouble(base.GetValue(property));
         }
 
-        public PercentFormula(Rect area, string title)
+        public PercentFormula(Rect area, string title, double start, double duration)
         {
             Area = area;
             Title = PropertyPaths.LookupKeyField(title);
@@ -66,7 +66,7 @@ namespace Zw9HXPhFjEwiPmRy6Zb
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(90) });
             string[] labels = { AttributeNames.Left, AttributeNames.Top, AttributeNames.Width, AttributeNames.Height, AttributeNames.Start, AttributeNames.Duration };
-            double[] values = { area.X, area.Y, area.Width, area.Height, 0, 0 };
+            double[] values = { area.X, area.Y, area.Width, area.Height, start, duration };
             fields = new TextBox[labels.Length];
             for (int i = 0; i < labels.Length; i++)
             {

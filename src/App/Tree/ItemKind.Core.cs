@@ -1522,7 +1522,7 @@ namespace App.Tree
         /// </summary>
         private T NewItem<T>(string title, ref Point anchor, ref Size extent, ref double start, ref double duration, Brush background, Brush frame) where T : class, new()
         {
-            PercentFormula dialog = new PercentFormula(new Rect(anchor.X, anchor.Y, extent.Width, extent.Height), title);
+            PercentFormula dialog = new PercentFormula(new Rect(anchor.X, anchor.Y, extent.Width, extent.Height), title, start, duration);
             dialog.ShowDialog();
             if (!dialog.Accepted)
                 return null;

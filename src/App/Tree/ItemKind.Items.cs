@@ -100,7 +100,7 @@ namespace App.Tree{
 			// Only a null block opens the dialog; a passed-in block is attached as it is, without
 			// keyframes or changed defaults.
 			if(block==null){
-				dialog=new PercentFormula (new Rect(CursorPosition.X,CursorPosition.Y,ButtonSize.Width,ButtonSize.Height),AttributeNames.Block);
+				dialog=new PercentFormula (new Rect(CursorPosition.X,CursorPosition.Y,ButtonSize.Width,ButtonSize.Height),AttributeNames.Block,ButtonSpacing,FirstDuration);
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					// The accepted values are stored back so the next block dialog opens with
@@ -160,7 +160,7 @@ namespace App.Tree{
 			ClipControl clip;
 			if(segment==null||segment.Handler==null)return null;
 			if(slide==null){
-				dialog=new PercentFormula (new Rect(DragStartPoint.X,DragStartPoint.Y,IconSize.Width,IconSize.Height),AttributeNames.CanvasItem); 
+				dialog=new PercentFormula (new Rect(DragStartPoint.X,DragStartPoint.Y,IconSize.Width,IconSize.Height),AttributeNames.CanvasItem,SecondStart,MinZoom); 
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					// These fields become the defaults for the next canvas item dialog, whether it
@@ -203,7 +203,7 @@ namespace App.Tree{
 			ClipControl clip;
 			if(block==null||block.Handler==null)return null;
 			if(slide==null){
-				dialog=new PercentFormula (new Rect(DragStartPoint.X,DragStartPoint.Y,IconSize.Width,IconSize.Height),AttributeNames.CanvasItem); 
+				dialog=new PercentFormula (new Rect(DragStartPoint.X,DragStartPoint.Y,IconSize.Width,IconSize.Height),AttributeNames.CanvasItem,SecondStart,MinZoom); 
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					DragStartPoint=new Point(dialog.Area.X,dialog.Area.Y);
@@ -243,7 +243,7 @@ namespace App.Tree{
 			ClipControl clip;
 			if(segment==null||segment.Handler==null)return null;
 			if(effect==null){
-				dialog=new PercentFormula (new Rect(LastMousePoint.X,LastMousePoint.Y,LargeButtonSize.Width,LargeButtonSize.Height),AttributeNames.RectangleItem); 
+				dialog=new PercentFormula (new Rect(LastMousePoint.X,LastMousePoint.Y,LargeButtonSize.Width,LargeButtonSize.Height),AttributeNames.RectangleItem,Duration,MaxZoom); 
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					LastMousePoint=new Point(dialog.Area.X,dialog.Area.Y);
@@ -286,7 +286,7 @@ namespace App.Tree{
 			ClipControl clip;
 			if(block==null||block.Handler==null)return null;
 			if(effect==null){
-				dialog=new PercentFormula (new Rect(LastMousePoint.X,LastMousePoint.Y,LargeButtonSize.Width,LargeButtonSize.Height),AttributeNames.RectangleItem); 
+				dialog=new PercentFormula (new Rect(LastMousePoint.X,LastMousePoint.Y,LargeButtonSize.Width,LargeButtonSize.Height),AttributeNames.RectangleItem,Duration,MaxZoom); 
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					LastMousePoint=new Point(dialog.Area.X,dialog.Area.Y);
@@ -327,7 +327,7 @@ namespace App.Tree{
 			ClipControl clip;
 			if(segment==null||segment.Handler==null)return null;
 			if(frameItem==null){
-				dialog=new PercentFormula (new Rect(FourthAnchor.X,FourthAnchor.Y,FourthExtent.Width,FourthExtent.Height),AttributeNames.OvalItem); 
+				dialog=new PercentFormula (new Rect(FourthAnchor.X,FourthAnchor.Y,FourthExtent.Width,FourthExtent.Height),AttributeNames.OvalItem,FourthStart,AnimationSpeed); 
 				dialog.ShowDialog();
 				if(dialog.Accepted){
 					FourthAnchor=new Point(dialog.Area.X,dialog.Area.Y);
