@@ -64,11 +64,6 @@ namespace CanvasEditor
         /// The timed changes of the overlay canvas (the documents' frames).
         /// </summary>
         private readonly Storyboard overlayStoryboard = new Storyboard();
-        /// <summary>
-        /// The changes recorded for undo, oldest first, and those undone, for redo.
-        /// </summary>
-        private readonly List<KeyValuePair<object, ElementSnapshot>> undoRecords = new List<KeyValuePair<object, ElementSnapshot>>();
-        private readonly List<KeyValuePair<object, ElementSnapshot>> redoRecords = new List<KeyValuePair<object, ElementSnapshot>>();
 
         #region Building
 
@@ -510,6 +505,9 @@ namespace CanvasEditor
             // The sequencer hands a moved tree node over as the item.
             if (args.Node == null && args.Item != null && args.Item.GetType() == typeof(Diagramming.DiagramNode))
                 args.Node = (Diagramming.DiagramNode)args.Item;
+            // A redone removal is on the undo stack already.
+            if (args.Node != null && args.Node == ClipTracker.PeekUndo())
+                return;
             if (args.Node != null || args.Snapshot != null)
             {
                 ApplyPropertyAction(sender, args);
@@ -775,12 +773,11 @@ namespace CanvasEditor
         }
 
         /// <summary>
-        /// Keeps a change for undo; a new change drops what was undone.
+        /// A recorded change: the project has changes. Undo keeps the sequencer's removals
+        /// (ClipTracker), not property values.
         /// </summary>
         void RecordUndo(object item, ElementSnapshot snapshot)
         {
-            undoRecords.Add(new KeyValuePair<object, ElementSnapshot>(item, snapshot));
-            redoRecords.Clear();
             ItemKind.IsFullScreen = true;
         }
 
@@ -1022,8 +1019,7 @@ namespace CanvasEditor
             editedItem = null;
             handDR2n2Q = null;
             SelectedItems.Clear();
-            undoRecords.Clear();
-            redoRecords.Clear();
+            ClipTracker = new uLZi1R39F9PsTGCTZwy.UndoManager();
             overlayStoryboard.Children.Clear();
             LowerCanvas.Children.Clear();
             ThirdTimeline.Clear();
@@ -1038,37 +1034,26 @@ namespace CanvasEditor
         #region Commands
 
         /// <summary>
-        /// Undo: the last recorded change is taken back; the item gets the value its property had
-        /// at the change recorded before it, if any.
+        /// Undo: the sequencer's last removed or moved row is put back (its drag visual on
+        /// LowerCanvas, which ApplyPropertyAction took it off).
         /// </summary>
         void RunCommandA()
         {
-            if (undoRecords.Count == 0) return;
-            KeyValuePair<object, ElementSnapshot> last = undoRecords[undoRecords.Count - 1];
-            undoRecords.RemoveAt(undoRecords.Count - 1);
-            redoRecords.Add(last);
-            for (int index = undoRecords.Count - 1; index >= 0; index--)
-            {
-                if (undoRecords[index].Key == last.Key && undoRecords[index].Value.Property == last.Value.Property)
-                {
-                    ApplySnapshot(last.Key, undoRecords[index].Value);
-                    break;
-                }
-            }
+            Diagramming.DiagramNode node = ClipTracker.Undo();
+            if (node == null) return;
+            Sequencer.RestoreNode(node, LowerCanvas);
             ItemKind.IsFullScreen = true;
         }
 
         /// <summary>
-        /// Redo: the change undone last is applied again.
+        /// Redo: the row put back last is taken off again.
         /// </summary>
         void RunCommandB()
         {
-            if (redoRecords.Count == 0) return;
-            KeyValuePair<object, ElementSnapshot> last = redoRecords[redoRecords.Count - 1];
-            redoRecords.RemoveAt(redoRecords.Count - 1);
-            undoRecords.Add(last);
-            ApplySnapshot(last.Key, last.Value);
-            ItemKind.IsFullScreen = true;
+            Diagramming.DiagramNode node = ClipTracker.Redo();
+            if (node == null) return;
+            if (node.Visual != null) LowerCanvas.Children.Remove(node.Visual);
+            Sequencer.RemoveNode(node);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Diagramming
 {
     /// <summary>
     /// Wraps one moved board item for the undo and redo stacks. When the input is incomplete, the
-    /// node only gets IsDetached set, and it is neither registered nor marked selected.
+    /// node only gets IsDetached set, and it is not marked selected.
     /// </summary>
     class DiagramNode
     {
@@ -97,8 +97,7 @@ namespace Diagramming
             border.Background = Brushes.Red;
             Visual = border;
 
-            // Registration and selection happen only after every field above is filled in.
-            App.Tree.ItemKind.NodeRegistry.Register(this);
+            // Selection happens only after every field above is filled in.
             uLZi1R39F9PsTGCTZwy.UndoManager.MarkSelected(this);
         }
 
@@ -169,7 +168,6 @@ namespace Diagramming
             {
                 Visual = ((FjtKB3prTFIk0D7mdWW.LabelItem)Payload).View;
             }
-            App.Tree.ItemKind.NodeRegistry.Register(this);
             uLZi1R39F9PsTGCTZwy.UndoManager.MarkSelected(this);
         }
 

@@ -9,13 +9,5 @@ namespace uLZi1R39F9PsTGCTZwy
         {
             Move,
         }
-
-        /// <summary>
-        /// Takes a newly made node as a move that can be undone, as RecordNode does.
-        /// </summary>
-        public void Register(Diagramming.DiagramNode node)
-        {
-            RecordNode(node);
-        }
     }
 }

@@ -826,10 +826,6 @@ namespace App.Tree
         /// </summary>
         public static string Jdr3QSyD9M;
         /// <summary>
-        /// Receives every complete DiagramNode as it is made, so the moves can be undone.
-        /// </summary>
-        public static UndoManager NodeRegistry = new UndoManager();
-        /// <summary>
         /// Index shared by all loaded packages (alternate group ids).
         /// </summary>
         public static Packaging.PackageManifest ResourceIndex = new Packaging.PackageManifest();
@@ -1192,8 +1188,8 @@ namespace App.Tree
         }
 
         /// <summary>
-        /// Close: removes the active block from its segment, or else the active segment, with its
-        /// lane bars and board visuals.
+        /// Close: removes the active block from its segment, or else the active segment, through
+        /// DetachHoverTarget, which reports the removal for undo.
         /// </summary>
         private void OnCloseClick(object sender, MouseButtonEventArgs e)
         {
@@ -1201,50 +1197,59 @@ namespace App.Tree
             ScalableItem row = ActiveRow();
             if (row == null)
                 return;
-            object removed = row.Tag;
-            DetachRow(row);
             if (activeBlock != null)
             {
-                ScalableItem owner = row.Owner;
-                if (owner != null)
-                    owner.bei(row);
                 activeButton.Children.Remove(activeBlock);
                 activeBlock = null;
             }
             else
             {
-                overflowPanel.Children.Remove(row);
                 ButtonModels.Remove(activeButton);
                 activeButton = null;
             }
-            hoverTarget = null;
+            hoverTarget = row;
+            DetachHoverTarget();
             RefreshButtons();
-            ArrangeRows();
-            if (RightResizeHandle != null)
-                RightResizeHandle(this, new ItemChangeArgs(removed));
         }
 
         /// <summary>
-        /// Takes a row's lane bars (its own and those of its clip rows, two levels deep) off the
-        /// lanes and its items' visuals off the board.
+        /// Undo of a removal: the node's row goes back into the tree through RenderTree and its
+        /// model back into the node's Source.
         /// </summary>
-        private void DetachRow(ScalableItem row)
+        public void RestoreNode(DiagramNode node, Canvas canvas)
         {
-            if (row.beg != null)
-                Host.CBp7BW81m(row.beg);
-            foreach (UIElement child in row.gYKfY0iL0.Children)
-            {
-                if (child.GetType() == typeof(ScalableItem))
-                    DetachRow((ScalableItem)child);
-                if (child.GetType() == typeof(ClipControl))
-                {
-                    ClipControl clip = (ClipControl)child;
-                    Host.CBp7BW81m(clip.rUF3IBJQJ7);
-                    UIElement visual = LayoutHelper.tkBQrxSqy(clip.Tag);
-                    if (visual != null && dropCanvas.Children.Contains(visual))
-                        dropCanvas.Children.Remove(visual);
-                }
-            }
+            RenderTree(node, canvas);
+            SetModel(node, true);
+        }
+
+        /// <summary>
+        /// Redo of a removal: the node's model and row are taken off again, as the first time.
+        /// </summary>
+        public void RemoveNode(DiagramNode node)
+        {
+            SetModel(node, false);
+            hoverTarget = node.Control != null ? (UIElement)node.Control : node.Item;
+            if (node.Control != null)
+                MoveGroup(node.Control, node);
+            else
+                MoveClip(node.Item, node);
+        }
+
+        private void SetModel(DiagramNode node, bool present)
+        {
+            System.Collections.IList models = null;
+            if (node.Source == this)
+                models = ButtonModels;
+            if (node.Source != null && node.Source.GetType() == typeof(ImageItem))
+                models = ((ImageItem)node.Source).Children;
+            if (node.Source != null && node.Source.GetType() == typeof(BoxItem))
+                models = ((BoxItem)node.Source).Items2;
+            if (models == null || models.Contains(node.Payload) == present)
+                return;
+            if (present)
+                models.Add(node.Payload);
+            else
+                models.Remove(node.Payload);
         }
 
         /// <summary>
