@@ -52,10 +52,12 @@ namespace AkaKSE3IgYJMJusQ1cl
         }
 
         /// <summary>
-        /// Ends the stroke being drawn.
+        /// Ends the stroke being drawn; a click without movement leaves no empty figure behind.
         /// </summary>
         public void Complete()
         {
+            if (stroke != null && stroke.Points.Count == 0)
+                geometry.Figures.RemoveAt(geometry.Figures.Count - 1);
             stroke = null;
         }
 
@@ -68,6 +70,9 @@ namespace AkaKSE3IgYJMJusQ1cl
             Preview.Data = null;
             Path path = new Path();
             path.Data = geometry;
+            // The points are canvas coordinates, as for Preview at the canvas origin.
+            System.Windows.Controls.Canvas.SetLeft(path, 0d);
+            System.Windows.Controls.Canvas.SetTop(path, 0d);
             return new PathNode(PathElement.ReportField.Polyline, path);
         }
     }

@@ -331,10 +331,14 @@ namespace AnimationTimelines
         }
 
         /// <summary>
-        /// Adds the element to the canvas with its top-left corner at the point.
+        /// Adds the element to the canvas with its top-left corner at the point, taking it off
+        /// the panel it is on first (a shape dragged from another canvas).
         /// </summary>
         public static void PlaceAt(Canvas canvas, UIElement element, Point position)
         {
+            Panel parent = VisualTreeHelper.GetParent(element) as Panel;
+            if (parent != null)
+                parent.Children.Remove(element);
             Canvas.SetLeft(element, position.X);
             Canvas.SetTop(element, position.Y);
             canvas.Children.Add(element);
