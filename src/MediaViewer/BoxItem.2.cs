@@ -537,6 +537,10 @@ namespace MediaViewer
                 fourthNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
             }
 
+            // The four buttons go in a column on the vertical toolbar and in a row on the other.
+            Controls2.ArrowButton[] navButtons = { firstNavButton, secondNavButton, thirdNavButton, fourthNavButton };
+            for (int index = 0; index < navButtons.Length; index++)
+                AnimationTimelines.LayoutHelper.PlaceAt(toolbarCanvas, navButtons[index], IsCollapsed ? new Point(0, index * 28) : new Point(index * 30, 1));
             viewerWindow.SetToolbar(toolbarCanvas);
             // This guarantees that Items[0] exists for the default-page branch below.
             if (Items.Count < 1)
