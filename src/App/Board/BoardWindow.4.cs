@@ -562,7 +562,7 @@ namespace App.Board
         }
 
         /// <summary>
-        /// Handles item commands from the item tree: duplication and change notices.
+        /// Handles item commands from the item tree: duplication, change notices and picks.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleCommand(object sender, ItemChangeArgs args)
@@ -587,6 +587,11 @@ namespace App.Board
             if (args.Kind == DrawingResources.ItemKind.ItemKind2.Modified)
             {
                 IsDirty = true;
+            }
+
+            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Selected)
+            {
+                SelectItem(args.Item);
             }
         }
 

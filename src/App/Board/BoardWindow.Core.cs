@@ -670,6 +670,20 @@ namespace App.Board
         }
 
         /// <summary>
+        /// A pick in the item tree: the item's descriptor goes in ContentGrid.Tag, where the
+        /// property strips read the selection, and the details grid and the selection panel show it.
+        /// </summary>
+        private void SelectItem(object item)
+        {
+            ItemDescriptor descriptor = new ItemDescriptor();
+            descriptor.Item = item;
+            descriptor.Visual = AnimationTimelines.LayoutHelper.tkBQrxSqy(item);
+            ContentGrid.Tag = descriptor;
+            RenderDetails(descriptor);
+            UpdateSelection(item);
+        }
+
+        /// <summary>
         /// Clears the details and the selection panel when they show the removed item, and marks
         /// the board changed.
         /// </summary>

@@ -10,8 +10,8 @@ using tJMCILB6fO28rExFroU;
 namespace App.Board
 {
     /// <summary>
-    /// The board's item tree: the root items with their children, in a border. With an element
-    /// selected, Ctrl+D asks for a duplicate (CommandIssued, Duplicate) and Delete asks for its
+    /// The board's item tree: the root items with their children, in a border. Picking an element
+    /// asks for it to be shown (CommandIssued, Selected); with an element selected, Ctrl+D asks for a duplicate (CommandIssued, Duplicate) and Delete asks for its
     /// removal (ItemRemoved); RecordAdd shows an added copy under its container.
     /// </summary>
     internal class TimelineHost
@@ -28,6 +28,7 @@ namespace App.Board
         {
             tree = new TreeView();
             tree.KeyUp += OnTreeKeyUp;
+            tree.SelectedItemChanged += OnTreeSelected;
             RootBorder = new Border();
             RootBorder.Child = tree;
         }
@@ -83,6 +84,19 @@ namespace App.Board
                     return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// A picked node asks for its item to be shown (CommandIssued, Selected).
+        /// </summary>
+        private void OnTreeSelected(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            TreeViewItem node = e.NewValue as TreeViewItem;
+            if (node == null || CommandIssued == null)
+                return;
+            ItemChangeArgs args = new ItemChangeArgs(node.Tag);
+            args.Kind = ItemKind.ItemKind2.Selected;
+            CommandIssued(this, args);
         }
 
         private void OnTreeKeyUp(object sender, KeyEventArgs e)
