@@ -30,6 +30,8 @@ namespace Formulas
             ElZBHiYly = new FormulaTimeline();
             sd = new FormulaSection(TimeSpan.Zero);
             ElZBHiYly.vQBKv4eSI.Add(sd);
+            // The first section's effects are the item's own list, the one saved and played.
+            if (item is SceneItem) sd.mOwlwX0JW.f9loQDyby = ((SceneItem)item).Animations;
             Animations = sd.mOwlwX0JW.f9loQDyby;
         }
 
