@@ -166,6 +166,35 @@ namespace ElementModels
         }
 
         /// <summary>
+        /// Starts the animation on its item as the animator is built to be started: an image
+        /// effect has its range captured (toward its own values, as a seek with no later section
+        /// does) and the item set as its target; the element animators run their Start.
+        /// </summary>
+        public static void Play(AnimationBase animation, object item)
+        {
+            if (animation.GetType() == typeof(BloomAnimations.BloomAnimation))
+            {
+                ((BloomAnimations.BloomAnimation)animation).CaptureFrom(animation);
+                ((BloomAnimations.BloomAnimation)animation).SetTarget(item);
+            }
+            if (animation.GetType() == typeof(ShadowEffects.DropShadowAnimator))
+            {
+                ((ShadowEffects.DropShadowAnimator)animation).CaptureAnimationRange(animation);
+                ((ShadowEffects.DropShadowAnimator)animation).SetTarget(item);
+            }
+            if (animation.GetType() == typeof(ColorToneEffects.ColorToneAnimator))
+            {
+                ((ColorToneEffects.ColorToneAnimator)animation).CaptureAnimationRange(animation);
+                ((ColorToneEffects.ColorToneAnimator)animation).SetTarget(item);
+            }
+            if (animation.GetType() == typeof(FadeAnimations.FadeAnimation)) ((FadeAnimations.FadeAnimation)animation).Start();
+            if (animation.GetType() == typeof(RotateAnimations.RotateAnimation)) ((RotateAnimations.RotateAnimation)animation).Start();
+            if (animation.GetType() == typeof(ZOrderAnimations.ZOrderAnimation)) ((ZOrderAnimations.ZOrderAnimation)animation).Start();
+            if (animation.GetType() == typeof(ScaleAnimations.ScaleAnimation)) ((ScaleAnimations.ScaleAnimation)animation).Start();
+            if (animation.GetType() == typeof(PathAnimations.PathMotion)) ((PathAnimations.PathMotion)animation).Start();
+        }
+
+        /// <summary>
         /// Reads the current values of the animation's target again.
         /// </summary>
         public static void Refresh(AnimationBase animation)
@@ -218,7 +247,7 @@ namespace ElementModels
         /// </summary>
         public void Load(System.Xml.XmlNode node)
         {
-            foreach (KeyValuePair<string, string> property in Properties)
+            foreach (KeyValuePair<string, string> property in new List<KeyValuePair<string, string>>(Properties))
             {
                 ItemKind.ClipDirection setting;
                 double number;
@@ -245,6 +274,11 @@ namespace ElementModels
             if (setting == ItemKind.ClipDirection.BlurRadius) return BlurRadius;
             if (setting == ItemKind.ClipDirection.Depth) return ShadowDepth;
             if (setting == ItemKind.ClipDirection.Duration) return Timing.Duration.TotalSeconds;
+            // A setting with no field of its own (the directions an effect lists in Strategies)
+            // keeps the value SetValue stored in Properties.
+            string text;
+            double number;
+            if (Properties.TryGetValue(setting.ToString(), out text) && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) return number;
             return 0;
         }
 
@@ -261,17 +295,22 @@ namespace ElementModels
             if (setting == ItemKind.ClipDirection.BlurRadius) BlurRadius = value;
             if (setting == ItemKind.ClipDirection.Depth) ShadowDepth = value;
             if (setting == ItemKind.ClipDirection.Duration) Timing.Duration = TimeSpan.FromSeconds(value);
+            // What the exporter writes and Load reads back.
+            Properties[setting.ToString()] = value.ToString(CultureInfo.InvariantCulture);
         }
 
         public bool GetFlag(ItemKind.ClipDirection setting)
         {
             if (setting == ItemKind.ClipDirection.Enabled) return IsStaging;
-            return false;
+            string text;
+            bool flag;
+            return Properties.TryGetValue(setting.ToString(), out text) && bool.TryParse(text, out flag) && flag;
         }
 
         public void SetFlag(ItemKind.ClipDirection setting, bool flag)
         {
             if (setting == ItemKind.ClipDirection.Enabled) IsStaging = flag;
+            Properties[setting.ToString()] = flag.ToString();
         }
 
         public string GetText(ItemKind.ClipDirection setting)
