@@ -223,7 +223,7 @@ namespace Charts
         /// target (what SetTarget sets, without SetTarget's own timed run), its start and end
         /// values are captured, then it is moved to the time.
         /// </summary>
-        private static void SeekEffect(AnimationBase effect, object item, AnimationBase to, TimeSpan time)
+        internal static void SeekEffect(AnimationBase effect, object item, AnimationBase to, TimeSpan time)
         {
             effect.TargetObject = item;
             if (effect.GetType() == typeof(BloomAnimations.BloomAnimation))

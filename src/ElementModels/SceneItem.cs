@@ -69,7 +69,8 @@ namespace ElementModels
 
         /// <summary>
         /// Points every animation at the item's visual and reads the visual's current values, so
-        /// the animations start from where the item is drawn on the host's canvas.
+        /// the animations start from where the item is drawn on the host's canvas, then starts
+        /// each on the item.
         /// </summary>
         public virtual void Start(PlaybackContext context)
         {
@@ -83,18 +84,21 @@ namespace ElementModels
                 if (animation == null) continue;
                 animation.TargetObject = target;
                 AnimationBase.Refresh(animation);
+                AnimationBase.Play(animation, this);
             }
         }
 
         /// <summary>
-        /// Moves every animation of the item one step on.
+        /// Moves every animation of the item one step on; an image effect is shown on the item
+        /// at that step the way a seek shows it.
         /// </summary>
         public virtual void Advance()
         {
             foreach (AnimationBase animation in Animations)
             {
-                if (animation != null)
-                    animation.Step++;
+                if (animation == null) continue;
+                animation.Step++;
+                Charts.ChartControl.SeekEffect(animation, this, animation, TimeSpan.FromTicks(animation.Timing.Interval.Ticks * animation.Step));
             }
         }
 
