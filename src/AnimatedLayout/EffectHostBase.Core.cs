@@ -238,6 +238,7 @@ namespace AnimatedLayout
         protected Window mMu3JKjrqg { get { return HostWindow; } set { HostWindow = value; } }
         protected Canvas g7w3dtixu9 { get { return ContentCanvas; } set { ContentCanvas = value; } }
         public EffectModels.EffectModel jy { get { return Model; } set { Model = value; } }
+        protected EffectTiming TimingConstants { get { return RenderState; } }
         protected List<Point[]> jz { get { return CachedPaths; } set { CachedPaths = value; } }
         protected List<ItemKind.ClipDirection> dHq3hUpMCk { get { return StripCodes; } set { StripCodes = value; } }
         protected void aTkSITps4() { BuildLayers(); }

@@ -320,8 +320,8 @@ namespace ParticleEffects
                 return;
             }
             jy.tj9mUIJYC = bounds;
-            // TimingConstants is set through its type name, so these timings are shared by every
-            // instance, not just this one.
+            // TimingConstants is the host's render state, the timings the settings panel and the
+            // export use too.
             TimingConstants.ii = TimeSpan.FromSeconds(10);
             TimingConstants.k97uAGXdo = TimeSpan.FromMilliseconds(100);
             TimingConstants.GbOTqiWaP = TimeSpan.FromSeconds(1);
