@@ -40,7 +40,6 @@ namespace L2iTvClKwTmB3n9FOpH
         public int Order;
         public string Title;
         public bool IsClosed;
-        public int PF3N7Bn38;
         public ItemKind.NdJMyDJkl7el8jkll0S IcP4PjQaq;
 
         public ReportField Kind;
@@ -99,12 +98,14 @@ namespace L2iTvClKwTmB3n9FOpH
             Segments.Clear();
         }
 
-        // The package reader's names for the same values.
-        public string feyZwptUe { get { return Fill; } set { Fill = value; } }
+        // The package reader's names for the values ClusterExporter.WriteCanvasItem writes: the
+        // geometry as XAML, the bounds (canvas position and size), order, closed flag and title.
+        public string feyZwptUe { get { return PathData == null ? null : System.Windows.Markup.XamlWriter.Save(PathData); } set { PathData = System.Windows.Markup.XamlReader.Parse(value) as PathGeometry ?? PathData; } }
         public string nfJMcXm9Q { get { return Effect; } set { Effect = value; } }
-        public Rect MK33YB52p0 { get { return Bounds; } set { Bounds = value; } }
-        public bool WXR3Jgakqw { get { return Locked; } set { Locked = value; } }
-        public string Dy53XwHFIx { get { return Data; } set { Data = value; } }
+        public Rect MK33YB52p0 { get { return Bounds; } set { Bounds = value; Position = value.Location; } }
+        public int PF3N7Bn38 { get { return Order; } set { Order = value; } }
+        public bool WXR3Jgakqw { get { return IsClosed; } set { IsClosed = value; } }
+        public string Dy53XwHFIx { get { return Title; } set { Title = value; } }
         public List<Point> ajy { get { return Points; } set { Points = value; } }
     }
 }

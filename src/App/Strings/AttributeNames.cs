@@ -106,7 +106,7 @@ namespace App.Strings
         public const string BufferSize = "BufferSize";
         public const string Burst = "Burst";
         public const string ButtonView = "ButtonView";
-        public const string C5GecEavVc = "C5GecEavVc";
+        public const string C5GecEavVc = "PathGeometry";
         public const string CGPdkWgNGX = "CGPdkWgNGX";
         public const string Cached = "Cached";
         public const string Calibration = "Calibration";
@@ -280,7 +280,7 @@ namespace App.Strings
         public const string Family8 = "Family8";
         public const string Family9 = "Family9";
         public const string Fast = "Fast";
-        public const string FfZJCP1leo = "FfZJCP1leo";
+        public const string FfZJCP1leo = Title;
         public const string FifthKind = "FifthKind";
         public const string File = "File";
         public const string FileName = "FileName";
@@ -1003,7 +1003,7 @@ namespace App.Strings
         public const string jPxJTSw2vx = "jPxJTSw2vx";
         public const string jWidYDWR1b = "jWidYDWR1b";
         public const string jyf1ylR6Rn = "jyf1ylR6Rn";
-        public const string k3L391GBn3 = "k3L391GBn3";
+        public const string k3L391GBn3 = Order;
         public const string k3dlNpkh7v = "k3dlNpkh7v";
         public const string kBbCKXcQE = "kBbCKXcQE";
         public const string kMTJz81fiX = "kMTJz81fiX";
@@ -1026,7 +1026,7 @@ namespace App.Strings
         public const string rjim3BVT60 = "rjim3BVT60";
         public const string rkelB0gXw2 = "rkelB0gXw2";
         public const string s4ZJndZMA0 = "s4ZJndZMA0";
-        public const string s9X3JnWAur = "s9X3JnWAur";
+        public const string s9X3JnWAur = Closed;
         public const string sEFJhj9Xfu = "sEFJhj9Xfu";
         public const string sIOlv6j4Aa = "sIOlv6j4Aa";
         public const string sNC3WySmYA = "sNC3WySmYA";
