@@ -75,7 +75,10 @@ namespace AnimatedLayout
         public List<object> Triggers;
         public Dictionary<string, string> Properties;
         public System.Windows.Controls.TextBlock X9i3peJK7h;
-        public string mLA3fWnAbj;
+        /// <summary>
+        /// The main storyboard as the XAML the package reader hands over.
+        /// </summary>
+        public string mLA3fWnAbj { get { return MainStoryboard == null ? null : System.Windows.Markup.XamlWriter.Save(MainStoryboard); } set { MainStoryboard = System.Windows.Markup.XamlReader.Parse(value) as Storyboard; } }
 
         // The same members under the names other callers use.
         public List<object> Children { get { return Animators; } set { Animators = value; } }
@@ -96,7 +99,6 @@ namespace AnimatedLayout
         public Dictionary<string, string> ZxtQE00Rs { get { return Properties; } set { Properties = value; } }
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> irK3iuAfkO { get { return Bookmarks; } set { Bookmarks = value; } }
         public App.Layout.AnimationController ZNW3AjD6xU { get { return Controller; } set { Controller = value; } }
-        public List<object> GaDEgmVhD { get { return Animators; } set { Animators = value; } }
 
         public EffectHostBase()
             : this(false, Rect.Empty)

@@ -624,7 +624,7 @@ namespace PackageReader
 					PhotoAlbum item = ReadAlbum(child);
 					if (item != null)
 					{
-						result.GaDEgmVhD.Add(item);
+						GetHostList(result, child).Add(item);
 					}
 
 				}
@@ -634,7 +634,7 @@ namespace PackageReader
 					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
-						result.GaDEgmVhD.Add(item);
+						GetHostList(result, child).Add(item);
 					}
 
 				}
@@ -643,7 +643,7 @@ namespace PackageReader
 					BitmapItem item = ReadBitmap(child);
 					if (item != null)
 					{
-						result.GaDEgmVhD.Add(item);
+						GetHostList(result, child).Add(item);
 					}
 
 				}
@@ -652,7 +652,7 @@ namespace PackageReader
 					FourthGroupEntry item = ReadFourthGroupEntry(child);
 					if (item != null)
 					{
-						result.GaDEgmVhD.Add(item);
+						GetHostList(result, child).Add(item);
 					}
 
 				}
@@ -661,7 +661,7 @@ namespace PackageReader
 					FifthGroupEntry item = ReadFifthGroupEntry(child);
 					if (item != null)
 					{
-						result.GaDEgmVhD.Add(item);
+						GetHostList(result, child).Add(item);
 					}
 				}
 			}
@@ -1416,7 +1416,7 @@ namespace PackageReader
 
 		/// <summary>
 		/// The host element's children, with the items the writer puts inside its Animators
-		/// element read as the host's own.
+		/// element read alongside them (GetHostList tells the two apart).
 		/// </summary>
 		private static List<XmlNode> GetHostChildren(XmlNode node)
 		{
@@ -1429,6 +1429,15 @@ namespace PackageReader
 					children.Add(child);
 			}
 			return children;
+		}
+
+		/// <summary>
+		/// The host's list for an item read from the host element: the writer puts animators
+		/// inside its Animators element and deferred items straight in the host element.
+		/// </summary>
+		private static List<object> GetHostList(EffectHostBase host, XmlNode child)
+		{
+			return child.ParentNode.Name == AttributeNames.Animators ? host.Animators : host.DeferredItems;
 		}
 
 		/// <summary>
