@@ -710,6 +710,11 @@ namespace Slides
                 if (name == AttributeNames.Property156) model.Property156 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property157) model.Property157 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property158) model.Property158 = LayoutHelper.ParseNumber(attribute.Value);
+                if (name == AttributeNames.SecondaryPrefix + AttributeNames.Property35) model.Property34 = LayoutHelper.ParseNumber(attribute.Value);
+                if (name == AttributeNames.Property198 + AttributeNames.TextSuffix) model.Property200 = attribute.Value;
+                if (name == AttributeNames.Property199 + AttributeNames.TextSuffix) model.Property201 = attribute.Value;
+                if (name == AttributeNames.Property198 + AttributeNames.ModeSuffix) model.Property202 = LayoutHelper.ParseNumber(attribute.Value);
+                if (name == AttributeNames.Property199 + AttributeNames.ModeSuffix) model.Property203 = LayoutHelper.ParseNumber(attribute.Value);
             }
             return model;
         }
