@@ -668,16 +668,18 @@ namespace App.Tree
             Edit,
             Editing,
             Group,
-            Inserter,
             Item,
             Loading,
             Lower,
             Main,
             Overlay,
             Preview,
-            Sequence,
-            Timeline,
             calculator,
+            // The change handlers name the three canvases by their players: the sequencer's
+            // overlay, the timeline's main canvas, the inserter's lower canvas.
+            Sequence = Overlay,
+            Timeline = Main,
+            Inserter = Lower,
         }
 
         public enum DockMode
@@ -691,11 +693,12 @@ namespace App.Tree
 
         public enum ActionKind
         {
+            // First, so a change built without an action is one no handler tests for.
+            TimeChanged,
             Convert,
             ObjectsInitialized,
             PreviewChange,
             Seek,
-            TimeChanged,
             TimedShow,
             TypePropertiesFinalized,
         }
