@@ -226,9 +226,10 @@ namespace CanvasEditor
             ThirdTimeline.QAb3QfPb5o += OnElementRemoved;
             fileSaver.H5mJp30sD(ThirdTimeline);
             // The value strip shows the editor's own numbers (GetBindingValue): a typed zoom
-            // scales the main canvas, a picked entry goes to ApplyEditAction.
+            // scales the main canvas. The changes the property panel hands on go to
+            // ApplyEditAction.
             bridge = new ClipControl(new ClipBinding(ItemKind.ClipKind.Number, ItemKind.ClipDirection.Zoom, new Size(sideColumnWidth, 20)));
-            bridge.ZkZ3yES2XN += OnEditChanged;
+            Selection.ItemSizeChanged += OnEditChanged;
             bridge.Changed += OnZoomChanged;
             LayoutHelper.PlaceAt(menuBarHost, bridge, new Point(sideColumnWidth + 60, 22));
             connection = new ConnectionInfo();
@@ -533,7 +534,7 @@ namespace CanvasEditor
         }
 
         /// <summary>
-        /// A change from the editor's value strip; an edited text item is kept for the value box.
+        /// A change handed on by the property panel; an edited text item is kept for the value box.
         /// </summary>
         void OnEditChanged(object sender, ItemChangeArgs args)
         {
@@ -829,14 +830,11 @@ namespace CanvasEditor
         }
 
         /// <summary>
-        /// The layer as the change handlers name it: the overlay is the sequence, the main canvas
-        /// the timeline, the lower canvas the inserter.
+        /// The layer the pointer works on (Sequence, Timeline and Inserter are the overlay, main
+        /// and lower canvas under the names the change handlers use).
         /// </summary>
         ItemKind.DisplayMode GetDisplayMode()
         {
-            if (ActiveTool == ItemKind.DisplayMode.Overlay) return ItemKind.DisplayMode.Sequence;
-            if (ActiveTool == ItemKind.DisplayMode.Main) return ItemKind.DisplayMode.Timeline;
-            if (ActiveTool == ItemKind.DisplayMode.Lower) return ItemKind.DisplayMode.Inserter;
             return ActiveTool;
         }
 
@@ -916,7 +914,7 @@ namespace CanvasEditor
             if (ActivePlayer == SecondaryTimeline) entry = SecondaryTimeline.FindEntry(item);
             else if (ActivePlayer == ThirdTimeline) entry = ThirdTimeline.FindEntry(item);
             else entry = MainTimeline.FindEntry(item);
-            if (entry != null) Selection.ShowEntry(entry, item);
+            if (entry != null && entry.ElZBHiYly.vQBKv4eSI.Exists(section => section.mOwlwX0JW.f9loQDyby.Count > 0)) Selection.ShowEntry(entry, item);
         }
 
         /// <summary>

@@ -136,10 +136,11 @@ namespace Charts
         }
 
         /// <summary>
-        /// Marks the item's clip as the picked one.
+        /// Marks the item's clip as the picked one; the property panel shows the item.
         /// </summary>
         public void SelectItem(object item)
         {
+            if (ItemKind.Source != null) ItemKind.Source.SelectItem(item);
             if (selectedClip != null) selectedClip.Background = rowBrush;
             selectedClip = null;
             ClipControl clip;

@@ -98,6 +98,12 @@ namespace App.Dashboard
 
         private EasingPanel easingEditor;
 
+        /// <summary>
+        /// Hands on the changes the panel's editors make for the editor window: the easing
+        /// editor's section times.
+        /// </summary>
+        public event ItemSizeChangedHandler ItemSizeChanged;
+
         public GaugePanel(Size size) : base(size)
         {
             LastSize = size;
@@ -118,6 +124,8 @@ namespace App.Dashboard
             BuildQuaternarySection();
             BuildQuinarySection();
             BuildSectionController();
+            // The bar strips join the sorted board's list (SecondGroup) on its canvas.
+            BuildProgressBar((Canvas)SecondStack.Children[0], new Size(LastSize.Width, 20));
             SizeChanged += OnPanelSizeChanged;
         }
 
@@ -143,6 +151,7 @@ namespace App.Dashboard
             else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) { stack = SectionPanel08; group = FifthGroup; }
             else if (item is Oss0XHpkgAooblGnFAa.LayoutItem) { stack = SectionPanel13; group = SixthGroup; }
             else if (item is MediaViewer.BoxItem) { stack = SectionPanel12; group = SectionRows11; }
+            else if (item is AnimatedLayout.EffectHostBase) { stack = MainStack; group = FirstGroup; }
             else if (item is Formulas.ColumnFormula) { ShowEntry((Formulas.ColumnFormula)item, null); return; }
             ShowStack(stack, group, item);
             if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry || item is xuqyFkWcM15He0j1UR2.FifthGroupEntry)
@@ -205,6 +214,7 @@ namespace App.Dashboard
             {
                 // The editor's rows take about 340 of this height and its value editors the rest.
                 easingEditor = new EasingPanel(new ClipBinding(ItemKind.ClipKind.Column_WOStorno, new Size(LastSize.Width, 500), (UIElement)null));
+                easingEditor.StartBoundary += OnEasingChanged;
                 SectionPanel15.Children.Add(easingEditor);
             }
             ShowStack(SectionPanel15, null, entry);
@@ -270,15 +280,28 @@ namespace App.Dashboard
         #region Handlers
 
         /// <summary>
-        /// An entry picked in the board's contents list that is one of the items given to
-        /// SetItems is shown.
+        /// A kind picked in the board's contents list shows the first of the items given to
+        /// SetItems that is an effect host of that kind (named as the list names it).
         /// </summary>
         private void dcv36WifV2(object sender, ItemChangeArgs e)
         {
-            if (currentItems != null && currentItems.Contains(e.Item))
+            if (currentItems == null) return;
+            foreach (object item in currentItems)
             {
-                SelectItem(e.Item);
+                AnimatedLayout.EffectHostBase host = item as AnimatedLayout.EffectHostBase;
+                if (host == null || host.Parent == null) continue;
+                string kind = host.Parent.GetKindName();
+                if (SettingsLookup.PropertyPaths.LookupKeyField(kind == AttributeNames.BaseKind ? AttributeNames.DefaultKind : kind) == e.Item as string)
+                {
+                    SelectItem(item);
+                    return;
+                }
             }
+        }
+
+        private void OnEasingChanged(object sender, ItemChangeArgs e)
+        {
+            if (ItemSizeChanged != null) ItemSizeChanged(this, e);
         }
 
         /// <summary>
