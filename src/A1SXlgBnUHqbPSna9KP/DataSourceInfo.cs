@@ -14,18 +14,10 @@ namespace A1SXlgBnUHqbPSna9KP
             Zoom,
         }
 
-        public SceneMode Mode;
-        public double Minimum;
-        public double Maximum;
-        public double Value;
         public Canvas Scene;
 
         public DataSourceInfo(SceneMode mode, double minimum, double maximum, double value)
         {
-            Mode = mode;
-            Minimum = minimum;
-            Maximum = maximum;
-            Value = value;
         }
 
         public void SetCanvas(Canvas canvas)

@@ -15,7 +15,6 @@ namespace AkaKSE3IgYJMJusQ1cl
     /// </summary>
     internal class CommandHandler
     {
-        public PointerSource Tool;
         public Path Preview;
 
         private readonly PathGeometry geometry;
@@ -23,7 +22,6 @@ namespace AkaKSE3IgYJMJusQ1cl
 
         public CommandHandler(PointerSource tool)
         {
-            Tool = tool;
             geometry = new PathGeometry();
             Preview = new Path();
             Preview.Data = geometry;

@@ -15,7 +15,6 @@ namespace AkaKSE3IgYJMJusQ1cl
     internal class ConnectionInfo : Canvas
     {
         public object Source;
-        public object Target;
         public bool IsActive;
 
         private readonly Rectangle frame;
@@ -40,7 +39,6 @@ namespace AkaKSE3IgYJMJusQ1cl
         public void Attach(object item, double scale)
         {
             Source = item;
-            Target = null;
             IsActive = true;
             link.Visibility = Visibility.Collapsed;
             Rect bounds = BoundsOf(item);
@@ -58,7 +56,6 @@ namespace AkaKSE3IgYJMJusQ1cl
         public void Connect(object item, double scale)
         {
             if (Source == null) return;
-            Target = item;
             Rect from = BoundsOf(Source);
             Rect to = BoundsOf(item);
             link.StrokeThickness = scale > 0d ? 1d / scale : 1d;

@@ -202,8 +202,6 @@ namespace AnimatedLayout
                 playbackTimer.Stop();
             TickCount = 0;
             IsActive = false;
-            ElapsedTime = TimeSpan.Zero;
-            ElapsedTime2 = TimeSpan.Zero;
         }
 
         /// <summary>
@@ -224,7 +222,6 @@ namespace AnimatedLayout
         {
             if (MainStoryboard != null && HostWindow != null)
                 MainStoryboard.Seek(HostWindow, time, TimeSeekOrigin.BeginTime);
-            ElapsedTime2 = time;
         }
 
         /// <summary>

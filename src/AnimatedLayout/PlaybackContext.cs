@@ -6,13 +6,8 @@ namespace AnimatedLayout
     /// </summary>
     internal class PlaybackContext
     {
-        public object Host;
-        public object Canvas;
-
         public PlaybackContext(object host, object canvas)
         {
-            Host = host;
-            Canvas = canvas;
         }
     }
 }

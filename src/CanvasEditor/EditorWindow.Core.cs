@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using System.Windows.Shapes;
 using AkaKSE3IgYJMJusQ1cl;
 using AnimatedLayout;
 using AnimationTimelines;
@@ -79,13 +78,13 @@ namespace CanvasEditor
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuOpen));
             fileMenuItem2 = AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.SaveMenuKey));
             fileMenuItem2.IsEnabled = false;
-            saveMenuItem = AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuSaveAs));
+            AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuSaveAs));
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuReset));
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuReparent));
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuLoadDiagram));
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuOpenFile));
             AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuReload));
-            exitMenuItem = AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuClose));
+            AddMenuItem(fileMenuItem, PropertyPaths.LookupKeyField(AttributeNames.MenuClose));
 
             editMenuItem = NewMenu(PropertyPaths.LookupKeyField(AttributeNames.Document));
             AddMenuItem(editMenuItem, AttributeNames.CommandA);

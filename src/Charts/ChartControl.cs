@@ -47,7 +47,7 @@ namespace Charts
 
         protected Canvas host;
         protected readonly StackPanel rows;
-        protected readonly SolidColorBrush rowBrush, selectedBrush, hoverBrush;
+        protected readonly SolidColorBrush rowBrush, selectedBrush;
         protected readonly Dictionary<object, ColumnFormula> entries = new Dictionary<object, ColumnFormula>();
         protected readonly Dictionary<object, ClipControl> clips = new Dictionary<object, ClipControl>();
         protected readonly List<object> documents = new List<object>();
@@ -61,7 +61,6 @@ namespace Charts
             host = canvas;
             Background = new SolidColorBrush(background);
             rowBrush = new SolidColorBrush(rowColor);
-            hoverBrush = new SolidColorBrush(hoverColor);
             selectedBrush = new SolidColorBrush(ItemKind.AccentColor);
             rows = new StackPanel();
             rows.Width = size.Width;

@@ -7,13 +7,8 @@ namespace Coloring
     /// </summary>
     internal class WeightedColor
     {
-        public Color Color;
-        public int Weight;
-
         public WeightedColor(Color color, int weight)
         {
-            Color = color;
-            Weight = weight;
         }
     }
 }

@@ -77,8 +77,6 @@ namespace Controls2
             txScurrlev,
         }
 
-        public ToolIcon Icon;
-
         private Brush normalBrush;
         private Brush hoverBrush;
 
@@ -103,7 +101,6 @@ namespace Controls2
         /// </summary>
         public ArrowButton(ToolIcon icon, Size size, Size iconSize, Brush background, Brush foreground, Brush hover, Brush border)
         {
-            Icon = icon;
             Width = size.Width;
             Height = size.Height;
             Background = background;

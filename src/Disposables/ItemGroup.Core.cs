@@ -30,7 +30,7 @@ namespace Disposables
         /// Builds the group's container canvas at its bounds, if it has none yet, and prepares the
         /// items inside it.
         /// </summary>
-        public void Prepare()
+        public override void Prepare()
         {
             if (Container == null)
             {
@@ -48,10 +48,7 @@ namespace Disposables
             }
             foreach (object item in Items)
             {
-                if (item is ItemGroup) ((ItemGroup)item).Prepare();
-                if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Prepare();
-                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Prepare();
-                if (item is Markers.ElementItem) ((Markers.ElementItem)item).Prepare();
+                if (item is SceneItem) ((SceneItem)item).Prepare();
             }
             IsPrepared = true;
         }
@@ -100,14 +97,11 @@ namespace Disposables
             }
         }
 
-        public void Stop()
+        public override void Stop()
         {
             foreach (object item in Items)
             {
-                if (item is ItemGroup) ((ItemGroup)item).Stop();
-                if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Stop();
-                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Stop();
-                if (item is Markers.ElementItem) ((Markers.ElementItem)item).Stop();
+                if (item is SceneItem) ((SceneItem)item).Stop();
             }
             IsStopped = true;
         }

@@ -68,6 +68,19 @@ namespace ElementModels
         }
 
         /// <summary>
+        /// Makes the item ready to play (its visual, where it builds one).
+        /// </summary>
+        public virtual void Prepare()
+        {
+            IsPrepared = true;
+        }
+
+        public virtual void Stop()
+        {
+            IsStopped = true;
+        }
+
+        /// <summary>
         /// Points every animation at the item's visual and reads the visual's current values, so
         /// the animations start from where the item is drawn on the host's canvas, then starts
         /// each on the item.

@@ -27,7 +27,7 @@ namespace ElementModels
         /// </summary>
         public abstract void CreateVisual();
 
-        public void Prepare()
+        public override void Prepare()
         {
             if (Visual == null)
                 CreateVisual();
@@ -71,7 +71,7 @@ namespace ElementModels
             return copy;
         }
 
-        public void Stop()
+        public override void Stop()
         {
             FrameworkElement element = Visual as FrameworkElement;
             if (Storyboard != null && element != null)

@@ -26,7 +26,6 @@ namespace Formulas
         public ColumnFormula(object item)
         {
             Item = item;
-            SelectedIndex = -1;
             ElZBHiYly = new FormulaTimeline();
             sd = new FormulaSection(TimeSpan.Zero);
             ElZBHiYly.vQBKv4eSI.Add(sd);

@@ -7,11 +7,8 @@ namespace Gradients
     /// </summary>
     internal class ColorStop
     {
-        public Color Color;
-
         public ColorStop(Color color)
         {
-            Color = color;
         }
     }
 }

@@ -36,7 +36,6 @@ namespace MediaViewer
         public Packaging.PackageManifest Manifest;
         public List<LayoutItem> Pages = new List<LayoutItem>();
         public int PageIndex;
-        public Rect PageBounds;
 
         private readonly bool isVertical;
         private readonly Size cellSize;
@@ -109,7 +108,6 @@ namespace MediaViewer
                 poller.Tick += OnPollerTick;
             }
             Pages = items;
-            PageBounds = pageBounds;
             Arrange();
             PageIndex = 0;
             for (int i = 0; i < Pages.Count; i++)

@@ -11,8 +11,6 @@ namespace ParameterCatalog
     {
         public event BoardLayout.ClipControl.ClipChangedHandler PropertyValueChanged;
 
-        private ParameterFactory factory;
-
         public StripView(Size size)
         {
             Width = size.Width;
@@ -24,7 +22,6 @@ namespace ParameterCatalog
         /// </summary>
         public void Attach(ParameterFactory factory)
         {
-            this.factory = factory;
         }
     }
 }

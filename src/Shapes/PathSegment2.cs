@@ -7,15 +7,8 @@ namespace Shapes
     /// </summary>
     internal class PathSegment2
     {
-        public string Name;
-        public Point Start;
-        public Point End;
-
         public PathSegment2(string name, Point start, Point end)
         {
-            Name = name;
-            Start = start;
-            End = end;
         }
     }
 }

@@ -34,7 +34,6 @@ namespace tabvQ9B2GaYpm88kNZv
         public double TranslateY;
         public Point Origin;
         public PathEditor.PathNode MotionPath;
-        public IEasingFunction Easing;
 
         public Point atu { get { return Origin; } set { Origin = value; } }
         public object Target { get { return Owner; } set { Owner = value; } }
@@ -65,12 +64,11 @@ namespace tabvQ9B2GaYpm88kNZv
         }
 
         /// <summary>
-        /// The time of this state and the easing of the key frame that leads to it.
+        /// The time of this state; the easing of the key frame that leads to it is not kept.
         /// </summary>
         public void SetEasing(TimeSpan time, IEasingFunction easing)
         {
             Time = time;
-            Easing = easing;
         }
     }
 }

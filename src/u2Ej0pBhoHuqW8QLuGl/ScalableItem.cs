@@ -19,7 +19,6 @@ namespace u2Ej0pBhoHuqW8QLuGl
         /// </summary>
         public event BlockDroppedHandler BlockDropped;
 
-        public ItemKind.BlockKind Kind;
         /// <summary>
         /// The row's bar on the sequencer's host canvas; null outside the sequencer.
         /// </summary>
@@ -46,7 +45,6 @@ namespace u2Ej0pBhoHuqW8QLuGl
 
         public ScalableItem(ItemKind.BlockKind kind, string title, double width, Color accent, Color fill)
         {
-            Kind = kind;
             Orientation = Orientation.Vertical;
             PJwUrNX3y = 0.3;
             indent = 8;

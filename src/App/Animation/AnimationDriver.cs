@@ -15,7 +15,6 @@ namespace App.Animation
 	/// </summary>
 	internal class AnimationDriver
 	{
-		public PhotoSlide Slide;
 		public Rect Area;
 		public List<object> Items;
 		public bool IsVertical;
@@ -27,7 +26,6 @@ namespace App.Animation
 
 		public AnimationDriver(PhotoSlide slide, Rect area, List<object> items, bool vertical, Size cellSize, int columns, double padding, double scale)
 		{
-			Slide = slide;
 			Area = area;
 			Items = items;
 			IsVertical = vertical;

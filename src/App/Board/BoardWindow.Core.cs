@@ -337,7 +337,6 @@ namespace App.Board
                 if (loader.IsLoaded)
                 {
                     RootItems.AddRange(loader.Records);
-                    IsDirty = true;
                 }
             }
             History.SetItems(RootItems);
@@ -696,7 +695,6 @@ namespace App.Board
                 ContentGrid.Tag = null;
                 UpdateSelection(null);
             }
-            IsDirty = true;
         }
     }
 }

@@ -771,9 +771,6 @@ namespace App.Tree
             Foreground,
             GradientStop,
             None,
-            bzColorEndAlpha,
-            bzColorStartAlpha,
-            bzGradientStopOffset,
         }
 
         public enum ScheduleEventKind
@@ -830,10 +827,6 @@ namespace App.Tree
         /// Directory of the package last opened.
         /// </summary>
         public static string Jdr3QSyD9M;
-        /// <summary>
-        /// Index shared by all loaded packages (alternate group ids).
-        /// </summary>
-        public static Packaging.PackageManifest ResourceIndex = new Packaging.PackageManifest();
         public static UpdateLog Logger = new UpdateLog();
 
         /// <summary>
@@ -883,11 +876,10 @@ namespace App.Tree
         /// <summary>
         /// Builds the sequencer page: the tool palette, the window, row and time buttons on top,
         /// and under them the row tree (left half) beside the lane canvas of row bars (right
-        /// half). Board visuals of the items live on `canvas`. The page becomes ActiveToolbar.
+        /// half). Board visuals of the items live on `canvas`.
         /// </summary>
         public ItemKind(Canvas canvas, Size size, Color primary, Color background, Color hover) : base(size)
         {
-            ActiveToolbar = this;
             dropCanvas = canvas;
             normalBrush = new SolidColorBrush(primary);
             accentBrush = new SolidColorBrush(background);
@@ -896,7 +888,6 @@ namespace App.Tree
             groupOffsetX = 100d;
             buttonRowY = 50d;
             rowOffset = 0d;
-            zoomLevel = 1d;
             blockSize = size;
             InitializeButtonList();
             buttonCanvas = new Canvas();
@@ -1399,7 +1390,6 @@ namespace App.Tree
         /// </summary>
         public void SeekTo(TimeSpan position)
         {
-            ElapsedSeconds = position.TotalSeconds;
             timeLabel.Content = position.ToString();
             foreach (ImageItem segment in ButtonModels)
             {
@@ -1558,10 +1548,7 @@ namespace App.Tree
                 frameItem.Element = card;
                 frameItem.Bounds = dialog.Area;
                 if (clock != null)
-                {
                     frameItem.Clock = clock;
-                    frameItem.VisibilityQueue = LayoutHelper.BuildVisibilityEntries(frameItem.MainStoryboard, frameItem);
-                }
             }
             if (typeof(T) == typeof(LabelItem))
             {
@@ -1569,10 +1556,7 @@ namespace App.Tree
                 labelItem.Element = card;
                 labelItem.Bounds = dialog.Area;
                 if (clock != null)
-                {
                     labelItem.Clock = clock;
-                    labelItem.VisibilityQueue = LayoutHelper.BuildVisibilityEntries(labelItem.MainStoryboard, labelItem);
-                }
             }
             return item;
         }
