@@ -1242,10 +1242,15 @@ namespace App.Tree
                 models = ((BoxItem)node.Source).Items2;
             if (models == null || models.Contains(node.Payload) == present)
                 return;
-            if (present)
+            // The row goes back at ChildIndex of its parent's panel (AddNodeToPanel), which lists
+            // a segment's blocks and a block's clips in model order; the page's rows stand in
+            // the reverse order of ButtonModels, so a row put back on top is the last model.
+            if (!present)
+                models.Remove(node.Payload);
+            else if (node.Source == this)
                 models.Add(node.Payload);
             else
-                models.Remove(node.Payload);
+                models.Insert(Math.Min(Math.Max(node.ChildIndex, 0), models.Count), node.Payload);
         }
 
         /// <summary>
