@@ -49,10 +49,6 @@ namespace Bootstrap
             ItemKind.MarginTop = 1d;
             ItemKind.PaddingRight = 1d;
             ItemKind.Footer = AttributeNames.DefaultLanguage;
-            ItemKind.Opacity = 1d;
-            ItemKind.MinZoom = 0.1d;
-            ItemKind.MaxZoom = 10d;
-            ItemKind.AnimationSpeed = 1d;
             ItemKind.ShowTooltips = true;
         }
     }
