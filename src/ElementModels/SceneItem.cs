@@ -185,18 +185,24 @@ namespace ElementModels
             return Visual;
         }
 
+        /// <summary>
+        /// The numbers the property panel keeps on an item's visual: its place, size, opacity and
+        /// order. Any other property the panel's strips name reads as 0 and takes no edit.
+        /// </summary>
+        internal static readonly DependencyProperty[] PanelProperties = { Canvas.LeftProperty, Canvas.TopProperty, FrameworkElement.WidthProperty, FrameworkElement.HeightProperty, UIElement.OpacityProperty, Panel.ZIndexProperty };
+
         public double GetPropertyValue(DependencyProperty property)
         {
-            return Visual == null ? 0 : Convert.ToDouble(Visual.GetValue(property));
+            return Visual == null || Array.IndexOf(PanelProperties, property) < 0 ? 0 : Convert.ToDouble(Visual.GetValue(property));
         }
 
         /// <summary>
         /// Writes a property-panel number to the visual's property, in the property's own type,
-        /// so that GetPropertyValue reads it back.
+        /// so that GetPropertyValue reads it back; a property the panel does not keep is left.
         /// </summary>
         public void SetPropertyValue(DependencyProperty property, double value)
         {
-            if (Visual != null)
+            if (Visual != null && Array.IndexOf(PanelProperties, property) >= 0)
                 Visual.SetValue(property, Convert.ChangeType(value, property.PropertyType));
         }
 

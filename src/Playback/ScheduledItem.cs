@@ -44,11 +44,12 @@ namespace Playback
         }
 
         /// <summary>
-        /// Writes a property-panel edit to the element's property, in the property's own type.
+        /// Writes a property-panel edit to the element's property, in the property's own type;
+        /// a property the panel does not keep (SceneItem.PanelProperties) is left.
         /// </summary>
         public void WriteProperty(DependencyProperty property, object value)
         {
-            if (Target != null)
+            if (Target != null && Array.IndexOf(ElementModels.SceneItem.PanelProperties, property) >= 0)
                 Target.SetValue(property, Convert.ChangeType(value, property.PropertyType));
         }
     }
