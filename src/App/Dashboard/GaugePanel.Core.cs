@@ -153,6 +153,7 @@ namespace App.Dashboard
             else if (item is MediaViewer.BoxItem) { stack = SectionPanel12; group = SectionRows11; }
             else if (item is AnimatedLayout.EffectHostBase) { stack = MainStack; group = FirstGroup; }
             else if (item is Formulas.ColumnFormula) { ShowEntry((Formulas.ColumnFormula)item, null); return; }
+            else if (item is PathEditor.PathNode) { Select(item); return; }
             ShowStack(stack, group, item);
             if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry || item is xuqyFkWcM15He0j1UR2.FifthGroupEntry)
             {
