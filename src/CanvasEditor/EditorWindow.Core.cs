@@ -496,8 +496,8 @@ namespace CanvasEditor
 
         /// <summary>
         /// The sequencer's tree changed (an item added, moved or removed): the project has
-        /// changes, a moved node or a changed property goes to ApplyPropertyAction, a new
-        /// document gets its frame on the overlay, a removed one loses it.
+        /// changes, a moved node or a changed property goes to ApplyPropertyAction, and the
+        /// documents of the item or of the node's row join or leave the canvas (ShowDocuments).
         /// </summary>
         void ClearBoard(object sender, ItemChangeArgs args)
         {
@@ -505,28 +505,44 @@ namespace CanvasEditor
             // The sequencer hands a moved tree node over as the item.
             if (args.Node == null && args.Item != null && args.Item.GetType() == typeof(Diagramming.DiagramNode))
                 args.Node = (Diagramming.DiagramNode)args.Item;
+            ShowDocuments(args.Node != null ? args.Node.Payload : args.Item);
             // A redone removal is on the undo stack already.
             if (args.Node != null && args.Node == ClipTracker.PeekUndo())
                 return;
             if (args.Node != null || args.Snapshot != null)
             {
                 ApplyPropertyAction(sender, args);
-                return;
             }
-            if (args.Item == null || !IsDocument(args.Item)) return;
-            UIElement frame = DocumentElement(args.Item);
-            if (ContainsModel(args.Item))
+        }
+
+        /// <summary>
+        /// A document the project's segments hold gets its frame on the overlay and its track on
+        /// the main timeline; one they no longer hold loses both. A segment or block stands for
+        /// the documents in it.
+        /// </summary>
+        void ShowDocuments(object item)
+        {
+            if (item == null) return;
+            if (item.GetType() == typeof(ImageItem)) foreach (object child in ((ImageItem)item).Children) ShowDocuments(child);
+            if (item.GetType() == typeof(BoxItem)) foreach (object child in ((BoxItem)item).Items2) ShowDocuments(child);
+            if (!IsDocument(item)) return;
+            UIElement frame = DocumentElement(item);
+            if (ContainsModel(item))
             {
                 if (frame == null || !OverlayCanvas.Children.Contains(frame))
                 {
-                    AddToCanvas(args.Item);
-                    MainTimeline.AddEntry(args.Item);
+                    AddToCanvas(item);
+                    MainTimeline.AddEntry(item);
                 }
             }
-            else if (frame != null)
+            else
             {
-                frame.MouseDown -= HandleMouseDown;
-                RemoveFromLayers(frame);
+                if (frame != null)
+                {
+                    frame.MouseDown -= HandleMouseDown;
+                    RemoveFromLayers(frame);
+                }
+                MainTimeline.RemoveEntry(item);
             }
         }
 
@@ -1032,13 +1048,14 @@ namespace CanvasEditor
 
         /// <summary>
         /// Undo: the sequencer's last removed or moved row is put back (its drag visual on
-        /// LowerCanvas, which ApplyPropertyAction took it off).
+        /// LowerCanvas, which ApplyPropertyAction took it off), with its documents.
         /// </summary>
         void RunCommandA()
         {
             Diagramming.DiagramNode node = ClipTracker.Undo();
             if (node == null) return;
             Sequencer.RestoreNode(node, LowerCanvas);
+            ShowDocuments(node.Payload);
             ItemKind.IsFullScreen = true;
         }
 

@@ -50,7 +50,8 @@ namespace Charts
         protected readonly SolidColorBrush rowBrush, selectedBrush;
         protected readonly Dictionary<object, ColumnFormula> entries = new Dictionary<object, ColumnFormula>();
         protected readonly Dictionary<object, ClipControl> clips = new Dictionary<object, ClipControl>();
-        protected readonly List<object> documents = new List<object>();
+        // The documents and albums listed, each with its track.
+        protected readonly Dictionary<object, u2Ej0pBhoHuqW8QLuGl.ScalableItem> tracks = new Dictionary<object, u2Ej0pBhoHuqW8QLuGl.ScalableItem>();
         private ClipControl selectedClip;
         private bool isBegun;
         private int begunCount;
@@ -98,8 +99,7 @@ namespace Charts
         /// </summary>
         public void AddEntry(object document)
         {
-            if (documents.Contains(document)) return;
-            documents.Add(document);
+            if (tracks.ContainsKey(document)) return;
             if (!entries.ContainsKey(document)) entries[document] = new ColumnFormula(document);
             u2Ej0pBhoHuqW8QLuGl.ScalableItem track = null;
             if (document.GetType() == typeof(PhotoSlideshow.PhotoSlide)) track = ((PhotoSlideshow.PhotoSlide)document).pageRenderer = TrackOr(((PhotoSlideshow.PhotoSlide)document).pageRenderer);
@@ -107,7 +107,21 @@ namespace Charts
             else if (document.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) track = ((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track = TrackOr(((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track);
             else if (document.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) track = ((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track = TrackOr(((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track);
             else if (document.GetType() == typeof(PhotoAlbum)) track = ((PhotoAlbum)document).Layout = TrackOr(((PhotoAlbum)document).Layout);
+            tracks[document] = track;
             if (track != null && track.Parent == null) rows.Children.Add(track);
+        }
+
+        /// <summary>
+        /// Takes a listed document or album off the page: its track leaves the rows and its entry
+        /// is forgotten, until AddEntry lists it again.
+        /// </summary>
+        public void RemoveEntry(object document)
+        {
+            u2Ej0pBhoHuqW8QLuGl.ScalableItem track;
+            if (!tracks.TryGetValue(document, out track)) return;
+            tracks.Remove(document);
+            entries.Remove(document);
+            if (track != null) rows.Children.Remove(track);
         }
 
         /// <summary>
@@ -254,7 +268,7 @@ namespace Charts
             isBegun = false;
             entries.Clear();
             clips.Clear();
-            documents.Clear();
+            tracks.Clear();
             rows.Children.Clear();
             selectedClip = null;
             Tag = null;
