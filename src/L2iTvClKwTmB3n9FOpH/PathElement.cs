@@ -99,9 +99,10 @@ namespace L2iTvClKwTmB3n9FOpH
         }
 
         // The package reader's names for the values ClusterExporter.WriteCanvasItem writes: the
-        // geometry as XAML, the bounds (canvas position and size), order, closed flag and title.
+        // geometry as XAML, the shape's transform as XAML (applied by BuildShape), the bounds
+        // (canvas position and size), order, closed flag and title.
         public string feyZwptUe { get { return PathData == null ? null : System.Windows.Markup.XamlWriter.Save(PathData); } set { PathData = System.Windows.Markup.XamlReader.Parse(value) as PathGeometry ?? PathData; } }
-        public string nfJMcXm9Q { get { return Effect; } set { Effect = value; } }
+        public string nfJMcXm9Q { get { return TransformXaml; } set { TransformXaml = value; } }
         public Rect MK33YB52p0 { get { return Bounds; } set { Bounds = value; Position = value.Location; } }
         public int PF3N7Bn38 { get { return Order; } set { Order = value; } }
         public bool WXR3Jgakqw { get { return IsClosed; } set { IsClosed = value; } }

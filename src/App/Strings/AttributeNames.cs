@@ -319,7 +319,7 @@ namespace App.Strings
         public const string FrictionKey = "FrictionKey";
         public const string FromLabel = "FromLabel";
         public const string G5t383s6H1 = "G5t383s6H1";
-        public const string G8ieUUfURg = "G8ieUUfURg";
+        public const string G8ieUUfURg = "TransformGroup";
         public const string Gain = "Gain";
         public const string GasTightMode = "GasTightMode";
         public const string General = "General";
