@@ -679,6 +679,20 @@ namespace App.Board
             descriptor.Visual = AnimationTimelines.LayoutHelper.tkBQrxSqy(item);
             ContentGrid.Tag = descriptor;
             RenderDetails(descriptor);
+            // A slide or host read from the package gets the card the editor gives it (AttachItem),
+            // which their property readers cast.
+            if (item is PhotoSlide slide && slide.Target == null)
+            {
+                slide.Target = ItemKind.CreateItemBorder(slide, Brushes.Gray, Brushes.SteelBlue, new Size(slide.Bounds.Width, slide.Bounds.Height));
+                Canvas.SetLeft(slide.Target, slide.Bounds.X);
+                Canvas.SetTop(slide.Target, slide.Bounds.Y);
+            }
+            if (item is EffectHostBase host && host.Element == null)
+            {
+                host.Element = ItemKind.CreateItemBorder(host, Brushes.Gray, Brushes.SteelBlue, new Size(host.Bounds.Width, host.Bounds.Height));
+                Canvas.SetLeft(host.Element, host.Bounds.X);
+                Canvas.SetTop(host.Element, host.Bounds.Y);
+            }
             UpdateSelection(item);
         }
 
