@@ -174,8 +174,7 @@ namespace AnimatedLayout
             transformGroup.Children.Add(new ScaleTransform());
             HostWindow.RenderTransform = transformGroup;
 
-            // The loop always ends after one pass, so only the first child's target is examined
-            // and remapped.
+            // Every child's target is examined and remapped.
             foreach (Timeline timeline in MainStoryboard.Children)
             {
                 string targetName = Storyboard.GetTargetName(timeline);
@@ -188,14 +187,15 @@ namespace AnimatedLayout
                 if (property == Canvas.TopProperty)
                 {
                     Storyboard.SetTargetProperty(timeline, new PropertyPath(Window.TopProperty));
-                    HostWindow.RegisterName(targetName, HostWindow);
+                    if (HostWindow.FindName(targetName) == null)
+                        HostWindow.RegisterName(targetName, HostWindow);
                 }
                 if (property == Canvas.LeftProperty)
                 {
                     Storyboard.SetTargetProperty(timeline, new PropertyPath(Window.LeftProperty));
-                    HostWindow.RegisterName(targetName, HostWindow);
+                    if (HostWindow.FindName(targetName) == null)
+                        HostWindow.RegisterName(targetName, HostWindow);
                 }
-                break;
             }
             MainStoryboard.Begin(HostWindow, true);
         }
@@ -204,7 +204,7 @@ namespace AnimatedLayout
         private void OnEntranceCompleted(object sender, EventArgs e)
         {
             // The main storyboard runs only after the entrance finishes, and only if it has
-            // children. RetargetAnimations reads its first child.
+            // children. RetargetAnimations reads each of its children.
             if (MainStoryboard != null && MainStoryboard.Children.Count > 0)
                 RetargetAnimations();
         }
