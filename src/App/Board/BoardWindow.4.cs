@@ -223,7 +223,11 @@ namespace App.Board
                 return;
             }
 
+            // The shown panel is taken off before it is replaced, and the new one takes its place.
+            if (Selection != null)
+                WorkCanvas.Children.Remove(Selection);
             this.Selection = DuVd4Stro5.CreatePanel(args.Item);
+            DrawingResources.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
         }
 
         /// <summary>
@@ -244,6 +248,16 @@ namespace App.Board
                 else if (e.GetType() == typeof(BoxItem))
                 {
                     BoxItem arg = (BoxItem)e;
+
+                    object ret = FindContainer(arg, arg.Children, target);
+                    if (ret != null)
+                    {
+                        return ret;
+                    }
+                }
+                else if (e.GetType() == typeof(PhotoAlbum))
+                {
+                    PhotoAlbum arg = (PhotoAlbum)e;
 
                     object ret = FindContainer(arg, arg.Children, target);
                     if (ret != null)
