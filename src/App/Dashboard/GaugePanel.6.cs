@@ -70,6 +70,8 @@ namespace App.Dashboard
 
             // The same control objects are handed to the caller through tileStrips.
             tileStrips.AddRange(list3);
+
+            page.LayoutGrid = grid5;
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
