@@ -53,7 +53,7 @@ namespace App.Tree{
 			}
 			// A cancelled dialog or no active target leaves created null, and this return skips
 			// the listeners and the refresh.
-			if(created==null)return;
+			if(created==null){isHandlingClick=false;return;}
 			if(created!=null&&RightResizeHandle!=null){
 				changeArgs=new ItemChangeArgs(created);
 				// Listeners get the new item through ItemChangeArgs once it is fully attached to
