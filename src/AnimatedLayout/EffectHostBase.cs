@@ -212,8 +212,8 @@ namespace AnimatedLayout
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopStoryboard()
         {
-            if (MainStoryboard != null)
-                MainStoryboard.Stop();
+            if (MainStoryboard != null && HostWindow != null)
+                MainStoryboard.Stop(HostWindow);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -258,7 +258,7 @@ namespace CanvasAnimation
         {
             if (Story != null)
             {
-                Story.Stop();
+                Story.Stop(HostWindow);
             }
         }
 
