@@ -203,6 +203,7 @@ if(group.XWLUCWaG1.Count > 0)
 this.stateRoot.UZrJmfA5wZ.Add(group);
 }
 // Stores the points of every valid path in the shape the layout asks for. //
+this.PointSets.Clear();
 foreach(aMIubhCHrVrYJsuM9AL.PathData path in this.Paths)
 {
 if(path.EAbJmwyUY())
