@@ -298,6 +298,8 @@ namespace CanvasEditor {
                                     if (snapshots.Count > 0) {
                                         album.Snapshots = snapshots;
                                     }
+
+                                    album.NeedsSnapshot = false;
                                 } else {
                                     album.Snapshots = LayoutHelper.CollectVisibilityEntries(album.AnimationSource, album, album);
                                 }
