@@ -37,11 +37,6 @@ namespace CanvasEditor
             {
                 return;
             }
-            // A drop onto a FrameItem target does nothing.
-            if (opsdF5ZfgE.GetType() == typeof(FrameItem))
-            {
-                return;
-            } // if
             // The full-screen flag is raised for every drop that passes the checks above, even if
             // nothing ends up placed.
             ItemKind.IsFullScreen = true;
