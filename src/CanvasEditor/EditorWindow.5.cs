@@ -344,6 +344,7 @@ namespace CanvasEditor
                             for (int n = i.History.Count - 1; n >= 0; n--)
                             {
                                 var moved = i.History[n];
+                                ActiveTool = App.Tree.ItemKind.DisplayMode.Group;
                                 RenderBlock(target, moved);
                                 target.Children.Add(moved);
                                 // Each moved item is taken out of the second project, either from
@@ -375,6 +376,7 @@ namespace CanvasEditor
                             for (int n = i.History.Count - 1; n >= 0; n--)
                             {
                                 var moved = i.History[n];
+                                ActiveTool = App.Tree.ItemKind.DisplayMode.Group;
                                 AttachItem(target, moved);
                                 target.Items2.Add(moved);
                                 foreach (var yy in zq.Records)
