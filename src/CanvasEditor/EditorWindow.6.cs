@@ -202,13 +202,17 @@ namespace CanvasEditor
                     if (!(currentFilePath != null))
                     {
                         SaveAs();
+                        if (currentFilePath == null)
+                        {
+                            return;
+                        }
                     }
                     else
                     {
                         RefreshDiagram();
                     }
                 }
-                // The flag is cleared whether the user chose Yes or No.
+                // The flag is cleared after Yes or No, unless Save As was cancelled.
                 ItemKind.IsFullScreen = false;
             }
             if (!(dragRouter.HasChanges()))
@@ -453,6 +457,10 @@ namespace CanvasEditor
                         if (!(currentFilePath != null))
                         {
                             SaveAs();
+                            if (currentFilePath == null)
+                            {
+                                return;
+                            }
                         }
                         else
                         {
@@ -512,6 +520,11 @@ namespace CanvasEditor
                     if (!(currentFilePath != null))
                     {
                         SaveAs();
+                        if (currentFilePath == null)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                     }
                     else
                     {
