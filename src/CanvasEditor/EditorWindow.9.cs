@@ -184,6 +184,10 @@ namespace CanvasEditor
                     DragConnection(e, LowerCanvas);
             }
 
+            // Only a press that set up a move may reposition the item.
+            if (dockState != App.Tree.ItemKind.DockMode.Moving)
+                return;
+
             if (PendingItem.GetType() == typeof(y.PhotoAlbum))
                 element = ((y.PhotoAlbum)PendingItem).Container;
 
