@@ -32,7 +32,7 @@ namespace Charting
 			this.Preset = preset;
 			this.Bounds = new Rect(0.0, 0.0, size.Width, size.Height);
 			// Bounds must be set before InitializeDefaults, which replaces it only when it reports
-			// IsEmpty. The preset pass runs last so its values override the general defaults.
+			// IsEmpty or is still the zero-size default. The preset pass runs last so its values override the general defaults.
 			this.InitializeDefaults();
 			this.ApplyPresetDefaults(preset);
 		}
@@ -60,7 +60,7 @@ namespace Charting
 			this.IsVisible = true;
 			this.StrokePen = new Pen(new SolidColorBrush(Colors.White), 1.0);
 			this.FillBrush = new SolidColorBrush(Colors.Black);
-			bool flag = !this.Bounds.IsEmpty;
+			bool flag = !this.Bounds.IsEmpty && this.Bounds != default(Rect);
 			if (!flag)
 			{
 				this.Bounds = new Rect(0.0, 0.0, 100.0, 100.0);
