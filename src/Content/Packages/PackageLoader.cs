@@ -147,6 +147,10 @@ namespace Content.Packages
                         output = null;
                         found = true;
                     }
+                    else
+                    {
+                        reader.ReadBytes(entryLength);
+                    }
                 }
                 catch
                 {
@@ -571,7 +575,7 @@ namespace Content.Packages
                             {
                                 span2 = this.GetClockLength(((PhotoSlide) objA).Clock);
                             }
-                            if (objA.GetType() == typeof(EffectHostBase))
+                            if (objA is EffectHostBase)
                             {
                                 span2 = this.GetClockLength(((EffectHostBase) objA).Clock);
                             }
