@@ -115,21 +115,21 @@ namespace MediaViewer
                     hintImage.IsManipulationEnabled = true;
                     hintImage.TouchUp += new EventHandler<System.Windows.Input.TouchEventArgs>(OnHintTouchUp);
                     hintImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnHintMouseUp);
-                    // Every child is restepped by the hint border's size, not its own. For
-                    // example, 7 children with a 100-wide hint border end at 0, 110, … 660, and
-                    // the canvas becomes 770 wide.
+                    // Every child is restepped by its own size, with the same 10% gap as above.
+                    // For example, a 100-wide hint then a 200-wide border end at 0 and 110, and
+                    // the canvas becomes 330 wide.
                     double offset = 0;
                     foreach (UIElement child in firstCanvas.Children)
                     {
                         if (IsPinned)
                         {
                             Canvas.SetLeft(child, offset);
-                            offset += border.Width + border.Width * 0.1;
+                            offset += ((FrameworkElement)child).Width + ((FrameworkElement)child).Width * 0.1;
                         }
                         else
                         {
                             Canvas.SetTop(child, offset);
-                            offset += border.Height + border.Height * 0.1;
+                            offset += ((FrameworkElement)child).Height + ((FrameworkElement)child).Height * 0.1;
                         }
                     }
                     if (IsPinned)
