@@ -52,7 +52,15 @@ namespace PackageLoader2
             var name = System.IO.Path.GetFileNameWithoutExtension(path);
             packageName = name;
 
-            ExtractPackage(path);
+            try
+            {
+                ExtractPackage(path);
+            }
+            catch (System.Exception ex)
+            {
+                System.Console.WriteLine(Strings2.TextCatalog.Get(1586) + ex.Message);
+                return;
+            }
 
             System.Xml.XmlDocument manifest = null;
             // If the manifest is missing or not well-formed XML, loading stops here and Entries
@@ -103,6 +111,8 @@ namespace PackageLoader2
                 var stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 var converter = new MiscUtil.Conversion.BigEndianBitConverter();
                 var reader = new MiscUtil.IO.EndianBinaryReader(converter, stream);
+                try
+                {
 
                 // The package header is big-endian: two 16-bit values and 8 reserved bytes, 12
                 // bytes in total. Version and flags only advance the stream here.
@@ -125,6 +135,7 @@ namespace PackageLoader2
                         var data = reader.ReadBytes(length);
                         if (target != null)
                         {
+                            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(target)));
                             var output = System.IO.File.Create(target);
                             output.Write(data, 0, length);
                             output.Close();
@@ -139,6 +150,7 @@ namespace PackageLoader2
                         var data = reader.ReadBytes(length);
                         if (target != null)
                         {
+                            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(target)));
                             var output = System.IO.File.Create(target);
                             output.Write(data, 0, length);
                             output.Close();
@@ -146,10 +158,14 @@ namespace PackageLoader2
                         }
                     }
                 }
-                reader.Close();
-                reader.Dispose();
-                stream.Close();
-                stream.Dispose();
+                }
+                finally
+                {
+                    reader.Close();
+                    reader.Dispose();
+                    stream.Close();
+                    stream.Dispose();
+                }
             }
         }
 
@@ -975,10 +991,10 @@ namespace PackageLoader2
                         {
                             try
                             {
-                                // Each pair is parsed with the current culture's number format. A
+                                // Each pair is parsed with the invariant culture's number format. A
                                 // pair that fails to parse is dropped without affecting the
                                 // others.
-                                var point = new System.Windows.Point(System.Convert.ToDouble(coordinates[0]), System.Convert.ToDouble(coordinates[1]));
+                                var point = new System.Windows.Point(System.Convert.ToDouble(coordinates[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToDouble(coordinates[1], System.Globalization.CultureInfo.InvariantCulture));
                                 path.Points.Add(point);
                             }
                             catch { }

@@ -243,6 +243,7 @@ namespace PackageReader
 							byte[] content = filestreamReaderF.ReadBytes(fileSize);
 							if (IsWithinExtractDirectory(targetPath))
 							{
+								Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(targetPath)));
 								FileStream output = File.Create(targetPath);
 								output.Write(content, 0, fileSize);
 								output.Close();
@@ -255,6 +256,7 @@ namespace PackageReader
 							byte[] content = filestreamReaderF.ReadBytes(fileSize);
 							if (IsWithinExtractDirectory(targetPath))
 							{
+								Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(targetPath)));
 								FileStream output = File.Create(targetPath);
 								output.Write(content, 0, fileSize);
 								output.Close();
