@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 using MiscUtil.IO;
 using MiscUtil.Conversion;
@@ -1221,7 +1222,7 @@ namespace PackageReader
 						{
 							try
 							{
-								Point point = new Point(Convert.ToDouble(coordinates[0]), Convert.ToDouble(coordinates[1]));
+								Point point = new Point(Convert.ToDouble(coordinates[0], CultureInfo.InvariantCulture), Convert.ToDouble(coordinates[1], CultureInfo.InvariantCulture));
 								result.ajy.Add(point);
 							}
 							catch { }
