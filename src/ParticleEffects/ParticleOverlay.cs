@@ -82,8 +82,8 @@ namespace ParticleEffects
             {
                 spawnPoints = new Point[] { new Point(jy.tj9mUIJYC.Width / 2, jy.tj9mUIJYC.Height / 2) };
             }
-            // The window and canvas are made only once and reused on later starts. Topmost is set
-            // again on every start.
+            // The window and canvas are made only once and reused on later starts. The window is
+            // shown and Topmost is set again on every start.
             if (mMu3JKjrqg == null)
             {
                 mMu3JKjrqg = new Window();
@@ -103,8 +103,8 @@ namespace ParticleEffects
                 {
                     base.aTkSITps4();
                 }
-                mMu3JKjrqg.Show();
             }
+            mMu3JKjrqg.Show();
             mMu3JKjrqg.Topmost = true;
         }
         private void SpawnParticle()
