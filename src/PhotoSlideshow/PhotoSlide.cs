@@ -466,13 +466,15 @@ namespace PhotoSlideshow
         public PhotoItem LoadPhotoItem(string path)
         {
             PhotoItem result;
+            Stream stream = null;
             // Any failure here (missing file, bad image data, unexpected transform) returns null
             // instead of throwing. Callers must check for null.
             try
             {
-                Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+                stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
                 BitmapImage bitmap = new BitmapImage();
                 bitmap.BeginInit();
+                bitmap.CacheOption = BitmapCacheOption.OnLoad;
                 bitmap.StreamSource = stream;
                 bitmap.EndInit();
                 PhotoItem item = new PhotoItem();
@@ -522,6 +524,13 @@ namespace PhotoSlideshow
             catch
             {
                 result = null;
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
             }
             return result;
         }
