@@ -25,6 +25,12 @@ namespace Rendering.Context
         public GroupItem(object context, object item, UIElement element, UIElement container, int row, int column)
         {
             AppBootstrapper.Initialize();
+            Context = context;
+            Item = item;
+            Element = element;
+            Container = container;
+            Row = row;
+            Column = column;
         }
     }
 }
