@@ -66,8 +66,8 @@ namespace Rendering.Layout
             this.SourceItem = sourceItem;
             this.Host = host;
 
-            // InitializeVisuals runs first so that Elements exists before CreateElements is
-            // called. ResetBounds reads Host, so Host is assigned before it.
+            // InitializeVisuals runs first so that Elements and RootGrid exist before
+            // CreateElements and ResetBounds use them.
             this.InitializeVisuals();
             this.ResetBounds();
         }
@@ -94,7 +94,7 @@ namespace Rendering.Layout
             var bounds = new Rect();
 
             // These checks match exact types only, so a subclass matches none of them. In that
-            // case bounds stays the zero Rect and the frame is placed at 0,0 with zero size. A
+            // case bounds stays the zero Rect and the grid is placed at 0,0 with zero size. A
             // null SourceItem throws here.
             if (this.SourceItem.GetType() == typeof(BitmapItem))
             {
@@ -114,12 +114,12 @@ namespace Rendering.Layout
                 bounds = fifthEntry.GetBounds();
             }
 
-            // This places and sizes the host's Frame, not RootGrid, so that the frame matches the
+            // This places and sizes RootGrid, so that the place holder matches the
             // source item's bounds.
-            Canvas.SetLeft(this.Host.Frame, bounds.X);
-            Canvas.SetTop(this.Host.Frame, bounds.Y);
-            this.Host.Frame.Width = bounds.Width;
-            this.Host.Frame.Height = bounds.Height;
+            Canvas.SetLeft(this.RootGrid, bounds.X);
+            Canvas.SetTop(this.RootGrid, bounds.Y);
+            this.RootGrid.Width = bounds.Width;
+            this.RootGrid.Height = bounds.Height;
         }
 
         /// <summary>
