@@ -180,6 +180,7 @@ namespace EffectModels
         public double Property25 { get { return Value25; } set { Value25 = value; } }
         public double Property26 { get { return Value26; } set { Value26 = value; } }
         public double Property27 { get { return Value27; } set { Value27 = value; } }
+        public double Property28 { get { return VFDQs8diG; } set { VFDQs8diG = value; } }
         public double Property29 { get { return hQqu6OU9t; } set { hQqu6OU9t = value; } }
         public double Property30 { get { return Value30; } set { Value30 = value; } }
         public double Property31 { get { return Value31; } set { Value31 = value; } }
@@ -203,6 +204,7 @@ namespace EffectModels
         public double Property63 { get { return Value63; } set { Value63 = value; } }
         public string Property76 { get { return Text76; } set { Text76 = value; } }
         public double Property80;
+        public double Property81;
         public double Property82;
         public double Property84 { get { return Value84; } set { Value84 = value; } }
         public double Property85 { get { return Value85; } set { Value85 = value; } }

@@ -262,7 +262,7 @@ namespace ReportExport
                     if (code == App.Tree.ItemKind.ClipDirection.Property81)
                     {
                         writer.WriteAttributeString(
-                            App.Strings.AttributeNames.Property81, model.Property23.ToString());
+                            App.Strings.AttributeNames.Property81, model.Property81.ToString());
                     }
                     if (code == App.Tree.ItemKind.ClipDirection.Property82)
                     {
@@ -272,7 +272,7 @@ namespace ReportExport
                     if (code == App.Tree.ItemKind.ClipDirection.Property28)
                     {
                         writer.WriteAttributeString(App.Strings.AttributeNames.Property28,
-                            model.Property23.ToString());
+                            model.Property28.ToString());
                     }
                     if (code == App.Tree.ItemKind.ClipDirection.Property84)
                     {

@@ -676,8 +676,10 @@ namespace Slides
                 if (name == AttributeNames.Property25) model.Property25 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property26) model.Property26 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property27) model.Property27 = LayoutHelper.ParseNumber(attribute.Value);
+                if (name == AttributeNames.Property28) model.Property28 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property22) model.Property22 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property80) model.Property80 = LayoutHelper.ParseNumber(attribute.Value);
+                if (name == AttributeNames.Property81) model.Property81 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property82) model.Property82 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property84) model.Property84 = LayoutHelper.ParseNumber(attribute.Value);
                 if (name == AttributeNames.Property85) model.Property85 = LayoutHelper.ParseNumber(attribute.Value);
