@@ -64,8 +64,8 @@ namespace ZOrderAnimations
             }
             TimeSpan passTime = DateTime.Now - this.sum;
             double subtract = this.toOpacity - this.fromOpacity;
-            // No easing is applied here. The fraction is elapsed time over Duration.
-            double x = passTime.TotalMilliseconds / this.Timing.Duration.TotalMilliseconds;
+            // No easing is applied here. The fraction is elapsed time over Duration, capped at 1.
+            double x = Math.Min(passTime.TotalMilliseconds / this.Timing.Duration.TotalMilliseconds, 1.0);
             // The int cast truncates toward zero, so 0 to 5 at 0.5 gives 2.5 and then 2.
             Panel.SetZIndex(this.element, (int)(this.fromOpacity + x * subtract));
         }    
