@@ -42,11 +42,10 @@ namespace jp30Hxt3DrdYKxXLiO
                 return;
             }
 
-            // The settings root is taken to be the node after the first top-level node, so the
-            // file must begin with one node before it, usually the XML declaration. If there is no
-            // such sibling, the null surfaces inside the try below and is reported.
-            XmlNode rootNode = document.FirstChild;
-            rootNode = rootNode.NextSibling;
+            // The settings root is taken to be the document element, whatever declaration or
+            // comments come before it. If there is no such element, the null surfaces inside the
+            // try below and is reported.
+            XmlNode rootNode = document.DocumentElement;
             // The first exception stops the loop. Sections already processed stay applied, and the
             // remaining sections are skipped.
             try
