@@ -418,7 +418,7 @@ namespace tkSJ1e6hQNTVg8IHyj
                 }
             }
 
-            // A null or empty bookmark list leaves the time list empty and the loop box as it was.
+            // A null or empty bookmark list leaves the time list empty and the loop box unticked.
             if (_messages != null && _messages.Count > 0)
             {
                 foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark time in _messages)
@@ -450,6 +450,10 @@ namespace tkSJ1e6hQNTVg8IHyj
                 {
                     _remainText.Text = msgItem.TimeSpanValue.ToString();
                 }
+            }
+            else
+            {
+                _loopCheck.IsChecked = false;
             }
         }
 
