@@ -99,14 +99,14 @@ namespace Drawing.Shapes
                                 System.Windows.Point point = new System.Windows.Point();
                                 if (coords.Length == 1)
                                 {
-                                    point.X = System.Convert.ToDouble(coords[0]);
-                                    point.Y = System.Convert.ToDouble(coords[0]);
+                                    point.X = System.Convert.ToDouble(coords[0], System.Globalization.CultureInfo.InvariantCulture);
+                                    point.Y = System.Convert.ToDouble(coords[0], System.Globalization.CultureInfo.InvariantCulture);
                                     Points.Add(point);
                                 }
                                 if (coords.Length == 2)
                                 {
-                                    point.X = System.Convert.ToDouble(coords[0]);
-                                    point.Y = System.Convert.ToDouble(coords[1]);
+                                    point.X = System.Convert.ToDouble(coords[0], System.Globalization.CultureInfo.InvariantCulture);
+                                    point.Y = System.Convert.ToDouble(coords[1], System.Globalization.CultureInfo.InvariantCulture);
                                     Points.Add(point);
                                 }
                             }
