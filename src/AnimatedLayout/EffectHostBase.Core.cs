@@ -61,7 +61,7 @@ namespace AnimatedLayout
         public bool IsEnabled;
         public bool IsBusy;
         public object Owner;
-        public List<ak.Annotation> Annotations;
+        public List<ElementAnnotations.Annotation> Annotations;
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityEntries;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem DeferredTrack;
@@ -85,7 +85,7 @@ namespace AnimatedLayout
         public List<object> Effects { get { return DeferredItems; } set { DeferredItems = value; } }
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Renderer { get { return Track; } set { Track = value; } }
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem FooterPanel { get { return DeferredTrack; } set { DeferredTrack = value; } }
-        public List<ak.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
+        public List<ElementAnnotations.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> mTB3nHkqKw { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public EffectHostBase Effect { get { return Parent; } set { Parent = value; } }
@@ -115,7 +115,7 @@ namespace AnimatedLayout
             Animators = new List<object>();
             DeferredItems = new List<object>();
             CachedPaths = new List<Point[]>();
-            Annotations = new List<ak.Annotation>();
+            Annotations = new List<ElementAnnotations.Annotation>();
             Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
             Properties = new Dictionary<string, string>();
         }

@@ -13,8 +13,8 @@ using System.Xml.Serialization;
 using MiscUtil.Conversion;
 using Path = System.Windows.Shapes.Path;
 using System.Collections;
-using k;
-using y;
+using Bitmaps;
+using Albums;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
 namespace AnimatedLayout

@@ -154,10 +154,10 @@ namespace AnimationTimelines
         public static UIElement tkBQrxSqy(object item)
         {
             if (item == null) return null;
-            if (item.GetType() == typeof(k.BitmapItem)) return ((k.BitmapItem)item).Visual;
+            if (item.GetType() == typeof(Bitmaps.BitmapItem)) return ((Bitmaps.BitmapItem)item).Visual;
             if (item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)) return ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item).Visual;
             if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry)) return ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item).Visual;
-            if (item.GetType() == typeof(y.PhotoAlbum)) return ((y.PhotoAlbum)item).Visual;
+            if (item.GetType() == typeof(Albums.PhotoAlbum)) return ((Albums.PhotoAlbum)item).Visual;
             if (item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem)) return ((EvNwrSpmtiMte6SG7af.AudioItem)item).Visual;
             return null;
         }
@@ -190,10 +190,10 @@ namespace AnimationTimelines
         /// Removes the running animations of every annotation from its target, which returns each
         /// animated property to its base value.
         /// </summary>
-        public static void StopAll(List<ak.Annotation> annotations)
+        public static void StopAll(List<ElementAnnotations.Annotation> annotations)
         {
             if (annotations == null) return;
-            foreach (ak.Annotation annotation in annotations)
+            foreach (ElementAnnotations.Annotation annotation in annotations)
             {
                 IAnimatable target = annotation.Target as IAnimatable;
                 if (target == null || annotation.Timelines == null) continue;

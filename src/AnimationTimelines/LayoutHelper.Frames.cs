@@ -42,10 +42,10 @@ namespace AnimationTimelines
                     { target = ((Oss0XHpkgAooblGnFAa.LayoutItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
                     { target = ((EvNwrSpmtiMte6SG7af.AudioItem)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(y.PhotoAlbum))
-                    { target = ((y.PhotoAlbum)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(k.BitmapItem))
-                    { target = ((k.BitmapItem)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(Albums.PhotoAlbum))
+                    { target = ((Albums.PhotoAlbum)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(Bitmaps.BitmapItem))
+                    { target = ((Bitmaps.BitmapItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ReadProperty(property); } else
     if (source.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
@@ -214,11 +214,11 @@ namespace AnimationTimelines
                         if (element.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
                         { target = ((FjtKB3prTFIk0D7mdWW.LabelItem)element).ReadProperty(property); }
 
-                        if (element.GetType() == typeof(y.PhotoAlbum))
-                        { target = ((y.PhotoAlbum)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(Albums.PhotoAlbum))
+                        { target = ((Albums.PhotoAlbum)element).ReadProperty(property); }
 
-                        if (element.GetType() == typeof(k.BitmapItem))
-                        { target = ((k.BitmapItem)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(Bitmaps.BitmapItem))
+                        { target = ((Bitmaps.BitmapItem)element).ReadProperty(property); }
 
                         if (element.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                         { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).ReadProperty(property); }
@@ -260,11 +260,11 @@ namespace AnimationTimelines
                     if (source.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
                     { target = ((FjtKB3prTFIk0D7mdWW.LabelItem)source).ReadProperty(property); }
 
-                    if (source.GetType() == typeof(y.PhotoAlbum))
-                    { target = ((y.PhotoAlbum)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(Albums.PhotoAlbum))
+                    { target = ((Albums.PhotoAlbum)source).ReadProperty(property); }
 
-                    if (source.GetType() == typeof(k.BitmapItem))
-                    { target = ((k.BitmapItem)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(Bitmaps.BitmapItem))
+                    { target = ((Bitmaps.BitmapItem)source).ReadProperty(property); }
 
                     if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ReadProperty(property); }
@@ -329,19 +329,19 @@ namespace AnimationTimelines
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public static List<Timeline> FindTimelinesForTarget(object item, object target) { if (item != null && target != null) {
 
 
-                List<ak.Annotation> annotations = null;
+                List<ElementAnnotations.Annotation> annotations = null;
 
 
                 if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { annotations = ((PhotoSlideshow.PhotoSlide)item).annotations; } else
                     if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) { annotations = ((FjtKB3prTFIk0D7mdWW.LabelItem)item).Annotations; } else
                     if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { annotations = ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Annotations; } else
-                    if (item.GetType() == typeof(y.PhotoAlbum)) { annotations = ((y.PhotoAlbum)item).Annotations; } else
+                    if (item.GetType() == typeof(Albums.PhotoAlbum)) { annotations = ((Albums.PhotoAlbum)item).Annotations; } else
                     if (AnimatedLayout.EffectHostBase.IsKnownType(item)) { annotations = ((AnimatedLayout.EffectHostBase)item).Annotations; }
 
                 if (annotations != null)
                 {
 
-                    foreach (ak.Annotation annotation in annotations)
+                    foreach (ElementAnnotations.Annotation annotation in annotations)
                     {
 
                         // Target is compared with an object-typed operand, so this is a reference

@@ -11,12 +11,12 @@ using App.Tree;
 using static App.Tree.ItemKind;
 using FjtKB3prTFIk0D7mdWW;
 using GenOBdBxQrX5dSEab3Z;
-using k;
+using Bitmaps;
 using nVCyv4B7tYOfeOTQDO9;
 using T0yFTJpygMwAdKlVK0i;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 
 namespace AnimationTimelines
 {

@@ -11,7 +11,7 @@ using Effects2;
 using Ellnl9pC8TrwFEC2mGo;
 using EvNwrSpmtiMte6SG7af;
 using FjtKB3prTFIk0D7mdWW;
-using k;
+using Bitmaps;
 using MediaViewer;
 using Oss0XHpkgAooblGnFAa;
 using PhotoSlideshow;
@@ -21,7 +21,7 @@ using T0yFTJpygMwAdKlVK0i;
 using TaskScheduling;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 
 namespace AnimationTimelines
 {

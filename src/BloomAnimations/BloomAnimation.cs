@@ -86,7 +86,7 @@ namespace BloomAnimations
             this.effect.BloomIntensity = this.FromBloomIntensity + (this.ToBloomIntensity - this.FromBloomIntensity) / this.StepCount * this.Step;
             this.effect.BaseSaturation = this.FromBaseSaturation + (this.ToBaseSaturation - this.FromBaseSaturation) / this.StepCount * this.Step;
             this.effect.BloomSaturation = this.FromBloomSaturation + (this.ToBloomSaturation - this.FromBloomSaturation) / this.StepCount * this.Step;
-            if (this.TargetObject.GetType() == typeof(Handles.PhotoItem) || this.TargetObject.GetType() == typeof(k.BitmapItem))
+            if (this.TargetObject.GetType() == typeof(Handles.PhotoItem) || this.TargetObject.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)this.TargetObject).ImageElement.Effect = base.Effect;
             }
@@ -103,7 +103,7 @@ namespace BloomAnimations
             this.effect.BloomIntensity = BloomIntensity;
             this.effect.BaseSaturation = BaseSaturation; 
             this.effect.BloomSaturation = BloomSaturation;
-            if (this.TargetObject.GetType() == typeof(Handles.PhotoItem) || this.TargetObject.GetType() == typeof(k.BitmapItem))
+            if (this.TargetObject.GetType() == typeof(Handles.PhotoItem) || this.TargetObject.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)this.TargetObject).ImageElement.Effect = base.Effect;
             }

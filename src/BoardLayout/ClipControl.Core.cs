@@ -78,12 +78,12 @@ namespace BoardLayout
         /// <summary>
         /// The marker of a timeline clip, collected into the annotation rows.
         /// </summary>
-        public ak.Annotation Marker;
+        public ElementAnnotations.Annotation Marker;
 
         /// <summary>
         /// Marker under the name the album tracks use.
         /// </summary>
-        public ak.Annotation Track
+        public ElementAnnotations.Annotation Track
         {
             get { return Marker; }
         }
@@ -621,7 +621,7 @@ namespace BoardLayout
                         photoSlide.SetMetric(Address.Binding, (double)value);
                     }
                 }
-                else if (Formula.GetType() == typeof(y.PhotoAlbum) || Formula.GetType() == typeof(k.BitmapItem)
+                else if (Formula.GetType() == typeof(Albums.PhotoAlbum) || Formula.GetType() == typeof(Bitmaps.BitmapItem)
                     || Formula.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) || Formula.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
                 {
                     // Albums, bitmaps and overlay/element entries read flags from their
@@ -636,9 +636,9 @@ namespace BoardLayout
                     {
                         sceneItem.SetPropertyValue(Address.Property, (double)value);
                     }
-                    else if (value.GetType() == typeof(double) && Formula.GetType() == typeof(y.PhotoAlbum))
+                    else if (value.GetType() == typeof(double) && Formula.GetType() == typeof(Albums.PhotoAlbum))
                     {
-                        ((y.PhotoAlbum)Formula).SetBindingValue(Address.Binding, (double)value);
+                        ((Albums.PhotoAlbum)Formula).SetBindingValue(Address.Binding, (double)value);
                     }
                 }
                 else if (Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) && value.GetType() == typeof(bool))

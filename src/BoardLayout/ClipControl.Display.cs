@@ -1,21 +1,21 @@
 #pragma warning disable 1591
 
-using aj;
-using ay;
+using SettingsFilters;
+using ListFormulas;
 using ElementModels;
 using EvNwrSpmtiMte6SG7af;
 using EYUbnMOFnkZs2YCcgAB;
 using FjtKB3prTFIk0D7mdWW;
 using Formulas;
-using k;
-using l;
+using Bitmaps;
+using TextFilters;
 using ntViDMWXdQq6e56PQSe;
 using Oss0XHpkgAooblGnFAa;
 using T0yFTJpygMwAdKlVK0i;
 using vGuJZShxc4hDy37olqh;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 using Zw9HXPhFjEwiPmRy6Zb;
 
 namespace BoardLayout

@@ -17,16 +17,16 @@ using MediaViewer;
 using FjtKB3prTFIk0D7mdWW;
 using T0yFTJpygMwAdKlVK0i;
 using PathEditor;
-using k;
+using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using aj;
-using l;
+using SettingsFilters;
+using TextFilters;
 using vGuJZShxc4hDy37olqh;
 using ElementModels;
 using EYUbnMOFnkZs2YCcgAB;
-using ay;
-using y;
+using ListFormulas;
+using Albums;
 using Scripting;
 
 namespace BoardLayout {
@@ -60,7 +60,7 @@ namespace BoardLayout {
                FrameItem frameItem=(FrameItem)Formula;
                   bool frameFlag = frameItem.GetFlag(Address.Binding);
                       checkBox.IsChecked=frameFlag;
-           }else if(Formula.GetType()==typeof(y.PhotoAlbum)){
+           }else if(Formula.GetType()==typeof(Albums.PhotoAlbum)){
                PhotoAlbum photoAlbum=(PhotoAlbum)Formula;
                   bool albumFlag = photoAlbum.GetFlag(Address.Binding);
                       checkBox.IsChecked=albumFlag;
@@ -68,7 +68,7 @@ namespace BoardLayout {
               PathNode pathNode=(PathNode)Formula;
               bool pathFlag = pathNode.GetBoolValue(Address.Binding);
               checkBox.IsChecked=pathFlag;
-           }else if(Formula.GetType()==typeof(k.BitmapItem)){
+           }else if(Formula.GetType()==typeof(Bitmaps.BitmapItem)){
                BitmapItem bitmapItem=(BitmapItem)Formula;
               bool bitmapFlag = bitmapItem.GetFlag(Address.Binding);
               checkBox.IsChecked=bitmapFlag;
@@ -80,11 +80,11 @@ namespace BoardLayout {
               FifthGroupEntry fifthEntry=(FifthGroupEntry)Formula;
               bool fifthFlag = fifthEntry.GetFlag(Address.Binding);
               checkBox.IsChecked=fifthFlag;
-           }else if(Formula.GetType()==typeof(aj.RefFilter)){
+           }else if(Formula.GetType()==typeof(SettingsFilters.RefFilter)){
               RefFilter refFilter=(RefFilter)Formula;
               bool refFlag = refFilter.GetFlag(Address.Binding);
               checkBox.IsChecked=refFlag;
-           }else if(Formula.GetType()==typeof(l.StringFilter)){
+           }else if(Formula.GetType()==typeof(TextFilters.StringFilter)){
                StringFilter stringFilter=(StringFilter)Formula;
               bool stringFlag = stringFilter.GetFlag(Address.Binding);
               checkBox.IsChecked=stringFlag;

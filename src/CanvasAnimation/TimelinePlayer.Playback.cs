@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 using iNZHmENed58h9hcD0LY;
 using dTNFHYN7MpJ517KTRUc;
 using o5Grbxa6USP9co7CWBB;
-using ae;
+using AnimatedElements;
 using BOd9csaz4DWYQqiFRlg;
 using MEAQHDN0yvbJTgKZINV;
 using OQvxhu6AL8ll0KNBgy0;

@@ -136,9 +136,9 @@ if(child.GetType() == typeof(Clip))
 {
 ((Clip)child).__n6ef6a652adb16e3e9da7239c();
 }
-if(child.GetType() == typeof(ae.AnimatedElementBase))
+if(child.GetType() == typeof(AnimatedElements.AnimatedElementBase))
 {
-((ae.AnimatedElementBase)child).__n6ef6a652adb16e3e9da7239c();
+((AnimatedElements.AnimatedElementBase)child).__n6ef6a652adb16e3e9da7239c();
 }
 if(child.GetType() == typeof(ImageElement))
 {
@@ -164,9 +164,9 @@ if(effectClip.__n6ef6a652adb16e3e9da7239c())
 group.XWLUCWaG1.Add(effectClip);
 }
 }
-if(node.GetType() == typeof(ae.AnimatedElementBase))
+if(node.GetType() == typeof(AnimatedElements.AnimatedElementBase))
 {
-ae.AnimatedElementBase elementBase = (ae.AnimatedElementBase)node;
+AnimatedElements.AnimatedElementBase elementBase = (AnimatedElements.AnimatedElementBase)node;
 if(elementBase.__n6ef6a652adb16e3e9da7239c())
 {
 group.XWLUCWaG1.Add(elementBase);

@@ -18,7 +18,7 @@ using Editors;
 using Ellnl9pC8TrwFEC2mGo;
 using FjtKB3prTFIk0D7mdWW;
 using Inserters;
-using k;
+using Bitmaps;
 using MediaViewer;
 using OCsepMNKNX45yaeAxp;
 using PathEditor;
@@ -32,7 +32,7 @@ using TaskScheduling;
 using tJMCILB6fO28rExFroU;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
 
 namespace CanvasEditor
@@ -658,7 +658,7 @@ namespace CanvasEditor
         /// <summary>
         /// The items of an album get their clips on the album's track.
         /// </summary>
-        void PlaceAlbumItems(PhotoAlbum album, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ak.Annotation> rows, double width)
+        void PlaceAlbumItems(PhotoAlbum album, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
         {
             foreach (object item in album.Items)
             {

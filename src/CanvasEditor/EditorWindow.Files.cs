@@ -21,7 +21,7 @@ namespace CanvasEditor
     using SettingsLookup;
     using TaskScheduling;
     using XE4Mh6JZWVgCYC7yRws;
-    using y;
+    using Albums;
     using Zw9HXPhFjEwiPmRy6Zb;
 
     #region CanvasEditor.EditorWindow

@@ -100,9 +100,9 @@ namespace CanvasEditor
                 var fh = a.FooterPanel.LayoutWidth;
                 foreach (var i in a.DeferredItems)
                 {
-                    if (i.GetType() == typeof(k.BitmapItem))
+                    if (i.GetType() == typeof(Bitmaps.BitmapItem))
                     {
-                        var b = (k.BitmapItem)i;
+                        var b = (Bitmaps.BitmapItem)i;
                         b.ResetState();
                         AddBitmapItem(b);
                         BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);
@@ -326,7 +326,7 @@ namespace CanvasEditor
 
                 // Entries whose payload is the plan itself stand for whole groups to append. Other
                 // entries name an existing group or box that receives the items in History.
-                var plan = new av.MergePlan(handDR2n2Q, zq.Records);
+                var plan = new Merging.MergePlan(handDR2n2Q, zq.Records);
                 if (plan.HasChanges)
                 {
                     var memPa = new List<TaskScheduling.ImageItem>();

@@ -9,8 +9,8 @@ using SettingsLookup;
 
 using m30oUO3FLYXdvPjObTT;
 
-using y;
-using k;
+using Albums;
+using Bitmaps;
 
 using Formulas;
 using pQ9sgNdOot48Xp2JKXh;

@@ -35,11 +35,11 @@ namespace CanvasEditor
 
             UIElement element = null;
 
-            if (PendingItem.GetType() == typeof(y.PhotoAlbum))
-                element = ((y.PhotoAlbum)PendingItem).Container;
+            if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
+                element = ((Albums.PhotoAlbum)PendingItem).Container;
 
-            if (PendingItem.GetType() == typeof(k.BitmapItem))
-                element = ((k.BitmapItem)PendingItem).ImageElement;
+            if (PendingItem.GetType() == typeof(Bitmaps.BitmapItem))
+                element = ((Bitmaps.BitmapItem)PendingItem).ImageElement;
 
             if (PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                 element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
@@ -97,7 +97,7 @@ namespace CanvasEditor
 
                         // Outside the secondary timeline, that timeline is shown only while a
                         // photo album is the pending item.
-                        if (PendingItem.GetType() == typeof(y.PhotoAlbum))
+                        if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
                             SecondaryTimeline.Visibility = Visibility.Visible;
                         else
                             SecondaryTimeline.Visibility = Visibility.Collapsed;
@@ -114,7 +114,7 @@ namespace CanvasEditor
                             {
                                 MainTimeline.RefreshItem(PendingItem);
 
-                            if (PendingItem.GetType() == typeof(y.PhotoAlbum))
+                            if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
                                 SecondaryTimeline.Visibility = Visibility.Visible;
                             else
                                 SecondaryTimeline.Visibility = Visibility.Collapsed;
@@ -188,11 +188,11 @@ namespace CanvasEditor
             if (dockState != App.Tree.ItemKind.DockMode.Moving)
                 return;
 
-            if (PendingItem.GetType() == typeof(y.PhotoAlbum))
-                element = ((y.PhotoAlbum)PendingItem).Container;
+            if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
+                element = ((Albums.PhotoAlbum)PendingItem).Container;
 
-            if (PendingItem.GetType() == typeof(k.BitmapItem))
-                element = ((k.BitmapItem)PendingItem).ImageElement;
+            if (PendingItem.GetType() == typeof(Bitmaps.BitmapItem))
+                element = ((Bitmaps.BitmapItem)PendingItem).ImageElement;
 
             if (PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                 element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
@@ -283,8 +283,8 @@ namespace CanvasEditor
                     Selection.UpdateProperty(PendingItem, Canvas.LeftProperty);
                     Selection.UpdateProperty(PendingItem, Canvas.TopProperty);
 
-                    if (PendingItem.GetType() == typeof(y.PhotoAlbum))
-                        ((y.PhotoAlbum)PendingItem).RefreshPosition();
+                    if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
+                        ((Albums.PhotoAlbum)PendingItem).RefreshPosition();
 
                     // The connection end follows the item's new top-left corner.
                     if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Connecting)
@@ -322,8 +322,8 @@ namespace CanvasEditor
                     element.SetValue(Canvas.LeftProperty, left);
                     element.SetValue(Canvas.TopProperty, top);
 
-                    if (PendingItem.GetType() == typeof(y.PhotoAlbum))
-                        ((y.PhotoAlbum)PendingItem).RefreshPosition();
+                    if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
+                        ((Albums.PhotoAlbum)PendingItem).RefreshPosition();
 
                     Selection.UpdateProperty(PendingItem, Canvas.LeftProperty);
                     Selection.UpdateProperty(PendingItem, Canvas.TopProperty);
@@ -380,7 +380,7 @@ namespace CanvasEditor
             {
                 // In connecting mode a photo album cannot be linked. Pressing one returns before
                 // any selection or drag setup, so no move starts.
-                if (PendingItem.GetType() == typeof(y.PhotoAlbum))
+                if (PendingItem.GetType() == typeof(Albums.PhotoAlbum))
                 {
                     return;
                 }

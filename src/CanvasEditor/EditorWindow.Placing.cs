@@ -14,11 +14,11 @@ namespace CanvasEditor
 		/// exact type, so at most one branch runs.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void PlaceItem(object item, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ak.Annotation> rows, double width)
+		private void PlaceItem(object item, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
 		{
-			if (item.GetType() == typeof(y.PhotoAlbum))
+			if (item.GetType() == typeof(Albums.PhotoAlbum))
 			{
-				y.PhotoAlbum album = (y.PhotoAlbum)item;
+				Albums.PhotoAlbum album = (Albums.PhotoAlbum)item;
 				if (!album.IsPrepared)
 				{
 					album.Prepare();
@@ -49,9 +49,9 @@ namespace CanvasEditor
 				// when an album holds no further albums.
 				PlaceAlbumItems(album, album.Track, album.Annotations, album.Track.TrackWidth / 2.0);
 			}
-			if (item.GetType() == typeof(k.BitmapItem))
+			if (item.GetType() == typeof(Bitmaps.BitmapItem))
 			{
-				k.BitmapItem bitmapItem = (k.BitmapItem)item;
+				Bitmaps.BitmapItem bitmapItem = (Bitmaps.BitmapItem)item;
 				if (!bitmapItem.IsPrepared)
 				{
 					bitmapItem.Prepare();
@@ -222,9 +222,9 @@ namespace CanvasEditor
 					trackWidth = effectHost.DeferredTrack.TrackWidth;
 					foreach (object deferred in effectHost.DeferredItems)
 					{
-						if (deferred.GetType() == typeof(k.BitmapItem))
+						if (deferred.GetType() == typeof(Bitmaps.BitmapItem))
 						{
-							k.BitmapItem bitmapItem = (k.BitmapItem)deferred;
+							Bitmaps.BitmapItem bitmapItem = (Bitmaps.BitmapItem)deferred;
 							bitmapItem.Prepare();
 							AddBitmapItem(bitmapItem);
 							BoardLayout.ClipControl bitmapClip = PreviewPlayer.CreateClip(bitmapItem, trackWidth);

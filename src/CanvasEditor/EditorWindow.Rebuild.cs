@@ -8,7 +8,7 @@ namespace CanvasEditor {
     using BoardLayout;
     using Effects2;
     using EvNwrSpmtiMte6SG7af;
-    using k;
+    using Bitmaps;
     using Oss0XHpkgAooblGnFAa;
     using PathEditor;
     using Rendering.Models;
@@ -16,7 +16,7 @@ namespace CanvasEditor {
     using tJMCILB6fO28rExFroU;
     using wQ0IBAhwxFhFkUcwXra;
     using xuqyFkWcM15He0j1UR2;
-    using y;
+    using Albums;
 
     internal partial class EditorWindow : Window {
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,7 +14,7 @@ using Hosting;
 using OCsepMNKNX45yaeAxp;
 using Oss0XHpkgAooblGnFAa;
 using tJMCILB6fO28rExFroU;
-using y;
+using Albums;
 
 namespace Charts
 {

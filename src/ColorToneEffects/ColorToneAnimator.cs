@@ -160,7 +160,7 @@ namespace ColorToneEffects
             #endregion
 
             // Only items whose runtime type is exactly one of these two receive the effect.
-            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(k.BitmapItem))
+            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)selectedControl).InnerVisual.Effect = fadeEffect;
             }
@@ -180,7 +180,7 @@ namespace ColorToneEffects
             colorTone.LightColor = LightColor;
             colorTone.Desaturation = Desaturation;
 
-            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(k.BitmapItem))
+            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)selectedControl).InnerVisual.Effect = fadeEffect;
             }

@@ -18,7 +18,7 @@ namespace Diagramming
         uLZi1R39F9PsTGCTZwy.UndoManager.DiagramHost host;
         //Addすればリスト化したときの位置を判別できます
         public int ChildIndex;
-        public ak.Annotation Handle;
+        public ElementAnnotations.Annotation Handle;
         public object Source;
         public object Payload;
         /// <summary>
@@ -136,13 +136,13 @@ namespace Diagramming
             }
             // These checks compare exact runtime types, so a payload of a subclass or of an
             // unlisted type leaves Visual null.
-            if (Payload.GetType()==typeof(y.PhotoAlbum))
+            if (Payload.GetType()==typeof(Albums.PhotoAlbum))
             {
-                Visual = ((y.PhotoAlbum)Payload).View;
+                Visual = ((Albums.PhotoAlbum)Payload).View;
             }
-            if (Payload.GetType()==typeof(k.BitmapItem))
+            if (Payload.GetType()==typeof(Bitmaps.BitmapItem))
             {
-                Visual = ((k.BitmapItem)Payload).View;
+                Visual = ((Bitmaps.BitmapItem)Payload).View;
             }
             if (Payload.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
             {

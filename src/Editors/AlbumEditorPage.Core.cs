@@ -12,7 +12,7 @@ using App.Tree;
 using BoardLayout;
 using Diagramming;
 using Rendering.Layout;
-using y;
+using Albums;
 using ArrowButton = Controls2.ArrowButton;
 
 namespace Editors
@@ -235,7 +235,7 @@ namespace Editors
                     {
                         continue;
                     }
-                    k.BitmapItem item = new k.BitmapItem();
+                    Bitmaps.BitmapItem item = new Bitmaps.BitmapItem();
                     item.SourcePath = file;
                     item.FilePath = CreateTempFileName(System.IO.Path.GetExtension(file));
                     item.ImageData = SaveImage(image, item.FilePath);

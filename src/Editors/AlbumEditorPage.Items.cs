@@ -9,7 +9,7 @@ using AnimationTimelines;
 using Disposables;
 using EvNwrSpmtiMte6SG7af;
 using Handles;
-using k;
+using Bitmaps;
 using Markers;
 using OCsepMNKNX45yaeAxp;
 using Oss0XHpkgAooblGnFAa;
@@ -17,7 +17,7 @@ using Rendering.Layout;
 using Rendering.Models;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 using DrawingResources = App.Tree;
 
 namespace Editors

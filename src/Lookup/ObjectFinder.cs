@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ae;
+using AnimatedElements;
 
 namespace Lookup
 {

@@ -230,7 +230,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var bitmap = new k.BitmapItem();
+                        var bitmap = new Bitmaps.BitmapItem();
                         var read = ReadPhoto(child, bitmap);
                         if (read)
                         {
@@ -274,7 +274,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var album = new y.PhotoAlbum();
+                        var album = new Albums.PhotoAlbum();
                         var read = ReadGroup(child, album);
                         if (read)
                         {
@@ -452,7 +452,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var bitmap = new k.BitmapItem();
+                        var bitmap = new Bitmaps.BitmapItem();
                         var read = ReadPhoto(child, bitmap);
                         if (read)
                         {
@@ -541,7 +541,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var album = new y.PhotoAlbum();
+                        var album = new Albums.PhotoAlbum();
                         var read = ReadGroup(child, album);
                         if (read)
                         {

@@ -122,7 +122,7 @@ namespace PhotoSlideshow
         public Timeline opacityAnimation;
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> pageQueue;
         public tabvQ9B2GaYpm88kNZv.ElementSnapshot Snapshot;
-        public List<ak.Annotation> annotations = new List<ak.Annotation>();
+        public List<ElementAnnotations.Annotation> annotations = new List<ElementAnnotations.Annotation>();
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem pageRenderer;
         public TextBlock pageNumberLabel;
         public Image previewImage;
@@ -331,7 +331,7 @@ namespace PhotoSlideshow
             PhotoSlide copy = (PhotoSlide)MemberwiseClone();
             copy.Animations = new List<object>(Animations);
             copy.pageBookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(pageBookmarks);
-            copy.annotations = new List<ak.Annotation>();
+            copy.annotations = new List<ElementAnnotations.Annotation>();
             copy.Target = null;
             copy.pageQueue = null;
             return copy;

@@ -19,7 +19,7 @@ namespace Playback
         public bool IsLoaded { get { return IsSelected; } set { IsSelected = value; } }
         public bool HasFailed;
         public Image PreviewImage;
-        public List<ak.Annotation> Annotations = new List<ak.Annotation>();
+        public List<ElementAnnotations.Annotation> Annotations = new List<ElementAnnotations.Annotation>();
         public List<object> Children = new List<object>();
         public bool CmyTDvsnG;
         public bool oHnoAmwjp;
@@ -34,7 +34,7 @@ namespace Playback
         public Storyboard MaPEjNva9 { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<ElementSnapshot> USMS8FpDk { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public List<ak.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
+        public List<ElementAnnotations.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
         public List<object> Items { get { return Children; } set { Children = value; } }
         public UIElement Element { get { return Target; } set { Target = value; } }
         public UIElement View { get { return Target; } set { Target = value; } }
@@ -96,7 +96,7 @@ namespace Playback
             copy.Target = null;
             copy.Clock = Clock == null ? null : Clock.Clone();
             copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
-            copy.Annotations = new List<ak.Annotation>();
+            copy.Annotations = new List<ElementAnnotations.Annotation>();
             copy.Children = new List<object>(Children);
             copy.VisibilityEntries = null;
             return copy;

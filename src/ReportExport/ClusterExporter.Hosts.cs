@@ -562,9 +562,9 @@ namespace ReportExport
             // type are skipped without notice. Collection order is kept in the output.
             foreach (object item in host.DeferredItems)
             {
-                if (item.GetType() == typeof (k.BitmapItem))
+                if (item.GetType() == typeof (Bitmaps.BitmapItem))
                 {
-                    k.BitmapItem bitmap = (k.BitmapItem) item;
+                    Bitmaps.BitmapItem bitmap = (Bitmaps.BitmapItem) item;
                     // Items flagged as skipped are left out of the export, but the rest of the
                     // host is still written.
                     if (!bitmap.IsSkipped)
@@ -609,9 +609,9 @@ namespace ReportExport
                 writer.WriteStartElement(App.Strings.AttributeNames.Animators);
                 foreach (object item in host.Animators)
                 {
-                    if (item.GetType() == typeof (k.BitmapItem))
+                    if (item.GetType() == typeof (Bitmaps.BitmapItem))
                     {
-                        k.BitmapItem bitmap = (k.BitmapItem) item;
+                        Bitmaps.BitmapItem bitmap = (Bitmaps.BitmapItem) item;
                         if (!bitmap.IsSkipped)
                         {
                             WriteTransformedElement(bitmap);
@@ -637,9 +637,9 @@ namespace ReportExport
                     }
                     // Photo albums are exported only as animators. The deferred-item loop above
                     // has no branch for them.
-                    if (item.GetType() == typeof (y.PhotoAlbum))
+                    if (item.GetType() == typeof (Albums.PhotoAlbum))
                     {
-                        y.PhotoAlbum album = (y.PhotoAlbum) item;
+                        Albums.PhotoAlbum album = (Albums.PhotoAlbum) item;
                         if (!album.IsSkipped)
                         {
                             WriteVisual(album);

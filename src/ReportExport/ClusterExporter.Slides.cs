@@ -9,12 +9,12 @@ using PhotoSlideshow;
 using PathEditor;
 using AnimationTimelines;
 using T0yFTJpygMwAdKlVK0i;
-using k;
+using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
 using Effects2;
 using xuqyFkWcM15He0j1UR2;
 using Markers;
-using y;
+using Albums;
 using EvNwrSpmtiMte6SG7af;
 
 namespace ReportExport

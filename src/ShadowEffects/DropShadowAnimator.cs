@@ -161,7 +161,7 @@ namespace ShadowEffects
 
 
             // This is an exact type match, so items of derived types are not updated here.
-            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(k.BitmapItem))
+            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)selectedControl).InnerVisual.Effect = fadeEffect;
             }
@@ -184,7 +184,7 @@ namespace ShadowEffects
             blur.ShadowDepth = ShadowDepth;
             blur.Direction = shadowDirection;
 
-            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(k.BitmapItem))
+            if (selectedControl.GetType() == typeof(Handles.PhotoItem) || selectedControl.GetType() == typeof(Bitmaps.BitmapItem))
             {
                 ((Handles.PhotoItem)selectedControl).InnerVisual.Effect = fadeEffect;
             }

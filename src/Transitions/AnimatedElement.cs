@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Linq;
 using System.Windows.Media.Imaging;
-using ae;
+using AnimatedElements;
 using qd2GJDJgd4tg31xsDbC;
 using tabvQ9B2GaYpm88kNZv;
 

@@ -125,13 +125,13 @@ namespace uLZi1R39F9PsTGCTZwy
         /// </summary>
         public static void MarkSelected(DiagramNode node)
         {
-            if(node.Payload.GetType()==typeof(y.PhotoAlbum))
+            if(node.Payload.GetType()==typeof(Albums.PhotoAlbum))
             {
-                ((y.PhotoAlbum)node.Payload).IsSelected = true;
+                ((Albums.PhotoAlbum)node.Payload).IsSelected = true;
             }
-            if (node.Payload.GetType() == typeof(k.BitmapItem))
+            if (node.Payload.GetType() == typeof(Bitmaps.BitmapItem))
             {
-                ((k.BitmapItem)node.Payload).IsSelected = true;
+                ((Bitmaps.BitmapItem)node.Payload).IsSelected = true;
             }
             if (node.Payload.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
             {
@@ -185,13 +185,13 @@ namespace uLZi1R39F9PsTGCTZwy
         /// </summary>
         public static void ClearSelected(DiagramNode node)
         {
-            if (node.Payload.GetType() == typeof(y.PhotoAlbum))
+            if (node.Payload.GetType() == typeof(Albums.PhotoAlbum))
             {
-                ((y.PhotoAlbum)node.Payload).IsSelected = false;
+                ((Albums.PhotoAlbum)node.Payload).IsSelected = false;
             }
-            if (node.Payload.GetType() == typeof(k.BitmapItem))
+            if (node.Payload.GetType() == typeof(Bitmaps.BitmapItem))
             {
-                ((k.BitmapItem)node.Payload).IsSelected = false;
+                ((Bitmaps.BitmapItem)node.Payload).IsSelected = false;
             }
             if (node.Payload.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
             {

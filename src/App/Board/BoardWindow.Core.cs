@@ -18,7 +18,7 @@ using MediaViewer;
 using PhotoSlideshow;
 using T0yFTJpygMwAdKlVK0i;
 using TaskScheduling;
-using y;
+using Albums;
 
 namespace App.Board
 {

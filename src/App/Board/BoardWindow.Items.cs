@@ -9,7 +9,7 @@ using AnimatedLayout;
 using AnimationTimelines;
 using EvNwrSpmtiMte6SG7af;
 using FjtKB3prTFIk0D7mdWW;
-using k;
+using Bitmaps;
 using Markers;
 using MediaViewer;
 using Oss0XHpkgAooblGnFAa;
@@ -18,7 +18,7 @@ using TaskScheduling;
 using tJMCILB6fO28rExFroU;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using y;
+using Albums;
 using DrawingResources = App.Tree;
 
 namespace App.Board

@@ -145,8 +145,8 @@ namespace App.Dashboard
             StackPanel stack = null;
             List<ClipControl> group = null;
             if (item is PhotoSlideshow.PhotoSlide) { stack = MainStack; group = FirstGroup; }
-            else if (item is y.PhotoAlbum) { stack = SecondStack; group = SecondGroup; }
-            else if (item is k.BitmapItem) { stack = SectionPanel10; group = ThirdGroup; }
+            else if (item is Albums.PhotoAlbum) { stack = SecondStack; group = SecondGroup; }
+            else if (item is Bitmaps.BitmapItem) { stack = SectionPanel10; group = ThirdGroup; }
             else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) { stack = SectionPanel07; group = FourthGroup; }
             else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) { stack = SectionPanel08; group = FifthGroup; }
             else if (item is Oss0XHpkgAooblGnFAa.LayoutItem) { stack = SectionPanel13; group = SixthGroup; }
@@ -233,8 +233,8 @@ namespace App.Dashboard
         public void RefreshItem(object item, DependencyProperty property)
         {
             if (item is PhotoSlideshow.PhotoSlide) ApplyPropertyToFirstGroup((PhotoSlideshow.PhotoSlide)item, property);
-            else if (item is y.PhotoAlbum) ApplyPropertyToSecondGroup((y.PhotoAlbum)item, property);
-            else if (item is k.BitmapItem) ApplyPropertyToThirdGroup((k.BitmapItem)item, property);
+            else if (item is Albums.PhotoAlbum) ApplyPropertyToSecondGroup((Albums.PhotoAlbum)item, property);
+            else if (item is Bitmaps.BitmapItem) ApplyPropertyToThirdGroup((Bitmaps.BitmapItem)item, property);
             else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) ApplyPropertyToFourthGroup((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item, property);
             else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) ApplyPropertyToFifthGroup((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item, property);
             else if (item is Oss0XHpkgAooblGnFAa.LayoutItem) ApplyPropertyToSixthGroup((Oss0XHpkgAooblGnFAa.LayoutItem)item, property);

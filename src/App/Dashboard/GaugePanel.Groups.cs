@@ -4,13 +4,13 @@ using System.Windows.Controls;
 namespace App.Dashboard
 {
     using OCsepMNKNX45yaeAxp;
-    using y;
+    using Albums;
     using u2Ej0pBhoHuqW8QLuGl;
     using x5Qs7KhaicTZNIlFRHW;
     using ntViDMWXdQq6e56PQSe;
     using tJMCILB6fO28rExFroU;
     using wQ0IBAhwxFhFkUcwXra;
-    using k;
+    using Bitmaps;
     using PhotoSlideshow;
     using xuqyFkWcM15He0j1UR2;
     using Oss0XHpkgAooblGnFAa;

@@ -26,9 +26,9 @@ namespace App.Visuals2
             {
                 // Exact type tests, so subclasses match no branch; at most one branch runs, and
                 // with no match Visual keeps its earlier value.
-                if (SxDwVQEWP.GetType() == typeof(k.BitmapItem))
+                if (SxDwVQEWP.GetType() == typeof(Bitmaps.BitmapItem))
                 {
-                    k.BitmapItem bitmapItem = (k.BitmapItem)SxDwVQEWP;
+                    Bitmaps.BitmapItem bitmapItem = (Bitmaps.BitmapItem)SxDwVQEWP;
                     System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                     // Throws InvalidCastException if the stored object is not an ImageSource.
                     image.Source = (System.Windows.Media.ImageSource)bitmapItem.DPOr4IQ4U;
@@ -36,9 +36,9 @@ namespace App.Visuals2
                     image.Tag = bitmapItem;
                     Visual = image;
                 }
-                if (SxDwVQEWP.GetType() == typeof(y.PhotoAlbum))
+                if (SxDwVQEWP.GetType() == typeof(Albums.PhotoAlbum))
                 {
-                    y.PhotoAlbum album = (y.PhotoAlbum)SxDwVQEWP;
+                    Albums.PhotoAlbum album = (Albums.PhotoAlbum)SxDwVQEWP;
                     System.Windows.Controls.Image image = album.oHnoAmwjp();
                     image.Tag = album;
                     Visual = image;

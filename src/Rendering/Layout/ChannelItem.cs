@@ -9,10 +9,10 @@ namespace Rendering.Layout
     using System.Windows.Media;
     using App.Tree;
     using Bootstrap;
-    using k;
+    using Bitmaps;
     using wQ0IBAhwxFhFkUcwXra;
     using xuqyFkWcM15He0j1UR2;
-    using y;
+    using Albums;
 
     /// <summary>
     ///     Defines a drawing place holder (rectangle) that stands for an item of a drawing.

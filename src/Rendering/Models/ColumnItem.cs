@@ -4,7 +4,7 @@ namespace Rendering.Models
     using System.Windows;
     using System.Windows.Shapes;
     using A1SXlgBnUHqbPSna9KP;
-    using ak;
+    using ElementAnnotations;
     using App.Strings;
     using Bootstrap;
     using u2Ej0pBhoHuqW8QLuGl;

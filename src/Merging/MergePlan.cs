@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using MediaViewer;
 using TaskScheduling;
 
-namespace av
+namespace Merging
 {
     /// <summary>
     /// How a second project is merged into the open one. Segments are matched by Key, and so are

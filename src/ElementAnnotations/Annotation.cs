@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Media.Animation;
 
-namespace ak
+namespace ElementAnnotations
 {
     /// <summary>
     /// The animations of one element of an item: the element (Target) and its timelines.

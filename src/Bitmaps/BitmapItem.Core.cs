@@ -4,7 +4,7 @@ using System.Windows.Media.Animation;
 using ElementModels;
 using tabvQ9B2GaYpm88kNZv;
 
-namespace k
+namespace Bitmaps
 {
     internal partial class BitmapItem
     {

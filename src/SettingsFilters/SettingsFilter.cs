@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using App.Tree;
 
-namespace aj
+namespace SettingsFilters
 {
     /// <summary>
     /// A filter whose flag and number settings a property strip shows.

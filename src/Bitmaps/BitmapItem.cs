@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using ElementModels;
 
-namespace k
+namespace Bitmaps
 {
     /// <summary>
     /// A picture on a slide, in an album or on an effect host, as the project package stores it.

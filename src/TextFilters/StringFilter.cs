@@ -1,9 +1,9 @@
-namespace l
+namespace TextFilters
 {
     /// <summary>
     /// A text filter whose flag and number settings a property strip shows.
     /// </summary>
-    internal class StringFilter : aj.SettingsFilter
+    internal class StringFilter : SettingsFilters.SettingsFilter
     {
     }
 }

@@ -1,6 +1,6 @@
 using App.Tree;
 
-namespace aj
+namespace SettingsFilters
 {
     /// <summary>
     /// A reference filter whose flag, text and number settings a property strip shows.

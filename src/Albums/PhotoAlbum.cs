@@ -5,7 +5,7 @@ using System.Windows.Media;
 using Disposables;
 using ElementModels;
 
-namespace y
+namespace Albums
 {
     /// <summary>
     /// The playable form of a group: an album of pictures, overlays, elements, shapes and inner

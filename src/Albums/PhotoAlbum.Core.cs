@@ -9,7 +9,7 @@ using App.Tree;
 using ElementModels;
 using tabvQ9B2GaYpm88kNZv;
 
-namespace y
+namespace Albums
 {
     internal partial class PhotoAlbum
     {
@@ -17,14 +17,14 @@ namespace y
         public bool USMS8FpDk;
         public Point Position;
         public Storyboard MainStoryboard;
-        public List<ak.Annotation> Annotations = new List<ak.Annotation>();
+        public List<ElementAnnotations.Annotation> Annotations = new List<ElementAnnotations.Annotation>();
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track { get { return Layout; } set { Layout = value; } }
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
         public Canvas ogFhxl4w3;
 
         public List<ElementSnapshot> Ep9kY2HdK { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard HgEVRsG27 { get { return MainStoryboard; } set { MainStoryboard = value; } }
-        public List<ak.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
+        public List<ElementAnnotations.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
         public List<object> Images { get { return Items; } }
         public FrameworkElement View { get { return Visual as FrameworkElement; } set { Visual = value; } }
         public Canvas Surface { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
@@ -113,7 +113,7 @@ namespace y
             copy.Items = new List<object>(Items);
             copy.Animations = new List<AnimationBase>(Animations);
             copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
-            copy.Annotations = new List<ak.Annotation>();
+            copy.Annotations = new List<ElementAnnotations.Annotation>();
             copy.Placements = new Dictionary<object, TransformInfo>(Placements);
             copy.VisibilityEntries = null;
             return copy;

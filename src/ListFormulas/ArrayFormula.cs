@@ -1,6 +1,6 @@
 using App.Tree;
 
-namespace ay
+namespace ListFormulas
 {
     /// <summary>
     /// A list formula whose settings a property strip shows; a drop-down strip selects its text settings.

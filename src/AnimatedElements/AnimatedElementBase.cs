@@ -5,7 +5,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 
-namespace ae
+namespace AnimatedElements
 {
     /// <summary>
     /// An image on the board that plays its own storyboard: its bitmap, bounds, origin and size,
