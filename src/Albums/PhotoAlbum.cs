@@ -41,7 +41,7 @@ namespace Albums
         public LayoutMode SourceKind { get { return Mode; } set { Mode = value; } }
         public string SourceFile { get { return Source; } set { Source = value; } }
         public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems { get { return Bookmarks; } set { Bookmarks = value; } }
-        public Ellnl9pC8TrwFEC2mGo.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
+        public ElementNodes.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
         public App.Layout.AnimationController FileReference { get { return Transition; } set { Transition = value; } }
         public List<AnimationBase> Effects { get { return Animations; } set { Animations = value; } }
 

@@ -129,7 +129,7 @@ namespace AnimationTimelines
         public static bool IsCanvasPositioned(object item)
         {
             if (item == null) return false;
-            return item.GetType() == typeof(MediaViewer.BoxItem) || item.GetType() == typeof(PhotoSlideshow.PhotoSlide) || item.GetType() == typeof(AnimatedLayout.EffectHostBase) || item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem);
+            return item.GetType() == typeof(MediaViewer.BoxItem) || item.GetType() == typeof(PhotoSlideshow.PhotoSlide) || item.GetType() == typeof(AnimatedLayout.EffectHostBase) || item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || item.GetType() == typeof(LabelItems.LabelItem);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace AnimationTimelines
             if (item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)) return ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item).Visual;
             if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry)) return ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item).Visual;
             if (item.GetType() == typeof(Albums.PhotoAlbum)) return ((Albums.PhotoAlbum)item).Visual;
-            if (item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem)) return ((EvNwrSpmtiMte6SG7af.AudioItem)item).Visual;
+            if (item.GetType() == typeof(AudioItems.AudioItem)) return ((AudioItems.AudioItem)item).Visual;
             return null;
         }
 
@@ -230,7 +230,7 @@ namespace AnimationTimelines
         /// The timing a group hands to a child: a copy of the group's own clock, so the child can
         /// be shifted without moving the group. A group without a clock gives none.
         /// </summary>
-        public static Playback.PlaybackClock BuildTiming(Playback.PlaybackClock timing, EvNwrSpmtiMte6SG7af.AudioItem item)
+        public static Playback.PlaybackClock BuildTiming(Playback.PlaybackClock timing, AudioItems.AudioItem item)
         {
             if (timing == null) return null;
             return timing.Clone();

@@ -36,12 +36,12 @@ namespace AnimationTimelines
                     { target = ((AnimatedLayout.EffectHostBase)source).ResolveVisibility(property); } else
     if (source.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                     { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                    { target = ((FjtKB3prTFIk0D7mdWW.LabelItem)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(LabelItems.LabelItem))
+                    { target = ((LabelItems.LabelItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
                     { target = ((Oss0XHpkgAooblGnFAa.LayoutItem)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
-                    { target = ((EvNwrSpmtiMte6SG7af.AudioItem)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(AudioItems.AudioItem))
+                    { target = ((AudioItems.AudioItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(Albums.PhotoAlbum))
                     { target = ((Albums.PhotoAlbum)source).ReadProperty(property); } else
     if (source.GetType() == typeof(Bitmaps.BitmapItem))
@@ -94,7 +94,7 @@ namespace AnimationTimelines
 
                     // If source is neither group entry type, this freshly constructed target is
                     // what the State checks below see.
-                    GenOBdBxQrX5dSEab3Z.AnimationTarget animationTarget = new GenOBdBxQrX5dSEab3Z.AnimationTarget();
+                    AnimationTargets.AnimationTarget animationTarget = new AnimationTargets.AnimationTarget();
 
                     if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                     { animationTarget = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ResolveTarget(namedElement); } else
@@ -182,7 +182,7 @@ namespace AnimationTimelines
 
                         if (namedElement == null) { return; }
 
-                        GenOBdBxQrX5dSEab3Z.AnimationTarget animationTarget = new GenOBdBxQrX5dSEab3Z.AnimationTarget();
+                        AnimationTargets.AnimationTarget animationTarget = new AnimationTargets.AnimationTarget();
 
                         if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
                         { animationTarget = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ResolveTarget(namedElement); } else
@@ -211,8 +211,8 @@ namespace AnimationTimelines
                         if (element.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                         { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)element).ReadProperty(property); }
 
-                        if (element.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                        { target = ((FjtKB3prTFIk0D7mdWW.LabelItem)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(LabelItems.LabelItem))
+                        { target = ((LabelItems.LabelItem)element).ReadProperty(property); }
 
                         if (element.GetType() == typeof(Albums.PhotoAlbum))
                         { target = ((Albums.PhotoAlbum)element).ReadProperty(property); }
@@ -257,8 +257,8 @@ namespace AnimationTimelines
                     if (source.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                     { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)source).ReadProperty(property); }
 
-                    if (source.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                    { target = ((FjtKB3prTFIk0D7mdWW.LabelItem)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(LabelItems.LabelItem))
+                    { target = ((LabelItems.LabelItem)source).ReadProperty(property); }
 
                     if (source.GetType() == typeof(Albums.PhotoAlbum))
                     { target = ((Albums.PhotoAlbum)source).ReadProperty(property); }
@@ -316,9 +316,9 @@ namespace AnimationTimelines
                 if (item.GetType() == typeof(MediaViewer.BoxItem)) { return ((MediaViewer.BoxItem)item).Animation; } else
                     if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { return ((PhotoSlideshow.PhotoSlide)item).opacityAnimation; } else
                     if (item.GetType() == typeof(AnimatedLayout.EffectHostBase)) { return ((AnimatedLayout.EffectHostBase)item).FrameAnimation; } else
-                    if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) { return ((FjtKB3prTFIk0D7mdWW.LabelItem)item).Animation; } else 
+                    if (item.GetType() == typeof(LabelItems.LabelItem)) { return ((LabelItems.LabelItem)item).Animation; } else 
                     if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { return ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Animation; } else
-                    if (item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem)) { return ((EvNwrSpmtiMte6SG7af.AudioItem)item).Animation; } else
+                    if (item.GetType() == typeof(AudioItems.AudioItem)) { return ((AudioItems.AudioItem)item).Animation; } else
                     if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem)) { return ((Oss0XHpkgAooblGnFAa.LayoutItem)item).Animation; } } return null; }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace AnimationTimelines
 
 
                 if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { annotations = ((PhotoSlideshow.PhotoSlide)item).annotations; } else
-                    if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) { annotations = ((FjtKB3prTFIk0D7mdWW.LabelItem)item).Annotations; } else
+                    if (item.GetType() == typeof(LabelItems.LabelItem)) { annotations = ((LabelItems.LabelItem)item).Annotations; } else
                     if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { annotations = ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Annotations; } else
                     if (item.GetType() == typeof(Albums.PhotoAlbum)) { annotations = ((Albums.PhotoAlbum)item).Annotations; } else
                     if (AnimatedLayout.EffectHostBase.IsKnownType(item)) { annotations = ((AnimatedLayout.EffectHostBase)item).Annotations; }
@@ -375,7 +375,7 @@ namespace AnimationTimelines
             if (item == null) { return list; }
 
             // LayoutItem and AudioItem can only be shown or hidden.
-            if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || item.GetType() == typeof(AudioItems.AudioItem))
             { list.Add(UIElement.VisibilityProperty); return list; }
 
             // Canvas-positioned items are checked before the group entries, so they only ever get

@@ -20,10 +20,10 @@ namespace AnimationTimelines
             if (b.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { var by = (PhotoSlideshow.PhotoSlide)b; if (by.Clock != null && by.Clock.KeyFrames != null) foreach (var o in by.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, by.Target, o.Value); s.Offset = by.Clock.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(AnimatedLayout.EffectHostBase)) { var dd = (AnimatedLayout.EffectHostBase)b; if (dd.Clock != null && dd.Clock.KeyFrames != null) foreach (var o in dd.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, dd.Element, o.Value); s.Offset = dd.Clock.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { var @do = (T0yFTJpygMwAdKlVK0i.FrameItem)b; if (@do.Clock != null && @do.Clock.KeyFrames != null) foreach (var o in @do.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @do.Target, o.Value); s.Offset = @do.Clock.Offset; s.Time = o.Time; e.Add(s); } }
-            if (b.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) { var @if = (FjtKB3prTFIk0D7mdWW.LabelItem)b; if (@if.Clock != null && @if.Clock.KeyFrames != null) foreach (var o in @if.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @if.Target, o.Value); s.Offset = @if.Clock.Offset; s.Time = o.Time; e.Add(s); } }
-            if (b.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (b.GetType() == typeof(LabelItems.LabelItem)) { var @if = (LabelItems.LabelItem)b; if (@if.Clock != null && @if.Clock.KeyFrames != null) foreach (var o in @if.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @if.Target, o.Value); s.Offset = @if.Clock.Offset; s.Time = o.Time; e.Add(s); } }
+            if (b.GetType() == typeof(AudioItems.AudioItem))
             {
-                var @in = (EvNwrSpmtiMte6SG7af.AudioItem)b;
+                var @in = (AudioItems.AudioItem)b;
                 // Unlike the branches above, Time here already includes the clock offset, and
                 // Offset is still set too: a key frame at 2 s with offset 3 s gives Time 5 s,
                 // Offset 3 s.

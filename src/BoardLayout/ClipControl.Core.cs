@@ -645,12 +645,12 @@ namespace BoardLayout
                 {
                     ((T0yFTJpygMwAdKlVK0i.FrameItem)Formula).SetFlag(Address.Binding, (bool)value);
                 }
-                else if (Formula.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem) && value.GetType() == typeof(bool))
+                else if (Formula.GetType() == typeof(LabelItems.LabelItem) && value.GetType() == typeof(bool))
                 {
-                    ((FjtKB3prTFIk0D7mdWW.LabelItem)Formula).SetFlag(Address.Binding, (bool)value);
+                    ((LabelItems.LabelItem)Formula).SetFlag(Address.Binding, (bool)value);
                 }
-                else if ((Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || Formula.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)
-                    || Formula.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || Formula.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+                else if ((Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || Formula.GetType() == typeof(LabelItems.LabelItem)
+                    || Formula.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || Formula.GetType() == typeof(AudioItems.AudioItem))
                     && Address.Property != null)
                 {
                     // Frames, labels, layouts and audio items read their numbers and texts from

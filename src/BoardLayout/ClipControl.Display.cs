@@ -3,9 +3,9 @@
 using SettingsFilters;
 using ListFormulas;
 using ElementModels;
-using EvNwrSpmtiMte6SG7af;
-using EYUbnMOFnkZs2YCcgAB;
-using FjtKB3prTFIk0D7mdWW;
+using AudioItems;
+using ValueRanges;
+using LabelItems;
 using Formulas;
 using Bitmaps;
 using TextFilters;

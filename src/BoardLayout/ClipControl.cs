@@ -14,7 +14,7 @@ using MiscUtil.Conversion;
 using SettingsLookup;
 using PhotoSlideshow;
 using MediaViewer;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using T0yFTJpygMwAdKlVK0i;
 using PathEditor;
 using Bitmaps;
@@ -24,7 +24,7 @@ using SettingsFilters;
 using TextFilters;
 using vGuJZShxc4hDy37olqh;
 using ElementModels;
-using EYUbnMOFnkZs2YCcgAB;
+using ValueRanges;
 using ListFormulas;
 using Albums;
 using Scripting;
@@ -52,7 +52,7 @@ namespace BoardLayout {
              PhotoSlide photoSlide=(PhotoSlide)Formula;
                  bool slideFlag = photoSlide.GetFlag(Address.Binding);
                       checkBox.IsChecked=slideFlag;
-           }else if(Formula.GetType()==typeof(FjtKB3prTFIk0D7mdWW.LabelItem)){
+           }else if(Formula.GetType()==typeof(LabelItems.LabelItem)){
               LabelItem labelItem=(LabelItem)Formula;
               bool labelFlag = labelItem.GetFlag(Address.Binding);
               checkBox.IsChecked=labelFlag;
@@ -96,7 +96,7 @@ namespace BoardLayout {
               AnimationBase animation=(AnimationBase)Formula;
               bool animationFlag = animation.GetFlag(Address.Binding);
               checkBox.IsChecked=animationFlag;
-           }else if(Formula.GetType()==typeof(EYUbnMOFnkZs2YCcgAB.InverseFormula)){
+           }else if(Formula.GetType()==typeof(ValueRanges.InverseFormula)){
               InverseFormula inverseFormula=(InverseFormula)Formula;
               bool inverseFlag = inverseFormula.GetFlag(Address.Binding);
               checkBox.IsChecked=inverseFlag;

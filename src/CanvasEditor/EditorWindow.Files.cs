@@ -13,7 +13,7 @@ namespace CanvasEditor
     using AnimatedLayout;
     using AnimationTimelines;
     using BoardLayout;
-    using FjtKB3prTFIk0D7mdWW;
+    using LabelItems;
     using MediaViewer;
     using PathEditor;
     using PhotoSlideshow;

@@ -164,9 +164,9 @@ namespace CanvasEditor
                 }
             }
 
-            if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (item.GetType() == typeof(LabelItems.LabelItem))
             {
-                var a = (FjtKB3prTFIk0D7mdWW.LabelItem)item;
+                var a = (LabelItems.LabelItem)item;
                 a.ResetState();
                 a.Border = App.Tree.ItemKind.CreateItemBorder(a, Brushes.Gray, Brushes.SteelBlue, new System.Windows.Size(a.Bounds.Width, a.Bounds.Height));
                 Canvas.SetLeft(a.Border, a.Bounds.X);

@@ -13,7 +13,7 @@ using MediaViewer;
 using PhotoSlideshow;
 using AnimatedLayout;
 using T0yFTJpygMwAdKlVK0i;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using Oss0XHpkgAooblGnFAa;
 using Playback;
 

@@ -59,8 +59,8 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                 element = ((T0yFTJpygMwAdKlVK0i.FrameItem)PendingItem).Frame;
 
-            if (PendingItem.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                element = ((FjtKB3prTFIk0D7mdWW.LabelItem)PendingItem).TextElement;
+            if (PendingItem.GetType() == typeof(LabelItems.LabelItem))
+                element = ((LabelItems.LabelItem)PendingItem).TextElement;
 
             // Items of any other exact type end here with no refresh, undo entry or dockState
             // change.
@@ -212,8 +212,8 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                 element = ((T0yFTJpygMwAdKlVK0i.FrameItem)PendingItem).Frame;
 
-            if (PendingItem.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                element = ((FjtKB3prTFIk0D7mdWW.LabelItem)PendingItem).TextElement;
+            if (PendingItem.GetType() == typeof(LabelItems.LabelItem))
+                element = ((LabelItems.LabelItem)PendingItem).TextElement;
 
             if (element == null)
                 return;

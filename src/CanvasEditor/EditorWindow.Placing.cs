@@ -110,9 +110,9 @@ namespace CanvasEditor
 					rows.Add(clip.Marker);
 				}
 			}
-			if (item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+			if (item.GetType() == typeof(AudioItems.AudioItem))
 			{
-				EvNwrSpmtiMte6SG7af.AudioItem audioItem = (EvNwrSpmtiMte6SG7af.AudioItem)item;
+				AudioItems.AudioItem audioItem = (AudioItems.AudioItem)item;
 				// Audio and layout items are prepared on every call, with no IsPrepared check.
 				// They also get no visual on the canvas and no mouse handler, only visibility
 				// entries and a clip.
@@ -313,9 +313,9 @@ namespace CanvasEditor
 						PlaceItem(child, frameItem.Track, frameItem.Annotations, frameWidth);
 					}
 				}
-				if (content.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+				if (content.GetType() == typeof(LabelItems.LabelItem))
 				{
-					FjtKB3prTFIk0D7mdWW.LabelItem labelItem = (FjtKB3prTFIk0D7mdWW.LabelItem)content;
+					LabelItems.LabelItem labelItem = (LabelItems.LabelItem)content;
 					labelItem.Prepare();
 					labelItem.Element = App.Tree.ItemKind.CreateItemBorder(labelItem, Brushes.Gray, Brushes.Maroon, new Size(labelItem.Bounds.Width, labelItem.Bounds.Height));
 					Canvas.SetLeft(labelItem.Element, labelItem.Bounds.X);

@@ -7,7 +7,7 @@ namespace CanvasEditor {
     using App.Tree;
     using BoardLayout;
     using Effects2;
-    using EvNwrSpmtiMte6SG7af;
+    using AudioItems;
     using Bitmaps;
     using Oss0XHpkgAooblGnFAa;
     using PathEditor;

@@ -10,7 +10,7 @@ using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
 using LvrTqEh6uQMiwXkRhFA;
-using AkaKSE3IgYJMJusQ1cl;
+using CanvasTools;
 using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
 namespace CanvasEditor
 {

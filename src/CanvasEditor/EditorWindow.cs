@@ -21,15 +21,15 @@ using Controls2;
 using Charts;
 using Inserters;
 using uLZi1R39F9PsTGCTZwy;
-using AkaKSE3IgYJMJusQ1cl;
+using CanvasTools;
 using UdWWXLOgObLt9bkXGTX;
 using nVCyv4B7tYOfeOTQDO9;
 using AsMxwWeLafowvSYr9iT;
 using PGPHQEhqXWiJ9HZEIr3;
 using Editors;
 using BoardLayout;
-using A1SXlgBnUHqbPSna9KP;
-using DtkJEJ3nIZAcQlZcHX5;
+using BoardScenes;
+using Sessions;
 using OCsepMNKNX45yaeAxp;
 
 namespace CanvasEditor

@@ -105,7 +105,7 @@ namespace Charts
             if (document.GetType() == typeof(PhotoSlideshow.PhotoSlide)) track = ((PhotoSlideshow.PhotoSlide)document).pageRenderer = TrackOr(((PhotoSlideshow.PhotoSlide)document).pageRenderer);
             else if (document.GetType() == typeof(AnimatedLayout.EffectHostBase)) track = ((AnimatedLayout.EffectHostBase)document).Track = TrackOr(((AnimatedLayout.EffectHostBase)document).Track);
             else if (document.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) track = ((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track = TrackOr(((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track);
-            else if (document.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) track = ((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track = TrackOr(((FjtKB3prTFIk0D7mdWW.LabelItem)document).Track);
+            else if (document.GetType() == typeof(LabelItems.LabelItem)) track = ((LabelItems.LabelItem)document).Track = TrackOr(((LabelItems.LabelItem)document).Track);
             else if (document.GetType() == typeof(PhotoAlbum)) track = ((PhotoAlbum)document).Layout = TrackOr(((PhotoAlbum)document).Layout);
             tracks[document] = track;
             if (track != null && track.Parent == null) rows.Children.Add(track);

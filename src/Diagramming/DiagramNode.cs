@@ -164,9 +164,9 @@ namespace Diagramming
             {
                 Visual = ((T0yFTJpygMwAdKlVK0i.FrameItem)Payload).View;
             }
-            if (Payload.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (Payload.GetType() == typeof(LabelItems.LabelItem))
             {
-                Visual = ((FjtKB3prTFIk0D7mdWW.LabelItem)Payload).View;
+                Visual = ((LabelItems.LabelItem)Payload).View;
             }
             uLZi1R39F9PsTGCTZwy.UndoManager.MarkSelected(this);
         }
@@ -193,7 +193,7 @@ namespace Diagramming
             {
                 return true;
             }
-            if (Payload.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (Payload.GetType() == typeof(LabelItems.LabelItem))
             {
                 return true;
             }

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using AnimationTimelines;
 using Disposables;
-using EvNwrSpmtiMte6SG7af;
+using AudioItems;
 using Handles;
 using Bitmaps;
 using Markers;

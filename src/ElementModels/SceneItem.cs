@@ -24,7 +24,7 @@ namespace ElementModels
         public double TransitionDuration;
         public bool Visible = true;
         public List<AnimationBase> Animations = new List<AnimationBase>();
-        public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
+        public ElementNodes.ItemBase Schedule;
         public App.Layout.AnimationController Transition;
         public UIElement Visual;
         public bool IsPrepared;

@@ -23,7 +23,7 @@ namespace Markers
         public List<Run> Runs = new List<Run>();
 
         // Names the package reader and the layout helpers use for the same values.
-        public Ellnl9pC8TrwFEC2mGo.ItemBase MnmKm5DXy { get { return Schedule; } set { Schedule = value; } }
+        public ElementNodes.ItemBase MnmKm5DXy { get { return Schedule; } set { Schedule = value; } }
         public List<string> dfPxSnCR2 { get { return Decorations; } set { Decorations = value; } }
         public Storyboard BcJThHtcl { get { return Storyboard; } set { Storyboard = value; } }
         public FrameworkElement i0HbgI3J0 { get { return Host; } set { Host = value; } }

@@ -7,7 +7,7 @@ using System.Windows.Media;
 using PhotoSlideshow;
 using Oss0XHpkgAooblGnFAa;
 using Playback;
-using Ellnl9pC8TrwFEC2mGo;
+using ElementNodes;
 using Slides;
 
 namespace MediaViewer

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using PackageLoader2;
 using Oss0XHpkgAooblGnFAa;
 using Playback;

@@ -16,11 +16,11 @@ namespace Oss0XHpkgAooblGnFAa
         public double Contrast;
         public TimeSpan StartOffset;
         public PlaybackClock ExternalClock;
-        public List<Ellnl9pC8TrwFEC2mGo.ItemBase> Elements = new List<Ellnl9pC8TrwFEC2mGo.ItemBase>();
+        public List<ElementNodes.ItemBase> Elements = new List<ElementNodes.ItemBase>();
 
         public List<ElementSnapshot> Bo8GFlubB { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Storyboard biy { get { return MainStoryboard; } set { MainStoryboard = value; } }
-        public Ellnl9pC8TrwFEC2mGo.ItemBase BqqUuAPO8 { get { return Schedule; } set { Schedule = value; } }
+        public ElementNodes.ItemBase BqqUuAPO8 { get { return Schedule; } set { Schedule = value; } }
 
         public LayoutItem()
         {

@@ -11,8 +11,8 @@ namespace Oss0XHpkgAooblGnFAa
     {
         public int Index;
         public Size Grid;
-        public Ellnl9pC8TrwFEC2mGo.ItemBase Schedule;
+        public ElementNodes.ItemBase Schedule;
 
-        public Ellnl9pC8TrwFEC2mGo.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
+        public ElementNodes.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
     }
 }

@@ -318,7 +318,7 @@ namespace PackageLoader2
                 }
                 if (child.Name == App.Strings.AttributeNames.Audio)
                 {
-                    var audio = new EvNwrSpmtiMte6SG7af.AudioItem();
+                    var audio = new AudioItems.AudioItem();
                     var read = ReadAudio(child, audio);
                     if (read)
                     {
@@ -509,7 +509,7 @@ namespace PackageLoader2
                 {
                     if (editMode)
                     {
-                        var path = new L2iTvClKwTmB3n9FOpH.PathElement();
+                        var path = new PathElements.PathElement();
                         var read = ReadPath(child, path);
                         if (read)
                         {
@@ -921,7 +921,7 @@ namespace PackageLoader2
         /// <summary>
         /// Fill and effect are kept as raw XML. For these, the last occurrence wins.
         /// </summary>
-        bool ReadPath(System.Xml.XmlNode node, L2iTvClKwTmB3n9FOpH.PathElement path)
+        bool ReadPath(System.Xml.XmlNode node, PathElements.PathElement path)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
@@ -1061,7 +1061,7 @@ namespace PackageLoader2
         /// <summary>
         /// Only item children and the file, id, name and bounds attributes are read.
         /// </summary>
-        bool ReadAudio(System.Xml.XmlNode node, EvNwrSpmtiMte6SG7af.AudioItem audio)
+        bool ReadAudio(System.Xml.XmlNode node, AudioItems.AudioItem audio)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {

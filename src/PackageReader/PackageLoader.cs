@@ -15,9 +15,9 @@ using AnimatedLayout;
 using TaskScheduling;
 using Slides;
 using T0yFTJpygMwAdKlVK0i;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using Oss0XHpkgAooblGnFAa;
-using EvNwrSpmtiMte6SG7af;
+using AudioItems;
 using Bitmaps;
 using Albums;
 using Disposables;
@@ -1189,19 +1189,19 @@ namespace PackageReader
 				{
 					if (attribute.Value == AttributeNames.zp)
 					{
-						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.scLMFdpZ0AVgxlBWCdq;
+						((PathElements.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.scLMFdpZ0AVgxlBWCdq;
 					}
 					if (attribute.Value == AttributeNames.n9slVbfpo2)
 					{
-						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.prdhKQFe9MnOON9YzHN;
+						((PathElements.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.prdhKQFe9MnOON9YzHN;
 					}
 					if (attribute.Value == AttributeNames.aaq)
 					{
-						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.mRu5Nu2BS7NNNBjYdSZ;
+						((PathElements.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.mRu5Nu2BS7NNNBjYdSZ;
 					}
 					if (attribute.Value == AttributeNames.ZaalpQNqZP)
 					{
-						((L2iTvClKwTmB3n9FOpH.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.hBXLtSb3vfJ40qkzfeN;
+						((PathElements.PathElement)result).IcP4PjQaq = App.Tree.ItemKind.NdJMyDJkl7el8jkll0S.hBXLtSb3vfJ40qkzfeN;
 					}
 				}
 

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml;
-using L2iTvClKwTmB3n9FOpH;
+using PathElements;
 using PathGeometries;
 
 namespace PathEditor

@@ -99,7 +99,7 @@ namespace PhotoSlideshow
 
         // Presentation state (StartPresentation, ResetState).
         public bool isStarting;
-        public EvNwrSpmtiMte6SG7af.AudioItem mediaTrack;
+        public AudioItems.AudioItem mediaTrack;
         public TimeSpan startOffset;
         public string storyboardXaml;
         public string basePath;
@@ -178,8 +178,8 @@ namespace PhotoSlideshow
         public string documentPath;
 
         // Settings written with the slide.
-        public EYUbnMOFnkZs2YCcgAB.InverseFormula leftPanelSettings = new EYUbnMOFnkZs2YCcgAB.InverseFormula();
-        public EYUbnMOFnkZs2YCcgAB.InverseFormula rightPanelSettings = new EYUbnMOFnkZs2YCcgAB.InverseFormula();
+        public ValueRanges.InverseFormula leftPanelSettings = new ValueRanges.InverseFormula();
+        public ValueRanges.InverseFormula rightPanelSettings = new ValueRanges.InverseFormula();
         public App.Layout.AnimationController pageMargin;
         public App.Styling.LoaderStyle watermark = new App.Styling.LoaderStyle();
         public App.Layout.LayoutState styleSheet = new App.Layout.LayoutState();

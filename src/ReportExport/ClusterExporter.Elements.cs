@@ -4,9 +4,9 @@ using App.Styling;
 using App.Tree;
 using PathEditor;
 using Oss0XHpkgAooblGnFAa;
-using Ellnl9pC8TrwFEC2mGo;
-using EYUbnMOFnkZs2YCcgAB;
-using L2iTvClKwTmB3n9FOpH;
+using ElementNodes;
+using ValueRanges;
+using PathElements;
 
 namespace ReportExport
 {

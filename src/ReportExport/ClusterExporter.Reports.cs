@@ -8,7 +8,7 @@ using Oss0XHpkgAooblGnFAa;
 using MediaViewer;
 using App.Tree;
 using T0yFTJpygMwAdKlVK0i;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using AnimatedLayout;
 
 namespace ReportExport

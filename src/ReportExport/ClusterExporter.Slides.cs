@@ -15,7 +15,7 @@ using Effects2;
 using xuqyFkWcM15He0j1UR2;
 using Markers;
 using Albums;
-using EvNwrSpmtiMte6SG7af;
+using AudioItems;
 
 namespace ReportExport
 {

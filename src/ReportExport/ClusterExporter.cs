@@ -298,8 +298,8 @@ namespace ReportExport
                     WritePhotoSlide((PhotoSlideshow.PhotoSlide) b);
                 if (b.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
                     WriteGroup((T0yFTJpygMwAdKlVK0i.FrameItem) b);
-                if (b.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
-                    WriteShapeRoot((FjtKB3prTFIk0D7mdWW.LabelItem) b);
+                if (b.GetType() == typeof(LabelItems.LabelItem))
+                    WriteShapeRoot((LabelItems.LabelItem) b);
                 if (b.GetType() == typeof(AnimatedLayout.EffectHostBase))
                     WriteEffectHost((AnimatedLayout.EffectHostBase) b);
             }

@@ -223,9 +223,9 @@ namespace Slides
                 if (marks.Count > 0) frame.IsReady = true;
                 frame.Bookmarks.AddRange(marks);
             }
-            if (owner.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (owner.GetType() == typeof(LabelItems.LabelItem))
             {
-                FjtKB3prTFIk0D7mdWW.LabelItem label = (FjtKB3prTFIk0D7mdWW.LabelItem)owner;
+                LabelItems.LabelItem label = (LabelItems.LabelItem)owner;
                 string duration = Attribute(node, AttributeNames.Duration);
                 if (duration != null) label.AnimationDuration = LayoutHelper.ParseInt(duration);
                 label.AnimationKind = ParseKind(Attribute(node, AttributeNames.Kind), label.AnimationKind);
@@ -319,9 +319,9 @@ namespace Slides
         /// <summary>
         /// An audio group of a frame: file, name, bounds and its animation.
         /// </summary>
-        public static EvNwrSpmtiMte6SG7af.AudioItem kAl4DEunq(XmlNode node)
+        public static AudioItems.AudioItem kAl4DEunq(XmlNode node)
         {
-            EvNwrSpmtiMte6SG7af.AudioItem audio = new EvNwrSpmtiMte6SG7af.AudioItem();
+            AudioItems.AudioItem audio = new AudioItems.AudioItem();
             audio.File = Attribute(node, AttributeNames.File);
             audio.Name = Attribute(node, AttributeNames.Name);
             string bounds = Attribute(node, AttributeNames.Bounds);
@@ -357,8 +357,8 @@ namespace Slides
             string file = Attribute(node, AttributeNames.File);
             if (owner is Oss0XHpkgAooblGnFAa.LayoutItem)
                 ((Oss0XHpkgAooblGnFAa.LayoutItem)owner).Items.Add(file);
-            if (owner is EvNwrSpmtiMte6SG7af.AudioItem)
-                ((EvNwrSpmtiMte6SG7af.AudioItem)owner).Items.Add(file);
+            if (owner is AudioItems.AudioItem)
+                ((AudioItems.AudioItem)owner).Items.Add(file);
         }
 
         /// <summary>
@@ -386,9 +386,9 @@ namespace Slides
         /// <summary>
         /// An item's node, written by ClusterExporter.WriteNodeElement.
         /// </summary>
-        public static Ellnl9pC8TrwFEC2mGo.ItemBase j4Jydio9Y(XmlNode node, string packagePath)
+        public static ElementNodes.ItemBase j4Jydio9Y(XmlNode node, string packagePath)
         {
-            Ellnl9pC8TrwFEC2mGo.ItemBase item = new Ellnl9pC8TrwFEC2mGo.ItemBase();
+            ElementNodes.ItemBase item = new ElementNodes.ItemBase();
             item.Id = Attribute(node, AttributeNames.Grip);
             item.Caption = Attribute(node, AttributeNames.Caption);
             string value = Attribute(node, AttributeNames.Left);
@@ -415,7 +415,7 @@ namespace Slides
             return item;
         }
 
-        public static Ellnl9pC8TrwFEC2mGo.ItemBase ReadSchedule(XmlNode node, string packagePath)
+        public static ElementNodes.ItemBase ReadSchedule(XmlNode node, string packagePath)
         {
             return j4Jydio9Y(node, packagePath);
         }

@@ -58,7 +58,7 @@ namespace qiIX153buTHhFaAlEXr
             if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) bounds = ((PhotoSlideshow.PhotoSlide)item).Bounds;
             else if (item.GetType() == typeof(MediaViewer.BoxItem)) bounds = ((MediaViewer.BoxItem)item).Bounds;
             else if (AnimatedLayout.EffectHostBase.IsKnownType(item)) bounds = ((AnimatedLayout.EffectHostBase)item).Bounds;
-            else if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) bounds = ((FjtKB3prTFIk0D7mdWW.LabelItem)item).Bounds;
+            else if (item.GetType() == typeof(LabelItems.LabelItem)) bounds = ((LabelItems.LabelItem)item).Bounds;
             else if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) bounds = ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Bounds;
             else return false;
             return true;
@@ -69,7 +69,7 @@ namespace qiIX153buTHhFaAlEXr
             if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) ((PhotoSlideshow.PhotoSlide)item).Bounds = bounds;
             else if (item.GetType() == typeof(MediaViewer.BoxItem)) ((MediaViewer.BoxItem)item).Bounds = bounds;
             else if (AnimatedLayout.EffectHostBase.IsKnownType(item)) ((AnimatedLayout.EffectHostBase)item).Bounds = bounds;
-            else if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem)) ((FjtKB3prTFIk0D7mdWW.LabelItem)item).Bounds = bounds;
+            else if (item.GetType() == typeof(LabelItems.LabelItem)) ((LabelItems.LabelItem)item).Bounds = bounds;
             else if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Bounds = bounds;
         }
     }

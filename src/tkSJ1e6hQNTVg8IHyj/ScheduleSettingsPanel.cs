@@ -347,9 +347,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 _waitTime = textMsg.WaitTime;
             }
 
-            if (item.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (item.GetType() == typeof(LabelItems.LabelItem))
             {
-                FjtKB3prTFIk0D7mdWW.LabelItem imageMsg = (FjtKB3prTFIk0D7mdWW.LabelItem)item;
+                LabelItems.LabelItem imageMsg = (LabelItems.LabelItem)item;
                 _changeRunMode = imageMsg.RunMode;
                 _remainSpan = imageMsg.RemainTime;
                 _messages = imageMsg.Bookmarks;
@@ -365,9 +365,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 _waitTime = videoMsg.WaitTime;
             }
 
-            if (item.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (item.GetType() == typeof(AudioItems.AudioItem))
             {
-                EvNwrSpmtiMte6SG7af.AudioItem flashMsg = (EvNwrSpmtiMte6SG7af.AudioItem)item;
+                AudioItems.AudioItem flashMsg = (AudioItems.AudioItem)item;
                 _changeRunMode = flashMsg.RunMode;
                 _remainSpan = flashMsg.RemainTime;
                 _messages = flashMsg.Bookmarks;
@@ -790,9 +790,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 StateChanged.Invoke(this, item);
             }
 
-            if (_data.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (_data.GetType() == typeof(LabelItems.LabelItem))
             {
-                FjtKB3prTFIk0D7mdWW.LabelItem imageMsg = (FjtKB3prTFIk0D7mdWW.LabelItem)_data;
+                LabelItems.LabelItem imageMsg = (LabelItems.LabelItem)_data;
                 imageMsg.RunMode = _changeRunMode;
                 imageMsg.RemainTime = _remainSpan;
                 imageMsg.WaitTime = _waitTime;
@@ -842,9 +842,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 StateChanged.Invoke(this, item);
             }
 
-            if (_data.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (_data.GetType() == typeof(AudioItems.AudioItem))
             {
-                EvNwrSpmtiMte6SG7af.AudioItem flashMsg = (EvNwrSpmtiMte6SG7af.AudioItem)_data;
+                AudioItems.AudioItem flashMsg = (AudioItems.AudioItem)_data;
                 flashMsg.RunMode = _changeRunMode;
                 flashMsg.RemainTime = _remainSpan;
                 flashMsg.WaitTime = _waitTime;

@@ -161,17 +161,17 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((T0yFTJpygMwAdKlVK0i.FrameItem)node.Payload).IsSelected = true;
             }
-            if (node.Payload.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (node.Payload.GetType() == typeof(LabelItems.LabelItem))
             {
-                ((FjtKB3prTFIk0D7mdWW.LabelItem)node.Payload).IsSelected = true;
+                ((LabelItems.LabelItem)node.Payload).IsSelected = true;
             }
             if (node.Payload.GetType() == typeof(PathEditor.PathNode))
             {
                 ((PathEditor.PathNode)node.Payload).IsDegenerate = true;
             }
-            if (node.Payload.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (node.Payload.GetType() == typeof(AudioItems.AudioItem))
             {
-                ((EvNwrSpmtiMte6SG7af.AudioItem)node.Payload).IsSelected = true;
+                ((AudioItems.AudioItem)node.Payload).IsSelected = true;
             }
             if (node.Payload.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
             {
@@ -221,17 +221,17 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((T0yFTJpygMwAdKlVK0i.FrameItem)node.Payload).IsSelected = false;
             }
-            if (node.Payload.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem))
+            if (node.Payload.GetType() == typeof(LabelItems.LabelItem))
             {
-                ((FjtKB3prTFIk0D7mdWW.LabelItem)node.Payload).IsSelected = false;
+                ((LabelItems.LabelItem)node.Payload).IsSelected = false;
             }
             if (node.Payload.GetType() == typeof(PathEditor.PathNode))
             {
                 ((PathEditor.PathNode)node.Payload).IsDegenerate = false;
             }
-            if (node.Payload.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+            if (node.Payload.GetType() == typeof(AudioItems.AudioItem))
             {
-                ((EvNwrSpmtiMte6SG7af.AudioItem)node.Payload).IsSelected = false;
+                ((AudioItems.AudioItem)node.Payload).IsSelected = false;
             }
             if (node.Payload.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
             {

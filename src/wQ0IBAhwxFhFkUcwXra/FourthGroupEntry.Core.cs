@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using GenOBdBxQrX5dSEab3Z;
+using AnimationTargets;
 using tabvQ9B2GaYpm88kNZv;
 
 namespace wQ0IBAhwxFhFkUcwXra

@@ -7,7 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using GenOBdBxQrX5dSEab3Z;
+using AnimationTargets;
 using tabvQ9B2GaYpm88kNZv;
 
 namespace xuqyFkWcM15He0j1UR2

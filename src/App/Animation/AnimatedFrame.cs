@@ -8,7 +8,7 @@ using App.Strings;
 using App.Tree;
 using MediaViewer;
 using PhotoSlideshow;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using T0yFTJpygMwAdKlVK0i;
 
 

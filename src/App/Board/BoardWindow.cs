@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using A1SXlgBnUHqbPSna9KP;
+using BoardScenes;
 using AnimationTimelines;
 using App.Strings;
 using SettingsLookup;

@@ -162,7 +162,7 @@ namespace App.Localization
                     if (sec.mOwlwX0JW.f9loQDyby.Contains(obj))
                     {
                         sec.mOwlwX0JW.f9loQDyby.Remove(obj);
-                        var nuevo = new IZd1c5BMRhR02gBb2Sy.ClipboardEntry { bgw = obj, nfb3eMESg = sec.tkBQrxSqy };
+                        var nuevo = new ClipboardEntries.ClipboardEntry { bgw = obj, nfb3eMESg = sec.tkBQrxSqy };
                         anim.es.Add(nuevo);
                         // This refreshes the active item's section, which need not be the section
                         // that lost the effect.
@@ -208,9 +208,9 @@ namespace App.Localization
             {
                 // es is used as a stack: only the last entry is restored. Anything that is not a
                 // ClipboardEntry must be a Timeline, or the cast below throws.
-                if (anim.es[anim.es.Count - 1].GetType() == typeof(IZd1c5BMRhR02gBb2Sy.ClipboardEntry))
+                if (anim.es[anim.es.Count - 1].GetType() == typeof(ClipboardEntries.ClipboardEntry))
                 {
-                    var objAnim = (IZd1c5BMRhR02gBb2Sy.ClipboardEntry)anim.es[anim.es.Count - 1];
+                    var objAnim = (ClipboardEntries.ClipboardEntry)anim.es[anim.es.Count - 1];
                     // If no section still has the stored time, the entry stays in es and nothing
                     // is restored.
                     foreach (var sec in anim.vQBKv4eSI)

@@ -14,7 +14,7 @@ using BoardLayout;
 using Controls2;
 using Diagramming;
 using Editors;
-using FjtKB3prTFIk0D7mdWW;
+using LabelItems;
 using Hosting;
 using MediaViewer;
 using PhotoSlideshow;

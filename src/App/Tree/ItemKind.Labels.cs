@@ -173,10 +173,10 @@ namespace App.Tree
                 canvas.Background = imageBrush;
             }
 
-            bool a39 = !(a.GetType() == typeof(FjtKB3prTFIk0D7mdWW.LabelItem));
+            bool a39 = !(a.GetType() == typeof(LabelItems.LabelItem));
             if (!a39)
             {
-                FjtKB3prTFIk0D7mdWW.LabelItem dataLocalTask = (FjtKB3prTFIk0D7mdWW.LabelItem)a;
+                LabelItems.LabelItem dataLocalTask = (LabelItems.LabelItem)a;
                 dataLocalTask.tbdFiqJgj = new System.Windows.Controls.TextBlock();
                 dataLocalTask.tbdFiqJgj.FontWeight = System.Windows.FontWeights.Bold;
                 dataLocalTask.tbdFiqJgj.FontSize = 14;
@@ -477,9 +477,9 @@ namespace App.Tree
         /// Values other than the five tested share the final text.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetFieldLabel(L2iTvClKwTmB3n9FOpH.PathElement.ReportField a)
+        public static string GetFieldLabel(PathElements.PathElement.ReportField a)
         {
-            bool a76 = !(a == L2iTvClKwTmB3n9FOpH.PathElement.ReportField.center_screen);
+            bool a76 = !(a == PathElements.PathElement.ReportField.center_screen);
             string result;
             if (!a76)
             {
@@ -487,28 +487,28 @@ namespace App.Tree
             }
             else
             {
-                bool a77 = !(a == L2iTvClKwTmB3n9FOpH.PathElement.ReportField.center_desktop);
+                bool a77 = !(a == PathElements.PathElement.ReportField.center_desktop);
                 if (!a77)
                 {
                     result = AsMxwWeLafowvSYr9iT.TextCatalog.b5Q3ja976(8368);
                 }
                 else
                 {
-                    bool a78 = !(a == L2iTvClKwTmB3n9FOpH.PathElement.ReportField.center_application);
+                    bool a78 = !(a == PathElements.PathElement.ReportField.center_application);
                     if (!a78)
                     {
                         result = AsMxwWeLafowvSYr9iT.TextCatalog.b5Q3ja976(8390);
                     }
                     else
                     {
-                        bool a79 = !(a == L2iTvClKwTmB3n9FOpH.PathElement.ReportField.manual);
+                        bool a79 = !(a == PathElements.PathElement.ReportField.manual);
                         if (!a79)
                         {
                             result = AsMxwWeLafowvSYr9iT.TextCatalog.b5Q3ja976(8410);
                         }
                         else
                         {
-                            bool a80 = !(a == L2iTvClKwTmB3n9FOpH.PathElement.ReportField.center_owner);
+                            bool a80 = !(a == PathElements.PathElement.ReportField.center_owner);
                             if (!a80)
                             {
                                 result = AsMxwWeLafowvSYr9iT.TextCatalog.b5Q3ja976(8432);

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using PhotoSlideshow;
 using App.Dashboard;
 using Exporting;
-using A1SXlgBnUHqbPSna9KP;
+using BoardScenes;
 using MediaViewer;
 using Pickers;
 using Charts;

@@ -5,12 +5,12 @@ using System.Security;
 
 namespace App.Visuals2
 {
-    class ItemVisual : Ellnl9pC8TrwFEC2mGo.ItemBase
+    class ItemVisual : ElementNodes.ItemBase
     {
         public System.Windows.UIElement Visual;
         public System.Windows.Controls.Grid RootGrid;
         public Boolean IsRendered = false;
-        public ItemVisual(Ellnl9pC8TrwFEC2mGo.ItemBase source)
+        public ItemVisual(ElementNodes.ItemBase source)
         {
             Bootstrap.AppBootstrapper.Initialize();
             IsRendered = false;
@@ -92,9 +92,9 @@ namespace App.Visuals2
                     image.Tag = layoutItem;
                     Visual = image;
                 }
-                if (SxDwVQEWP.GetType() == typeof(EvNwrSpmtiMte6SG7af.AudioItem))
+                if (SxDwVQEWP.GetType() == typeof(AudioItems.AudioItem))
                 {
-                    EvNwrSpmtiMte6SG7af.AudioItem audioItem = (EvNwrSpmtiMte6SG7af.AudioItem)SxDwVQEWP;
+                    AudioItems.AudioItem audioItem = (AudioItems.AudioItem)SxDwVQEWP;
                     System.Windows.Controls.Image image = App.Tree.ItemKind.XGI3eyJ69r(App.Strings.AttributeNames.gTwMn5I3WT);
                     image.Tag = audioItem;
                     Visual = image;

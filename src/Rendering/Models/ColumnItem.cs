@@ -3,7 +3,7 @@ namespace Rendering.Models
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Shapes;
-    using A1SXlgBnUHqbPSna9KP;
+    using BoardScenes;
     using ElementAnnotations;
     using App.Strings;
     using Bootstrap;

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Media;
 
-namespace Ellnl9pC8TrwFEC2mGo
+namespace ElementNodes
 {
     /// <summary>
     /// The node of an element: the item it stands for, its id, caption, text, place and width, its

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using tabvQ9B2GaYpm88kNZv;
 
-namespace EvNwrSpmtiMte6SG7af
+namespace AudioItems
 {
     internal partial class AudioItem
     {

@@ -1,6 +1,6 @@
 using System.Windows.Media;
 
-namespace GenOBdBxQrX5dSEab3Z
+namespace AnimationTargets
 {
     /// <summary>
     /// Which part of a group entry a named timeline target is: its foreground or background

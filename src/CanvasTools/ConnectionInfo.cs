@@ -5,7 +5,7 @@ using System.Windows.Shapes;
 using App.Tree;
 using AnimationTimelines;
 
-namespace AkaKSE3IgYJMJusQ1cl
+namespace CanvasTools
 {
     /// <summary>
     /// The connection handle of the editor: a dashed frame round the item it is attached to

@@ -1,4 +1,4 @@
-namespace DtkJEJ3nIZAcQlZcHX5
+namespace Sessions
 {
     /// <summary>
     /// The state of an editing session, as the editor's Session and cachedSession fields hold it.

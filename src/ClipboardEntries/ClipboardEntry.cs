@@ -1,6 +1,6 @@
 using System;
 
-namespace IZd1c5BMRhR02gBb2Sy
+namespace ClipboardEntries
 {
     /// <summary>
     /// An effect cut from a section of the easing editor, with the time of that section, so paste

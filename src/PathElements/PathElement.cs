@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Media;
 using App.Tree;
 
-namespace L2iTvClKwTmB3n9FOpH
+namespace PathElements
 {
     /// <summary>
     /// A drawn path: its geometry, end style, stroke, fill and points. The editing form kept by

@@ -2,11 +2,11 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using App.Tree;
-using L2iTvClKwTmB3n9FOpH;
+using PathElements;
 using PathEditor;
 using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
 
-namespace AkaKSE3IgYJMJusQ1cl
+namespace CanvasTools
 {
     /// <summary>
     /// The path drawing tool: each press on the canvas starts a stroke, the pointer adds its

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace A1SXlgBnUHqbPSna9KP
+namespace BoardScenes
 {
     /// <summary>
     /// The scene a board view shows: its canvas, with overlays placed on it, and the range and

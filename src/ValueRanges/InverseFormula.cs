@@ -1,7 +1,7 @@
 using App.Tree;
 using PhotoSlideshow;
 
-namespace EYUbnMOFnkZs2YCcgAB
+namespace ValueRanges
 {
     /// <summary>
     /// A value range a strip edits: minimum, maximum, step and scale with their labels, a drag

@@ -4,7 +4,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using App.Tree;
 
-namespace AkaKSE3IgYJMJusQ1cl
+namespace CanvasTools
 {
     /// <summary>
     /// The gradient handle: for an element filled with a linear gradient it shows a line from the

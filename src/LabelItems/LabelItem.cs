@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Media.Animation;
 using Playback;
 
-namespace FjtKB3prTFIk0D7mdWW
+namespace LabelItems
 {
     /// <summary>
     /// A label on a slide group or in a box: a picture source shown in a rectangle, with its

@@ -1,6 +1,6 @@
 using Playback;
 
-namespace EvNwrSpmtiMte6SG7af
+namespace AudioItems
 {
     /// <summary>
     /// An audio file played by a frame or a column, with the animation that times it.

@@ -4,7 +4,7 @@ using System.Windows.Media.Animation;
 using App.Tree;
 using ElementModels;
 
-namespace FjtKB3prTFIk0D7mdWW
+namespace LabelItems
 {
     internal partial class LabelItem
     {
