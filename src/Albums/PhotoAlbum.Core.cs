@@ -112,7 +112,7 @@ namespace Albums
             copy.Visual = copy.ogFhxl4w3;
             copy.Items = new List<object>(Items);
             copy.Animations = new List<AnimationBase>(Animations);
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
             copy.Annotations = new List<ElementAnnotations.Annotation>();
             copy.Placements = new Dictionary<object, TransformInfo>(Placements);
             copy.VisibilityEntries = null;

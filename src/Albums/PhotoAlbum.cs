@@ -40,7 +40,7 @@ namespace Albums
 
         public LayoutMode SourceKind { get { return Mode; } set { Mode = value; } }
         public string SourceFile { get { return Source; } set { Source = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> AttachedItems { get { return Bookmarks; } set { Bookmarks = value; } }
         public ElementNodes.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
         public App.Layout.AnimationController FileReference { get { return Transition; } set { Transition = value; } }
         public List<AnimationBase> Effects { get { return Animations; } set { Animations = value; } }
@@ -60,7 +60,7 @@ namespace Albums
         public string bjj { get { return Source; } set { Source = value; } }
         public List<string> upLyWcmBL { get { return base.Decorations; } set { base.Decorations = value; } }
         public List<AnimationBase> DeTeY3P9u { get { return Animations; } set { Animations = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> VFDQs8diG { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> VFDQs8diG { get { return Bookmarks; } set { Bookmarks = value; } }
         public App.Layout.AnimationController BVWzhiuss { get { return Transition; } set { Transition = value; } }
 
         /// <summary>

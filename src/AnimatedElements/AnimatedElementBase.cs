@@ -33,7 +33,7 @@ namespace AnimatedElements
         public string NwajURNPG;
         public string xcADWt12I;
         public Storyboard ayf;
-        public ZW0HLgNp8EnFhoh640F.Stepper S1CzQRJer;
+        public Steppers.Stepper S1CzQRJer;
 
         /// <summary>
         /// Gets the element ready to play: resets it, and unless it is hidden puts it at its start

@@ -65,7 +65,7 @@ namespace AnimatedLayout
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityEntries;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem DeferredTrack;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks;
+        public List<ScheduleBookmarks.Bookmark> Bookmarks;
         public ItemKind.ItemKind3 RunMode;
         public ItemKind.ItemKind3 TimelineKind;
         public TimeSpan RemainTime;
@@ -97,7 +97,7 @@ namespace AnimatedLayout
         public string kg { get { return AssetFolder; } set { AssetFolder = value; } }
         public string aQf38J1Ppp { get { return AssetFile; } set { AssetFile = value; } }
         public Dictionary<string, string> ZxtQE00Rs { get { return Properties; } set { Properties = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> irK3iuAfkO { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> irK3iuAfkO { get { return Bookmarks; } set { Bookmarks = value; } }
         public App.Layout.AnimationController ZNW3AjD6xU { get { return Controller; } set { Controller = value; } }
 
         public EffectHostBase()
@@ -116,7 +116,7 @@ namespace AnimatedLayout
             DeferredItems = new List<object>();
             CachedPaths = new List<Point[]>();
             Annotations = new List<ElementAnnotations.Annotation>();
-            Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+            Bookmarks = new List<ScheduleBookmarks.Bookmark>();
             Properties = new Dictionary<string, string>();
         }
 

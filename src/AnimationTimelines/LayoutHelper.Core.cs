@@ -129,7 +129,7 @@ namespace AnimationTimelines
         public static bool IsCanvasPositioned(object item)
         {
             if (item == null) return false;
-            return item.GetType() == typeof(MediaViewer.BoxItem) || item.GetType() == typeof(PhotoSlideshow.PhotoSlide) || item.GetType() == typeof(AnimatedLayout.EffectHostBase) || item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || item.GetType() == typeof(LabelItems.LabelItem);
+            return item.GetType() == typeof(MediaViewer.BoxItem) || item.GetType() == typeof(PhotoSlideshow.PhotoSlide) || item.GetType() == typeof(AnimatedLayout.EffectHostBase) || item.GetType() == typeof(FrameItems.FrameItem) || item.GetType() == typeof(LabelItems.LabelItem);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace AnimationTimelines
         /// The animation a label hands to a child group: a copy of the label's layout storyboard,
         /// so later edits to either leave the other unchanged. A label without a layout gives none.
         /// </summary>
-        public static Storyboard BuildAnimation(Storyboard layout, Oss0XHpkgAooblGnFAa.LayoutItem group)
+        public static Storyboard BuildAnimation(Storyboard layout, LayoutItems.LayoutItem group)
         {
             if (layout == null) return null;
             return layout.Clone();

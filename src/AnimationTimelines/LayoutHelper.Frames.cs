@@ -34,12 +34,12 @@ namespace AnimationTimelines
                     { target = ((PhotoSlideshow.PhotoSlide)source).ReadProperty(property); } else
     if (source.GetType() == typeof(AnimatedLayout.EffectHostBase))
                     { target = ((AnimatedLayout.EffectHostBase)source).ResolveVisibility(property); } else
-    if (source.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                    { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(FrameItems.FrameItem))
+                    { target = ((FrameItems.FrameItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(LabelItems.LabelItem))
                     { target = ((LabelItems.LabelItem)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
-                    { target = ((Oss0XHpkgAooblGnFAa.LayoutItem)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(LayoutItems.LayoutItem))
+                    { target = ((LayoutItems.LayoutItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(AudioItems.AudioItem))
                     { target = ((AudioItems.AudioItem)source).ReadProperty(property); } else
     if (source.GetType() == typeof(Albums.PhotoAlbum))
@@ -208,8 +208,8 @@ namespace AnimationTimelines
                         if (element.GetType() == typeof(AnimatedLayout.EffectHostBase))
                         { target = ((AnimatedLayout.EffectHostBase)element).ResolveVisibility(property); }
 
-                        if (element.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                        { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(FrameItems.FrameItem))
+                        { target = ((FrameItems.FrameItem)element).ReadProperty(property); }
 
                         if (element.GetType() == typeof(LabelItems.LabelItem))
                         { target = ((LabelItems.LabelItem)element).ReadProperty(property); }
@@ -254,8 +254,8 @@ namespace AnimationTimelines
                     if (source.GetType() == typeof(AnimatedLayout.EffectHostBase))
                     { target = ((AnimatedLayout.EffectHostBase)source).ResolveVisibility(property); }
 
-                    if (source.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                    { target = ((T0yFTJpygMwAdKlVK0i.FrameItem)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(FrameItems.FrameItem))
+                    { target = ((FrameItems.FrameItem)source).ReadProperty(property); }
 
                     if (source.GetType() == typeof(LabelItems.LabelItem))
                     { target = ((LabelItems.LabelItem)source).ReadProperty(property); }
@@ -317,9 +317,9 @@ namespace AnimationTimelines
                     if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { return ((PhotoSlideshow.PhotoSlide)item).opacityAnimation; } else
                     if (item.GetType() == typeof(AnimatedLayout.EffectHostBase)) { return ((AnimatedLayout.EffectHostBase)item).FrameAnimation; } else
                     if (item.GetType() == typeof(LabelItems.LabelItem)) { return ((LabelItems.LabelItem)item).Animation; } else 
-                    if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { return ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Animation; } else
+                    if (item.GetType() == typeof(FrameItems.FrameItem)) { return ((FrameItems.FrameItem)item).Animation; } else
                     if (item.GetType() == typeof(AudioItems.AudioItem)) { return ((AudioItems.AudioItem)item).Animation; } else
-                    if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem)) { return ((Oss0XHpkgAooblGnFAa.LayoutItem)item).Animation; } } return null; }
+                    if (item.GetType() == typeof(LayoutItems.LayoutItem)) { return ((LayoutItems.LayoutItem)item).Animation; } } return null; }
 
         /// <summary>
         /// Returns the timelines of the first annotation whose Target is this exact object. It
@@ -334,7 +334,7 @@ namespace AnimationTimelines
 
                 if (item.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { annotations = ((PhotoSlideshow.PhotoSlide)item).annotations; } else
                     if (item.GetType() == typeof(LabelItems.LabelItem)) { annotations = ((LabelItems.LabelItem)item).Annotations; } else
-                    if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { annotations = ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Annotations; } else
+                    if (item.GetType() == typeof(FrameItems.FrameItem)) { annotations = ((FrameItems.FrameItem)item).Annotations; } else
                     if (item.GetType() == typeof(Albums.PhotoAlbum)) { annotations = ((Albums.PhotoAlbum)item).Annotations; } else
                     if (AnimatedLayout.EffectHostBase.IsKnownType(item)) { annotations = ((AnimatedLayout.EffectHostBase)item).Annotations; }
 
@@ -375,7 +375,7 @@ namespace AnimationTimelines
             if (item == null) { return list; }
 
             // LayoutItem and AudioItem can only be shown or hidden.
-            if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || item.GetType() == typeof(AudioItems.AudioItem))
+            if (item.GetType() == typeof(LayoutItems.LayoutItem) || item.GetType() == typeof(AudioItems.AudioItem))
             { list.Add(UIElement.VisibilityProperty); return list; }
 
             // Canvas-positioned items are checked before the group entries, so they only ever get

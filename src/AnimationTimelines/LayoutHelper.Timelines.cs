@@ -13,7 +13,7 @@ using LabelItems;
 using AnimationTargets;
 using Bitmaps;
 using nVCyv4B7tYOfeOTQDO9;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
 using Albums;

@@ -19,7 +19,7 @@ namespace AnimationTimelines
             if (b.GetType() == typeof(MediaViewer.BoxItem)) { var n = (MediaViewer.BoxItem)b; if (n.Timeline != null && n.Timeline.KeyFrames != null) foreach (var o in n.Timeline.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, n.Target, o.Value); s.Offset = n.Timeline.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(PhotoSlideshow.PhotoSlide)) { var by = (PhotoSlideshow.PhotoSlide)b; if (by.Clock != null && by.Clock.KeyFrames != null) foreach (var o in by.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, by.Target, o.Value); s.Offset = by.Clock.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(AnimatedLayout.EffectHostBase)) { var dd = (AnimatedLayout.EffectHostBase)b; if (dd.Clock != null && dd.Clock.KeyFrames != null) foreach (var o in dd.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, dd.Element, o.Value); s.Offset = dd.Clock.Offset; s.Time = o.Time; e.Add(s); } }
-            if (b.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) { var @do = (T0yFTJpygMwAdKlVK0i.FrameItem)b; if (@do.Clock != null && @do.Clock.KeyFrames != null) foreach (var o in @do.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @do.Target, o.Value); s.Offset = @do.Clock.Offset; s.Time = o.Time; e.Add(s); } }
+            if (b.GetType() == typeof(FrameItems.FrameItem)) { var @do = (FrameItems.FrameItem)b; if (@do.Clock != null && @do.Clock.KeyFrames != null) foreach (var o in @do.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @do.Target, o.Value); s.Offset = @do.Clock.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(LabelItems.LabelItem)) { var @if = (LabelItems.LabelItem)b; if (@if.Clock != null && @if.Clock.KeyFrames != null) foreach (var o in @if.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @if.Target, o.Value); s.Offset = @if.Clock.Offset; s.Time = o.Time; e.Add(s); } }
             if (b.GetType() == typeof(AudioItems.AudioItem))
             {
@@ -35,9 +35,9 @@ namespace AnimationTimelines
                     if (@in.VisibilityAnimation != null) foreach (DiscreteObjectKeyFrame @is in @in.VisibilityAnimation.KeyFrames) { if (@is.Value != null && @is.Value.GetType() == typeof(Visibility)) { var nb = (Visibility)@is.Value; var bin = @is.KeyTime; var on = bin.TimeSpan; var vbj = new ElementSnapshot(UIElement.VisibilityProperty, @in.Target, nb); vbj.Time = on; e.Add(vbj); } }
                 }
             }
-            if (b.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+            if (b.GetType() == typeof(LayoutItems.LayoutItem))
             {
-                var @or = (Oss0XHpkgAooblGnFAa.LayoutItem)b;
+                var @or = (LayoutItems.LayoutItem)b;
                 if (@or.Clock != null && @or.Clock.KeyFrames != null) foreach (var o in @or.Clock.KeyFrames) { var s = new ElementSnapshot(UIElement.VisibilityProperty, @or.Target, o.Value); s.Offset = @or.Clock.Offset; s.Time = o.Time + @or.Clock.Offset; e.Add(s); } else
                 {
                     if (@or.VisibilityAnimation != null) foreach (DiscreteObjectKeyFrame @is in @or.VisibilityAnimation.KeyFrames) { if (@is.Value != null && @is.Value.GetType() == typeof(Visibility)) { var nb = (Visibility)@is.Value; var bin = @is.KeyTime; var on = bin.TimeSpan; var vbj = new ElementSnapshot(UIElement.VisibilityProperty, @or.Target, nb); vbj.Time = on; e.Add(vbj); } }

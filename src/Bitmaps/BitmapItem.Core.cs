@@ -40,7 +40,7 @@ namespace Bitmaps
             copy.ImageControl = null;
             copy.AnimationNodes = new List<System.Xml.XmlNode>(AnimationNodes);
             copy.Animations = new List<AnimationBase>(Animations);
-            copy.AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(AttachedItems);
+            copy.AttachedItems = new List<ScheduleBookmarks.Bookmark>(AttachedItems);
             copy.VisibilityEntries = null;
             return copy;
         }

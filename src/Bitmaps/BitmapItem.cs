@@ -15,7 +15,7 @@ namespace Bitmaps
         public double Angle;
         public Rect Crop;
         public Canvas Decorations;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> AttachedItems = new List<ScheduleBookmarks.Bookmark>();
 
         public string SourceFolder { get { return Folder; } set { Folder = value; } }
         public string SourceFile { get { return File; } set { File = value; } }
@@ -27,7 +27,7 @@ namespace Bitmaps
         public string yJQbXL2vP { get { return Border; } set { Border = value; } }
         public string a5XE2SgEU { get { return Effect; } set { Effect = value; } }
         public List<AnimationBase> DbtD8bMSQ { get { return Animations; } set { Animations = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> i7JzSwwJP { get { return AttachedItems; } set { AttachedItems = value; } }
+        public List<ScheduleBookmarks.Bookmark> i7JzSwwJP { get { return AttachedItems; } set { AttachedItems = value; } }
         public App.Layout.AnimationController bke { get { return Transition; } set { Transition = value; } }
         public string bkc { get { return Name; } set { Name = value; } }
         public Rect dbCc7wM7q { get { return Bounds; } set { Bounds = value; } }

@@ -641,16 +641,16 @@ namespace BoardLayout
                         ((Albums.PhotoAlbum)Formula).SetBindingValue(Address.Binding, (double)value);
                     }
                 }
-                else if (Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) && value.GetType() == typeof(bool))
+                else if (Formula.GetType() == typeof(FrameItems.FrameItem) && value.GetType() == typeof(bool))
                 {
-                    ((T0yFTJpygMwAdKlVK0i.FrameItem)Formula).SetFlag(Address.Binding, (bool)value);
+                    ((FrameItems.FrameItem)Formula).SetFlag(Address.Binding, (bool)value);
                 }
                 else if (Formula.GetType() == typeof(LabelItems.LabelItem) && value.GetType() == typeof(bool))
                 {
                     ((LabelItems.LabelItem)Formula).SetFlag(Address.Binding, (bool)value);
                 }
-                else if ((Formula.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem) || Formula.GetType() == typeof(LabelItems.LabelItem)
-                    || Formula.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem) || Formula.GetType() == typeof(AudioItems.AudioItem))
+                else if ((Formula.GetType() == typeof(FrameItems.FrameItem) || Formula.GetType() == typeof(LabelItems.LabelItem)
+                    || Formula.GetType() == typeof(LayoutItems.LayoutItem) || Formula.GetType() == typeof(AudioItems.AudioItem))
                     && Address.Property != null)
                 {
                     // Frames, labels, layouts and audio items read their numbers and texts from

@@ -10,13 +10,13 @@ using Formulas;
 using Bitmaps;
 using TextFilters;
 using ntViDMWXdQq6e56PQSe;
-using Oss0XHpkgAooblGnFAa;
-using T0yFTJpygMwAdKlVK0i;
+using LayoutItems;
+using FrameItems;
 using vGuJZShxc4hDy37olqh;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
 using Albums;
-using Zw9HXPhFjEwiPmRy6Zb;
+using Dialogs;
 
 namespace BoardLayout
 {

@@ -15,7 +15,7 @@ using SettingsLookup;
 using PhotoSlideshow;
 using MediaViewer;
 using LabelItems;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using PathEditor;
 using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
@@ -56,7 +56,7 @@ namespace BoardLayout {
               LabelItem labelItem=(LabelItem)Formula;
               bool labelFlag = labelItem.GetFlag(Address.Binding);
               checkBox.IsChecked=labelFlag;
-           }else if(Formula.GetType()==typeof(T0yFTJpygMwAdKlVK0i.FrameItem)){
+           }else if(Formula.GetType()==typeof(FrameItems.FrameItem)){
                FrameItem frameItem=(FrameItem)Formula;
                   bool frameFlag = frameItem.GetFlag(Address.Binding);
                       checkBox.IsChecked=frameFlag;

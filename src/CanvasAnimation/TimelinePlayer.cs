@@ -67,7 +67,7 @@ public System.Windows.Threading.DispatcherTimer ResumeTimer;
 private TimeSpan lastPosition;
 public AVXd7eCuMgpmsp4jYsP.LookupTable Lookup;
 public qd2GJDJgd4tg31xsDbC.OwnerContext Render;
-public ZW0HLgNp8EnFhoh640F.Stepper Ticker;
+public Steppers.Stepper Ticker;
 public double IntervalSeconds;
 /// <summary>
 /// <para>Creates a player with empty collections and default settings.</para>

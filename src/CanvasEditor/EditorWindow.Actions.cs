@@ -19,16 +19,16 @@ using PathEditor;
 using PhotoSlideshow;
 using tJMCILB6fO28rExFroU;
 using ElementNodes;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using Albums;
 using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
 using xuqyFkWcM15He0j1UR2;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using LabelItems;
 using tabvQ9B2GaYpm88kNZv;
 using Formulas;
-using UdWWXLOgObLt9bkXGTX;
+using NoticeStrips;
 
 #endregion
 

@@ -20,13 +20,13 @@ using LabelItems;
 using Inserters;
 using Bitmaps;
 using MediaViewer;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using PathEditor;
 using PhotoSlideshow;
 using pQ9sgNdOot48Xp2JKXh;
 using Rendering.Models;
 using SettingsLookup;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using tabvQ9B2GaYpm88kNZv;
 using TaskScheduling;
 using tJMCILB6fO28rExFroU;
@@ -879,7 +879,7 @@ namespace CanvasEditor
         {
             if (item == null) return null;
             if (item.GetType() == typeof(PathNode)) return ((PathNode)item).Shape;
-            if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem)) return ((Oss0XHpkgAooblGnFAa.LayoutItem)item).Player;
+            if (item.GetType() == typeof(LayoutItems.LayoutItem)) return ((LayoutItems.LayoutItem)item).Player;
             return LayoutHelper.tkBQrxSqy(item);
         }
 

@@ -20,9 +20,9 @@ namespace CanvasEditor
     using ReportExport;
     using SettingsLookup;
     using TaskScheduling;
-    using XE4Mh6JZWVgCYC7yRws;
+    using ShutdownLogs;
     using Albums;
-    using Zw9HXPhFjEwiPmRy6Zb;
+    using Dialogs;
 
     #region CanvasEditor.EditorWindow
     internal partial class EditorWindow : Window

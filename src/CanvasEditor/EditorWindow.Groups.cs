@@ -136,9 +136,9 @@ namespace CanvasEditor
                 }
             }
 
-            if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (item.GetType() == typeof(FrameItems.FrameItem))
             {
-                var a = (T0yFTJpygMwAdKlVK0i.FrameItem)item;
+                var a = (FrameItems.FrameItem)item;
                 a.ResetState();
                 a.Border = App.Tree.ItemKind.CreateItemBorder(a, Brushes.Gray, Brushes.SteelBlue, new System.Windows.Size(a.Bounds.Width, a.Bounds.Height));
                 Canvas.SetLeft(a.Border, a.Bounds.X);
@@ -246,7 +246,7 @@ namespace CanvasEditor
                 var loader = new PackageReader.PackageLoader(dialog.FileName, loaderOption);
                 if (!loader.IsLoaded)
                 {
-                    App.Tree.ItemKind.ProgressBar.ShowError(UdWWXLOgObLt9bkXGTX.ErrorCatalog.ErrorKind.VersionMismatch);
+                    App.Tree.ItemKind.ProgressBar.ShowError(NoticeStrips.ErrorCatalog.ErrorKind.VersionMismatch);
                     //工程檔案版本錯誤無法開啟
                     return null;
                 }

@@ -12,9 +12,9 @@ using TaskScheduling;
 using MediaViewer;
 using PhotoSlideshow;
 using AnimatedLayout;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using LabelItems;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using Playback;
 
 namespace CanvasEditor

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using Zw9HXPhFjEwiPmRy6Zb;
+using Dialogs;
 using App.Tree;
 using SettingsLookup;
 
@@ -169,7 +169,7 @@ namespace CanvasEditor
          }
       else if ( header == PropertyPaths . LookupKeyField ( AttributeNames . ShowLabelStart ) + Strings2 . TextCatalog . GetText(6460) + PropertyPaths . LookupKeyField ( AttributeNames . HistoryLabelEnd ))
          {
-         VqGoXWhV3eXyxDVVlts . HistoryDialog history = new VqGoXWhV3eXyxDVVlts . HistoryDialog ( handDR2n2Q );
+         HistoryDialogs . HistoryDialog history = new HistoryDialogs . HistoryDialog ( handDR2n2Q );
          history . ShowDialog ( );
          }
       else if ( header == PropertyPaths . LookupKeyField ( AttributeNames . MenuHelp ))

@@ -56,8 +56,8 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(AnimatedLayout.EffectHostBase))
                 element = ((AnimatedLayout.EffectHostBase)PendingItem).Element;
 
-            if (PendingItem.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                element = ((T0yFTJpygMwAdKlVK0i.FrameItem)PendingItem).Frame;
+            if (PendingItem.GetType() == typeof(FrameItems.FrameItem))
+                element = ((FrameItems.FrameItem)PendingItem).Frame;
 
             if (PendingItem.GetType() == typeof(LabelItems.LabelItem))
                 element = ((LabelItems.LabelItem)PendingItem).TextElement;
@@ -209,8 +209,8 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(AnimatedLayout.EffectHostBase))
                 element = ((AnimatedLayout.EffectHostBase)PendingItem).Element;
 
-            if (PendingItem.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                element = ((T0yFTJpygMwAdKlVK0i.FrameItem)PendingItem).Frame;
+            if (PendingItem.GetType() == typeof(FrameItems.FrameItem))
+                element = ((FrameItems.FrameItem)PendingItem).Frame;
 
             if (PendingItem.GetType() == typeof(LabelItems.LabelItem))
                 element = ((LabelItems.LabelItem)PendingItem).TextElement;

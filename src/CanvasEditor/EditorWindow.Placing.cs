@@ -129,9 +129,9 @@ namespace CanvasEditor
 					rows.Add(clip.Marker);
 				}
 			}
-			if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+			if (item.GetType() == typeof(LayoutItems.LayoutItem))
 			{
-				Oss0XHpkgAooblGnFAa.LayoutItem layoutItem = (Oss0XHpkgAooblGnFAa.LayoutItem)item;
+				LayoutItems.LayoutItem layoutItem = (LayoutItems.LayoutItem)item;
 				layoutItem.Prepare();
 				layoutItem.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(layoutItem.MainStoryboard, layoutItem);
 				if (layoutItem.VisibilityEntries != null)
@@ -288,9 +288,9 @@ namespace CanvasEditor
 						}
 					}
 				}
-				if (content.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+				if (content.GetType() == typeof(FrameItems.FrameItem))
 				{
-					T0yFTJpygMwAdKlVK0i.FrameItem frameItem = (T0yFTJpygMwAdKlVK0i.FrameItem)content;
+					FrameItems.FrameItem frameItem = (FrameItems.FrameItem)content;
 					frameItem.Prepare();
 					frameItem.Element = App.Tree.ItemKind.CreateItemBorder(frameItem, Brushes.Gray, Brushes.Silver, new Size(frameItem.Bounds.Width, frameItem.Bounds.Height));
 					Canvas.SetLeft(frameItem.Element, frameItem.Bounds.X);

@@ -9,7 +9,7 @@ namespace CanvasEditor {
     using Effects2;
     using AudioItems;
     using Bitmaps;
-    using Oss0XHpkgAooblGnFAa;
+    using LayoutItems;
     using PathEditor;
     using Rendering.Models;
     using tabvQ9B2GaYpm88kNZv;

@@ -22,15 +22,15 @@ using Charts;
 using Inserters;
 using uLZi1R39F9PsTGCTZwy;
 using CanvasTools;
-using UdWWXLOgObLt9bkXGTX;
+using NoticeStrips;
 using nVCyv4B7tYOfeOTQDO9;
 using AsMxwWeLafowvSYr9iT;
-using PGPHQEhqXWiJ9HZEIr3;
+using PreviewTimelines;
 using Editors;
 using BoardLayout;
 using BoardScenes;
 using Sessions;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 
 namespace CanvasEditor
 {

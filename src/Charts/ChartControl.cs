@@ -11,8 +11,8 @@ using BoardLayout;
 using ElementModels;
 using Formulas;
 using Hosting;
-using OCsepMNKNX45yaeAxp;
-using Oss0XHpkgAooblGnFAa;
+using EditorPages;
+using LayoutItems;
 using tJMCILB6fO28rExFroU;
 using Albums;
 
@@ -104,7 +104,7 @@ namespace Charts
             u2Ej0pBhoHuqW8QLuGl.ScalableItem track = null;
             if (document.GetType() == typeof(PhotoSlideshow.PhotoSlide)) track = ((PhotoSlideshow.PhotoSlide)document).pageRenderer = TrackOr(((PhotoSlideshow.PhotoSlide)document).pageRenderer);
             else if (document.GetType() == typeof(AnimatedLayout.EffectHostBase)) track = ((AnimatedLayout.EffectHostBase)document).Track = TrackOr(((AnimatedLayout.EffectHostBase)document).Track);
-            else if (document.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) track = ((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track = TrackOr(((T0yFTJpygMwAdKlVK0i.FrameItem)document).Track);
+            else if (document.GetType() == typeof(FrameItems.FrameItem)) track = ((FrameItems.FrameItem)document).Track = TrackOr(((FrameItems.FrameItem)document).Track);
             else if (document.GetType() == typeof(LabelItems.LabelItem)) track = ((LabelItems.LabelItem)document).Track = TrackOr(((LabelItems.LabelItem)document).Track);
             else if (document.GetType() == typeof(PhotoAlbum)) track = ((PhotoAlbum)document).Layout = TrackOr(((PhotoAlbum)document).Layout);
             tracks[document] = track;

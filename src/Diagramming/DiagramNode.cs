@@ -160,9 +160,9 @@ namespace Diagramming
             {
                 Visual = ((AnimatedLayout.EffectHostBase)Payload).Element;
             }
-            if (Payload.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (Payload.GetType() == typeof(FrameItems.FrameItem))
             {
-                Visual = ((T0yFTJpygMwAdKlVK0i.FrameItem)Payload).View;
+                Visual = ((FrameItems.FrameItem)Payload).View;
             }
             if (Payload.GetType() == typeof(LabelItems.LabelItem))
             {
@@ -189,7 +189,7 @@ namespace Diagramming
             {
                 return true;
             }
-            if (Payload.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (Payload.GetType() == typeof(FrameItems.FrameItem))
             {
                 return true;
             }

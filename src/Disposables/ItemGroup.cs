@@ -40,7 +40,7 @@ namespace Disposables
         public List<string> Decorations = new List<string>();
         public List<object> Items = new List<object>();
         public List<XmlNode> AnimationNodes = new List<XmlNode>();
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> Bookmarks = new List<ScheduleBookmarks.Bookmark>();
         public Canvas Container;
 
         // Names other readers use for the same values.

@@ -14,7 +14,7 @@ using ArrowButton = Controls2.ArrowButton;
 
 namespace Editors
 {
-    partial class AlbumEditorPage : OCsepMNKNX45yaeAxp.EditorPageBase
+    partial class AlbumEditorPage : EditorPages.EditorPageBase
     {
 	private void BuildHeader()
 	{

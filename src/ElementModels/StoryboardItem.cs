@@ -18,7 +18,7 @@ namespace ElementModels
         public List<XmlNode> StoryboardNodes = new List<XmlNode>();
         public Storyboard Storyboard;
         public FrameworkElement Host;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> Bookmarks = new List<ScheduleBookmarks.Bookmark>();
 
         public Storyboard MainStoryboard { get { return Storyboard; } set { Storyboard = value; } }
 
@@ -66,7 +66,7 @@ namespace ElementModels
             copy.Decorations = new List<string>(Decorations);
             copy.StoryboardNodes = new List<XmlNode>(StoryboardNodes);
             copy.Animations = new List<AnimationBase>(Animations);
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
             copy.VisibilityEntries = null;
             return copy;
         }

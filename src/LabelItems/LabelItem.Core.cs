@@ -49,7 +49,7 @@ namespace LabelItems
         public LabelItem Clone()
         {
             LabelItem copy = (LabelItem)CopyCard();
-            copy.AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(AttachedItems);
+            copy.AttachedItems = new List<ScheduleBookmarks.Bookmark>(AttachedItems);
             copy.Animations = new List<AnimationBase>(Animations);
             return copy;
         }

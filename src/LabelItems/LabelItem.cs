@@ -18,10 +18,10 @@ namespace LabelItems
         public Timeline AlternateAnimation;
         // The exporter's name for the label's storyboard, which it hands to each layout group.
         public Storyboard Layout { get { return Animation; } set { Animation = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> AttachedItems = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> AttachedItems = new List<ScheduleBookmarks.Bookmark>();
 
         // The package reader's names for the same values.
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> UcWqAii7q { get { return AttachedItems; } set { AttachedItems = value; } }
+        public List<ScheduleBookmarks.Bookmark> UcWqAii7q { get { return AttachedItems; } set { AttachedItems = value; } }
         public bool VvrHGfBnY { get { return Text; } set { Text = value; } }
         public bool i0R8HtknT { get { return Style; } set { Style = value; } }
         public string VHZt1XHjj { get { return SourceFolder; } set { SourceFolder = value; } }

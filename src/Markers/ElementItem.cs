@@ -28,7 +28,7 @@ namespace Markers
         public Storyboard BcJThHtcl { get { return Storyboard; } set { Storyboard = value; } }
         public FrameworkElement i0HbgI3J0 { get { return Host; } set { Host = value; } }
         public string ojJCxcUsn { get { return Effect; } set { Effect = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bo2GswjBq { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> Bo2GswjBq { get { return Bookmarks; } set { Bookmarks = value; } }
         public string hE1RF4PGs { get { return Name; } set { Name = value; } }
         public string tT3sDY6jO { get { return ElementType; } set { ElementType = value; } }
         public string jweel02eI { get { return FontSize; } set { FontSize = value; } }

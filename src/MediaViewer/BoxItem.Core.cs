@@ -7,7 +7,7 @@ using System.Windows.Media;
 using System.Xml;
 using AnimationTimelines;
 using App.Strings;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using Playback;
 using PhotoSlideshow;
 
@@ -64,7 +64,7 @@ namespace MediaViewer
         public TimeSpan RemainTime;
         public int WaitTime;
         public bool IsLoop;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> Bookmarks = new List<ScheduleBookmarks.Bookmark>();
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityEntries;
         public bool IsSelected;
 
@@ -116,7 +116,7 @@ namespace MediaViewer
         public List<LayoutItem> U44J8u2FuY { get { return Items; } set { Items = value; } }
         public string MPCJuOZNVO { get { return Folder; } set { Folder = value; } }
         public string ImageFolder { get { return Folder; } set { Folder = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Tc33pDo0lQ { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> Tc33pDo0lQ { get { return Bookmarks; } set { Bookmarks = value; } }
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> L9A35r9WJZ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public App.Tree.ItemKind.ItemKind3 Kind { get { return RunMode; } set { RunMode = value; } }
@@ -278,7 +278,7 @@ namespace MediaViewer
             BoxItem copy = (BoxItem)MemberwiseClone();
             copy.Items = new List<LayoutItem>(Items);
             copy.Items2 = new List<object>(Items2);
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
             copy.OverlayWindow = null;
             copy.viewerWindow = null;
             copy.Target = null;

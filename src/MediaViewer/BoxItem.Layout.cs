@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using TaskScheduling;
 using System.Windows.Media;
 using PhotoSlideshow;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using Playback;
 using ElementNodes;
 using Slides;

@@ -79,8 +79,8 @@ namespace MediaViewer
 			(kind == App.Tree.ItemKind.ClipDirection.ItemX)) {
                 // Reading an item key adds an empty first item when Items is empty, so this getter
                 // can grow the list. Later reads and writes then share that item.
-                if (Items.Count < 1) Items.Add(new Oss0XHpkgAooblGnFAa.LayoutItem());
-                Oss0XHpkgAooblGnFAa.LayoutItem item = Items[0];
+                if (Items.Count < 1) Items.Add(new LayoutItems.LayoutItem());
+                LayoutItems.LayoutItem item = Items[0];
 				if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) return item.PNZA6MwlZ.Height;
 				if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) return item.PNZA6MwlZ.Width;
 				if (kind == App.Tree.ItemKind.ClipDirection.ItemY) return item.PNZA6MwlZ.Y;
@@ -178,8 +178,8 @@ namespace MediaViewer
 				(kind == App.Tree.ItemKind.ClipDirection.ItemX)) {
 					// Creates the same empty first item as the getter, so a set before any get
 					// still has an item to write to.
-					if (Items.Count < 1) Items.Add(new Oss0XHpkgAooblGnFAa.LayoutItem());
-					Oss0XHpkgAooblGnFAa.LayoutItem item = Items[0];
+					if (Items.Count < 1) Items.Add(new LayoutItems.LayoutItem());
+					LayoutItems.LayoutItem item = Items[0];
 					if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) item.PNZA6MwlZ.Height = number;
 					if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) item.PNZA6MwlZ.Width = number;
 					if (kind == App.Tree.ItemKind.ClipDirection.ItemY) item.PNZA6MwlZ.Y = number;

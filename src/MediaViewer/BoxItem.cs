@@ -8,7 +8,7 @@ using System.Windows.Input;
 
 using LabelItems;
 using PackageLoader2;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using Playback;
 using qiIX153buTHhFaAlEXr;
 using TaskScheduling;
@@ -18,7 +18,7 @@ using PhotoSlideshow;
 using AnimationTimelines;
 using App.Strings;
 using App.Tree;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using AsMxwWeLafowvSYr9iT;
 
 namespace MediaViewer

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 
 namespace MediaViewer
 {

@@ -309,7 +309,7 @@ namespace PackageLoader2
                 // Layout, audio and media use the same type in both modes.
                 if (child.Name == App.Strings.AttributeNames.Layout)
                 {
-                    var layout = new Oss0XHpkgAooblGnFAa.LayoutItem();
+                    var layout = new LayoutItems.LayoutItem();
                     var read = ReadLayout(child, layout);
                     if (read)
                     {
@@ -1010,7 +1010,7 @@ namespace PackageLoader2
         /// Items and schedule come from child nodes. File, grid, id, bounds and name come from
         /// attributes.
         /// </summary>
-        bool ReadLayout(System.Xml.XmlNode node, Oss0XHpkgAooblGnFAa.LayoutItem layout)
+        bool ReadLayout(System.Xml.XmlNode node, LayoutItems.LayoutItem layout)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {

@@ -139,7 +139,7 @@ namespace PhotoSlideshow
         // Playback settings edited in the schedule panel.
         public App.Tree.ItemKind.ItemKind3 pageSource;
         public TimeSpan elapsedTime;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> pageBookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> pageBookmarks = new List<ScheduleBookmarks.Bookmark>();
         public bool isReady;
         public bool isLoaded;
         public bool isZoomed;
@@ -212,7 +212,7 @@ namespace PhotoSlideshow
         public string ZUnJue9uCk { get { return basePath; } set { basePath = value; } }
         public SlideAnimation FXB32pyAwf { get { return enterAnimation; } set { enterAnimation = value; } }
         public SlideAnimation ye13TOvmwv { get { return exitAnimation; } set { exitAnimation = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> DgN3rB1JdG { get { return pageBookmarks; } set { pageBookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> DgN3rB1JdG { get { return pageBookmarks; } set { pageBookmarks = value; } }
         public App.Layout.AnimationController lgWJlg7cgY { get { return pageMargin; } set { pageMargin = value; } }
         public App.Styling.LoaderStyle ayg { get { return watermark; } set { watermark = value; } }
         public App.Layout.LayoutState xbdJkTynA2 { get { return styleSheet; } set { styleSheet = value; } }
@@ -330,7 +330,7 @@ namespace PhotoSlideshow
         {
             PhotoSlide copy = (PhotoSlide)MemberwiseClone();
             copy.Animations = new List<object>(Animations);
-            copy.pageBookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(pageBookmarks);
+            copy.pageBookmarks = new List<ScheduleBookmarks.Bookmark>(pageBookmarks);
             copy.annotations = new List<ElementAnnotations.Annotation>();
             copy.Target = null;
             copy.pageQueue = null;

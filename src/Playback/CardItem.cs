@@ -95,7 +95,7 @@ namespace Playback
             CardItem copy = (CardItem)MemberwiseClone();
             copy.Target = null;
             copy.Clock = Clock == null ? null : Clock.Clone();
-            copy.Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(Bookmarks);
+            copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
             copy.Annotations = new List<ElementAnnotations.Annotation>();
             copy.Children = new List<object>(Children);
             copy.VisibilityEntries = null;

@@ -22,9 +22,9 @@ namespace Playback
         public int AnimationDuration;
         public ItemKind.ItemKind3 AnimationKind;
         public TimeSpan AnimationDelay;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Bookmarks = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> Bookmarks = new List<ScheduleBookmarks.Bookmark>();
         public bool HasMarkers { get { return Bookmarks.Count > 0; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> Markers { get { return Bookmarks; } set { Bookmarks = value; } }
         public UIElement Target;
         public Storyboard MainStoryboard;
         public List<ElementSnapshot> VisibilityEntries;

@@ -7,7 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using App.Strings;
 using Playback;
-using aWxYNZ3p4hHY1i4wbrF;
+using ScheduleBookmarks;
 using ElementModels;
 
 namespace ReportExport

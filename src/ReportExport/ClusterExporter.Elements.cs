@@ -3,7 +3,7 @@ using App.Strings;
 using App.Styling;
 using App.Tree;
 using PathEditor;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using ElementNodes;
 using ValueRanges;
 using PathElements;

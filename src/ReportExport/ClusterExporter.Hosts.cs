@@ -490,7 +490,7 @@ namespace ReportExport
                 // writes its timeline, but without any marks.
                 if (host.IsActive)
                 {
-                    foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark bookmark in host.Bookmarks)
+                    foreach (ScheduleBookmarks.Bookmark bookmark in host.Bookmarks)
                     {
                         writer.WriteStartElement(App.Strings.AttributeNames.Bookmark);
                         // Each bookmark carries either a time or a frame, never both, depending on
@@ -528,7 +528,7 @@ namespace ReportExport
                     WriteClock(host.Clock);
                     if (host.IsActive)
                     {
-                        foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark bookmark in host.Bookmarks)
+                        foreach (ScheduleBookmarks.Bookmark bookmark in host.Bookmarks)
                         {
                             writer.WriteStartElement(App.Strings.AttributeNames.Bookmark);
                             if (bookmark.UsesTime)

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
-using aWxYNZ3p4hHY1i4wbrF;
+using ScheduleBookmarks;
 using App.Strings;
 using PhotoSlideshow;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using MediaViewer;
 using App.Tree;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using LabelItems;
 using AnimatedLayout;
 

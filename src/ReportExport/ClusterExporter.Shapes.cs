@@ -13,7 +13,7 @@ using System.Windows.Threading;
 using App.Strings;
 using App.Tree;
 using LabelItems;
-using Oss0XHpkgAooblGnFAa;
+using LayoutItems;
 using AudioItems;
 using Albums;
 using Bitmaps;

@@ -8,7 +8,7 @@ using App.Tree;
 using PhotoSlideshow;
 using PathEditor;
 using AnimationTimelines;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using Bitmaps;
 using wQ0IBAhwxFhFkUcwXra;
 using Effects2;

@@ -296,8 +296,8 @@ namespace ReportExport
                     WriteReportItem((MediaViewer.BoxItem) b);
                 if (b.GetType() == typeof(PhotoSlideshow.PhotoSlide))
                     WritePhotoSlide((PhotoSlideshow.PhotoSlide) b);
-                if (b.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
-                    WriteGroup((T0yFTJpygMwAdKlVK0i.FrameItem) b);
+                if (b.GetType() == typeof(FrameItems.FrameItem))
+                    WriteGroup((FrameItems.FrameItem) b);
                 if (b.GetType() == typeof(LabelItems.LabelItem))
                     WriteShapeRoot((LabelItems.LabelItem) b);
                 if (b.GetType() == typeof(AnimatedLayout.EffectHostBase))

@@ -12,7 +12,7 @@ using App.Strings;
 using App.Tree;
 using AnimationTimelines;
 using Playback;
-using aWxYNZ3p4hHY1i4wbrF;
+using ScheduleBookmarks;
 
 namespace Slides
 {
@@ -210,9 +210,9 @@ namespace Slides
                     animation = ReadXaml(child) as Timeline;
             }
 
-            if (owner.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (owner.GetType() == typeof(FrameItems.FrameItem))
             {
-                T0yFTJpygMwAdKlVK0i.FrameItem frame = (T0yFTJpygMwAdKlVK0i.FrameItem)owner;
+                FrameItems.FrameItem frame = (FrameItems.FrameItem)owner;
                 string repeat = Attribute(node, AttributeNames.Repeat);
                 if (repeat != null) frame.RepeatCount = LayoutHelper.ParseInt(repeat);
                 frame.PageSource = ParseKind(Attribute(node, AttributeNames.Source), frame.PageSource);
@@ -281,9 +281,9 @@ namespace Slides
         /// <summary>
         /// A box's reference entry: a layout item with its bounds.
         /// </summary>
-        public static Oss0XHpkgAooblGnFAa.LayoutItem NMaCrmvvW(XmlNode node)
+        public static LayoutItems.LayoutItem NMaCrmvvW(XmlNode node)
         {
-            Oss0XHpkgAooblGnFAa.LayoutItem item = new Oss0XHpkgAooblGnFAa.LayoutItem();
+            LayoutItems.LayoutItem item = new LayoutItems.LayoutItem();
             string bounds = Attribute(node, AttributeNames.Bounds);
             if (bounds != null) item.Bounds = LayoutHelper.ParseBounds(bounds);
             return item;
@@ -333,9 +333,9 @@ namespace Slides
         /// <summary>
         /// A layout group of a label: file, name, index, its animation and its node.
         /// </summary>
-        public static Oss0XHpkgAooblGnFAa.LayoutItem td8PpMxQI(XmlNode node, string packagePath)
+        public static LayoutItems.LayoutItem td8PpMxQI(XmlNode node, string packagePath)
         {
-            Oss0XHpkgAooblGnFAa.LayoutItem layout = new Oss0XHpkgAooblGnFAa.LayoutItem();
+            LayoutItems.LayoutItem layout = new LayoutItems.LayoutItem();
             layout.File = Attribute(node, AttributeNames.File);
             layout.Name = Attribute(node, AttributeNames.Name);
             string index = Attribute(node, AttributeNames.Index);
@@ -355,8 +355,8 @@ namespace Slides
         public static void ReadItem(object owner, XmlNode node)
         {
             string file = Attribute(node, AttributeNames.File);
-            if (owner is Oss0XHpkgAooblGnFAa.LayoutItem)
-                ((Oss0XHpkgAooblGnFAa.LayoutItem)owner).Items.Add(file);
+            if (owner is LayoutItems.LayoutItem)
+                ((LayoutItems.LayoutItem)owner).Items.Add(file);
             if (owner is AudioItems.AudioItem)
                 ((AudioItems.AudioItem)owner).Items.Add(file);
         }

@@ -12,7 +12,7 @@ namespace TaskScheduling
         public ImageItem Clone()
         {
             ImageItem copy = (ImageItem)MemberwiseClone();
-            copy.State = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>(State);
+            copy.State = new List<ScheduleBookmarks.Bookmark>(State);
             copy.Children = new List<object>(Children);
             copy.Handler = null;
             return copy;

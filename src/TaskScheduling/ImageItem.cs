@@ -10,13 +10,13 @@ namespace TaskScheduling
     {
         public string Key;
         public bool IsActive;
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> State = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+        public List<ScheduleBookmarks.Bookmark> State = new List<ScheduleBookmarks.Bookmark>();
         public List<object> Children = new List<object>();
         public u2Ej0pBhoHuqW8QLuGl.ScalableItem Handler;
 
         // The package reader's names for the same values.
         public string sLl1s0cAE { get { return Key; } set { Key = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> lBaajdASY { get { return State; } set { State = value; } }
+        public List<ScheduleBookmarks.Bookmark> lBaajdASY { get { return State; } set { State = value; } }
         public List<object> Zhs7rZBvI { get { return Children; } set { Children = value; } }
     }
 }

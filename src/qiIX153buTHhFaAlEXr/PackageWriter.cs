@@ -59,7 +59,7 @@ namespace qiIX153buTHhFaAlEXr
             else if (item.GetType() == typeof(MediaViewer.BoxItem)) bounds = ((MediaViewer.BoxItem)item).Bounds;
             else if (AnimatedLayout.EffectHostBase.IsKnownType(item)) bounds = ((AnimatedLayout.EffectHostBase)item).Bounds;
             else if (item.GetType() == typeof(LabelItems.LabelItem)) bounds = ((LabelItems.LabelItem)item).Bounds;
-            else if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) bounds = ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Bounds;
+            else if (item.GetType() == typeof(FrameItems.FrameItem)) bounds = ((FrameItems.FrameItem)item).Bounds;
             else return false;
             return true;
         }
@@ -70,7 +70,7 @@ namespace qiIX153buTHhFaAlEXr
             else if (item.GetType() == typeof(MediaViewer.BoxItem)) ((MediaViewer.BoxItem)item).Bounds = bounds;
             else if (AnimatedLayout.EffectHostBase.IsKnownType(item)) ((AnimatedLayout.EffectHostBase)item).Bounds = bounds;
             else if (item.GetType() == typeof(LabelItems.LabelItem)) ((LabelItems.LabelItem)item).Bounds = bounds;
-            else if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem)) ((T0yFTJpygMwAdKlVK0i.FrameItem)item).Bounds = bounds;
+            else if (item.GetType() == typeof(FrameItems.FrameItem)) ((FrameItems.FrameItem)item).Bounds = bounds;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace tkSJ1e6hQNTVg8IHyj
             Height = size.Height;
             // This starts as an empty list so DateChanged and ItemSelected have a list to edit.
             // LoadState later replaces it with the item's bookmark list.
-            _messages = new List<aWxYNZ3p4hHY1i4wbrF.Bookmark>();
+            _messages = new List<ScheduleBookmarks.Bookmark>();
         }
 
         public StateChangedHandler StateChanged;
@@ -52,7 +52,7 @@ namespace tkSJ1e6hQNTVg8IHyj
         private object _data;
         private Boolean _isLoop;
         private App.Tree.ItemKind.ItemKind3 _changeRunMode;
-        List<aWxYNZ3p4hHY1i4wbrF.Bookmark> _messages;
+        List<ScheduleBookmarks.Bookmark> _messages;
 
         void InitializeComponent()
         {
@@ -338,9 +338,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 _textBox.IsEnabled = true;
             }
 
-            if (item.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (item.GetType() == typeof(FrameItems.FrameItem))
             {
-                T0yFTJpygMwAdKlVK0i.FrameItem textMsg = (T0yFTJpygMwAdKlVK0i.FrameItem)item;
+                FrameItems.FrameItem textMsg = (FrameItems.FrameItem)item;
                 _changeRunMode = textMsg.RunMode;
                 _remainSpan = textMsg.RemainTime;
                 _messages = textMsg.Bookmarks;
@@ -356,9 +356,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 _waitTime = imageMsg.WaitTime;
             }
 
-            if (item.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+            if (item.GetType() == typeof(LayoutItems.LayoutItem))
             {
-                Oss0XHpkgAooblGnFAa.LayoutItem videoMsg = (Oss0XHpkgAooblGnFAa.LayoutItem)item;
+                LayoutItems.LayoutItem videoMsg = (LayoutItems.LayoutItem)item;
                 _changeRunMode = videoMsg.RunMode;
                 _remainSpan = videoMsg.RemainTime;
                 _messages = videoMsg.Bookmarks;
@@ -421,7 +421,7 @@ namespace tkSJ1e6hQNTVg8IHyj
             // A null or empty bookmark list leaves the time list empty and the loop box unticked.
             if (_messages != null && _messages.Count > 0)
             {
-                foreach (aWxYNZ3p4hHY1i4wbrF.Bookmark time in _messages)
+                foreach (ScheduleBookmarks.Bookmark time in _messages)
                 {
                     TextBlock addTimeText = new TextBlock();
                     if (time.IsDateTime)
@@ -441,7 +441,7 @@ namespace tkSJ1e6hQNTVg8IHyj
 
                 // The summary line shows the first stored time. DateChanged later shows the most
                 // recently added one instead.
-                aWxYNZ3p4hHY1i4wbrF.Bookmark msgItem = _messages[0];
+                ScheduleBookmarks.Bookmark msgItem = _messages[0];
                 if (msgItem.IsDateTime)
                 {
                     _remainText.Text = msgItem.DateTimeValue.ToString();
@@ -567,7 +567,7 @@ namespace tkSJ1e6hQNTVg8IHyj
                     if (tb.Background == Brushes.SlateGray)
                     {
                         _stackPanel.Children.Remove(tb);
-                        aWxYNZ3p4hHY1i4wbrF.Bookmark item = (aWxYNZ3p4hHY1i4wbrF.Bookmark)tb.Tag;
+                        ScheduleBookmarks.Bookmark item = (ScheduleBookmarks.Bookmark)tb.Tag;
                         // The row and its Bookmark are linked through Tag, so both are removed
                         // together. Only one row can be marked, hence the break. No StateChanged
                         // is raised for list edits.
@@ -601,7 +601,7 @@ namespace tkSJ1e6hQNTVg8IHyj
                     addTimeText.Text = time.ToString();
                     _stackPanel.Children.Add(addTimeText);
                     addTimeText.MouseLeftButtonUp += TimeTextSelected;
-                    aWxYNZ3p4hHY1i4wbrF.Bookmark item = new aWxYNZ3p4hHY1i4wbrF.Bookmark(time);
+                    ScheduleBookmarks.Bookmark item = new ScheduleBookmarks.Bookmark(time);
                     _messages.Add(item);
                     addTimeText.Tag = item;
                     _remainText.Text = item.DateTimeValue.ToString();
@@ -616,7 +616,7 @@ namespace tkSJ1e6hQNTVg8IHyj
                 addTimeText.Text = changeItem.Time.ToString();
                 _stackPanel.Children.Add(addTimeText);
                 addTimeText.MouseLeftButtonUp += TimeTextSelected;
-                aWxYNZ3p4hHY1i4wbrF.Bookmark item = new aWxYNZ3p4hHY1i4wbrF.Bookmark(changeItem.Time);
+                ScheduleBookmarks.Bookmark item = new ScheduleBookmarks.Bookmark(changeItem.Time);
                 _messages.Add(item);
                 // The Bookmark replaces the TimeSpan assigned to Tag above. ItemSelected casts Tag
                 // to Bookmark, so this assignment must stay last.
@@ -803,10 +803,10 @@ namespace tkSJ1e6hQNTVg8IHyj
             }
 
 
-            if (_data.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (_data.GetType() == typeof(FrameItems.FrameItem))
             {
                 // This type receives no loop flag.
-                T0yFTJpygMwAdKlVK0i.FrameItem textMsg = (T0yFTJpygMwAdKlVK0i.FrameItem)_data;
+                FrameItems.FrameItem textMsg = (FrameItems.FrameItem)_data;
                 textMsg.RunMode = _changeRunMode;
                 textMsg.RemainTime = _remainSpan;
                 textMsg.WaitTime = _waitTime;
@@ -830,9 +830,9 @@ namespace tkSJ1e6hQNTVg8IHyj
                 StateChanged.Invoke(this, item);
             }
 
-            if (_data.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+            if (_data.GetType() == typeof(LayoutItems.LayoutItem))
             {
-                Oss0XHpkgAooblGnFAa.LayoutItem videoMsg = (Oss0XHpkgAooblGnFAa.LayoutItem)_data;
+                LayoutItems.LayoutItem videoMsg = (LayoutItems.LayoutItem)_data;
                 videoMsg.RunMode = _changeRunMode;
                 videoMsg.RemainTime = _remainSpan;
                 videoMsg.WaitTime = _waitTime;

@@ -157,9 +157,9 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((AnimatedLayout.EffectHostBase)node.Payload).IsStopped = true;
             }
-            if (node.Payload.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (node.Payload.GetType() == typeof(FrameItems.FrameItem))
             {
-                ((T0yFTJpygMwAdKlVK0i.FrameItem)node.Payload).IsSelected = true;
+                ((FrameItems.FrameItem)node.Payload).IsSelected = true;
             }
             if (node.Payload.GetType() == typeof(LabelItems.LabelItem))
             {
@@ -173,9 +173,9 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((AudioItems.AudioItem)node.Payload).IsSelected = true;
             }
-            if (node.Payload.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+            if (node.Payload.GetType() == typeof(LayoutItems.LayoutItem))
             {
-                ((Oss0XHpkgAooblGnFAa.LayoutItem)node.Payload).IsSelected= true;
+                ((LayoutItems.LayoutItem)node.Payload).IsSelected= true;
             }
         }
 
@@ -217,9 +217,9 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((AnimatedLayout.EffectHostBase)node.Payload).IsStopped = false;
             }
-            if (node.Payload.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem))
+            if (node.Payload.GetType() == typeof(FrameItems.FrameItem))
             {
-                ((T0yFTJpygMwAdKlVK0i.FrameItem)node.Payload).IsSelected = false;
+                ((FrameItems.FrameItem)node.Payload).IsSelected = false;
             }
             if (node.Payload.GetType() == typeof(LabelItems.LabelItem))
             {
@@ -233,9 +233,9 @@ namespace uLZi1R39F9PsTGCTZwy
             {
                 ((AudioItems.AudioItem)node.Payload).IsSelected = false;
             }
-            if (node.Payload.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+            if (node.Payload.GetType() == typeof(LayoutItems.LayoutItem))
             {
-                ((Oss0XHpkgAooblGnFAa.LayoutItem)node.Payload).IsSelected = false;
+                ((LayoutItems.LayoutItem)node.Payload).IsSelected = false;
             }
         }
     }

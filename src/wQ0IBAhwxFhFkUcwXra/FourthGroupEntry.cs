@@ -26,7 +26,7 @@ namespace wQ0IBAhwxFhFkUcwXra
         public List<string> apr { get { return Decorations; } set { Decorations = value; } }
         public Storyboard Ehpr5cVK6 { get { return Storyboard; } set { Storyboard = value; } }
         public FrameworkElement uidh2x3Sf { get { return Host; } set { Host = value; } }
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> apv { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> apv { get { return Bookmarks; } set { Bookmarks = value; } }
         public App.Layout.AnimationController EJD4nS67S { get { return Transition; } set { Transition = value; } }
         public string dltwbflUP { get { return Name; } set { Name = value; } }
         public Brush apo { get { return Background; } set { Background = value; } }

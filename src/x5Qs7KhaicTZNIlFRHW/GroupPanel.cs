@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
 using Controls2;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using tJMCILB6fO28rExFroU;
 
 namespace x5Qs7KhaicTZNIlFRHW

@@ -9,7 +9,7 @@ using App.Tree;
 using MediaViewer;
 using PhotoSlideshow;
 using LabelItems;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 
 
 namespace App.Animation

@@ -16,7 +16,7 @@ using Controls2;
 using LabelItems;
 using MediaViewer;
 using PhotoSlideshow;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using TaskScheduling;
 using Albums;
 

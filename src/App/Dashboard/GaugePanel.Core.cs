@@ -10,8 +10,8 @@ using App.Strings;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
-using gsGwt9OvdRFPI24xqVe;
-using OCsepMNKNX45yaeAxp;
+using Rulers;
+using EditorPages;
 using tabvQ9B2GaYpm88kNZv;
 using tJMCILB6fO28rExFroU;
 using u2Ej0pBhoHuqW8QLuGl;
@@ -149,7 +149,7 @@ namespace App.Dashboard
             else if (item is Bitmaps.BitmapItem) { stack = SectionPanel10; group = ThirdGroup; }
             else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) { stack = SectionPanel07; group = FourthGroup; }
             else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) { stack = SectionPanel08; group = FifthGroup; }
-            else if (item is Oss0XHpkgAooblGnFAa.LayoutItem) { stack = SectionPanel13; group = SixthGroup; }
+            else if (item is LayoutItems.LayoutItem) { stack = SectionPanel13; group = SixthGroup; }
             else if (item is MediaViewer.BoxItem) { stack = SectionPanel12; group = SectionRows11; }
             else if (item is AnimatedLayout.EffectHostBase) { stack = MainStack; group = FirstGroup; }
             else if (item is Formulas.ColumnFormula) { ShowEntry((Formulas.ColumnFormula)item, null); return; }
@@ -237,7 +237,7 @@ namespace App.Dashboard
             else if (item is Bitmaps.BitmapItem) ApplyPropertyToThirdGroup((Bitmaps.BitmapItem)item, property);
             else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) ApplyPropertyToFourthGroup((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item, property);
             else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) ApplyPropertyToFifthGroup((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item, property);
-            else if (item is Oss0XHpkgAooblGnFAa.LayoutItem) ApplyPropertyToSixthGroup((Oss0XHpkgAooblGnFAa.LayoutItem)item, property);
+            else if (item is LayoutItems.LayoutItem) ApplyPropertyToSixthGroup((LayoutItems.LayoutItem)item, property);
             else if (item is Formulas.ColumnFormula && easingEditor != null && easingEditor.ActiveItem == item) easingEditor.ShowItem((Formulas.ColumnFormula)item, null);
         }
 

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using AnimationTimelines;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using App.Strings;
 using App.Tree;
 using App.Visuals;

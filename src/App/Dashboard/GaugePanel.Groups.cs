@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace App.Dashboard
 {
-    using OCsepMNKNX45yaeAxp;
+    using EditorPages;
     using Albums;
     using u2Ej0pBhoHuqW8QLuGl;
     using x5Qs7KhaicTZNIlFRHW;
@@ -13,7 +13,7 @@ namespace App.Dashboard
     using Bitmaps;
     using PhotoSlideshow;
     using xuqyFkWcM15He0j1UR2;
-    using Oss0XHpkgAooblGnFAa;
+    using LayoutItems;
     using DrawingResources = App.Tree;
     using Timeline2 = BoardLayout;
 

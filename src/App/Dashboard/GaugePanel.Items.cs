@@ -5,7 +5,7 @@ using App.Visuals;
 using BoardLayout;
 using SettingsLookup;
 using TextCatalog2;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using ClipKind = App.Tree.ItemKind.ClipKind;
 using ClipDirection = App.Tree.ItemKind.ClipDirection;
 

@@ -9,7 +9,7 @@ using App.Tree;
 using App.Visuals;
 using AsMxwWeLafowvSYr9iT;
 using BoardLayout;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using SettingsLookup;
 using x5Qs7KhaicTZNIlFRHW;
 

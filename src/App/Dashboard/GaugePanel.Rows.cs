@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Timers;
 using AnimationTimelines;
 using App.Strings;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using SettingsLookup;
 using x5Qs7KhaicTZNIlFRHW;
 using DrawingResources = App.Tree;

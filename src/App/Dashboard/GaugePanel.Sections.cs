@@ -13,13 +13,13 @@ using App.Visuals;
 using BoardLayout;
 using u2Ej0pBhoHuqW8QLuGl;
 using SettingsLookup;
-using gsGwt9OvdRFPI24xqVe;
+using Rulers;
 using ntViDMWXdQq6e56PQSe;
 using x5Qs7KhaicTZNIlFRHW;
 
 namespace App.Dashboard
 {
-    internal partial class GaugePanel : OCsepMNKNX45yaeAxp.EditorPageBase
+    internal partial class GaugePanel : EditorPages.EditorPageBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BuildPrimarySection()

@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace App.Dashboard
 {
-    internal partial class GaugePanel : OCsepMNKNX45yaeAxp.EditorPageBase
+    internal partial class GaugePanel : EditorPages.EditorPageBase
     {
         /// <summary>
         /// This adds one slider strip to the item in a row 120 tall, then lays the item out again.

@@ -10,7 +10,7 @@ using u2Ej0pBhoHuqW8QLuGl;
 using AnimationTimelines;
 using App.Visuals;
 using BoardLayout;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 using App.Tree;
 using SettingsLookup;
 using App.Strings;

@@ -15,7 +15,7 @@ namespace App.Tree
 {
     internal partial class
         ItemKind :
-        OCsepMNKNX45yaeAxp.EditorPageBase
+        EditorPages.EditorPageBase
     {
         #region Rearrange
 

@@ -19,12 +19,12 @@ using Hosting;
 using MediaViewer;
 using PhotoSlideshow;
 using Playback;
-using T0yFTJpygMwAdKlVK0i;
+using FrameItems;
 using TaskScheduling;
 using tJMCILB6fO28rExFroU;
 using u2Ej0pBhoHuqW8QLuGl;
 using uLZi1R39F9PsTGCTZwy;
-using Zw9HXPhFjEwiPmRy6Zb;
+using Dialogs;
 
 namespace App.Tree
 {

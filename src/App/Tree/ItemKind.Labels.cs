@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace App.Tree
 {
-    internal partial class ItemKind : OCsepMNKNX45yaeAxp.EditorPageBase
+    internal partial class ItemKind : EditorPages.EditorPageBase
     {
         /// <summary>
         /// Builds the framed card for one board item. `a` is the item and ends up in the card's
@@ -154,10 +154,10 @@ namespace App.Tree
                 canvas.Background = imageBrush;
             }
 
-            bool a38 = !(a.GetType() == typeof(T0yFTJpygMwAdKlVK0i.FrameItem));
+            bool a38 = !(a.GetType() == typeof(FrameItems.FrameItem));
             if (!a38)
             {
-                T0yFTJpygMwAdKlVK0i.FrameItem dataReminder = (T0yFTJpygMwAdKlVK0i.FrameItem)a;
+                FrameItems.FrameItem dataReminder = (FrameItems.FrameItem)a;
                 // FrameItem and LabelItem store their title block in a member of the same name and
                 // fill it from BqqUuAPO8. The two branches differ only in the background picture.
                 dataReminder.tbdFiqJgj = new System.Windows.Controls.TextBlock();

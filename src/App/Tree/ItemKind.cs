@@ -24,9 +24,9 @@ using AnimationTimelines;
 using ThemeModels;
 using App.Strings;
 using Inserters;
-using UdWWXLOgObLt9bkXGTX;
+using NoticeStrips;
 using TaskScheduling;
-using OCsepMNKNX45yaeAxp;
+using EditorPages;
 
 namespace App.Tree
 {

@@ -85,9 +85,9 @@ namespace App.Visuals2
                     image.Tag = fifthEntry;
                     Visual = image;
                 }
-                if (SxDwVQEWP.GetType() == typeof(Oss0XHpkgAooblGnFAa.LayoutItem))
+                if (SxDwVQEWP.GetType() == typeof(LayoutItems.LayoutItem))
                 {
-                    Oss0XHpkgAooblGnFAa.LayoutItem layoutItem = (Oss0XHpkgAooblGnFAa.LayoutItem)SxDwVQEWP;
+                    LayoutItems.LayoutItem layoutItem = (LayoutItems.LayoutItem)SxDwVQEWP;
                     System.Windows.Controls.Image image = App.Tree.ItemKind.XGI3eyJ69r(App.Strings.AttributeNames.jyf1ylR6Rn);
                     image.Tag = layoutItem;
                     Visual = image;

@@ -2,7 +2,7 @@ using System.Windows.Media;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using App.Strings;
-using gsGwt9OvdRFPI24xqVe;
+using Rulers;
 
 namespace Rendering.PenStyles
 {

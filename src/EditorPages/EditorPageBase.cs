@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace OCsepMNKNX45yaeAxp
+namespace EditorPages
 {
     /// <summary>
     /// The base of the editor pages (the sequencer, the property panel and the album page): a

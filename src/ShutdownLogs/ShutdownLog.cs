@@ -3,7 +3,7 @@ using System.Xml;
 using App.Strings;
 using App.Tree;
 
-namespace XE4Mh6JZWVgCYC7yRws
+namespace ShutdownLogs
 {
     /// <summary>
     /// Written when the editor is closed through its menu: the language picked in the menu during

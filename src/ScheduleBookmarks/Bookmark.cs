@@ -1,6 +1,6 @@
 using System;
 
-namespace aWxYNZ3p4hHY1i4wbrF
+namespace ScheduleBookmarks
 {
     /// <summary>
     /// One scheduled point of an item: either a calendar date and time, or a time span.

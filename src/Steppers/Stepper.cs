@@ -1,6 +1,6 @@
 using System.Windows.Threading;
 
-namespace ZW0HLgNp8EnFhoh640F
+namespace Steppers
 {
     /// <summary>
     /// The timer that steps an animated element once its playback has begun.

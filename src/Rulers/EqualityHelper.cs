@@ -1,6 +1,6 @@
 using System.Windows.Media;
 
-namespace gsGwt9OvdRFPI24xqVe
+namespace Rulers
 {
     internal partial class EqualityHelper
     {

@@ -4,7 +4,7 @@ using System.Windows.Media.Animation;
 using App.Tree;
 using Playback;
 
-namespace T0yFTJpygMwAdKlVK0i
+namespace FrameItems
 {
     /// <summary>
     /// A frame on a slide group or in a box: a document shown in a rectangle, with its clock,
@@ -28,7 +28,7 @@ namespace T0yFTJpygMwAdKlVK0i
         public TimeSpan ElapsedTime { get { return AnimationDelay; } set { AnimationDelay = value; } }
 
         // The package reader's names for the same values.
-        public List<aWxYNZ3p4hHY1i4wbrF.Bookmark> UcWqAii7q { get { return Bookmarks; } set { Bookmarks = value; } }
+        public List<ScheduleBookmarks.Bookmark> UcWqAii7q { get { return Bookmarks; } set { Bookmarks = value; } }
         public bool jMoX1YcTR { get { return IsHitTestVisible; } set { IsHitTestVisible = value; } }
         public bool VvrHGfBnY { get { return IsEnabled; } set { IsEnabled = value; } }
         public string VHZt1XHjj { get { return DocumentPath; } set { DocumentPath = value; } }

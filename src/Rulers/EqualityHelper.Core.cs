@@ -6,7 +6,7 @@ using System.Windows.Shapes;
 using App.Tree;
 using tJMCILB6fO28rExFroU;
 
-namespace gsGwt9OvdRFPI24xqVe
+namespace Rulers
 {
     /// <summary>
     /// The position ruler of the property panel: a scale of Maximum units across its width, with

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using App.Tree;
 using TaskScheduling;
 
-namespace VqGoXWhV3eXyxDVVlts
+namespace HistoryDialogs
 {
     /// <summary>
     /// Lists the segments of the open project (by key), with the number of items each holds.

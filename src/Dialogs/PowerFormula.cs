@@ -7,7 +7,7 @@ using App.Tree;
 using Controls2;
 using TaskScheduling;
 
-namespace Zw9HXPhFjEwiPmRy6Zb
+namespace Dialogs
 {
     /// <summary>
     /// The import dialog: the user picks a project file, ticks the segments to take from it and

@@ -1,7 +1,7 @@
 using System.Windows;
 using Playback;
 
-namespace Oss0XHpkgAooblGnFAa
+namespace LayoutItems
 {
     /// <summary>
     /// A layout file placed by a label or a column: its grid, its items and the animation that

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using App.Tree;
 
-namespace T0yFTJpygMwAdKlVK0i
+namespace FrameItems
 {
     internal partial class FrameItem
     {

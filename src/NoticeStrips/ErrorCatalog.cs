@@ -5,7 +5,7 @@ using System.Windows.Media;
 using App.Tree;
 using SettingsLookup;
 
-namespace UdWWXLOgObLt9bkXGTX
+namespace NoticeStrips
 {
     /// <summary>
     /// The editor's notice strip under the menu (ItemKind.ProgressBar). ShowError shows the text

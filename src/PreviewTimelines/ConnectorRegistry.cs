@@ -4,7 +4,7 @@ using AnimatedLayout;
 using Charts;
 using Hosting;
 
-namespace PGPHQEhqXWiJ9HZEIr3
+namespace PreviewTimelines
 {
     /// <summary>
     /// The preview timeline of an effect host: it times the host's deferred items (those shown

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using App.Strings;
 using SettingsLookup;
 
-namespace Zw9HXPhFjEwiPmRy6Zb
+namespace Dialogs
 {
     /// <summary>
     /// The editor's modal dialog, in two forms. With (Rect, string, start, duration) it asks for the area (left,

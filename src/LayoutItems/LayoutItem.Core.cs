@@ -4,7 +4,7 @@ using System.Windows.Media.Animation;
 using Playback;
 using tabvQ9B2GaYpm88kNZv;
 
-namespace Oss0XHpkgAooblGnFAa
+namespace LayoutItems
 {
     internal partial class LayoutItem
     {
