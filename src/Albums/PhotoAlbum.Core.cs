@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using App.Tree;
 using ElementModels;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace Albums
 {
@@ -18,8 +18,8 @@ namespace Albums
         public Point Position;
         public Storyboard MainStoryboard;
         public List<ElementAnnotations.Annotation> Annotations = new List<ElementAnnotations.Annotation>();
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track { get { return Layout; } set { Layout = value; } }
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
+        public ScalableBlocks.ScalableItem Track { get { return Layout; } set { Layout = value; } }
+        public ScalableBlocks.ScalableItem Layout;
         public Canvas ogFhxl4w3;
 
         public List<ElementSnapshot> Ep9kY2HdK { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
@@ -45,7 +45,7 @@ namespace Albums
         /// <summary>
         /// An album holding the one text element, placed where the element is.
         /// </summary>
-        public PhotoAlbum(xuqyFkWcM15He0j1UR2.FifthGroupEntry entry) : this()
+        public PhotoAlbum(TextEntries.FifthGroupEntry entry) : this()
         {
             if (entry == null) return;
             Bounds = entry.Bounds;

@@ -40,7 +40,7 @@ namespace AnimatedLayout
         public List<object> DeferredItems;
         public List<Point[]> CachedPaths;
         public List<ItemKind.ClipDirection> StripCodes;
-        public tabvQ9B2GaYpm88kNZv.ElementSnapshot SavedState;
+        public ElementSnapshots.ElementSnapshot SavedState;
         public double IntervalSeconds;
         public int LoopCount;
         public int TickCount;
@@ -62,9 +62,9 @@ namespace AnimatedLayout
         public bool IsBusy;
         public object Owner;
         public List<ElementAnnotations.Annotation> Annotations;
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityEntries;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem DeferredTrack;
+        public List<ElementSnapshots.ElementSnapshot> VisibilityEntries;
+        public ScalableBlocks.ScalableItem Track;
+        public ScalableBlocks.ScalableItem DeferredTrack;
         public List<ScheduleBookmarks.Bookmark> Bookmarks;
         public ItemKind.ItemKind3 RunMode;
         public ItemKind.ItemKind3 TimelineKind;
@@ -83,11 +83,11 @@ namespace AnimatedLayout
         // The same members under the names other callers use.
         public List<object> Children { get { return Animators; } set { Animators = value; } }
         public List<object> Effects { get { return DeferredItems; } set { DeferredItems = value; } }
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Renderer { get { return Track; } set { Track = value; } }
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem FooterPanel { get { return DeferredTrack; } set { DeferredTrack = value; } }
+        public ScalableBlocks.ScalableItem Renderer { get { return Track; } set { Track = value; } }
+        public ScalableBlocks.ScalableItem FooterPanel { get { return DeferredTrack; } set { DeferredTrack = value; } }
         public List<ElementAnnotations.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> mTB3nHkqKw { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshots.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshots.ElementSnapshot> mTB3nHkqKw { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public EffectHostBase Effect { get { return Parent; } set { Parent = value; } }
         public Size Size { get { return Bounds.Size; } }
         public EffectHostBase v5s3W7OPkt { get { return Parent; } set { Parent = value; } }

@@ -15,8 +15,8 @@ using Path = System.Windows.Shapes.Path;
 using System.Collections;
 using Bitmaps;
 using Albums;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 namespace AnimatedLayout
 {
     internal partial class EffectHostBase

@@ -1,7 +1,7 @@
 using App.Strings;
 using App.Tree;
 using SettingsLookup;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace AnimatedLayout
 {

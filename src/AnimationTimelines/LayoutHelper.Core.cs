@@ -112,15 +112,15 @@ namespace AnimationTimelines
         /// Appends the snapshots of every timeline, with the item as both the source and the
         /// animated element.
         /// </summary>
-        public static void CollectTimelineEntries(List<Timeline> timelines, object item, List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> list)
+        public static void CollectTimelineEntries(List<Timeline> timelines, object item, List<ElementSnapshots.ElementSnapshot> list)
         {
             if (timelines == null) return;
             foreach (Timeline timeline in timelines) CollectAnimationFrames(timeline, item, item, list);
         }
 
-        public static void CopyVisibilityEntries(List<Timeline> timelines, object item, List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> list) { CollectTimelineEntries(timelines, item, list); }
+        public static void CopyVisibilityEntries(List<Timeline> timelines, object item, List<ElementSnapshots.ElementSnapshot> list) { CollectTimelineEntries(timelines, item, list); }
 
-        public static void FillVisibilityEntries(List<Timeline> timelines, object item, List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> list) { CollectTimelineEntries(timelines, item, list); }
+        public static void FillVisibilityEntries(List<Timeline> timelines, object item, List<ElementSnapshots.ElementSnapshot> list) { CollectTimelineEntries(timelines, item, list); }
 
         /// <summary>
         /// True for the overlay items, which are moved through Canvas.Left and Canvas.Top rather
@@ -155,8 +155,8 @@ namespace AnimationTimelines
         {
             if (item == null) return null;
             if (item.GetType() == typeof(Bitmaps.BitmapItem)) return ((Bitmaps.BitmapItem)item).Visual;
-            if (item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)) return ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item).Visual;
-            if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry)) return ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item).Visual;
+            if (item.GetType() == typeof(ShapeEntries.FourthGroupEntry)) return ((ShapeEntries.FourthGroupEntry)item).Visual;
+            if (item.GetType() == typeof(TextEntries.FifthGroupEntry)) return ((TextEntries.FifthGroupEntry)item).Visual;
             if (item.GetType() == typeof(Albums.PhotoAlbum)) return ((Albums.PhotoAlbum)item).Visual;
             if (item.GetType() == typeof(AudioItems.AudioItem)) return ((AudioItems.AudioItem)item).Visual;
             return null;
@@ -173,7 +173,7 @@ namespace AnimationTimelines
         /// </summary>
         public static void Register(object item)
         {
-            if (nVCyv4B7tYOfeOTQDO9.ChartItem.GetRegisteredName(item) == null) nVCyv4B7tYOfeOTQDO9.ChartItem.bft.Add(new nVCyv4B7tYOfeOTQDO9.ChartItem(item));
+            if (NameRegistry.ChartItem.GetRegisteredName(item) == null) NameRegistry.ChartItem.bft.Add(new NameRegistry.ChartItem(item));
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace AnimationTimelines
         /// </summary>
         public static void Reset()
         {
-            nVCyv4B7tYOfeOTQDO9.ChartItem.bft.Clear();
+            NameRegistry.ChartItem.bft.Clear();
         }
 
         public static void ResetAll() { Reset(); }

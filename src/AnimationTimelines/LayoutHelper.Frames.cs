@@ -16,7 +16,7 @@ namespace AnimationTimelines
         /// type check below compares the exact runtime type, so a subclass of a listed type matches
         /// no branch and adds nothing.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public static void CollectAnimationFrames(Timeline timeline, object source, object element, List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> list) { if (source != null && element != null && timeline != null && list != null) {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public static void CollectAnimationFrames(Timeline timeline, object source, object element, List<ElementSnapshots.ElementSnapshot> list) { if (source != null && element != null && timeline != null && list != null) {
 
                 if (timeline.GetType() == typeof(ObjectAnimationUsingKeyFrames)) { ObjectAnimationUsingKeyFrames objectAnimation = (ObjectAnimationUsingKeyFrames)timeline; string targetName = Storyboard.GetTargetName(objectAnimation);
 
@@ -46,15 +46,15 @@ namespace AnimationTimelines
                     { target = ((Albums.PhotoAlbum)source).ReadProperty(property); } else
     if (source.GetType() == typeof(Bitmaps.BitmapItem))
                     { target = ((Bitmaps.BitmapItem)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                    { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ReadProperty(property); } else
-    if (source.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                    { target = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)source).ReadProperty(property); }
+    if (source.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                    { target = ((ShapeEntries.FourthGroupEntry)source).ReadProperty(property); } else
+    if (source.GetType() == typeof(TextEntries.FifthGroupEntry))
+                    { target = ((TextEntries.FifthGroupEntry)source).ReadProperty(property); }
 
                     if (target == null) { return; }
 
                     foreach (ObjectKeyFrame keyFrame in objectAnimation.KeyFrames)
-                    { tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot(property, target, keyFrame.Value);
+                    { ElementSnapshots.ElementSnapshot snapshot = new ElementSnapshots.ElementSnapshot(property, target, keyFrame.Value);
 
                         // IsVisible is set only for Visibility values; Hidden and Collapsed both
                         // count as not visible.
@@ -80,7 +80,7 @@ namespace AnimationTimelines
 
                     // A colour animation is tied to a named part. If the name does not resolve, no
                     // snapshots are added.
-                    object namedElement = nVCyv4B7tYOfeOTQDO9.ChartItem.FindByName(targetName);
+                    object namedElement = NameRegistry.ChartItem.FindByName(targetName);
 
                     if (namedElement == null) { return; }
 
@@ -96,10 +96,10 @@ namespace AnimationTimelines
                     // what the State checks below see.
                     AnimationTargets.AnimationTarget animationTarget = new AnimationTargets.AnimationTarget();
 
-                    if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                    { animationTarget = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ResolveTarget(namedElement); } else
-    if (source.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                    { animationTarget = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)source).ResolveTarget(namedElement); }
+                    if (source.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                    { animationTarget = ((ShapeEntries.FourthGroupEntry)source).ResolveTarget(namedElement); } else
+    if (source.GetType() == typeof(TextEntries.FifthGroupEntry))
+                    { animationTarget = ((TextEntries.FifthGroupEntry)source).ResolveTarget(namedElement); }
 
                     if (animationTarget.State == App.Tree.ItemKind.ResolveState.None)
                     { return; }
@@ -109,16 +109,16 @@ namespace AnimationTimelines
                     // any other type adds nothing.
                     if (animationTarget.State == App.Tree.ItemKind.ResolveState.Foreground)
                     {
-                        if (element.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                        if (element.GetType() == typeof(ShapeEntries.FourthGroupEntry))
                         {
-                            Brush brus = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).GetBrush(true);
+                            Brush brus = ((ShapeEntries.FourthGroupEntry)element).GetBrush(true);
                             target = brus;
                         }
                         else
-                            if (element.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                            if (element.GetType() == typeof(TextEntries.FifthGroupEntry))
                         {
-                            if (((xuqyFkWcM15He0j1UR2.FifthGroupEntry)element).TextControl == null) { return; }
-                            target = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)element).TextControl.Foreground;
+                            if (((TextEntries.FifthGroupEntry)element).TextControl == null) { return; }
+                            target = ((TextEntries.FifthGroupEntry)element).TextControl.Foreground;
                         }
                         else
                         {
@@ -131,17 +131,17 @@ namespace AnimationTimelines
 
                         // A FifthGroupEntry has no background here. Past this check, element is
                         // cast straight to FourthGroupEntry.
-                        if (element.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry)) { return; }
+                        if (element.GetType() == typeof(TextEntries.FifthGroupEntry)) { return; }
 
-                        Brush brus = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).GetBrush(false);
+                        Brush brus = ((ShapeEntries.FourthGroupEntry)element).GetBrush(false);
                         target = brus; }
                     else
                         if (animationTarget.State == App.Tree.ItemKind.ResolveState.GradientStop)
                     {
-                        if (element.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                        { GradientStop gradientStop = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).FindGradientStop(animationTarget); target = gradientStop; } else
-    if (element.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                        { GradientStop gradientStop = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)element).FindGradientStop(animationTarget); target = gradientStop; }
+                        if (element.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                        { GradientStop gradientStop = ((ShapeEntries.FourthGroupEntry)element).FindGradientStop(animationTarget); target = gradientStop; } else
+    if (element.GetType() == typeof(TextEntries.FifthGroupEntry))
+                        { GradientStop gradientStop = ((TextEntries.FifthGroupEntry)element).FindGradientStop(animationTarget); target = gradientStop; }
                     }
 
 
@@ -150,7 +150,7 @@ namespace AnimationTimelines
                     if (target == null) { return; }
 
                     foreach (ColorKeyFrame keyFrame in colorAnimation.KeyFrames)
-                    { tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot(property, target, keyFrame.Value);
+                    { ElementSnapshots.ElementSnapshot snapshot = new ElementSnapshots.ElementSnapshot(property, target, keyFrame.Value);
 
                         // Only easing frames get a time and easing function. The time is absolute:
                         // a KeyTime of 2 s with a BeginTime of 1 s gives 3 s. This needs a
@@ -178,26 +178,26 @@ namespace AnimationTimelines
                     {
                         string targetName = Storyboard.GetTargetName(doubleAnimation);
 
-                        object namedElement = nVCyv4B7tYOfeOTQDO9.ChartItem.FindByName(targetName);
+                        object namedElement = NameRegistry.ChartItem.FindByName(targetName);
 
                         if (namedElement == null) { return; }
 
                         AnimationTargets.AnimationTarget animationTarget = new AnimationTargets.AnimationTarget();
 
-                        if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                        { animationTarget = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ResolveTarget(namedElement); } else
-    if (source.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                        { animationTarget = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)source).ResolveTarget(namedElement); }
+                        if (source.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                        { animationTarget = ((ShapeEntries.FourthGroupEntry)source).ResolveTarget(namedElement); } else
+    if (source.GetType() == typeof(TextEntries.FifthGroupEntry))
+                        { animationTarget = ((TextEntries.FifthGroupEntry)source).ResolveTarget(namedElement); }
 
                         // An offset is only meaningful on a gradient stop, so any other resolved
                         // state adds nothing.
                         if (animationTarget.State != App.Tree.ItemKind.ResolveState.GradientStop)
                         { return; }
 
-                        if (element.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                        { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).FindGradientStop(animationTarget); } else
-    if (element.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                        { target = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)element).FindGradientStop(animationTarget); }
+                        if (element.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                        { target = ((ShapeEntries.FourthGroupEntry)element).FindGradientStop(animationTarget); } else
+    if (element.GetType() == typeof(TextEntries.FifthGroupEntry))
+                        { target = ((TextEntries.FifthGroupEntry)element).FindGradientStop(animationTarget); }
                     } else
                     {
                         // These are separate ifs, not else-ifs. Because the comparisons are exact,
@@ -220,17 +220,17 @@ namespace AnimationTimelines
                         if (element.GetType() == typeof(Bitmaps.BitmapItem))
                         { target = ((Bitmaps.BitmapItem)element).ReadProperty(property); }
 
-                        if (element.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                        { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                        { target = ((ShapeEntries.FourthGroupEntry)element).ReadProperty(property); }
 
-                        if (element.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                        { target = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)element).ReadProperty(property); }
+                        if (element.GetType() == typeof(TextEntries.FifthGroupEntry))
+                        { target = ((TextEntries.FifthGroupEntry)element).ReadProperty(property); }
                     }
 
                     if (target == null) { return; }
 
                     foreach (DoubleKeyFrame keyFrame in doubleAnimation.KeyFrames)
-                    { tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot(property, target, keyFrame.Value);
+                    { ElementSnapshots.ElementSnapshot snapshot = new ElementSnapshots.ElementSnapshot(property, target, keyFrame.Value);
 
                         if (keyFrame.GetType() == typeof(EasingDoubleKeyFrame))
                         {
@@ -266,11 +266,11 @@ namespace AnimationTimelines
                     if (source.GetType() == typeof(Bitmaps.BitmapItem))
                     { target = ((Bitmaps.BitmapItem)source).ReadProperty(property); }
 
-                    if (source.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                    { target = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                    { target = ((ShapeEntries.FourthGroupEntry)source).ReadProperty(property); }
 
-                    if (source.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
-                    { target = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)source).ReadProperty(property); }
+                    if (source.GetType() == typeof(TextEntries.FifthGroupEntry))
+                    { target = ((TextEntries.FifthGroupEntry)source).ReadProperty(property); }
                     if (target == null) { return; }
 
                     // The path's bounds stand in for the endpoints. Y uses the top and bottom
@@ -280,7 +280,7 @@ namespace AnimationTimelines
 
                     if (property == TranslateTransform.YProperty) { position = pathNode.Bounds.Y; }
 
-                    tabvQ9B2GaYpm88kNZv.ElementSnapshot startSnapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot(property, target, position);
+                    ElementSnapshots.ElementSnapshot startSnapshot = new ElementSnapshots.ElementSnapshot(property, target, position);
 
                     // Snapshot times are absolute: the start is at BeginTime, the end at BeginTime
                     // plus Duration. Duration must be a time span, since Automatic and Forever
@@ -296,7 +296,7 @@ namespace AnimationTimelines
 
                     if (property == TranslateTransform.YProperty) { position = pathNode.Bounds.Bottom; }
 
-                    tabvQ9B2GaYpm88kNZv.ElementSnapshot endSnapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot(property, target, position);
+                    ElementSnapshots.ElementSnapshot endSnapshot = new ElementSnapshots.ElementSnapshot(property, target, position);
 
                     endSnapshot.Time = pathAnimation.Duration.TimeSpan + pathAnimation.BeginTime.Value;
 
@@ -387,7 +387,7 @@ namespace AnimationTimelines
 
             // The colour and gradient properties come first, followed by the transform set shared
             // with every other item.
-            if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry) || item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+            if (item.GetType() == typeof(TextEntries.FifthGroupEntry) || item.GetType() == typeof(ShapeEntries.FourthGroupEntry))
             {
                 list.Add(SolidColorBrush.ColorProperty);
                 list.Add(GradientStop.ColorProperty);

@@ -12,10 +12,10 @@ using static App.Tree.ItemKind;
 using LabelItems;
 using AnimationTargets;
 using Bitmaps;
-using nVCyv4B7tYOfeOTQDO9;
+using NameRegistry;
 using FrameItems;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 
 namespace AnimationTimelines

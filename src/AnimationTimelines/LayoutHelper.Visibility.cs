@@ -1,4 +1,4 @@
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 using System;
 using System.Collections.Generic;
 using System.Linq;

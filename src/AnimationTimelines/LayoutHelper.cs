@@ -19,8 +19,8 @@ using Disposables;
 using Handles;
 using FrameItems;
 using TaskScheduling;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 
 namespace AnimationTimelines

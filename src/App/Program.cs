@@ -13,7 +13,7 @@ namespace App
         private static void Main()
         {
             var application = new Application();
-            new jp30Hxt3DrdYKxXLiO.SettingsLoader();
+            new SettingsFiles.SettingsLoader();
             var editor = new CanvasEditor.EditorWindow(new NoticeBoard.Window1());
             application.Run(editor);
         }

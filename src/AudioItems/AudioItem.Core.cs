@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media.Animation;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace AudioItems
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media.Animation;
 using ElementModels;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace Bitmaps
 {

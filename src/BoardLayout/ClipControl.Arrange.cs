@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using App.Visuals;
 using App.Tree;
-using tJMCILB6fO28rExFroU;
+using ItemChanges;
 
 namespace BoardLayout
 {

@@ -9,7 +9,7 @@ using App.Tree;
 using App.Visuals;
 using ElementModels;
 using Scripting;
-using tJMCILB6fO28rExFroU;
+using ItemChanges;
 
 namespace BoardLayout
 {
@@ -622,7 +622,7 @@ namespace BoardLayout
                     }
                 }
                 else if (Formula.GetType() == typeof(Albums.PhotoAlbum) || Formula.GetType() == typeof(Bitmaps.BitmapItem)
-                    || Formula.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) || Formula.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                    || Formula.GetType() == typeof(ShapeEntries.FourthGroupEntry) || Formula.GetType() == typeof(TextEntries.FifthGroupEntry))
                 {
                     // Albums, bitmaps and overlay/element entries read flags from their
                     // animations and numbers from their visual (an album's unbound numbers from

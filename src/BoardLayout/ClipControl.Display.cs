@@ -9,12 +9,12 @@ using LabelItems;
 using Formulas;
 using Bitmaps;
 using TextFilters;
-using ntViDMWXdQq6e56PQSe;
+using StripControls;
 using LayoutItems;
 using FrameItems;
-using vGuJZShxc4hDy37olqh;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using FilterDialogs;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 using Dialogs;
 

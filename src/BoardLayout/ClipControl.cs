@@ -18,11 +18,11 @@ using LabelItems;
 using FrameItems;
 using PathEditor;
 using Bitmaps;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 using SettingsFilters;
 using TextFilters;
-using vGuJZShxc4hDy37olqh;
+using FilterDialogs;
 using ElementModels;
 using ValueRanges;
 using ListFormulas;
@@ -72,11 +72,11 @@ namespace BoardLayout {
                BitmapItem bitmapItem=(BitmapItem)Formula;
               bool bitmapFlag = bitmapItem.GetFlag(Address.Binding);
               checkBox.IsChecked=bitmapFlag;
-           }else if(Formula.GetType()==typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)){
+           }else if(Formula.GetType()==typeof(ShapeEntries.FourthGroupEntry)){
               FourthGroupEntry fourthEntry=(FourthGroupEntry)Formula;
               bool fourthFlag = fourthEntry.GetFlag(Address.Binding);
               checkBox.IsChecked=fourthFlag;
-           }else if(Formula.GetType()==typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry)){
+           }else if(Formula.GetType()==typeof(TextEntries.FifthGroupEntry)){
               FifthGroupEntry fifthEntry=(FifthGroupEntry)Formula;
               bool fifthFlag = fifthEntry.GetFlag(Address.Binding);
               checkBox.IsChecked=fifthFlag;
@@ -88,7 +88,7 @@ namespace BoardLayout {
                StringFilter stringFilter=(StringFilter)Formula;
               bool stringFlag = stringFilter.GetFlag(Address.Binding);
               checkBox.IsChecked=stringFlag;
-           }else if(Formula.GetType()==typeof(vGuJZShxc4hDy37olqh.ChildFilter)){
+           }else if(Formula.GetType()==typeof(FilterDialogs.ChildFilter)){
               ChildFilter childFilter=(ChildFilter)Formula;
               bool childFlag = childFilter.GetFlag(Address.Binding);
               checkBox.IsChecked=childFlag;

@@ -66,7 +66,7 @@ private System.Windows.Threading.DispatcherTimer progressTimer;
 public System.Windows.Threading.DispatcherTimer ResumeTimer;
 private TimeSpan lastPosition;
 public AVXd7eCuMgpmsp4jYsP.LookupTable Lookup;
-public qd2GJDJgd4tg31xsDbC.OwnerContext Render;
+public Owners.OwnerContext Render;
 public Steppers.Stepper Ticker;
 public double IntervalSeconds;
 /// <summary>

@@ -23,15 +23,15 @@ using MediaViewer;
 using EditorPages;
 using PathEditor;
 using PhotoSlideshow;
-using pQ9sgNdOot48Xp2JKXh;
+using Languages;
 using Rendering.Models;
 using SettingsLookup;
 using FrameItems;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 using TaskScheduling;
-using tJMCILB6fO28rExFroU;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ItemChanges;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
 
@@ -658,7 +658,7 @@ namespace CanvasEditor
         /// <summary>
         /// The items of an album get their clips on the album's track.
         /// </summary>
-        void PlaceAlbumItems(PhotoAlbum album, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
+        void PlaceAlbumItems(PhotoAlbum album, ScalableBlocks.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
         {
             foreach (object item in album.Items)
             {
@@ -708,7 +708,7 @@ namespace CanvasEditor
         {
             if (document == null) return;
             IList children = null;
-            u2Ej0pBhoHuqW8QLuGl.ScalableItem track = null;
+            ScalableBlocks.ScalableItem track = null;
             if (document.GetType() == typeof(PhotoSlide)) { children = ((PhotoSlide)document).Animations; track = ((PhotoSlide)document).pageRenderer; }
             else if (document.GetType() == typeof(EffectHostBase)) { children = ((EffectHostBase)document).Animators; track = ((EffectHostBase)document).Track; }
             else if (document.GetType() == typeof(FrameItem)) { children = ((FrameItem)document).Children; track = ((FrameItem)document).Track; }
@@ -1032,7 +1032,7 @@ namespace CanvasEditor
             editedItem = null;
             handDR2n2Q = null;
             SelectedItems.Clear();
-            ClipTracker = new uLZi1R39F9PsTGCTZwy.UndoManager();
+            ClipTracker = new UndoHistory.UndoManager();
             overlayStoryboard.Children.Clear();
             LowerCanvas.Children.Clear();
             ThirdTimeline.Clear();

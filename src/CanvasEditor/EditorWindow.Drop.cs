@@ -21,9 +21,9 @@ using LayoutItems;
 using AudioItems;
 using Albums;
 using Bitmaps;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
-using tabvQ9B2GaYpm88kNZv;
+using ShapeEntries;
+using TextEntries;
+using ElementSnapshots;
 
 namespace CanvasEditor
 {

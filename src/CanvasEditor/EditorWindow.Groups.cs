@@ -109,18 +109,18 @@ namespace CanvasEditor
                         a.FooterPanel.SetSlot(sz2, new System.Windows.Size(fh, 20));
                     }
 
-                    if (i.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                    if (i.GetType() == typeof(ShapeEntries.FourthGroupEntry))
                     {
-                        var b = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)i;
+                        var b = (ShapeEntries.FourthGroupEntry)i;
                         b.ResetState();
                         AddFourthEntry(b);
                         BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);
                         a.FooterPanel.SetSlot(sz2, new System.Windows.Size(fh, 20));
                     }
 
-                    if (i.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                    if (i.GetType() == typeof(TextEntries.FifthGroupEntry))
                     {
-                        var b = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)i;
+                        var b = (TextEntries.FifthGroupEntry)i;
                         b.ResetState();
                         AddFifthEntry(b);
                         BoardLayout.ClipControl sz2 = PreviewPlayer.CreateClip(b, fh);

@@ -7,13 +7,13 @@ using Dialogs;
 using App.Tree;
 using SettingsLookup;
 
-using m30oUO3FLYXdvPjObTT;
+using CanvasDialogs;
 
 using Albums;
 using Bitmaps;
 
 using Formulas;
-using pQ9sgNdOot48Xp2JKXh;
+using Languages;
 
 using App.Strings;
 
@@ -164,7 +164,7 @@ namespace CanvasEditor
          }
       else if ( header == PropertyPaths . LookupKeyField ( AttributeNames . ShowLabelStart ) + Strings2 . TextCatalog . GetText(6454) + PropertyPaths . LookupKeyField ( AttributeNames . FilterLabelEnd ))
          {
-         vGuJZShxc4hDy37olqh . ChildFilter filter = new vGuJZShxc4hDy37olqh . ChildFilter ( );
+         FilterDialogs . ChildFilter filter = new FilterDialogs . ChildFilter ( );
          filter . ShowDialog ( );
          }
       else if ( header == PropertyPaths . LookupKeyField ( AttributeNames . ShowLabelStart ) + Strings2 . TextCatalog . GetText(6460) + PropertyPaths . LookupKeyField ( AttributeNames . HistoryLabelEnd ))

@@ -41,10 +41,10 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(Bitmaps.BitmapItem))
                 element = ((Bitmaps.BitmapItem)PendingItem).ImageElement;
 
-            if (PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
+            if (PendingItem.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                element = ((ShapeEntries.FourthGroupEntry)PendingItem).LinePath;
 
-            if (PendingItem.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+            if (PendingItem.GetType() == typeof(TextEntries.FifthGroupEntry))
                 element = ((Markers.ElementItem)PendingItem).Root;
 
             if (PendingItem.GetType() == typeof(PathEditor.PathNode))
@@ -83,10 +83,10 @@ namespace CanvasEditor
                 {
                     Sequencer.UpdateItem(PendingItem);
 
-                    RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                    RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                     Canvas.TopProperty, element, Canvas.GetTop(element)));
 
-                    RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                    RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                     Canvas.LeftProperty, element, Canvas.GetLeft(element)));
                 }
                 else if (ActiveTool == App.Tree.ItemKind.DisplayMode.Main)
@@ -124,10 +124,10 @@ namespace CanvasEditor
                     {
                         TranslateTransform translate = (TranslateTransform)AnimationTimelines.LayoutHelper.FindTransform((TransformGroup)element.RenderTransform, typeof(TranslateTransform));
 
-                        RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                         TranslateTransform.XProperty, translate, translate.X));
 
-                        RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                         TranslateTransform.YProperty, translate, translate.Y));
                     }
                 }
@@ -139,10 +139,10 @@ namespace CanvasEditor
                     {
                         TranslateTransform translate = (TranslateTransform)AnimationTimelines.LayoutHelper.FindTransform((TransformGroup)element.RenderTransform, typeof(TranslateTransform));
 
-                        RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                         TranslateTransform.XProperty, translate, translate.X));
 
-                        RecordUndo(PendingItem, new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        RecordUndo(PendingItem, new ElementSnapshots.ElementSnapshot(
                                         TranslateTransform.YProperty, translate, translate.Y));
                     }
                 }
@@ -194,10 +194,10 @@ namespace CanvasEditor
             if (PendingItem.GetType() == typeof(Bitmaps.BitmapItem))
                 element = ((Bitmaps.BitmapItem)PendingItem).ImageElement;
 
-            if (PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
-                element = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem).LinePath;
+            if (PendingItem.GetType() == typeof(ShapeEntries.FourthGroupEntry))
+                element = ((ShapeEntries.FourthGroupEntry)PendingItem).LinePath;
 
-            if (PendingItem.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+            if (PendingItem.GetType() == typeof(TextEntries.FifthGroupEntry))
                 element = ((Markers.ElementItem)PendingItem).Root;
 
             if (PendingItem.GetType() == typeof(PathEditor.PathNode))
@@ -235,11 +235,11 @@ namespace CanvasEditor
                 // The snapshot carries the same coordinates just written to the element, keeping
                 // stored state in step with the canvas.
                 ApplySnapshot(PendingItem,
-                        new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        new ElementSnapshots.ElementSnapshot(
                                 Canvas.LeftProperty, lastMousePoint.X + position.X - dragOffset.X));
 
                 ApplySnapshot(PendingItem,
-                        new tabvQ9B2GaYpm88kNZv.ElementSnapshot(
+                        new ElementSnapshots.ElementSnapshot(
                                 Canvas.TopProperty, lastMousePoint.Y + position.Y - dragOffset.Y));
             }
             else if (ActiveTool == App.Tree.ItemKind.DisplayMode.Main)
@@ -264,10 +264,10 @@ namespace CanvasEditor
                     // It is only done when the marker sits on this canvas and the item is exactly
                     // a FourthGroupEntry.
                     if (MainCanvas.Children.Contains((UIElement)colorApplier.Handle) == true &&
-                            PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                            PendingItem.GetType() == typeof(ShapeEntries.FourthGroupEntry))
                     {
-                        wQ0IBAhwxFhFkUcwXra.FourthGroupEntry entry =
-                            (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem;
+                        ShapeEntries.FourthGroupEntry entry =
+                            (ShapeEntries.FourthGroupEntry)PendingItem;
 
                         colorApplier.Attach((Path)entry.LinePath);
                     }
@@ -306,10 +306,10 @@ namespace CanvasEditor
                     Selection.UpdateProperty(PendingItem, TranslateTransform.YProperty);
 
                     if (LowerCanvas.Children.Contains((UIElement)colorApplier.Handle) == true &&
-                            PendingItem.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                            PendingItem.GetType() == typeof(ShapeEntries.FourthGroupEntry))
                     {
-                        wQ0IBAhwxFhFkUcwXra.FourthGroupEntry entry =
-                            (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)PendingItem;
+                        ShapeEntries.FourthGroupEntry entry =
+                            (ShapeEntries.FourthGroupEntry)PendingItem;
 
                         colorApplier.Attach((Path)entry.LinePath);
                     }

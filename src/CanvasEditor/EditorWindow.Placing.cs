@@ -14,7 +14,7 @@ namespace CanvasEditor
 		/// exact type, so at most one branch runs.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void PlaceItem(object item, u2Ej0pBhoHuqW8QLuGl.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
+		private void PlaceItem(object item, ScalableBlocks.ScalableItem track, List<ElementAnnotations.Annotation> rows, double width)
 		{
 			if (item.GetType() == typeof(Albums.PhotoAlbum))
 			{
@@ -70,9 +70,9 @@ namespace CanvasEditor
 					rows.Add(clip.Marker);
 				}
 			}
-			if (item.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+			if (item.GetType() == typeof(ShapeEntries.FourthGroupEntry))
 			{
-				wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item;
+				ShapeEntries.FourthGroupEntry fourthEntry = (ShapeEntries.FourthGroupEntry)item;
 				if (!((Effects2.OverlayItem)fourthEntry).IsPrepared)
 				{
 					fourthEntry.Prepare();
@@ -90,9 +90,9 @@ namespace CanvasEditor
 					rows.Add(clip.Marker);
 				}
 			}
-			if (item.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+			if (item.GetType() == typeof(TextEntries.FifthGroupEntry))
 			{
-				xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)item;
+				TextEntries.FifthGroupEntry fifthEntry = (TextEntries.FifthGroupEntry)item;
 				if (!((Markers.ElementItem)fifthEntry).IsPrepared)
 				{
 					fifthEntry.Prepare();
@@ -230,17 +230,17 @@ namespace CanvasEditor
 							BoardLayout.ClipControl bitmapClip = PreviewPlayer.CreateClip(bitmapItem, trackWidth);
 							effectHost.DeferredTrack.AddClip(bitmapClip, new Size(trackWidth, 20));
 						}
-						if (deferred.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+						if (deferred.GetType() == typeof(ShapeEntries.FourthGroupEntry))
 						{
-							wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)deferred;
+							ShapeEntries.FourthGroupEntry fourthEntry = (ShapeEntries.FourthGroupEntry)deferred;
 							fourthEntry.Prepare();
 							AddFourthEntry(fourthEntry);
 							BoardLayout.ClipControl overlayClip = PreviewPlayer.CreateClip(fourthEntry, trackWidth);
 							effectHost.DeferredTrack.AddClip(overlayClip, new Size(trackWidth, 20));
 						}
-						if (deferred.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+						if (deferred.GetType() == typeof(TextEntries.FifthGroupEntry))
 						{
-							xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)deferred;
+							TextEntries.FifthGroupEntry fifthEntry = (TextEntries.FifthGroupEntry)deferred;
 							fifthEntry.Prepare();
 							AddFifthEntry(fifthEntry);
 							BoardLayout.ClipControl elementClip = PreviewPlayer.CreateClip(fifthEntry, trackWidth);

@@ -12,10 +12,10 @@ namespace CanvasEditor {
     using LayoutItems;
     using PathEditor;
     using Rendering.Models;
-    using tabvQ9B2GaYpm88kNZv;
-    using tJMCILB6fO28rExFroU;
-    using wQ0IBAhwxFhFkUcwXra;
-    using xuqyFkWcM15He0j1UR2;
+    using ElementSnapshots;
+    using ItemChanges;
+    using ShapeEntries;
+    using TextEntries;
     using Albums;
 
     internal partial class EditorWindow : Window {

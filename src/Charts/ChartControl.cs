@@ -13,7 +13,7 @@ using Formulas;
 using Hosting;
 using EditorPages;
 using LayoutItems;
-using tJMCILB6fO28rExFroU;
+using ItemChanges;
 using Albums;
 
 namespace Charts
@@ -51,7 +51,7 @@ namespace Charts
         protected readonly Dictionary<object, ColumnFormula> entries = new Dictionary<object, ColumnFormula>();
         protected readonly Dictionary<object, ClipControl> clips = new Dictionary<object, ClipControl>();
         // The documents and albums listed, each with its track.
-        protected readonly Dictionary<object, u2Ej0pBhoHuqW8QLuGl.ScalableItem> tracks = new Dictionary<object, u2Ej0pBhoHuqW8QLuGl.ScalableItem>();
+        protected readonly Dictionary<object, ScalableBlocks.ScalableItem> tracks = new Dictionary<object, ScalableBlocks.ScalableItem>();
         private ClipControl selectedClip;
         private bool isBegun;
         private int begunCount;
@@ -101,7 +101,7 @@ namespace Charts
         {
             if (tracks.ContainsKey(document)) return;
             if (!entries.ContainsKey(document)) entries[document] = new ColumnFormula(document);
-            u2Ej0pBhoHuqW8QLuGl.ScalableItem track = null;
+            ScalableBlocks.ScalableItem track = null;
             if (document.GetType() == typeof(PhotoSlideshow.PhotoSlide)) track = ((PhotoSlideshow.PhotoSlide)document).pageRenderer = TrackOr(((PhotoSlideshow.PhotoSlide)document).pageRenderer);
             else if (document.GetType() == typeof(AnimatedLayout.EffectHostBase)) track = ((AnimatedLayout.EffectHostBase)document).Track = TrackOr(((AnimatedLayout.EffectHostBase)document).Track);
             else if (document.GetType() == typeof(FrameItems.FrameItem)) track = ((FrameItems.FrameItem)document).Track = TrackOr(((FrameItems.FrameItem)document).Track);
@@ -117,7 +117,7 @@ namespace Charts
         /// </summary>
         public void RemoveEntry(object document)
         {
-            u2Ej0pBhoHuqW8QLuGl.ScalableItem track;
+            ScalableBlocks.ScalableItem track;
             if (!tracks.TryGetValue(document, out track)) return;
             tracks.Remove(document);
             entries.Remove(document);
@@ -127,9 +127,9 @@ namespace Charts
         /// <summary>
         /// The track given, or a new one as wide as the page's rows.
         /// </summary>
-        protected u2Ej0pBhoHuqW8QLuGl.ScalableItem TrackOr(u2Ej0pBhoHuqW8QLuGl.ScalableItem track)
+        protected ScalableBlocks.ScalableItem TrackOr(ScalableBlocks.ScalableItem track)
         {
-            return track ?? new u2Ej0pBhoHuqW8QLuGl.ScalableItem(ItemKind.BlockKind.Content, null, rows.Width, ItemKind.AccentColor, ItemKind.PrimaryColor);
+            return track ?? new ScalableBlocks.ScalableItem(ItemKind.BlockKind.Content, null, rows.Width, ItemKind.AccentColor, ItemKind.PrimaryColor);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Diagramming
     class DiagramNode
     {
         //今のページを移動する実体
-        uLZi1R39F9PsTGCTZwy.UndoManager.DiagramHost host;
+        UndoHistory.UndoManager.DiagramHost host;
         //Addすればリスト化したときの位置を判別できます
         public int ChildIndex;
         public ElementAnnotations.Annotation Handle;
@@ -26,8 +26,8 @@ namespace Diagramming
         /// </summary>
         public object Owner { get { return Payload; } }
         public StackPanel Panel;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem ParentNode;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Control;
+        public ScalableBlocks.ScalableItem ParentNode;
+        public ScalableBlocks.ScalableItem Control;
         public BoardLayout.ClipControl Item;
         public Size DesiredSize;
 
@@ -55,7 +55,7 @@ namespace Diagramming
         /// PathEditor.PathNode payload sets Visual; any other payload leaves Visual and Children
         /// null.
         /// </summary>
-        public DiagramNode(uLZi1R39F9PsTGCTZwy.UndoManager.DiagramHost owner,object payload)
+        public DiagramNode(UndoHistory.UndoManager.DiagramHost owner,object payload)
         {
             host = owner;
             Payload = payload;
@@ -65,7 +65,7 @@ namespace Diagramming
             }
         }
 
-        public DiagramNode(uLZi1R39F9PsTGCTZwy.UndoManager.DiagramHost owner, object source,UIElement parent, u2Ej0pBhoHuqW8QLuGl.ScalableItem control)
+        public DiagramNode(UndoHistory.UndoManager.DiagramHost owner, object source,UIElement parent, ScalableBlocks.ScalableItem control)
         {
             // Children is created before the null check, so a detached node built here still has
             // an empty list.
@@ -82,9 +82,9 @@ namespace Diagramming
 
             // This is an exact type match. Any other parent, including a subclass of ScalableItem,
             // leaves ParentNode null.
-            if (parent != null&&parent.GetType()== typeof(u2Ej0pBhoHuqW8QLuGl.ScalableItem))
+            if (parent != null&&parent.GetType()== typeof(ScalableBlocks.ScalableItem))
             {
-                ParentNode = (u2Ej0pBhoHuqW8QLuGl.ScalableItem)parent;
+                ParentNode = (ScalableBlocks.ScalableItem)parent;
             }
             Control = control;
             DesiredSize = new System.Windows.Size(control.Width, control.Height);
@@ -98,11 +98,11 @@ namespace Diagramming
             Visual = border;
 
             // Selection happens only after every field above is filled in.
-            uLZi1R39F9PsTGCTZwy.UndoManager.MarkSelected(this);
+            UndoHistory.UndoManager.MarkSelected(this);
         }
 
         //Add追加の場合の特殊コンストラクタ
-        public DiagramNode(uLZi1R39F9PsTGCTZwy.UndoManager.DiagramHost owner, object source, UIElement parent, BoardLayout.ClipControl item)
+        public DiagramNode(UndoHistory.UndoManager.DiagramHost owner, object source, UIElement parent, BoardLayout.ClipControl item)
         {
             // Any missing argument or an untagged item gives a detached node, and Children stays
             // null on this path.
@@ -115,9 +115,9 @@ namespace Diagramming
             Source = source;
             // A ScalableItem parent supplies its ContentPanel. Any other parent must itself be a
             // StackPanel, or the cast throws.
-            if (parent.GetType() == typeof(u2Ej0pBhoHuqW8QLuGl.ScalableItem))
+            if (parent.GetType() == typeof(ScalableBlocks.ScalableItem))
             {
-                ParentNode = (u2Ej0pBhoHuqW8QLuGl.ScalableItem)parent;
+                ParentNode = (ScalableBlocks.ScalableItem)parent;
                 Panel = ParentNode.ContentPanel;
             }
             else
@@ -144,13 +144,13 @@ namespace Diagramming
             {
                 Visual = ((Bitmaps.BitmapItem)Payload).View;
             }
-            if (Payload.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+            if (Payload.GetType() == typeof(ShapeEntries.FourthGroupEntry))
             {
-                Visual = ((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)Payload).View;
+                Visual = ((ShapeEntries.FourthGroupEntry)Payload).View;
             }
-            if (Payload.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+            if (Payload.GetType() == typeof(TextEntries.FifthGroupEntry))
             {
-                Visual = ((xuqyFkWcM15He0j1UR2.FifthGroupEntry)Payload).View;
+                Visual = ((TextEntries.FifthGroupEntry)Payload).View;
             }
             if (Payload.GetType() == typeof(PhotoSlideshow.PhotoSlide))
             {
@@ -168,7 +168,7 @@ namespace Diagramming
             {
                 Visual = ((LabelItems.LabelItem)Payload).View;
             }
-            uLZi1R39F9PsTGCTZwy.UndoManager.MarkSelected(this);
+            UndoHistory.UndoManager.MarkSelected(this);
         }
 
         /// <summary>

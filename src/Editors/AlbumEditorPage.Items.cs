@@ -15,8 +15,8 @@ using EditorPages;
 using LayoutItems;
 using Rendering.Layout;
 using Rendering.Models;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 using DrawingResources = App.Tree;
 

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using AnimatedLayout;
 using App.Tree;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace ElementModels
 {

@@ -13,7 +13,7 @@ namespace LabelItems
         public bool bit;
         public Storyboard IntroStoryboard { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<AnimationBase> Animations = new List<AnimationBase>();
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Lane { get { return Track; } set { Track = value; } }
+        public ScalableBlocks.ScalableItem Lane { get { return Track; } set { Track = value; } }
         public UIElement TextElement { get { return Target; } set { Target = value; } }
         public bool lBaajdASY { get { return IsHidden; } set { IsHidden = value; } }
 

@@ -65,11 +65,11 @@ namespace MediaViewer
         public int WaitTime;
         public bool IsLoop;
         public List<ScheduleBookmarks.Bookmark> Bookmarks = new List<ScheduleBookmarks.Bookmark>();
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityEntries;
+        public List<ElementSnapshots.ElementSnapshot> VisibilityEntries;
         public bool IsSelected;
 
         // Editor views of the box.
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Handler;
+        public ScalableBlocks.ScalableItem Handler;
         // The box's key is its stored Id (the merge matches boxes by it).
         public string Key { get { return Id; } set { Id = value; } }
         public object ParentNode;
@@ -117,8 +117,8 @@ namespace MediaViewer
         public string MPCJuOZNVO { get { return Folder; } set { Folder = value; } }
         public string ImageFolder { get { return Folder; } set { Folder = value; } }
         public List<ScheduleBookmarks.Bookmark> Tc33pDo0lQ { get { return Bookmarks; } set { Bookmarks = value; } }
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> L9A35r9WJZ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshots.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
+        public List<ElementSnapshots.ElementSnapshot> L9A35r9WJZ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public App.Tree.ItemKind.ItemKind3 Kind { get { return RunMode; } set { RunMode = value; } }
         public TimeSpan AnimationSpeed { get { return RemainTime; } set { RemainTime = value; } }
         public int AnimationMode { get { return WaitTime; } set { WaitTime = value; } }
@@ -126,8 +126,8 @@ namespace MediaViewer
         public bool IsExcluded { get { return IsSelected; } set { IsSelected = value; } }
         public bool Iso3Hd7s9Y { get { return IsSelected; } set { IsSelected = value; } }
         public bool lHk3KIBubi { get { return IsHidden; } set { IsHidden = value; } }
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Panel { get { return Handler; } }
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Lane { get { return Handler; } }
+        public ScalableBlocks.ScalableItem Panel { get { return Handler; } }
+        public ScalableBlocks.ScalableItem Lane { get { return Handler; } }
 
         /// <summary>
         /// Where the box puts the slides it plays: the first page's item rectangle (ItemX, ItemY,

@@ -10,7 +10,7 @@ using LabelItems;
 using PackageLoader2;
 using LayoutItems;
 using Playback;
-using qiIX153buTHhFaAlEXr;
+using PackageFitting;
 using TaskScheduling;
 using Slides;
 using AnimatedLayout;

@@ -252,7 +252,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new wQ0IBAhwxFhFkUcwXra.FourthGroupEntry();
+                        var entry = new ShapeEntries.FourthGroupEntry();
                         var read = ReadOverlay(child, entry);
                         if (read)
                         {
@@ -297,7 +297,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new xuqyFkWcM15He0j1UR2.FifthGroupEntry();
+                        var entry = new TextEntries.FifthGroupEntry();
                         var read = ReadElement(child, entry);
                         if (read)
                         {
@@ -474,7 +474,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new wQ0IBAhwxFhFkUcwXra.FourthGroupEntry();
+                        var entry = new ShapeEntries.FourthGroupEntry();
                         var read = ReadOverlay(child, entry);
                         if (read)
                         {
@@ -496,7 +496,7 @@ namespace PackageLoader2
                     }
                     else
                     {
-                        var entry = new xuqyFkWcM15He0j1UR2.FifthGroupEntry();
+                        var entry = new TextEntries.FifthGroupEntry();
                         var read = ReadElement(child, entry);
                         if (read)
                         {

@@ -23,8 +23,8 @@ using Albums;
 using Disposables;
 using Effects2;
 using Markers;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 
 
 namespace PackageReader

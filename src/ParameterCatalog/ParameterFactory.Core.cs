@@ -79,7 +79,7 @@ namespace ParameterCatalog
         /// Applies a change to the bare path when there is no layout: a new fill, stroke brush or
         /// stroke thickness goes straight onto the path.
         /// </summary>
-        private void HandleDefaultChange(object sender, tJMCILB6fO28rExFroU.ItemChangeArgs args)
+        private void HandleDefaultChange(object sender, ItemChanges.ItemChangeArgs args)
         {
             if (shapePath == null) return;
             if (args.Details.Action == App.Tree.ItemKind.ActionKind.ObjectsInitialized)

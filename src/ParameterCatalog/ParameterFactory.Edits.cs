@@ -16,7 +16,7 @@ namespace ParameterCatalog
         /// property edit.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ApplyPropertyChange(object sender, tJMCILB6fO28rExFroU.ItemChangeArgs args)
+        private void ApplyPropertyChange(object sender, ItemChanges.ItemChangeArgs args)
         {
             if (state != null && outlinePath != null)
             {

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ShapeEntries;
+using TextEntries;
 using ReportExport;
 
 namespace PhotoSlideshow {

@@ -120,10 +120,10 @@ namespace PhotoSlideshow
         public Storyboard IntroStoryboard;
         public Storyboard OutroStoryboard;
         public Timeline opacityAnimation;
-        public List<tabvQ9B2GaYpm88kNZv.ElementSnapshot> pageQueue;
-        public tabvQ9B2GaYpm88kNZv.ElementSnapshot Snapshot;
+        public List<ElementSnapshots.ElementSnapshot> pageQueue;
+        public ElementSnapshots.ElementSnapshot Snapshot;
         public List<ElementAnnotations.Annotation> annotations = new List<ElementAnnotations.Annotation>();
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem pageRenderer;
+        public ScalableBlocks.ScalableItem pageRenderer;
         public TextBlock pageNumberLabel;
         public Image previewImage;
         public MediaViewer.BoxItem cacheStore;
@@ -364,7 +364,7 @@ namespace PhotoSlideshow
         /// </summary>
         public void SetPropertyMetric(DependencyProperty property, double value)
         {
-            tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot();
+            ElementSnapshots.ElementSnapshot snapshot = new ElementSnapshots.ElementSnapshot();
             snapshot.Property = property;
             snapshot.RepeatCount = (int)value;
             snapshot.Left = value;

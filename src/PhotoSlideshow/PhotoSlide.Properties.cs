@@ -69,7 +69,7 @@ namespace PhotoSlideshow {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CaptureSnapshot() {
-            tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot = new tabvQ9B2GaYpm88kNZv.ElementSnapshot();
+            ElementSnapshots.ElementSnapshot snapshot = new ElementSnapshots.ElementSnapshot();
             snapshot.Owner = this;
             // If there is no target, Snapshot keeps its previous value, because the new snapshot
             // is only stored at the end.
@@ -115,7 +115,7 @@ namespace PhotoSlideshow {
             return Target;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ApplySnapshot(tabvQ9B2GaYpm88kNZv.ElementSnapshot snapshot) {
+        public void ApplySnapshot(ElementSnapshots.ElementSnapshot snapshot) {
             // A null snapshot is ignored, leaving the element unchanged.
             if (snapshot == null) {
                 return;

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
 using Controls2;
-using k07O0NB4n33RY9opTnh;
+using TimePickers;
 
 namespace Pickers
 {

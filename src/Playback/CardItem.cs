@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace Playback
 {
@@ -28,8 +28,8 @@ namespace Playback
         public Border Border { get { return Target as Border; } set { Target = value; } }
         public Canvas Container;
         public TextBlock tbdFiqJgj;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Track;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Renderer { get { return Track; } set { Track = value; } }
+        public ScalableBlocks.ScalableItem Track;
+        public ScalableBlocks.ScalableItem Renderer { get { return Track; } set { Track = value; } }
 
         public Storyboard MaPEjNva9 { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<ElementSnapshot> USMS8FpDk { get { return VisibilityEntries; } set { VisibilityEntries = value; } }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media.Animation;
 using App.Tree;
-using tabvQ9B2GaYpm88kNZv;
+using ElementSnapshots;
 
 namespace Playback
 {

@@ -227,7 +227,7 @@ namespace ReportExport
         /// marks, node and file reference.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteFourthGroupEntry(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry entry)
+        private void WriteFourthGroupEntry(ShapeEntries.FourthGroupEntry entry)
         {
             writer.WriteStartElement(AttributeNames.mB93YwYwq8);
             if (entry.Name != null)
@@ -257,7 +257,7 @@ namespace ReportExport
         /// marks, node and file reference.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WriteFifthGroupEntry(xuqyFkWcM15He0j1UR2.FifthGroupEntry entry)
+        private void WriteFifthGroupEntry(TextEntries.FifthGroupEntry entry)
         {
             Markers.ElementItem element = entry;
             writer.WriteStartElement(AttributeNames.EPg33y7OOh);

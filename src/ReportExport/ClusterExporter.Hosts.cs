@@ -572,19 +572,19 @@ namespace ReportExport
                         WriteTransformedElement(bitmap);
                     }
                 }
-                if (item.GetType() == typeof (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                if (item.GetType() == typeof (ShapeEntries.FourthGroupEntry))
                 {
-                    wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry =
-                        (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) item;
+                    ShapeEntries.FourthGroupEntry fourthEntry =
+                        (ShapeEntries.FourthGroupEntry) item;
                     if (!fourthEntry.IsSkipped)
                     {
                         WriteFourthGroupEntry(fourthEntry);
                     }
                 }
-                if (item.GetType() == typeof (xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                if (item.GetType() == typeof (TextEntries.FifthGroupEntry))
                 {
-                    xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry =
-                        (xuqyFkWcM15He0j1UR2.FifthGroupEntry) item;
+                    TextEntries.FifthGroupEntry fifthEntry =
+                        (TextEntries.FifthGroupEntry) item;
                     if (!fifthEntry.IsSkipped)
                     {
                         WriteFifthGroupEntry(fifthEntry);
@@ -617,19 +617,19 @@ namespace ReportExport
                             WriteTransformedElement(bitmap);
                         }
                     }
-                    if (item.GetType() == typeof (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                    if (item.GetType() == typeof (ShapeEntries.FourthGroupEntry))
                     {
-                        wQ0IBAhwxFhFkUcwXra.FourthGroupEntry fourthEntry =
-                            (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) item;
+                        ShapeEntries.FourthGroupEntry fourthEntry =
+                            (ShapeEntries.FourthGroupEntry) item;
                         if (!fourthEntry.IsSkipped)
                         {
                             WriteFourthGroupEntry(fourthEntry);
                         }
                     }
-                    if (item.GetType() == typeof (xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                    if (item.GetType() == typeof (TextEntries.FifthGroupEntry))
                     {
-                        xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry =
-                            (xuqyFkWcM15He0j1UR2.FifthGroupEntry) item;
+                        TextEntries.FifthGroupEntry fifthEntry =
+                            (TextEntries.FifthGroupEntry) item;
                         if (!fifthEntry.IsSkipped)
                         {
                             WriteFifthGroupEntry(fifthEntry);

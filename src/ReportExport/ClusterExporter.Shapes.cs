@@ -18,9 +18,9 @@ using AudioItems;
 using Albums;
 using Bitmaps;
 using Effects2;
-using wQ0IBAhwxFhFkUcwXra;
+using ShapeEntries;
 using Markers;
-using xuqyFkWcM15He0j1UR2;
+using TextEntries;
 using ElementModels;
 
 namespace ReportExport

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using App.Tree;
-using tJMCILB6fO28rExFroU;
+using ItemChanges;
 
 namespace Rulers
 {

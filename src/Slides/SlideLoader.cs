@@ -464,9 +464,9 @@ namespace Slides
         /// <summary>
         /// An overlay entry's stroke: its brush and thickness.
         /// </summary>
-        public static wQ0IBAhwxFhFkUcwXra.FourthGroupEntry.Stroke MLRfU7bQL(XmlNode node, FrameworkElement host)
+        public static ShapeEntries.FourthGroupEntry.Stroke MLRfU7bQL(XmlNode node, FrameworkElement host)
         {
-            wQ0IBAhwxFhFkUcwXra.FourthGroupEntry.Stroke stroke = new wQ0IBAhwxFhFkUcwXra.FourthGroupEntry.Stroke();
+            ShapeEntries.FourthGroupEntry.Stroke stroke = new ShapeEntries.FourthGroupEntry.Stroke();
             string value = Attribute(node, AttributeNames.Foreground);
             if (value != null) stroke.G4ntGUTS6 = LayoutHelper.ParseBrush(value);
             value = Attribute(node, AttributeNames.Thickness);

@@ -12,7 +12,7 @@ namespace TaskScheduling
         public bool IsActive;
         public List<ScheduleBookmarks.Bookmark> State = new List<ScheduleBookmarks.Bookmark>();
         public List<object> Children = new List<object>();
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Handler;
+        public ScalableBlocks.ScalableItem Handler;
 
         // The package reader's names for the same values.
         public string sLl1s0cAE { get { return Key; } set { Key = value; } }

@@ -9,8 +9,8 @@ using System.Windows.Documents;
 using System.Linq;
 using System.Windows.Media.Imaging;
 using AnimatedElements;
-using qd2GJDJgd4tg31xsDbC;
-using tabvQ9B2GaYpm88kNZv;
+using Owners;
+using ElementSnapshots;
 
 namespace Transitions{
 	//class that describes the picture

@@ -15,9 +15,9 @@ using MediaViewer;
 using LayoutItems;
 using FrameItems;
 using TaskScheduling;
-using tJMCILB6fO28rExFroU;
-using wQ0IBAhwxFhFkUcwXra;
-using xuqyFkWcM15He0j1UR2;
+using ItemChanges;
+using ShapeEntries;
+using TextEntries;
 using Albums;
 using DrawingResources = App.Tree;
 

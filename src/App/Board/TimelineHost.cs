@@ -5,7 +5,7 @@ using System.Windows.Input;
 using App.Tree;
 using MediaViewer;
 using TaskScheduling;
-using tJMCILB6fO28rExFroU;
+using ItemChanges;
 
 namespace App.Board
 {

@@ -12,11 +12,11 @@ using App.Visuals;
 using BoardLayout;
 using Rulers;
 using EditorPages;
-using tabvQ9B2GaYpm88kNZv;
-using tJMCILB6fO28rExFroU;
-using u2Ej0pBhoHuqW8QLuGl;
-using ntViDMWXdQq6e56PQSe;
-using x5Qs7KhaicTZNIlFRHW;
+using ElementSnapshots;
+using ItemChanges;
+using ScalableBlocks;
+using StripControls;
+using GroupPanels;
 
 namespace App.Dashboard
 {
@@ -147,15 +147,15 @@ namespace App.Dashboard
             if (item is PhotoSlideshow.PhotoSlide) { stack = MainStack; group = FirstGroup; }
             else if (item is Albums.PhotoAlbum) { stack = SecondStack; group = SecondGroup; }
             else if (item is Bitmaps.BitmapItem) { stack = SectionPanel10; group = ThirdGroup; }
-            else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) { stack = SectionPanel07; group = FourthGroup; }
-            else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) { stack = SectionPanel08; group = FifthGroup; }
+            else if (item is ShapeEntries.FourthGroupEntry) { stack = SectionPanel07; group = FourthGroup; }
+            else if (item is TextEntries.FifthGroupEntry) { stack = SectionPanel08; group = FifthGroup; }
             else if (item is LayoutItems.LayoutItem) { stack = SectionPanel13; group = SixthGroup; }
             else if (item is MediaViewer.BoxItem) { stack = SectionPanel12; group = SectionRows11; }
             else if (item is AnimatedLayout.EffectHostBase) { stack = MainStack; group = FirstGroup; }
             else if (item is Formulas.ColumnFormula) { ShowEntry((Formulas.ColumnFormula)item, null); return; }
             else if (item is PathEditor.PathNode) { Select(item); return; }
             ShowStack(stack, group, item);
-            if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry || item is xuqyFkWcM15He0j1UR2.FifthGroupEntry)
+            if (item is ShapeEntries.FourthGroupEntry || item is TextEntries.FifthGroupEntry)
             {
                 ShowOnRuler(item);
             }
@@ -235,8 +235,8 @@ namespace App.Dashboard
             if (item is PhotoSlideshow.PhotoSlide) ApplyPropertyToFirstGroup((PhotoSlideshow.PhotoSlide)item, property);
             else if (item is Albums.PhotoAlbum) ApplyPropertyToSecondGroup((Albums.PhotoAlbum)item, property);
             else if (item is Bitmaps.BitmapItem) ApplyPropertyToThirdGroup((Bitmaps.BitmapItem)item, property);
-            else if (item is wQ0IBAhwxFhFkUcwXra.FourthGroupEntry) ApplyPropertyToFourthGroup((wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)item, property);
-            else if (item is xuqyFkWcM15He0j1UR2.FifthGroupEntry) ApplyPropertyToFifthGroup((xuqyFkWcM15He0j1UR2.FifthGroupEntry)item, property);
+            else if (item is ShapeEntries.FourthGroupEntry) ApplyPropertyToFourthGroup((ShapeEntries.FourthGroupEntry)item, property);
+            else if (item is TextEntries.FifthGroupEntry) ApplyPropertyToFifthGroup((TextEntries.FifthGroupEntry)item, property);
             else if (item is LayoutItems.LayoutItem) ApplyPropertyToSixthGroup((LayoutItems.LayoutItem)item, property);
             else if (item is Formulas.ColumnFormula && easingEditor != null && easingEditor.ActiveItem == item) easingEditor.ShowItem((Formulas.ColumnFormula)item, null);
         }

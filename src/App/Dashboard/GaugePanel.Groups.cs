@@ -5,14 +5,14 @@ namespace App.Dashboard
 {
     using EditorPages;
     using Albums;
-    using u2Ej0pBhoHuqW8QLuGl;
-    using x5Qs7KhaicTZNIlFRHW;
-    using ntViDMWXdQq6e56PQSe;
-    using tJMCILB6fO28rExFroU;
-    using wQ0IBAhwxFhFkUcwXra;
+    using ScalableBlocks;
+    using GroupPanels;
+    using StripControls;
+    using ItemChanges;
+    using ShapeEntries;
     using Bitmaps;
     using PhotoSlideshow;
-    using xuqyFkWcM15He0j1UR2;
+    using TextEntries;
     using LayoutItems;
     using DrawingResources = App.Tree;
     using Timeline2 = BoardLayout;

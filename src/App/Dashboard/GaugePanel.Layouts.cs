@@ -11,7 +11,7 @@ using AsMxwWeLafowvSYr9iT;
 using BoardLayout;
 using EditorPages;
 using SettingsLookup;
-using x5Qs7KhaicTZNIlFRHW;
+using GroupPanels;
 
 namespace App.Dashboard
 {

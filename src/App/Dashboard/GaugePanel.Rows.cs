@@ -14,7 +14,7 @@ using AnimationTimelines;
 using App.Strings;
 using EditorPages;
 using SettingsLookup;
-using x5Qs7KhaicTZNIlFRHW;
+using GroupPanels;
 using DrawingResources = App.Tree;
 using Items = App.Visuals;
 using Timeline2 = BoardLayout;

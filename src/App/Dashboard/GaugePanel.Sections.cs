@@ -11,11 +11,11 @@ using App.Strings;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
-using u2Ej0pBhoHuqW8QLuGl;
+using ScalableBlocks;
 using SettingsLookup;
 using Rulers;
-using ntViDMWXdQq6e56PQSe;
-using x5Qs7KhaicTZNIlFRHW;
+using StripControls;
+using GroupPanels;
 
 namespace App.Dashboard
 {

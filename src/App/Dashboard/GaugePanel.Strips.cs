@@ -12,7 +12,7 @@ namespace App.Dashboard
         /// This adds one slider strip to the item in a row 120 tall, then lays the item out again.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddSliderStrip(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddSliderStrip(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var thumbVisualBase = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Slider, new Size(item.ContentWidth, 300.0), null);
             // Setting Layout ties the binding to the item it edits.
@@ -29,7 +29,7 @@ namespace App.Dashboard
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddTitledGrid(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddTitledGrid(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var grid = new Grid();
             grid.Margin = new Thickness(0.0, 0.0, 0.0, 2.0);
@@ -55,7 +55,7 @@ namespace App.Dashboard
             strips.AddRange(thumbChildren);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddPropertyGrid(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddPropertyGrid(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var grid = new Grid();
             grid.Margin = new Thickness(0.0, 0.0, 0.0, 2.0);
@@ -107,7 +107,7 @@ namespace App.Dashboard
         /// gets only the four base fields.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddModeGrid(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips, App.Tree.ItemKind.BlockKind barStyle)
+        private void AddModeGrid(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips, App.Tree.ItemKind.BlockKind barStyle)
         {
             var grid = new Grid();
             grid.Margin = new Thickness(0.0, 0.0, 0.0, 2.0);
@@ -217,7 +217,7 @@ namespace App.Dashboard
         /// 50). Each reserves a row 100 tall in the item.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddVideoStrip(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddVideoStrip(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Video, MediaElement.SourceProperty, new Size(item.ContentWidth, 70.0));
             var unitStrip = new BoardLayout.ClipControl(thumbVisual);
@@ -229,7 +229,7 @@ namespace App.Dashboard
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddPreviewStrip(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddPreviewStrip(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Preview, MediaElement.SourceProperty, new Size(item.ContentWidth, 110.0));
             var unitStrip = new BoardLayout.ClipControl(thumbVisual);
@@ -239,7 +239,7 @@ namespace App.Dashboard
             item.AddElement(unitStrip, new Size(item.ContentWidth, 100.0));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddClipStrip(u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void AddClipStrip(ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var thumbVisual = new App.Visuals.ClipBinding(App.Tree.ItemKind.ClipKind.Clip, MediaElement.SourceProperty, new Size(item.ContentWidth, 50.0));
             var unitStrip = new BoardLayout.ClipControl(thumbVisual);
@@ -253,10 +253,10 @@ namespace App.Dashboard
         /// General, Layout, Transform, Appearance, Behavior.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void BuildSection(x5Qs7KhaicTZNIlFRHW.GroupPanel panel, u2Ej0pBhoHuqW8QLuGl.ScalableItem item, List<BoardLayout.ClipControl> strips)
+        private void BuildSection(GroupPanels.GroupPanel panel, ScalableBlocks.ScalableItem item, List<BoardLayout.ClipControl> strips)
         {
             var sz1 = new Size(item.ContentWidth, 100.0);
-            panel.Orientation = x5Qs7KhaicTZNIlFRHW.GroupPanel.ChartOrientation.Vertical;
+            panel.Orientation = GroupPanels.GroupPanel.ChartOrientation.Vertical;
             // Orientation and brushes are set before the panel is added to the item.
             panel.SetBrushes(Brushes.LightSteelBlue, fillBrush, outlineBrush);
             item.AddElement(panel, sz1);

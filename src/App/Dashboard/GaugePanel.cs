@@ -5,8 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
-using x5Qs7KhaicTZNIlFRHW;
-using u2Ej0pBhoHuqW8QLuGl;
+using GroupPanels;
+using ScalableBlocks;
 using AnimationTimelines;
 using App.Visuals;
 using BoardLayout;

@@ -20,7 +20,7 @@ namespace App.Localization
     /// <summary>
     /// Called with the panel and the time a moved keyframe now has.
     /// </summary>
-    internal delegate void MarkerHandle(object sender, tJMCILB6fO28rExFroU.ItemChangeArgs args);
+    internal delegate void MarkerHandle(object sender, ItemChanges.ItemChangeArgs args);
 
     internal partial class EasingPanel : Canvas
     {

@@ -1,6 +1,6 @@
 using ElementModels;
-using tJMCILB6fO28rExFroU;
-using tabvQ9B2GaYpm88kNZv;
+using ItemChanges;
+using ElementSnapshots;
 using App.Strings;
 using App.Tree;
 using SettingsLookup;

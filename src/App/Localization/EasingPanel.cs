@@ -17,7 +17,7 @@ using SettingsLookup;
 using Strings2;
 using Formulas;
 using Scripting;
-using x5Qs7KhaicTZNIlFRHW;
+using GroupPanels;
 using App.Localization.Theming;
 
 namespace App.Localization

@@ -3,8 +3,8 @@ using BoardLayout;
 using Diagramming;
 using Editors;
 using TaskScheduling;
-using u2Ej0pBhoHuqW8QLuGl;
-using uLZi1R39F9PsTGCTZwy;
+using ScalableBlocks;
+using UndoHistory;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -277,9 +277,9 @@ namespace App.Tree
             // be cleared only after this call, or the board's drawing order is left stale.
             UpdateZOrder();
             hoverTarget = null;
-            tJMCILB6fO28rExFroU.ItemChangeArgs
+            ItemChanges.ItemChangeArgs
                 args =
-                    new tJMCILB6fO28rExFroU.ItemChangeArgs(node);
+                    new ItemChanges.ItemChangeArgs(node);
             RightResizeHandle(this,
                 args);
             }
@@ -311,9 +311,9 @@ namespace App.Tree
             // first would make that call do nothing.
             UpdateZOrder();
             hoverTarget = null;
-            tJMCILB6fO28rExFroU.ItemChangeArgs
+            ItemChanges.ItemChangeArgs
                 args =
-                    new tJMCILB6fO28rExFroU.ItemChangeArgs(node);
+                    new ItemChanges.ItemChangeArgs(node);
             RightResizeHandle(this,
                 args);
             }
@@ -403,7 +403,7 @@ namespace App.Tree
                     // branch of DetachHoverTarget creates. Any other node shows a message box.
                     if (node.Source == this)
                         {
-                        uLZi1R39F9PsTGCTZwy
+                        UndoHistory
                             .UndoManager
                             .ClearSelected(node);
                         if (node.Control != null)

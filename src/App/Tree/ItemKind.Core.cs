@@ -21,9 +21,9 @@ using PhotoSlideshow;
 using Playback;
 using FrameItems;
 using TaskScheduling;
-using tJMCILB6fO28rExFroU;
-using u2Ej0pBhoHuqW8QLuGl;
-using uLZi1R39F9PsTGCTZwy;
+using ItemChanges;
+using ScalableBlocks;
+using UndoHistory;
 using Dialogs;
 
 namespace App.Tree

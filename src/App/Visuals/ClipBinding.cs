@@ -39,7 +39,7 @@ namespace App.Visuals
         public int RowSpan;
         public int ColumnSpan;
         public bool IsEnabled;
-        public u2Ej0pBhoHuqW8QLuGl.ScalableItem Layout;
+        public ScalableBlocks.ScalableItem Layout;
         #endregion
 
         #region Constructors

@@ -43,9 +43,9 @@ namespace App.Visuals2
                     image.Tag = album;
                     Visual = image;
                 }
-                if (SxDwVQEWP.GetType() == typeof(wQ0IBAhwxFhFkUcwXra.FourthGroupEntry))
+                if (SxDwVQEWP.GetType() == typeof(ShapeEntries.FourthGroupEntry))
                 {
-                    wQ0IBAhwxFhFkUcwXra.FourthGroupEntry shapeEntry = (wQ0IBAhwxFhFkUcwXra.FourthGroupEntry)SxDwVQEWP;
+                    ShapeEntries.FourthGroupEntry shapeEntry = (ShapeEntries.FourthGroupEntry)SxDwVQEWP;
                     // Without geometry no shape is built and Visual is left unchanged.
                     if ((object)shapeEntry.aps != null)
                     {
@@ -78,9 +78,9 @@ namespace App.Visuals2
                         Visual = shapePath;
                     }
                 }
-                if (SxDwVQEWP.GetType() == typeof(xuqyFkWcM15He0j1UR2.FifthGroupEntry))
+                if (SxDwVQEWP.GetType() == typeof(TextEntries.FifthGroupEntry))
                 {
-                    xuqyFkWcM15He0j1UR2.FifthGroupEntry fifthEntry = (xuqyFkWcM15He0j1UR2.FifthGroupEntry)SxDwVQEWP;
+                    TextEntries.FifthGroupEntry fifthEntry = (TextEntries.FifthGroupEntry)SxDwVQEWP;
                     System.Windows.Controls.Image image = fifthEntry.wOZ5vobi8();
                     image.Tag = fifthEntry;
                     Visual = image;

@@ -10,8 +10,8 @@ namespace Rendering.Layout
     using App.Tree;
     using Bootstrap;
     using Bitmaps;
-    using wQ0IBAhwxFhFkUcwXra;
-    using xuqyFkWcM15He0j1UR2;
+    using ShapeEntries;
+    using TextEntries;
     using Albums;
 
     /// <summary>

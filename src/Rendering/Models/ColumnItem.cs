@@ -7,7 +7,7 @@ namespace Rendering.Models
     using ElementAnnotations;
     using App.Strings;
     using Bootstrap;
-    using u2Ej0pBhoHuqW8QLuGl;
+    using ScalableBlocks;
 
     internal partial class ColumnItem
     {
