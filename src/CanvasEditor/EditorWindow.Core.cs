@@ -33,7 +33,7 @@ using ItemChanges;
 using ShapeEntries;
 using TextEntries;
 using Albums;
-using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+using PointerSource = PointerTools.PointerTool.PointerSource;
 
 namespace CanvasEditor
 {

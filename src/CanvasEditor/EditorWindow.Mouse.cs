@@ -15,7 +15,7 @@ namespace CanvasEditor
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleMouseUp(MouseButtonEventArgs e)
         {
-            if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Viewing)
+            if (currentMode == PointerTools.PointerTool.PointerSource.Viewing)
                 return;
 
             // The active tool finishes the gesture, and the method returns before dockState is
@@ -159,7 +159,7 @@ namespace CanvasEditor
             if (PendingItem == null)
                 return;
 
-            if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Viewing)
+            if (currentMode == PointerTools.PointerTool.PointerSource.Viewing)
                 return;
 
             // The event is marked handled before the button check, so pointer moves are consumed
@@ -173,7 +173,7 @@ namespace CanvasEditor
             UIElement element = null;
 
             // This does not return, so in the same event the item below is also moved.
-            if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Connecting &&
+            if (currentMode == PointerTools.PointerTool.PointerSource.Connecting &&
                 connection.IsActive == true)
             {
                 if (ActiveTool == App.Tree.ItemKind.DisplayMode.Overlay)
@@ -287,7 +287,7 @@ namespace CanvasEditor
                         ((Albums.PhotoAlbum)PendingItem).RefreshPosition();
 
                     // The connection end follows the item's new top-left corner.
-                    if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Connecting)
+                    if (currentMode == PointerTools.PointerTool.PointerSource.Connecting)
                         connection.MoveTo(new Point(left, top));
                 }
             }
@@ -328,7 +328,7 @@ namespace CanvasEditor
                     Selection.UpdateProperty(PendingItem, Canvas.LeftProperty);
                     Selection.UpdateProperty(PendingItem, Canvas.TopProperty);
 
-                    if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Connecting)
+                    if (currentMode == PointerTools.PointerTool.PointerSource.Connecting)
                         connection.MoveTo(new Point(left, top));
                 }
             }
@@ -341,7 +341,7 @@ namespace CanvasEditor
             // viewing mode.
             Keyboard.Focus(rootCanvas);
 
-            if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Viewing)
+            if (currentMode == PointerTools.PointerTool.PointerSource.Viewing)
                 return;
 
             // While a tool is active, the press is left unhandled here and the tool finishes it on
@@ -376,7 +376,7 @@ namespace CanvasEditor
             if (tag != null)
                 PendingItem = tag;
 
-            if (currentMode == LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource.Connecting && PendingItem != null)
+            if (currentMode == PointerTools.PointerTool.PointerSource.Connecting && PendingItem != null)
             {
                 // In connecting mode a photo album cannot be linked. Pressing one returns before
                 // any selection or drag setup, so no move starts.

@@ -9,9 +9,9 @@ using System.Windows.Shapes;
 using Bitmaps;
 using ShapeEntries;
 using TextEntries;
-using LvrTqEh6uQMiwXkRhFA;
+using PointerTools;
 using CanvasTools;
-using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+using PointerSource = PointerTools.PointerTool.PointerSource;
 namespace CanvasEditor
 {
     internal partial class EditorWindow : System.Windows.Window

@@ -15,7 +15,7 @@ using TextCatalog2;
 using Bootstrap;
 using AnimationTimelines;
 using SettingsLookup;
-using LvrTqEh6uQMiwXkRhFA;
+using PointerTools;
 using ThemeModels;
 using Controls2;
 using Charts;
@@ -65,7 +65,7 @@ namespace CanvasEditor
         StackPanel sidePanelStack;
         EditorPageBase ActivePlayer;
         ItemKind.DisplayMode ActiveTool;
-        TCoduMhmLpio6HveAs2.PointerSource leftSelection, currentMode;
+        PointerTool.PointerSource leftSelection, currentMode;
         ArrowButton primaryDocument, secondaryDocument, tertiaryDocument, quaternaryDocument;
         Storyboard fadeStoryboard;
         object pendingState, lastState, PendingItem, pendingItem;
@@ -267,11 +267,11 @@ namespace CanvasEditor
         }
         void InitializeLeftPanel()
         {
-            RGoa1ZholtGggOKAYpg b = new RGoa1ZholtGggOKAYpg();
+            PointerToolStrip b = new PointerToolStrip();
             navigationBorder.BorderBrush = Brushes.White;
             navigationBorder.BorderThickness = new Thickness(0, 0, 1, 1);
             navigationBorder.Child = b;
-            b.Zf7cAIByu += OnToolChanged;
+            b.ToolChanged += OnToolChanged;
 
         }
         void BuildOverlayLayer()

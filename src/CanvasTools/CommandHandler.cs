@@ -4,7 +4,7 @@ using System.Windows.Shapes;
 using App.Tree;
 using PathElements;
 using PathEditor;
-using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+using PointerSource = PointerTools.PointerTool.PointerSource;
 
 namespace CanvasTools
 {

@@ -223,7 +223,7 @@ namespace Events
     /// </summary>
     internal class ItemMouseEventArgs : EventArgs
     {
-        public LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource Source;
+        public PointerTools.PointerTool.PointerSource Source;
 
         public int ItemIndex;
 
@@ -234,7 +234,7 @@ namespace Events
         /// into callers.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ItemMouseEventArgs(LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource source, MouseButtonEventArgs buttonArgs)
+        public ItemMouseEventArgs(PointerTools.PointerTool.PointerSource source, MouseButtonEventArgs buttonArgs)
         {
             // ItemIndex is not set here and keeps its default of 0 until a caller assigns it.
             Source = source;

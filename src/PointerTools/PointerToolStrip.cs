@@ -4,23 +4,23 @@ using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
 using Controls2;
-using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+using PointerSource = PointerTools.PointerTool.PointerSource;
 
-namespace LvrTqEh6uQMiwXkRhFA
+namespace PointerTools
 {
     /// <summary>
     /// The editor's tool strip: one button per pointer tool, stacked in the 30-wide navigation
-    /// column. A click marks the button and raises Zf7cAIByu with the tool it stands for.
+    /// column. A click marks the button and raises ToolChanged with the tool it stands for.
     /// </summary>
-    internal class RGoa1ZholtGggOKAYpg : StackPanel
+    internal class PointerToolStrip : StackPanel
     {
         public delegate void ToolChangedHandler(object sender, Events.ItemMouseEventArgs e);
 
-        public event ToolChangedHandler Zf7cAIByu;
+        public event ToolChangedHandler ToolChanged;
 
         private ArrowButton activeButton;
 
-        public RGoa1ZholtGggOKAYpg()
+        public PointerToolStrip()
         {
             Orientation = Orientation.Vertical;
             AddButton(PointerSource.MouseMove, ArrowButton.ToolIcon.Pointer);
@@ -48,8 +48,8 @@ namespace LvrTqEh6uQMiwXkRhFA
                 activeButton.Background = new SolidColorBrush(ItemKind.BackgroundColor);
             activeButton = button;
             button.Background = new SolidColorBrush(ItemKind.PressedColor);
-            if (Zf7cAIByu != null)
-                Zf7cAIByu(this, new Events.ItemMouseEventArgs((PointerSource)button.Tag, e));
+            if (ToolChanged != null)
+                ToolChanged(this, new Events.ItemMouseEventArgs((PointerSource)button.Tag, e));
         }
     }
 }

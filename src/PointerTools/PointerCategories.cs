@@ -1,6 +1,6 @@
-using PointerSource = LvrTqEh6uQMiwXkRhFA.TCoduMhmLpio6HveAs2.PointerSource;
+using PointerSource = PointerTools.PointerTool.PointerSource;
 
-namespace LvrTqEh6uQMiwXkRhFA
+namespace PointerTools
 {
     /// <summary>
     /// Groups the pointer tools: every drawing tool falls in the UP_MOUSE_DOWN category (a path

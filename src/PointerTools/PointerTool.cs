@@ -1,9 +1,9 @@
-namespace LvrTqEh6uQMiwXkRhFA
+namespace PointerTools
 {
     /// <summary>
     /// Holds the kinds of pointer tool the editor's tool strip offers.
     /// </summary>
-    internal class TCoduMhmLpio6HveAs2
+    internal class PointerTool
     {
         /// <summary>
         /// The pointer tools. MouseMove (the first, the editor's starting mode) moves items;
