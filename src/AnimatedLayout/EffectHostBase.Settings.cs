@@ -154,9 +154,9 @@ namespace AnimatedLayout {
                         text == PropertyPaths.LookupKeyField(AttributeNames.iHOiTEjSS)) {
                             Parent.Model.NfSxJhrPa = AttributeNames.iHOiTEjSS;
                     }
-                    if (text == AttributeNames.DuVd4Stro5 ||
-                        text == PropertyPaths.LookupKeyField(AttributeNames.DuVd4Stro5)) {
-                            Parent.Model.NfSxJhrPa = AttributeNames.DuVd4Stro5;
+                    if (text == AttributeNames.SelectionPanel ||
+                        text == PropertyPaths.LookupKeyField(AttributeNames.SelectionPanel)) {
+                            Parent.Model.NfSxJhrPa = AttributeNames.SelectionPanel;
                     }
                 }
                 // Each choice setting accepts its own subset of option names. sbVdouqiFG and

@@ -226,7 +226,7 @@ namespace App.Board
             // The shown panel is taken off before it is replaced, and the new one takes its place.
             if (Selection != null)
                 WorkCanvas.Children.Remove(Selection);
-            this.Selection = DuVd4Stro5.CreatePanel(args.Item);
+            this.Selection = SelectionPanel.CreatePanel(args.Item);
             DrawingResources.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
         }
 
@@ -552,7 +552,7 @@ namespace App.Board
             }
 
             // Create the panel for the selected element
-            Selection = DuVd4Stro5.CreatePanel(item);
+            Selection = SelectionPanel.CreatePanel(item);
 
             // If the panel is not yet on the work canvas
             if (Selection != null && !WorkCanvas.Children.Contains(Selection))

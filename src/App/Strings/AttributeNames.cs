@@ -195,7 +195,7 @@ namespace App.Strings
         public const string DragKey = "DragKey";
         public const string Drift = "Drift";
         public const string DropTargetIcon = "DropTargetIcon";
-        public const string DuVd4Stro5 = "DuVd4Stro5";
+        public const string SelectionPanel = "SelectionPanel";
         public const string Duration = "Duration";
         public const string DurationKey = "DurationKey";
         public const string DurationLabel = "DurationLabel";

@@ -7,7 +7,7 @@ namespace App.Board
     /// <summary>
     /// Makes the selection panel of the board's work canvas.
     /// </summary>
-    internal static class DuVd4Stro5
+    internal static class SelectionPanel
     {
         /// <summary>
         /// A 248-wide framed panel naming the selected element; null for no element.
