@@ -18,7 +18,6 @@ using Rendering.Models;
 using ShapeEntries;
 using TextEntries;
 using Albums;
-using DrawingResources = App.Tree;
 
 namespace Editors
 {
@@ -439,7 +438,7 @@ namespace Editors
                     m_.bkd = CreateTempFileName(ext);
                     m_.DPOr4IQ4U = m.DPOr4IQ4U.Clone();
                     SaveImage(m_.DPOr4IQ4U, m_.bkd);
-                    m_.uuZ3lWIqoQ = DrawingResources.ItemKind.dvB39WZKm6;
+                    m_.uuZ3lWIqoQ = App.Tree.ItemKind.dvB39WZKm6;
                     m_.e4oyuOx21();
 
                     m.ZsAlTekca(m_);

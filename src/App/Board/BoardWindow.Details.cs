@@ -21,8 +21,6 @@ using ShapeEntries;
 using TextEntries;
 using Albums;
 using Items = App.Visuals;
-using Timeline2 = BoardLayout;
-using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -36,7 +34,7 @@ namespace App.Board
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RenderDetails(ItemDescriptor descriptor)
         {
-            List<Timeline2.ClipControl> controls = GetControls(descriptor.Item);
+            List<BoardLayout.ClipControl> controls = GetControls(descriptor.Item);
             Grid grid = ContentGrid;
             grid.Children.Clear();
             grid.RowDefinitions.Clear();
@@ -51,13 +49,13 @@ namespace App.Board
             if (descriptor.Item.GetType() == typeof(ImageItem))
             {
                 ImageItem item = (ImageItem)descriptor.Item;
-                Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.ImageIcon);
+                Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.ImageIcon);
                 grid.Children.Add(image);
             }
             if (descriptor.Item.GetType() == typeof(BoxItem))
             {
                 BoxItem item = (BoxItem)descriptor.Item;
-                Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.BoxIcon);
+                Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.BoxIcon);
                 grid.Children.Add(image);
 
                 // The size label is shown only in fixed-size mode; other modes show the icon
@@ -73,7 +71,7 @@ namespace App.Board
             if (descriptor.Item.GetType() == typeof(PhotoSlideshow.PhotoSlide))
             {
                 PhotoSlideshow.PhotoSlide item = (PhotoSlideshow.PhotoSlide)descriptor.Item;
-                Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.SlideIcon);
+                Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.SlideIcon);
                 grid.Children.Add(image);
 
                 TextBlock label = new TextBlock() { }; label.Foreground = labelBrush;
@@ -87,7 +85,7 @@ namespace App.Board
                 EffectHostBase item = (EffectHostBase)descriptor.Item;
                 if (item.Effect != null)
                 {
-                    Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.EffectIcon);
+                    Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.EffectIcon);
                     grid.Children.Add(image);
 
                     TextBlock label = new TextBlock() { }; label.Foreground = labelBrush;
@@ -99,7 +97,7 @@ namespace App.Board
             if (descriptor.Item.GetType() == typeof(FrameItem))
             {
                 FrameItem item = (FrameItem)descriptor.Item;
-                Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.FrameIcon);
+                Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.FrameIcon);
                 grid.Children.Add(image);
 
                 TextBlock label = new TextBlock() { }; label.Foreground = labelBrush;
@@ -111,9 +109,9 @@ namespace App.Board
             {
                 AudioItem item = (AudioItem)descriptor.Item;
 
-                foreach (Timeline2.ClipControl control in controls)
+                foreach (BoardLayout.ClipControl control in controls)
                 {
-                    if (control.Address.Host == DrawingResources.ItemKind.ClipKind.Text)
+                    if (control.Address.Host == App.Tree.ItemKind.ClipKind.Text)
                     {
                         TextBox box = (TextBox)control.GetElement(typeof(TextBox));
                         // A TextBox can have only one logical parent in WPF, so it is detached
@@ -132,9 +130,9 @@ namespace App.Board
 
             if (descriptor.Item.GetType() == typeof(FifthGroupEntry))
             {
-                foreach (Timeline2.ClipControl control in controls)
+                foreach (BoardLayout.ClipControl control in controls)
                 {
-                    if (control.Address.Host == DrawingResources.ItemKind.ClipKind.Text)
+                    if (control.Address.Host == App.Tree.ItemKind.ClipKind.Text)
                     {
                         TextBox box = (TextBox)control.GetElement(typeof(TextBox));
                         if (box.Parent != null && box.Parent.GetType() == typeof(Grid)) { ((Grid)box.Parent).Children.Remove(box); }
@@ -158,7 +156,7 @@ namespace App.Board
             if (descriptor.Item.GetType() == typeof(LabelItem))
             {
                 LabelItem item = (LabelItem)descriptor.Item;
-                Image image = DrawingResources.ItemKind.CreateIcon(AttributeNames.LabelIcon);
+                Image image = App.Tree.ItemKind.CreateIcon(AttributeNames.LabelIcon);
                 grid.Children.Add(image);
 
                 TextBlock label = new TextBlock() { }; label.Foreground = labelBrush;
@@ -193,30 +191,30 @@ namespace App.Board
                     // All three stops start at offset 0, so the bar shows a single colour until
                     // the offsets are moved.
                     GradientStopCollection stops = new GradientStopCollection();
-                    stops.Add(new GradientStop(DrawingResources.ItemKind.AccentColor, 0));
-                    stops.Add(new GradientStop(DrawingResources.ItemKind.AccentColor, 0));
-                    stops.Add(new GradientStop(DrawingResources.ItemKind.BaseColor, 0));
+                    stops.Add(new GradientStop(App.Tree.ItemKind.AccentColor, 0));
+                    stops.Add(new GradientStop(App.Tree.ItemKind.AccentColor, 0));
+                    stops.Add(new GradientStop(App.Tree.ItemKind.BaseColor, 0));
                     LinearGradientBrush brush = new LinearGradientBrush(stops);
 
                     gradientBar = new Rectangle { Fill = brush, RadiusX = 2, RadiusY = 2, Height = 6, Width = 190 };
-                    DrawingResources.ItemKind.PlaceAt(toolbar, gradientBar, new Point(8, 7));
+                    App.Tree.ItemKind.PlaceAt(toolbar, gradientBar, new Point(8, 7));
                     gradientBar.MouseLeftButtonUp += OnGradientBarClick;
 
 
-                    Controls2.ArrowButton firstButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.First, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, firstButton, new Point(4, 20));
+                    Controls2.ArrowButton firstButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.First, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, firstButton, new Point(4, 20));
                     firstButton.MouseEnter += OnToolButtonEnter;    firstButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton previousButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Previous, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, previousButton, new Point(28, 20));
+                    Controls2.ArrowButton previousButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Previous, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, previousButton, new Point(28, 20));
                     previousButton.MouseEnter += OnToolButtonEnter; previousButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton playButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Play, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, playButton, new Point(52, 20));
+                    Controls2.ArrowButton playButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Play, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, playButton, new Point(52, 20));
                     playButton.MouseEnter += OnToolButtonEnter; playButton.MouseLeave += OnToolButtonLeave; playButton.MouseLeftButtonUp += OnPlayClick;
-                    Controls2.ArrowButton nextButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, nextButton, new Point(76, 20));
+                    Controls2.ArrowButton nextButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, nextButton, new Point(76, 20));
                     nextButton.MouseEnter += OnToolButtonEnter; nextButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton lastButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, lastButton, new Point(100, 20));
+                    Controls2.ArrowButton lastButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, lastButton, new Point(100, 20));
                     lastButton.MouseEnter += OnToolButtonEnter; lastButton.MouseLeave += OnToolButtonLeave;
 
                     firstButton.MouseLeftButtonUp += OnFirstClick;
@@ -224,8 +222,8 @@ namespace App.Board
                     lastButton.MouseLeftButtonUp += OnLastClick;
                     nextButton.MouseLeftButtonUp += OnNextClick;
 
-                    Controls2.ArrowButton repeatButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Repeat, new Size(22, 20), new Size(8, 10), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor));
-                    DrawingResources.ItemKind.PlaceAt(toolbar, repeatButton, new Point(124, 20));
+                    Controls2.ArrowButton repeatButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Repeat, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    App.Tree.ItemKind.PlaceAt(toolbar, repeatButton, new Point(124, 20));
                     repeatButton.MouseEnter += OnToolButtonEnter; repeatButton.MouseLeave += OnToolButtonLeave;  
                     repeatButton.MouseLeftButtonUp += OnRepeatClick;
 
@@ -235,15 +233,15 @@ namespace App.Board
                     // Existing step, horizontal and vertical controls are reused through
                     // FindControl so the same bound value is not duplicated in items; new ones are
                     // added to items after creation.
-                    Timeline2.ClipControl stepControl = FindControl(DrawingResources.ItemKind.ClipDirection.Step);
+                    BoardLayout.ClipControl stepControl = FindControl(App.Tree.ItemKind.ClipDirection.Step);
                     if (stepControl == null)
                     {
-                        binding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Number, DrawingResources.ItemKind.ClipDirection.Step, AttributeNames.Step, new Size(50, 20));
+                        binding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Number, App.Tree.ItemKind.ClipDirection.Step, AttributeNames.Step, new Size(50, 20));
                         // Step accepts 1 to 100000 in increments of 1, so a step of zero cannot be
                         // entered; the horizontal and vertical fields below allow 0.
                         binding.SetRange(1, 100000, 1, false); stepControl = CreateControl(binding); items.Add(stepControl);
                     }
-                    DrawingResources.ItemKind.PlaceAt(toolbar, stepControl.GetView(), new Point(148, 18));
+                    App.Tree.ItemKind.PlaceAt(toolbar, stepControl.GetView(), new Point(148, 18));
 
 
 
@@ -263,12 +261,12 @@ namespace App.Board
                             new Point(arrowSize.Width * 0.3, arrowSize.Height * 0.8),
                             new Point(arrowSize.Width * 0.3, arrowSize.Height)
                         },
-                        Fill = new SolidColorBrush(DrawingResources.ItemKind.BaseColor),
-                        Stroke = new SolidColorBrush(DrawingResources.ItemKind.AccentColor),
+                        Fill = new SolidColorBrush(App.Tree.ItemKind.BaseColor),
+                        Stroke = new SolidColorBrush(App.Tree.ItemKind.AccentColor),
 
                         RenderTransform = new System.Windows.Media.RotateTransform() { Angle = -30 }
                     };
-                    DrawingResources.ItemKind.PlaceAt(toolbar, arrow, new Point(203, 16)); arrow.MouseEnter += OnArrowEnter;  arrow.MouseLeave += OnArrowLeave; arrow.MouseLeftButtonUp += OnUpperArrowClick;
+                    App.Tree.ItemKind.PlaceAt(toolbar, arrow, new Point(203, 16)); arrow.MouseEnter += OnArrowEnter;  arrow.MouseLeave += OnArrowLeave; arrow.MouseLeftButtonUp += OnUpperArrowClick;
 
                     arrow = new Polygon()
                     {
@@ -282,27 +280,27 @@ namespace App.Board
                             new Point(arrowSize.Width * 0.3, arrowSize.Height * 0.8),
                             new Point(arrowSize.Width * 0.3, arrowSize.Height)
                         },
-                        Fill = new SolidColorBrush(DrawingResources.ItemKind.BaseColor),
-                        Stroke = new SolidColorBrush(DrawingResources.ItemKind.AccentColor),
+                        Fill = new SolidColorBrush(App.Tree.ItemKind.BaseColor),
+                        Stroke = new SolidColorBrush(App.Tree.ItemKind.AccentColor),
                     };
-                    DrawingResources.ItemKind.PlaceAt(toolbar, arrow, new Point(203, 27)); arrow.MouseEnter += OnArrowEnter; arrow.MouseLeave += OnArrowLeave; arrow.MouseLeftButtonUp += OnLowerArrowClick;
+                    App.Tree.ItemKind.PlaceAt(toolbar, arrow, new Point(203, 27)); arrow.MouseEnter += OnArrowEnter; arrow.MouseLeave += OnArrowLeave; arrow.MouseLeftButtonUp += OnLowerArrowClick;
 
 
 
-                    Timeline2.ClipControl horizontalControl = FindControl(DrawingResources.ItemKind.ClipDirection.Horizontal);
+                    BoardLayout.ClipControl horizontalControl = FindControl(App.Tree.ItemKind.ClipDirection.Horizontal);
                     if (horizontalControl == null)
                     {
-                        binding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Number, DrawingResources.ItemKind.ClipDirection.Horizontal, AttributeNames.Horizontal, new Size(50, 20));
+                        binding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Number, App.Tree.ItemKind.ClipDirection.Horizontal, AttributeNames.Horizontal, new Size(50, 20));
                         binding.SetRange(0, 100000, 1, false); horizontalControl = CreateControl(binding); items.Add(horizontalControl);
-                        DrawingResources.ItemKind.PlaceAt(toolbar, horizontalControl.GetView(), new Point(220, -1));
+                        App.Tree.ItemKind.PlaceAt(toolbar, horizontalControl.GetView(), new Point(220, -1));
                     }
-                    Timeline2.ClipControl verticalControl = FindControl(DrawingResources.ItemKind.ClipDirection.Vertical);
+                    BoardLayout.ClipControl verticalControl = FindControl(App.Tree.ItemKind.ClipDirection.Vertical);
                     if (verticalControl == null)
                     {
-                        binding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Number, DrawingResources.ItemKind.ClipDirection.Vertical, AttributeNames.Vertical, new Size(50, 20));
+                        binding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Number, App.Tree.ItemKind.ClipDirection.Vertical, AttributeNames.Vertical, new Size(50, 20));
                         binding.SetRange(0, 100000, 1, false); verticalControl = CreateControl(binding); items.Add(verticalControl);
                     }
-                    DrawingResources.ItemKind.PlaceAt(toolbar, verticalControl.GetView(), new Point(220, 21));
+                    App.Tree.ItemKind.PlaceAt(toolbar, verticalControl.GetView(), new Point(220, 21));
                 }
             }
 

@@ -19,7 +19,6 @@ using ItemChanges;
 using ShapeEntries;
 using TextEntries;
 using Albums;
-using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -30,7 +29,7 @@ namespace App.Board
         /// selection has no text or address.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public object GetProperty(DrawingResources.ItemKind.ClipDirection sim)
+        public object GetProperty(App.Tree.ItemKind.ClipDirection sim)
         {
             // Gets the selected item from the grid's tag.
             ItemDescriptor data = (ItemDescriptor)ContentGrid.Tag;
@@ -38,7 +37,7 @@ namespace App.Board
             object ret;
             // Only the text query needs the selected item; the other kinds read window-level
             // values and still answer when nothing is selected.
-            if (sim == DrawingResources.ItemKind.ClipDirection.Text && data != null)
+            if (sim == App.Tree.ItemKind.ClipDirection.Text && data != null)
             {
                 // Exact type comparison is used, so a subclass of FifthGroupEntry or AudioItem
                 // falls through to the null branch.
@@ -55,19 +54,19 @@ namespace App.Board
                     ret = null;
                 }
             }
-            else if (sim == DrawingResources.ItemKind.ClipDirection.Brightness)
+            else if (sim == App.Tree.ItemKind.ClipDirection.Brightness)
             {
                 ret = Brightness;
             }
-            else if (sim == DrawingResources.ItemKind.ClipDirection.Contrast)
+            else if (sim == App.Tree.ItemKind.ClipDirection.Contrast)
             {
                 ret = Contrast;
             }
-            else if (sim == DrawingResources.ItemKind.ClipDirection.Position)
+            else if (sim == App.Tree.ItemKind.ClipDirection.Position)
             {
                 ret = Position;
             }
-            else if (sim == DrawingResources.ItemKind.ClipDirection.Zoom)
+            else if (sim == App.Tree.ItemKind.ClipDirection.Zoom)
             {
                 // Zoom is stored as a scale factor but reported as a percentage, so a stored 1.5
                 // is returned as 150.0.
@@ -85,7 +84,7 @@ namespace App.Board
         /// path, so strings only reach the text branch and doubles only reach the slider branch.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetProperty(DrawingResources.ItemKind.ClipDirection str, object argument)
+        public void SetProperty(App.Tree.ItemKind.ClipDirection str, object argument)
         {
             // If no element was specified
             if (argument == null)
@@ -103,7 +102,7 @@ namespace App.Board
                 String text = (String)argument;
 
                 // A string arriving for any kind other than Text is dropped.
-                if (str == DrawingResources.ItemKind.ClipDirection.Text)
+                if (str == App.Tree.ItemKind.ClipDirection.Text)
                 {
                     if (data != null && data.Item.GetType() == typeof(FifthGroupEntry))
                     {
@@ -159,15 +158,15 @@ namespace App.Board
 
                     // Brightness, contrast and position only take effect while a LayoutItem is
                     // selected; with any other selection these slider values are dropped.
-                    if (str == DrawingResources.ItemKind.ClipDirection.Brightness)
+                    if (str == App.Tree.ItemKind.ClipDirection.Brightness)
                     {
                         this.Brightness = sliderValue;
                     }
-                    if (str == DrawingResources.ItemKind.ClipDirection.Contrast)
+                    if (str == App.Tree.ItemKind.ClipDirection.Contrast)
                     {
                         Contrast = sliderValue;
                     }
-                    if (str == DrawingResources.ItemKind.ClipDirection.Position)
+                    if (str == App.Tree.ItemKind.ClipDirection.Position)
                     {
                         // The position is clamped to the range 0 to Duration before the ratio is
                         // taken; with Duration 120 a slider value of 150 becomes 120 and gives a
@@ -203,7 +202,7 @@ namespace App.Board
                 }
                 // Zoom does not depend on the selection and is applied even when nothing is
                 // selected.
-                if (str == DrawingResources.ItemKind.ClipDirection.Zoom)
+                if (str == App.Tree.ItemKind.ClipDirection.Zoom)
                 {
                     this.Zoom = sliderValue;
 
@@ -227,7 +226,7 @@ namespace App.Board
             if (Selection != null)
                 WorkCanvas.Children.Remove(Selection);
             this.Selection = SelectionPanel.CreatePanel(args.Item);
-            DrawingResources.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
+            App.Tree.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
         }
 
         /// <summary>
@@ -537,7 +536,7 @@ namespace App.Board
             foreach (var clip in snIdeaktNv)
             {
                 // Preview clips get a fresh preview of a box item
-                if (clip.Settings.Kind == DrawingResources.ItemKind.ClipDirection.Preview)
+                if (clip.Settings.Kind == App.Tree.ItemKind.ClipDirection.Preview)
                 {
                     // Only box items provide a preview; other items keep the preview the clip
                     // already had.
@@ -558,7 +557,7 @@ namespace App.Board
             if (Selection != null && !WorkCanvas.Children.Contains(Selection))
             {
                 // Place it on the canvas and show it
-                DrawingResources.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
+                App.Tree.ItemKind.PlaceAt(WorkCanvas, Selection, new Point(0, 220));
                 // The panel is placed at a fixed point on the work canvas, 220 units down.
                 Selection.Visibility = Visibility.Visible;
             }
@@ -582,7 +581,7 @@ namespace App.Board
         private void HandleCommand(object sender, ItemChangeArgs args)
         {
             // Duplicates the element and adds the copy to the element's container
-            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Duplicate)
+            if (args.Kind == App.Tree.ItemKind.ItemKind2.Duplicate)
             {
                 // The copy is made before its container is looked up, so the board is marked
                 // changed even when no container is found and nothing is added.
@@ -598,12 +597,12 @@ namespace App.Board
             }
 
             // Marks the board as changed
-            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Modified)
+            if (args.Kind == App.Tree.ItemKind.ItemKind2.Modified)
             {
                 IsDirty = true;
             }
 
-            if (args.Kind == DrawingResources.ItemKind.ItemKind2.Selected)
+            if (args.Kind == App.Tree.ItemKind.ItemKind2.Selected)
             {
                 SelectItem(args.Item);
             }

@@ -8,8 +8,6 @@ using App.Strings;
 using SettingsLookup;
 using TextCatalog2;
 using Items = App.Visuals;
-using Timeline2 = BoardLayout;
-using DrawingResources = App.Tree;
 
 namespace App.Board
 {
@@ -55,12 +53,12 @@ namespace App.Board
 			System.Windows.Controls.Canvas.SetLeft(zoomCanvas, centerX - zoomCanvas.Width / 2.0);
 			System.Windows.Controls.Canvas.SetTop(zoomCanvas, centerY - zoomCanvas.Height / 2.0);
 			this.ZoomCanvas = zoomCanvas;
-			Items.ClipBinding playheadBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Numeric, DrawingResources.ItemKind.ClipDirection.Left, new System.Windows.Size(100.0, 20.0));
+			Items.ClipBinding playheadBinding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Numeric, App.Tree.ItemKind.ClipDirection.Left, new System.Windows.Size(100.0, 20.0));
 			// The playhead runs from 1 to 500 in steps of 1, so frame numbers passed to
 			// OnSelectItem stay within that range.
 			playheadBinding.SetRange(1.0, 500.0, 1.0, true);
-			Timeline2.ClipControl playhead = new Timeline2.ClipControl(playheadBinding);
-			playhead.ValueChanged += new Timeline2.ClipControl.ClipChangedHandler(this.OnSelectItem);
+			BoardLayout.ClipControl playhead = new BoardLayout.ClipControl(playheadBinding);
+			playhead.ValueChanged += new BoardLayout.ClipControl.ClipChangedHandler(this.OnSelectItem);
 			this.playheadClip = playhead;
 			// Attached to the window before being added as an overlay; the overlay sits at (-10,
 			// -2) relative to the data source's canvas.
@@ -107,7 +105,7 @@ namespace App.Board
 			previous.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnPreviousClick);
 			LayoutHelper.PlaceInGrid(tools, previous, 1, 0);
 			this.prevButton = previous;
-			Controls2.ArrowButton gridToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Grid, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton gridToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Grid, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			gridToggle.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnGridToggleClick);
 			LayoutHelper.PlaceInGrid(tools, gridToggle, 0, 1);
 			gridToggle.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ShowGrid);
@@ -124,7 +122,7 @@ namespace App.Board
 			this.zoomInButton2 = zoomIn;
 			// Fit shares cell (2, 1) with zoom-in and starts hidden, so only one of the pair shows
 			// at a time. It uses the same handler and the same ZoomIn tooltip.
-			Controls2.ArrowButton fit = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Fit, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton fit = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Fit, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			this.fitButton = fit;
 			fit.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomIn);
 			fit.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomInClick);
@@ -132,25 +130,25 @@ namespace App.Board
 			fit.Visibility = System.Windows.Visibility.Hidden;
 			// Last and next share cell (3, 1) and both call OnNextClick; last starts hidden so
 			// next is the one shown at first.
-			Controls2.ArrowButton last = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton last = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, last, 3, 1);
 			last.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.lastButton = last;
 			this.lastButton.Visibility = System.Windows.Visibility.Hidden;
 			last.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
-			Controls2.ArrowButton next = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton next = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, next, 3, 1);
 			next.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.nextButton = next;
 			next.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
 			// Rewind and fast-forward share cell (4, 1) and both call OnSpeedClick; rewind is
 			// hidden once both exist, so fast-forward shows at first.
-			Controls2.ArrowButton rewind = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rewind, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton rewind = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rewind, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, rewind, 4, 1);
 			rewind.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Speed);
 			rewind.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.rewindButton = rewind;
-			Controls2.ArrowButton fastForward = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.FastForward, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton fastForward = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.FastForward, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, fastForward, 4, 1);
 			fastForward.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.fastForwardButton = fastForward;
@@ -159,19 +157,19 @@ namespace App.Board
 			// Step, alternate step and replay all sit in cell (5, 1) and all call OnStepClick.
 			// Step and replay are hidden, so only the alternate step shows at first. isRunning is
 			// cleared here so the starting state matches the button that is visible.
-			Controls2.ArrowButton step = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Step, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton step = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Step, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, step, 5, 1);
 			step.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.stepButton = step;
 			step.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
-			Controls2.ArrowButton altStep = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.StepAlt, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton altStep = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.StepAlt, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, altStep, 5, 1);
 			altStep.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.altStepButton = altStep;
 			this.isRunning = false;
 			altStep.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
 			this.stepButton.Visibility = System.Windows.Visibility.Hidden;
-			Controls2.ArrowButton replay = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Replay, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton replay = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Replay, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, replay, 5, 1);
 			replay.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.replayButton = replay;
@@ -180,7 +178,7 @@ namespace App.Board
 			this.replayButton.Visibility = System.Windows.Visibility.Hidden;
 			// The zoom-reset button is kept in firstZoomButton; it is the only control placed in
 			// column 6.
-			Controls2.ArrowButton zoomReset = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomReset, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(DrawingResources.ItemKind.IconPressedColor));
+			Controls2.ArrowButton zoomReset = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomReset, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			zoomReset.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomResetClick);
 			LayoutHelper.PlaceInGrid(tools, zoomReset, 6, 1);
 			zoomReset.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomReset);
@@ -198,7 +196,7 @@ namespace App.Board
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void BuildTracks()
 		{
-			this.trackClips = new System.Collections.Generic.List<Timeline2.ClipControl>();
+			this.trackClips = new System.Collections.Generic.List<BoardLayout.ClipControl>();
 			TimelineHost host = new TimelineHost();
 			host.CommandIssued += new TimelineHost.TimelineChangedHandler(this.HandleCommand);
 			host.ItemRemoved += new TimelineHost.TimelineChangedHandler(this.RemoveItem);
@@ -214,25 +212,25 @@ namespace App.Board
 			Canvas selectorCanvas = this.WorkCanvas;
 			// The selector track is 10 narrower than the track width (248 - 10 = 238) and 22 high,
 			// and it grows to the right.
-			Items.ClipBinding selectorBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Selector, System.Windows.Controls.Primitives.Selector.SelectedItemProperty, PropertyPaths.LookupKeyField(AttributeNames.Ellipsis), new System.Windows.Size(trackSize.Width - 10.0, 22.0));
-			selectorBinding.Direction = DrawingResources.ItemKind.ClipDirection.Right;
-			Timeline2.ClipControl selectorClip = new Timeline2.ClipControl(selectorBinding);
+			Items.ClipBinding selectorBinding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Selector, System.Windows.Controls.Primitives.Selector.SelectedItemProperty, PropertyPaths.LookupKeyField(AttributeNames.Ellipsis), new System.Windows.Size(trackSize.Width - 10.0, 22.0));
+			selectorBinding.Direction = App.Tree.ItemKind.ClipDirection.Right;
+			BoardLayout.ClipControl selectorClip = new BoardLayout.ClipControl(selectorBinding);
 			selectorClip.Margin = new System.Windows.Thickness(0.0, 1.0, 3.0, 1.0);
-			selectorClip.ValueChanged += new Timeline2.ClipControl.ClipChangedHandler(this.OnSelectItem);
+			selectorClip.ValueChanged += new BoardLayout.ClipControl.ClipChangedHandler(this.OnSelectItem);
 			// The selector sits at y = 10 and the duration spinner at y = 40 on WorkCanvas; both
 			// start hidden until there is a selection to edit.
-			DrawingResources.ItemKind.PlaceClip(selectorCanvas, selectorClip, new System.Windows.Point(0.0, 10.0));
+			App.Tree.ItemKind.PlaceClip(selectorCanvas, selectorClip, new System.Windows.Point(0.0, 10.0));
 			this.trackClips.Add(selectorClip);
 			this.Toolbar = selectorClip;
 			this.Toolbar.Visibility = System.Windows.Visibility.Hidden;
 			Canvas durationCanvas = this.WorkCanvas;
 			// Duration is limited to between 1 and 999999, so zero or negative durations can never
 			// be entered through this spinner.
-			Items.ClipBinding durationBinding = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Spinner, System.Windows.Media.Animation.Timeline.DurationProperty, PropertyPaths.LookupKeyField(AttributeNames.Duration), 1.0, 999999.0, trackSize);
-			Timeline2.ClipControl durationClip = new Timeline2.ClipControl(durationBinding);
+			Items.ClipBinding durationBinding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Spinner, System.Windows.Media.Animation.Timeline.DurationProperty, PropertyPaths.LookupKeyField(AttributeNames.Duration), 1.0, 999999.0, trackSize);
+			BoardLayout.ClipControl durationClip = new BoardLayout.ClipControl(durationBinding);
 			durationClip.Margin = new System.Windows.Thickness(0.0, 1.0, 0.0, 1.0);
-			durationClip.ValueChanged += new Timeline2.ClipControl.ClipChangedHandler(this.OnSelectItem);
-			DrawingResources.ItemKind.PlaceClip(durationCanvas, durationClip, new System.Windows.Point(0.0, 40.0));
+			durationClip.ValueChanged += new BoardLayout.ClipControl.ClipChangedHandler(this.OnSelectItem);
+			App.Tree.ItemKind.PlaceClip(durationCanvas, durationClip, new System.Windows.Point(0.0, 40.0));
 			this.trackClips.Add(durationClip);
 			this.rulerClip = durationClip;
 			this.rulerClip.Visibility = System.Windows.Visibility.Hidden;

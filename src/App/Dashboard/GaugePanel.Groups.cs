@@ -14,8 +14,6 @@ namespace App.Dashboard
     using PhotoSlideshow;
     using TextEntries;
     using LayoutItems;
-    using DrawingResources = App.Tree;
-    using Timeline2 = BoardLayout;
 
     internal partial class GaugePanel : EditorPageBase
     {
@@ -28,7 +26,7 @@ namespace App.Dashboard
         /// </summary>
         private void ApplyPropertyToFirstGroup(PhotoSlide value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in FirstGroup)
+            foreach (BoardLayout.ClipControl clip in FirstGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -39,7 +37,7 @@ namespace App.Dashboard
 
         private void ApplyPropertyToSecondGroup(PhotoAlbum value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in SecondGroup)
+            foreach (BoardLayout.ClipControl clip in SecondGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -50,7 +48,7 @@ namespace App.Dashboard
 
         private void ApplyPropertyToThirdGroup(BitmapItem value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in ThirdGroup)
+            foreach (BoardLayout.ClipControl clip in ThirdGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -61,7 +59,7 @@ namespace App.Dashboard
 
         private void ApplyPropertyToFourthGroup(FourthGroupEntry value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in FourthGroup)
+            foreach (BoardLayout.ClipControl clip in FourthGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -72,7 +70,7 @@ namespace App.Dashboard
 
         private void ApplyPropertyToFifthGroup(FifthGroupEntry value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in FifthGroup)
+            foreach (BoardLayout.ClipControl clip in FifthGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -83,7 +81,7 @@ namespace App.Dashboard
 
         private void ApplyPropertyToSixthGroup(LayoutItem value, System.Windows.DependencyProperty property)
         {
-            foreach (Timeline2.ClipControl clip in SixthGroup)
+            foreach (BoardLayout.ClipControl clip in SixthGroup)
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
@@ -96,31 +94,31 @@ namespace App.Dashboard
         /// Does nothing if the clip or its eJt3UIxuZE is null. Otherwise each kind check runs on
         /// its own, and the matching sub-control receives the width.
         /// </summary>
-        private void ResizeItem(Timeline2.ClipControl clip, double width)
+        private void ResizeItem(BoardLayout.ClipControl clip, double width)
         {
             if (clip != null && clip.eJt3UIxuZE != null)
             {
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
                 {
                     clip.WAG3nUGwHy.X57mOJyXM(width);
                 }
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.nlu1CuyKylnoJXuNHkp)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.nlu1CuyKylnoJXuNHkp)
                 {
                     clip.saG3RasTyp.WlIIfVEBc(width);
                 }
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.saElQYCvdEFHkdLaZZx)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.saElQYCvdEFHkdLaZZx)
                 {
                     clip.HLH3oNY0UQ.RopbmGVPf(width);
                 }
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.uLFm4yAGnDGCc9mQaUE)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.uLFm4yAGnDGCc9mQaUE)
                 {
                     clip.iRL3bHaryL.hg(width);
                 }
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.vjKvNMyfu5keBCH7EHl)
                 {
                     clip.WAG3nUGwHy.X57mOJyXM(width);
                 }
-                if (clip.eJt3UIxuZE.FT8wE6DTm == DrawingResources.ItemKind.ClipKind.zA5MSSKvvb)
+                if (clip.eJt3UIxuZE.FT8wE6DTm == App.Tree.ItemKind.ClipKind.zA5MSSKvvb)
                 {
                     clip.FFU3Ec0HaU.JbeNTyrTk(width);
                 }
@@ -180,9 +178,9 @@ namespace App.Dashboard
                                         Grid grid = (Grid)page.dEkcd4lat;
                                         foreach (UIElement gridChild in grid.Children)
                                         {
-                                            if (gridChild.GetType() == typeof(Timeline2.ClipControl))
+                                            if (gridChild.GetType() == typeof(BoardLayout.ClipControl))
                                             {
-                                                ResizeItem((Timeline2.ClipControl)gridChild, scalable.gYKfY0iL0.Width);
+                                                ResizeItem((BoardLayout.ClipControl)gridChild, scalable.gYKfY0iL0.Width);
                                             }
                                         }
                                     }
@@ -198,9 +196,9 @@ namespace App.Dashboard
                                 SliderItem sliderItem = (SliderItem)element;
                                 sliderItem.WlIIfVEBc(scalable.gYKfY0iL0.Width);
                             }
-                            if (element.GetType() == typeof(Timeline2.ClipControl))
+                            if (element.GetType() == typeof(BoardLayout.ClipControl))
                             {
-                                ResizeItem((Timeline2.ClipControl)element, scalable.gYKfY0iL0.Width);
+                                ResizeItem((BoardLayout.ClipControl)element, scalable.gYKfY0iL0.Width);
                             }
                         }
                     }

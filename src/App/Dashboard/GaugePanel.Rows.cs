@@ -15,16 +15,14 @@ using App.Strings;
 using EditorPages;
 using SettingsLookup;
 using GroupPanels;
-using DrawingResources = App.Tree;
 using Items = App.Visuals;
-using Timeline2 = BoardLayout;
 
 namespace App.Dashboard
 {
     internal partial class GaugePanel : EditorPageBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        EditorPageBase BuildTransformCell(Size a, List<Timeline2.ClipControl> strips, string b)
+        EditorPageBase BuildTransformCell(Size a, List<BoardLayout.ClipControl> strips, string b)
         {
             // The cell has its own fixed 30 by 18 size; the size passed in only shapes the strips
             // inside it.
@@ -33,7 +31,7 @@ namespace App.Dashboard
             c.Margin = new Thickness(1, 0, 1, 0);
             c.SetTitle(b);
 
-            List<Timeline2.ClipControl> animstrips = new List<Timeline2.ClipControl>();
+            List<BoardLayout.ClipControl> animstrips = new List<BoardLayout.ClipControl>();
 
             // Each strip takes half the given width and a fixed height of 20, matching the two
             // grid columns below.
@@ -52,9 +50,9 @@ namespace App.Dashboard
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, TranslateTransform.XProperty, TextCatalog.GetString(42802), -10000, 10000, sz);
+                Items.ClipBinding i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, TranslateTransform.XProperty, TextCatalog.GetString(42802), -10000, 10000, sz);
                 animstrips.Add(CreateControl(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, TranslateTransform.YProperty, TextCatalog.GetString(42808), -10000, 10000, sz);
+                i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, TranslateTransform.YProperty, TextCatalog.GetString(42808), -10000, 10000, sz);
                 animstrips.Add(CreateControl(i));
             }
 
@@ -63,18 +61,18 @@ namespace App.Dashboard
                 g.RowDefinitions.Add(new RowDefinition());
                 // Angle range of plus or minus 36000 degrees allows up to 100 full turns either
                 // way.
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.AngleProperty, PropertyPaths.LookupKeyField(AttributeNames.RotateAngle), -36000, 36000, sz);
+                Items.ClipBinding i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, RotateTransform.AngleProperty, PropertyPaths.LookupKeyField(AttributeNames.RotateAngle), -36000, 36000, sz);
                 animstrips.Add(CreateControl(i));
             }
             if (b == PropertyPaths.LookupKeyField(AttributeNames.Scale))
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleXProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), -10, 10, sz);
+                Items.ClipBinding i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, ScaleTransform.ScaleXProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleX), -10, 10, sz);
                 // Scale steps of 0.05 over -10 to 10; negative values mirror the element.
                 i.Step = 0.05;
                 animstrips.Add(CreateControl(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, ScaleTransform.ScaleYProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), -10, 10, sz);
+                i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, ScaleTransform.ScaleYProperty, PropertyPaths.LookupKeyField(AttributeNames.ScaleY), -10, 10, sz);
                 i.Step = 0.05;
                 animstrips.Add(CreateControl(i));
             }
@@ -82,9 +80,9 @@ namespace App.Dashboard
             {
                 g.RowDefinitions.Add(new RowDefinition());
                 g.RowDefinitions.Add(new RowDefinition());
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleXProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewX), -5000, 5000, sz);
+                Items.ClipBinding i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, SkewTransform.AngleXProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewX), -5000, 5000, sz);
                 animstrips.Add(CreateControl(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, SkewTransform.AngleYProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewY), -5000, 5000, sz);
+                i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, SkewTransform.AngleYProperty, PropertyPaths.LookupKeyField(AttributeNames.SkewY), -5000, 5000, sz);
                 animstrips.Add(CreateControl(i));
             }
             if (b == PropertyPaths.LookupKeyField(AttributeNames.RotateCenter))
@@ -93,17 +91,17 @@ namespace App.Dashboard
                 g.RowDefinitions.Add(new RowDefinition());
                 // Centre values run from 0 to 1 with steps of 0.05, so they read as fractions
                 // rather than pixels.
-                Items.ClipBinding i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterXProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterX), 0, 1, sz);
+                Items.ClipBinding i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, RotateTransform.CenterXProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterX), 0, 1, sz);
                 i.Step = 0.05;
                 animstrips.Add(CreateControl(i));
-                i = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, RotateTransform.CenterYProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterY), 0, 1, sz);
+                i = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, RotateTransform.CenterYProperty, PropertyPaths.LookupKeyField(AttributeNames.CenterY), 0, 1, sz);
                 i.Step = 0.05;
                 animstrips.Add(CreateControl(i));
             }
 
             // Strips are arranged into the grid before being added to the caller's list, so the
             // caller receives strips that already have a place in the layout.
-            Timeline2.ClipControl.Arrange(g, animstrips, a);
+            BoardLayout.ClipControl.Arrange(g, animstrips, a);
             strips.AddRange(animstrips);               
             c.Body = g;
             return c;
@@ -131,17 +129,17 @@ namespace App.Dashboard
 
             // The horizontal strip binds a combined path: the bar path followed by the X
             // attribute, while the vertical strip below binds the Y attribute alone.
-            Items.ClipBinding radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.LeftToRight, PropertyPaths.LookupKeyField(AttributeNames.BarPath) + PropertyPaths.LookupKeyField(AttributeNames.BarX), szblknsz);
+            Items.ClipBinding radarmotion = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, App.Tree.ItemKind.ClipDirection.LeftToRight, PropertyPaths.LookupKeyField(AttributeNames.BarPath) + PropertyPaths.LookupKeyField(AttributeNames.BarX), szblknsz);
             // Horizontal range runs from 1 to 1000 in steps of 1, so it never starts at zero,
             // unlike the vertical strip which starts at 0.
             radarmotion.SetRange(1, 1000, 1, false);
-            List<Timeline2.ClipControl> strips = new List<Timeline2.ClipControl>();
+            List<BoardLayout.ClipControl> strips = new List<BoardLayout.ClipControl>();
             strips.Add(CreateControl(radarmotion));
-            radarmotion = new Items.ClipBinding(DrawingResources.ItemKind.ClipKind.Transform, DrawingResources.ItemKind.ClipDirection.TopToBottom, PropertyPaths.LookupKeyField(AttributeNames.BarY), szblknsz);
+            radarmotion = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Transform, App.Tree.ItemKind.ClipDirection.TopToBottom, PropertyPaths.LookupKeyField(AttributeNames.BarY), szblknsz);
             radarmotion.SetRange(0, 500, 1, false);
             strips.Add(CreateControl(radarmotion));
 
-            Timeline2.ClipControl.Arrange(g, strips, a);
+            BoardLayout.ClipControl.Arrange(g, strips, a);
             // These strips go into SecondGroup, the same list the summary row later hands to
             // AddSummaryClips, so this method must run before RenderSummaryRow for those clips to
             // see them.
@@ -157,7 +155,7 @@ namespace App.Dashboard
         {
             a.Direction = GroupPanel.LayoutDirection.Horizontal;
             a.SetColors(Brushes.LightSteelBlue, fillBrush, outlineBrush);
-            EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Summary), b);
+            EditorPageBase colFirst = a.AddColumn(App.Tree.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Summary), b);
             // The header width of 45 is set after AddColumn returns, so it overrides whatever
             // width AddColumn gave.
             colFirst.Header().Width = 45;
@@ -178,13 +176,13 @@ namespace App.Dashboard
             // direction and colours change.
             if (a == lastColumn)
             {
-                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
+                EditorPageBase colFirst = a.AddColumn(App.Tree.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
                 colFirst.Header().Width = 32;
 
-                EditorPageBase colfmtSymbol = a.AddColumn(DrawingResources.ItemKind.StripKind.Symbol, PropertyPaths.LookupKeyField(AttributeNames.Symbol), b);
+                EditorPageBase colfmtSymbol = a.AddColumn(App.Tree.ItemKind.StripKind.Symbol, PropertyPaths.LookupKeyField(AttributeNames.Symbol), b);
                 colfmtSymbol.Header().Width = 38;
 
-                EditorPageBase colLine = a.AddColumn(DrawingResources.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Line), b);
+                EditorPageBase colLine = a.AddColumn(App.Tree.ItemKind.StripKind.Animated, PropertyPaths.LookupKeyField(AttributeNames.Line), b);
                 colLine.Header().Width = 27;
 
                 // The detail clips are attached to the Line column only, so it must be added
@@ -192,13 +190,13 @@ namespace App.Dashboard
                 AddDetailClips(
                     colLine, detailAnimations, b);
                 
-                EditorPageBase colFmt = a.AddColumn(DrawingResources.ItemKind.StripKind.Format, PropertyPaths.LookupKeyField(AttributeNames.Format), b);
+                EditorPageBase colFmt = a.AddColumn(App.Tree.ItemKind.StripKind.Format, PropertyPaths.LookupKeyField(AttributeNames.Format), b);
                 colFmt.Header().Width = 36;
                 
-                EditorPageBase colSpecial1 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special1, PropertyPaths.LookupKeyField(AttributeNames.Special1), b);
+                EditorPageBase colSpecial1 = a.AddColumn(App.Tree.ItemKind.StripKind.Special1, PropertyPaths.LookupKeyField(AttributeNames.Special1), b);
                 colSpecial1.Header().Width = 39;
 
-                EditorPageBase colSpecial2 = a.AddColumn(DrawingResources.ItemKind.StripKind.Special2, PropertyPaths.LookupKeyField(AttributeNames.Special2), b);
+                EditorPageBase colSpecial2 = a.AddColumn(App.Tree.ItemKind.StripKind.Special2, PropertyPaths.LookupKeyField(AttributeNames.Special2), b);
                 colSpecial2.Header().Width = 40;
             }
         }
@@ -213,9 +211,9 @@ namespace App.Dashboard
             // colours.
             if(a == firstColumn)
             {
-                EditorPageBase colFirst = a.AddColumn(DrawingResources.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
-                Controls2.ArrowButton wx = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.fullevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                EditorPageBase z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.siglevel, wx, b, 22);
+                EditorPageBase colFirst = a.AddColumn(App.Tree.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
+                Controls2.ArrowButton wx = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.fullevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                EditorPageBase z = a.AddIconColumn(App.Tree.ItemKind.StripKind.siglevel, wx, b, 22);
                 // Body is cast to Grid, so AddIconColumn must return a column whose body is a Grid
                 // or this throws.
                 Grid rssiCell = (Grid)z.Body;
@@ -226,22 +224,22 @@ namespace App.Dashboard
                 // AddIconColumn has laid it out.
                 rssiCell.ColumnDefinitions.Add(_overrideS);
 
-                Controls2.ArrowButton l1st01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.slenthlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.AccentColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.snrlevel, l1st01Bar, b, 22);
-                Controls2.ArrowButton l2nd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.currlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.currlevel, l2nd01Bar, b, 22);
+                Controls2.ArrowButton l1st01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.slenthlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.snrlevel, l1st01Bar, b, 22);
+                Controls2.ArrowButton l2nd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.currlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.currlevel, l2nd01Bar, b, 22);
 
-                Controls2.ArrowButton l3rd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ambienlevel, new Size(12, 16), new Size(10, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.HighlightColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.aisnRlev, l3rd01Bar, b, 22);
+                Controls2.ArrowButton l3rd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ambienlevel, new Size(12, 16), new Size(10, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.aisnRlev, l3rd01Bar, b, 22);
                 
-                Controls2.ArrowButton l4th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.clockevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.HighlightColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.sarlevel, l4th01Bar, b, 22);
+                Controls2.ArrowButton l4th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.clockevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.sarlevel, l4th01Bar, b, 22);
 
-                Controls2.ArrowButton l5th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.alarmlevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.HighlightColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.cTScurrlev, l5th01Bar, b, 22);
+                Controls2.ArrowButton l5th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.alarmlevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.cTScurrlev, l5th01Bar, b, 22);
 
-                Controls2.ArrowButton l6th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.maxTimElev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.HighlightColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.cxScurrlev, l6th04Bar, b, 22);
+                Controls2.ArrowButton l6th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.maxTimElev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.cxScurrlev, l6th04Bar, b, 22);
                 Grid summCell = (Grid)z.Body;
                 int cols4Grid = 4;
                 int rows4Grid = 4;
@@ -250,8 +248,8 @@ namespace App.Dashboard
                 int[] colWidths = new int[] { (int)b.Width / 4, (int)b.Width / 4, (int)b.Width / 4, (int)b.Width / 4 };
                 LayoutHelper.SplitGrid(summCell, cols4Grid, rows4Grid, colWidths);
 
-                Controls2.ArrowButton l7th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.txScurrlev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(DrawingResources.ItemKind.BaseColor), new SolidColorBrush(DrawingResources.ItemKind.HighlightColor), new SolidColorBrush(DrawingResources.ItemKind.EdgeColor));
-                z = a.AddIconColumn(DrawingResources.ItemKind.StripKind.rxScurrlev, l7th04Bar, b, 22);
+                Controls2.ArrowButton l7th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.txScurrlev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                z = a.AddIconColumn(App.Tree.ItemKind.StripKind.rxScurrlev, l7th04Bar, b, 22);
                 Grid retrvCell = (Grid)z.Body;
                 int cols4Gridl = 4;
                 int rows4Gridl = 4;
