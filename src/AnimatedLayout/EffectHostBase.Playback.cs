@@ -74,9 +74,9 @@ namespace AnimatedLayout
                     }
                     photo.Start(new PlaybackContext((object)this, (object)ContentCanvas));
                 }
-                if (item.GetType() == typeof(Effects2.OverlayItem))
+                if (item.GetType() == typeof(Overlays.OverlayItem))
                 {
-                    Effects2.OverlayItem overlay = (Effects2.OverlayItem)item;
+                    Overlays.OverlayItem overlay = (Overlays.OverlayItem)item;
                     if (overlay.IsHidden || (object)overlay.Visual == null)
                     {
                         continue;
@@ -172,8 +172,8 @@ namespace AnimatedLayout
                     for (int i = 0; i < group.Items.Count; i++)
                     {
                         Rect bounds = new Rect();
-                        if (group.Items[i].GetType() == typeof(Effects2.OverlayItem)) {
-                            bounds = ((Effects2.OverlayItem)group.Items[i]).Bounds;
+                        if (group.Items[i].GetType() == typeof(Overlays.OverlayItem)) {
+                            bounds = ((Overlays.OverlayItem)group.Items[i]).Bounds;
                         }
                         else if (group.Items[i].GetType() == typeof(Markers.ElementItem)) {
                             bounds = ((Markers.ElementItem)group.Items[i]).Bounds;
@@ -363,8 +363,8 @@ namespace AnimatedLayout
                             }
                             photo.Advance();
                         }
-                        if (item.GetType() == typeof(Effects2.OverlayItem)) {
-                            Effects2.OverlayItem overlay = (Effects2.OverlayItem)item;
+                        if (item.GetType() == typeof(Overlays.OverlayItem)) {
+                            Overlays.OverlayItem overlay = (Overlays.OverlayItem)item;
                             if (overlay.IsHidden || (object)overlay.Visual == null) {
                                 continue;
                             }
@@ -428,7 +428,7 @@ namespace AnimatedLayout
                 if (item.GetType() == typeof(FourthGroupEntry)) {
                     FourthGroupEntry fourth = (FourthGroupEntry)item;
                     // Flags are read through the OverlayItem view of the entry.
-                    if (((Effects2.OverlayItem)fourth).IsTransient || ((Effects2.OverlayItem)fourth).IsHidden) {
+                    if (((Overlays.OverlayItem)fourth).IsTransient || ((Overlays.OverlayItem)fourth).IsHidden) {
                         continue;
                     }
                     FourthGroupEntry fourthCopy = fourth.Clone();
@@ -472,7 +472,7 @@ namespace AnimatedLayout
                 }
                 if (item.GetType() == typeof(FourthGroupEntry)) {
                     FourthGroupEntry fourth = (FourthGroupEntry)item;
-                    if (((Effects2.OverlayItem)fourth).IsTransient || ((Effects2.OverlayItem)fourth).IsHidden) {
+                    if (((Overlays.OverlayItem)fourth).IsTransient || ((Overlays.OverlayItem)fourth).IsHidden) {
                         continue;
                     }
                     FourthGroupEntry fourthCopy = fourth.Clone();

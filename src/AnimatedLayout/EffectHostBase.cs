@@ -349,9 +349,9 @@ namespace AnimatedLayout
                         continue;
                     photo.Release();
                 }
-                else if (child.GetType() == typeof(Effects2.OverlayItem))
+                else if (child.GetType() == typeof(Overlays.OverlayItem))
                 {
-                    var overlay = (Effects2.OverlayItem)child;
+                    var overlay = (Overlays.OverlayItem)child;
                     if (overlay.IsReleased || overlay.Source == null)
                         continue;
                     overlay.Release();

@@ -7,7 +7,7 @@ using System.Windows.Shapes;
 using System.Windows.Threading;
 using Markers;
 using AnimatedLayout;
-using Effects2;
+using Overlays;
 using ElementNodes;
 using AudioItems;
 using LabelItems;

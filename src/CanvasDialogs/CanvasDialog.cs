@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Controls2;
+using Controls;
 using ThemeModels;
 
 namespace CanvasDialogs

@@ -73,12 +73,12 @@ namespace CanvasEditor
 			if (item.GetType() == typeof(ShapeEntries.FourthGroupEntry))
 			{
 				ShapeEntries.FourthGroupEntry fourthEntry = (ShapeEntries.FourthGroupEntry)item;
-				if (!((Effects2.OverlayItem)fourthEntry).IsPrepared)
+				if (!((Overlays.OverlayItem)fourthEntry).IsPrepared)
 				{
 					fourthEntry.Prepare();
 				}
 				AddFourthEntry(fourthEntry);
-				fourthEntry.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((Effects2.OverlayItem)fourthEntry).MainStoryboard, fourthEntry);
+				fourthEntry.VisibilityEntries = AnimationTimelines.LayoutHelper.BuildVisibilityEntries(((Overlays.OverlayItem)fourthEntry).MainStoryboard, fourthEntry);
 				if (fourthEntry.VisibilityEntries != null)
 				{
 					AttachVisibilityEntries(fourthEntry.VisibilityEntries, MainCanvas);

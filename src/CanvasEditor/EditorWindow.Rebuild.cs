@@ -6,7 +6,7 @@ namespace CanvasEditor {
     using AnimationTimelines;
     using App.Tree;
     using BoardLayout;
-    using Effects2;
+    using Overlays;
     using AudioItems;
     using Bitmaps;
     using LayoutItems;

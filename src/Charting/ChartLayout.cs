@@ -21,13 +21,13 @@ namespace Charting
 		/// Stores the preset but does not run ApplyPresetDefaults, so every value stays at the
 		/// general default.
 		/// </summary>
-		public ChartLayout(Presentation.Rendering2.FilterMode preset)
+		public ChartLayout(Presentation.Filters.FilterMode preset)
 		{
 			this.Preset = preset;
 			this.InitializeDefaults();
 		}
 	
-		public ChartLayout(Presentation.Rendering2.FilterMode preset, Size size)
+		public ChartLayout(Presentation.Filters.FilterMode preset, Size size)
 		{
 			this.Preset = preset;
 			this.Bounds = new Rect(0.0, 0.0, size.Width, size.Height);
@@ -37,7 +37,7 @@ namespace Charting
 			this.ApplyPresetDefaults(preset);
 		}
 	
-		public ChartLayout(Presentation.Rendering2.FilterMode preset, Size size, string themeName)
+		public ChartLayout(Presentation.Filters.FilterMode preset, Size size, string themeName)
 		{
 			this.Preset = preset;
 			// ThemeName must be set before ApplyPresetDefaults, because the Fish preset reads it.
@@ -107,34 +107,34 @@ namespace Charting
 			this.Epsilon = 0.005;
 		}
 	
-		private void ApplyPresetDefaults(Presentation.Rendering2.FilterMode preset)
+		private void ApplyPresetDefaults(Presentation.Filters.FilterMode preset)
 		{
 			// Opacity defaults to 0.0 and becomes 1.0 only for these three pie presets.
-			bool flag = preset == Presentation.Rendering2.FilterMode.Pieces || preset == Presentation.Rendering2.FilterMode.C5eMPiecePie || preset == Presentation.Rendering2.FilterMode.C5eMVPiecePie;
+			bool flag = preset == Presentation.Filters.FilterMode.Pieces || preset == Presentation.Filters.FilterMode.C5eMPiecePie || preset == Presentation.Filters.FilterMode.C5eMVPiecePie;
 			if (flag)
 			{
 				this.Opacity = 1.0;
 			}
 			// These are the same values InitializeDefaults already sets.
-			bool flag2 = preset == Presentation.Rendering2.FilterMode.ChainLinks;
+			bool flag2 = preset == Presentation.Filters.FilterMode.ChainLinks;
 			if (flag2)
 			{
 				this.Tolerance = 0.1;
 				this.Epsilon = 0.005;
 			}
-			bool flag3 = preset == Presentation.Rendering2.FilterMode.YingyangLinks;
+			bool flag3 = preset == Presentation.Filters.FilterMode.YingyangLinks;
 			if (flag3)
 			{
 				this.Tolerance = 0.02;
 				this.Epsilon = 0.03;
 			}
-			bool flag4 = preset == Presentation.Rendering2.FilterMode.vLinks;
+			bool flag4 = preset == Presentation.Filters.FilterMode.vLinks;
 			if (flag4)
 			{
 				this.Tolerance = 0.1;
 				this.Epsilon = 0.05;
 			}
-			bool flag5 = preset == Presentation.Rendering2.FilterMode.Linear;
+			bool flag5 = preset == Presentation.Filters.FilterMode.Linear;
 			if (flag5)
 			{
 				this.StartAngle = -0.2;
@@ -150,7 +150,7 @@ namespace Charting
 				this.GapWidth = -0.36;
 				this.GapOffset = 0.05;
 			}
-			bool flag6 = preset == Presentation.Rendering2.FilterMode.Fish;
+			bool flag6 = preset == Presentation.Filters.FilterMode.Fish;
 			if (flag6)
 			{
 				// A missing theme is taken as the default fish style. Any other unrecognised name
@@ -281,7 +281,7 @@ namespace Charting
 	
 		public Routing.RouteProfile Origin;
 	
-		public Presentation.Rendering2.FilterMode Preset;
+		public Presentation.Filters.FilterMode Preset;
 	
 		public List<BoardLayout.ClipControl> Labels;
 	

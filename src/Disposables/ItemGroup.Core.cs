@@ -67,7 +67,7 @@ namespace Disposables
                 UIElement visual = null;
                 if (item is ItemGroup) visual = ((ItemGroup)item).Container;
                 if (item is Handles.PhotoItem) visual = ((Handles.PhotoItem)item).Visual;
-                if (item is Effects2.OverlayItem) visual = ((Effects2.OverlayItem)item).Visual;
+                if (item is Overlays.OverlayItem) visual = ((Overlays.OverlayItem)item).Visual;
                 if (item is Markers.ElementItem) visual = ((Markers.ElementItem)item).Visual;
                 FrameworkElement element = visual as FrameworkElement;
                 if (element == null) continue;
@@ -130,7 +130,7 @@ namespace Disposables
             {
                 if (item is ItemGroup) ((ItemGroup)item).Release();
                 if (item is Handles.PhotoItem) ((Handles.PhotoItem)item).Release();
-                if (item is Effects2.OverlayItem) ((Effects2.OverlayItem)item).Release();
+                if (item is Overlays.OverlayItem) ((Overlays.OverlayItem)item).Release();
                 if (item is Markers.ElementItem) ((Markers.ElementItem)item).Release();
             }
             Panel parent = Container == null ? null : VisualTreeHelper.GetParent(Container) as Panel;

@@ -13,7 +13,7 @@ using BoardLayout;
 using Diagramming;
 using Rendering.Layout;
 using Albums;
-using ArrowButton = Controls2.ArrowButton;
+using ArrowButton = Controls.ArrowButton;
 
 namespace Editors
 {

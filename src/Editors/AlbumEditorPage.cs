@@ -9,8 +9,8 @@ using App.Visuals;
 using AnimationTimelines;
 using BoardLayout;
 using SettingsLookup;
-using TextCatalog2;
-using ArrowButton = Controls2.ArrowButton;
+using ToolTips;
+using ArrowButton = Controls.ArrowButton;
 
 namespace Editors
 {

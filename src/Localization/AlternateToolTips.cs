@@ -1,4 +1,4 @@
-using TextCatalog2;
+using ToolTips;
 
 namespace Localization
 {

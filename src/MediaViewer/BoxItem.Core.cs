@@ -103,10 +103,10 @@ namespace MediaViewer
         public Packaging.PackageManifest Host;
         public ViewerWindow viewerWindow;
         public Canvas toolbarCanvas;
-        public Controls2.ArrowButton firstNavButton;
-        public Controls2.ArrowButton secondNavButton;
-        public Controls2.ArrowButton thirdNavButton;
-        public Controls2.ArrowButton fourthNavButton;
+        public Controls.ArrowButton firstNavButton;
+        public Controls.ArrowButton secondNavButton;
+        public Controls.ArrowButton thirdNavButton;
+        public Controls.ArrowButton fourthNavButton;
 
         // The same values under the names the editor, the exporter and the package reader use.
         public Rect Bounds { get { return Myl3NDOL7c; } set { Myl3NDOL7c = value; } }

@@ -498,20 +498,20 @@ namespace MediaViewer
             if (IsCollapsed)
             {
                 toolbarCanvas.Width = 30;
-                firstNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Top, new Size(30, 28), new Size(20, 20),
+                firstNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Top, new Size(30, 28), new Size(20, 20),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 // All four buttons share one handler, which has to tell the sender apart.
                 firstNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                secondNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Up, new Size(30, 28), new Size(20, 20),
+                secondNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Up, new Size(30, 28), new Size(20, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 secondNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                thirdNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Down, new Size(30, 28), new Size(20, 20),
+                thirdNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Down, new Size(30, 28), new Size(20, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 thirdNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                fourthNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Bottom, new Size(30, 28), new Size(20, 20),
+                fourthNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Bottom, new Size(30, 28), new Size(20, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 fourthNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
@@ -519,26 +519,26 @@ namespace MediaViewer
             else
             {
                 toolbarCanvas.Height = 30;
-                firstNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.First, new Size(30, 28), new Size(18, 20),
+                firstNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.First, new Size(30, 28), new Size(18, 20),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 firstNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                secondNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Previous, new Size(30, 28), new Size(18, 20),
+                secondNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Previous, new Size(30, 28), new Size(18, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 secondNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                thirdNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new Size(30, 28), new Size(18, 20),
+                thirdNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Next, new Size(30, 28), new Size(18, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 thirdNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
-                fourthNavButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new Size(30, 28), new Size(18, 20),
+                fourthNavButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Last, new Size(30, 28), new Size(18, 20),
                      new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(120, 0, 0, 0)),
                     new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White));
                 fourthNavButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnNavButtonMouseUp);
             }
 
             // The four buttons go in a column on the vertical toolbar and in a row on the other.
-            Controls2.ArrowButton[] navButtons = { firstNavButton, secondNavButton, thirdNavButton, fourthNavButton };
+            Controls.ArrowButton[] navButtons = { firstNavButton, secondNavButton, thirdNavButton, fourthNavButton };
             for (int index = 0; index < navButtons.Length; index++)
                 AnimationTimelines.LayoutHelper.PlaceAt(toolbarCanvas, navButtons[index], IsCollapsed ? new Point(0, index * 28) : new Point(index * 30, 1));
             viewerWindow.SetToolbar(toolbarCanvas);

@@ -7,7 +7,7 @@ using System.Windows.Media;
 using System.Windows.Input;
 
 using LabelItems;
-using PackageLoader2;
+using PackageManifests;
 using LayoutItems;
 using Playback;
 using PackageFitting;

@@ -21,7 +21,7 @@ using AudioItems;
 using Bitmaps;
 using Albums;
 using Disposables;
-using Effects2;
+using Overlays;
 using Markers;
 using ShapeEntries;
 using TextEntries;

@@ -4,7 +4,7 @@ using App.Strings;
 using BoardLayout;
 using Charting;
 using ClipDirection = App.Tree.ItemKind.ClipDirection;
-using FilterMode = Presentation.Rendering2.FilterMode;
+using FilterMode = Presentation.Filters.FilterMode;
 
 namespace ParameterCatalog
 {

@@ -14,7 +14,7 @@ namespace ParameterCatalog {
         /// here. Any other Binding is dropped unless the current mode's block lists it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private System.Collections.Generic.List<BoardLayout.ClipControl> BuildItemsForMode(System.Collections.Generic.List<App.Visuals.ClipBinding> stripsProperties, Presentation.Rendering2.FilterMode mode, string attributeName) {
+        private System.Collections.Generic.List<BoardLayout.ClipControl> BuildItemsForMode(System.Collections.Generic.List<App.Visuals.ClipBinding> stripsProperties, Presentation.Filters.FilterMode mode, string attributeName) {
             System.Collections.Generic.List<BoardLayout.ClipControl> list = new System.Collections.Generic.List<BoardLayout.ClipControl>();
             System.Collections.Generic.List<BoardLayout.ClipControl> result;
             // A null input gives an empty list, not null, so callers can enumerate the result
@@ -41,7 +41,7 @@ namespace ParameterCatalog {
                         }
                         // The mode tests are plain ifs rather than else-ifs. This is still correct
                         // because mode holds one value, so at most one block runs for each strip.
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Blur);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Blur);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amount);
                             if (flag2) {
@@ -54,25 +54,14 @@ namespace ParameterCatalog {
                         }
                         // Sharpen shows only Amount. Its Radius strip is dropped, unlike Blur,
                         // Glow and Bloom.
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Sharpen);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Sharpen);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amount);
                             if (flag2) {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Glow);
-                        if (flag2) {
-                            flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amount);
-                            if (flag2) {
-                                list.Add(this.CreateClipControl(propertyStrip));
-                            }
-                            flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Radius);
-                            if (flag2) {
-                                list.Add(this.CreateClipControl(propertyStrip));
-                            }
-                        }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Bloom);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Glow);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amount);
                             if (flag2) {
@@ -83,7 +72,18 @@ namespace ParameterCatalog {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.DropShadow);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Bloom);
+                        if (flag2) {
+                            flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amount);
+                            if (flag2) {
+                                list.Add(this.CreateClipControl(propertyStrip));
+                            }
+                            flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Radius);
+                            if (flag2) {
+                                list.Add(this.CreateClipControl(propertyStrip));
+                            }
+                        }
+                        flag2 = (mode == Presentation.Filters.FilterMode.DropShadow);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Angle);
                             if (flag2) {
@@ -94,7 +94,7 @@ namespace ParameterCatalog {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.InnerShadow);
+                        flag2 = (mode == Presentation.Filters.FilterMode.InnerShadow);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Angle);
                             if (flag2) {
@@ -105,7 +105,7 @@ namespace ParameterCatalog {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.ColorAdjust);
+                        flag2 = (mode == Presentation.Filters.FilterMode.ColorAdjust);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Red);
                             if (flag2) {
@@ -158,7 +158,7 @@ namespace ParameterCatalog {
                                 propertyStrip.SetBounds(-1.0, 2.0, 0.01, false);
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.ColorReplace);
+                        flag2 = (mode == Presentation.Filters.FilterMode.ColorReplace);
                         if (flag2) {
                             // Red, Green, Blue, Alpha and Brightness are also listed under
                             // ColorAdjust and ColorTint. Because only one mode block runs, a
@@ -196,7 +196,7 @@ namespace ParameterCatalog {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.ColorTint);
+                        flag2 = (mode == Presentation.Filters.FilterMode.ColorTint);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Red);
                             if (flag2) {
@@ -223,7 +223,7 @@ namespace ParameterCatalog {
                         // -2.0 to 2.0 with 0.01 and false. This differs from the narrower
                         // ColorAdjust ranges above, so a coefficient's range depends on the mode
                         // as well as the binding.
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.ColorMatrix);
+                        flag2 = (mode == Presentation.Filters.FilterMode.ColorMatrix);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Coefficient1);
                             if (flag2) {
@@ -298,7 +298,7 @@ namespace ParameterCatalog {
                                 list.Add(control);
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.ChromaKey);
+                        flag2 = (mode == Presentation.Filters.FilterMode.ChromaKey);
                         if (flag2) {
                             // The ChromaKey control set depends on attributeName. Matching
                             // PrimaryName shows Coefficient1 and Coefficient3. Any other name,
@@ -349,7 +349,7 @@ namespace ParameterCatalog {
                         }
                         // Wave and Ripple list the same two bindings. Changing one block does not
                         // change the other.
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Wave);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Wave);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amplitude);
                             if (flag2) {
@@ -360,7 +360,7 @@ namespace ParameterCatalog {
                                 list.Add(this.CreateClipControl(propertyStrip));
                             }
                         }
-                        flag2 = (mode == Presentation.Rendering2.FilterMode.Ripple);
+                        flag2 = (mode == Presentation.Filters.FilterMode.Ripple);
                         if (flag2) {
                             flag2 = (propertyStrip.Binding == App.Tree.ItemKind.ClipDirection.Amplitude);
                             if (flag2) {

@@ -71,8 +71,8 @@ internal partial class PhotoSlide {
                     }
                     photo.Stop();
                 }
-                if (item.GetType() == typeof(Effects2.OverlayItem)) {
-                    Effects2.OverlayItem overlay = (Effects2.OverlayItem)item;
+                if (item.GetType() == typeof(Overlays.OverlayItem)) {
+                    Overlays.OverlayItem overlay = (Overlays.OverlayItem)item;
                     if (overlay.IsStopped || (object)overlay.PathShape == null) {
                         continue;
                     }
@@ -261,21 +261,21 @@ internal partial class PhotoSlide {
                             }
                         };
                     };
-                    if (item.GetType() == typeof(Effects2.OverlayItem)) {
-                        Effects2.OverlayItem overlay = (Effects2.OverlayItem)item;
+                    if (item.GetType() == typeof(Overlays.OverlayItem)) {
+                        Overlays.OverlayItem overlay = (Overlays.OverlayItem)item;
                         if (overlay.Options.Action == ExportOptions.Active2.Remove) {
                             object target = App.Tree.ItemKind.Logger.FindItem(Animations, App.Tree.ItemKind.BlockKind.Overlay, overlay.Options.TargetId);
 
-                            if (target != null && target.GetType() == typeof(Effects2.OverlayItem)) {
-                                ((Effects2.OverlayItem)target).IsRemoved = true;
+                            if (target != null && target.GetType() == typeof(Overlays.OverlayItem)) {
+                                ((Overlays.OverlayItem)target).IsRemoved = true;
                                 App.Tree.ItemKind.Logger.Write(Strings2.TextCatalog.Get(43710) + overlay.Options.Name);
                             }
                         } else {
                             if (overlay.Options.Action == ExportOptions.Active2.Replace) {
                                 object target = App.Tree.ItemKind.Logger.FindItem(Animations, App.Tree.ItemKind.BlockKind.Overlay, overlay.Options.TargetId);
 
-                                if (target != null && target.GetType() == typeof(Effects2.OverlayItem)) {
-                                    ((Effects2.OverlayItem)target).IsRemoved = true;
+                                if (target != null && target.GetType() == typeof(Overlays.OverlayItem)) {
+                                    ((Overlays.OverlayItem)target).IsRemoved = true;
                                     overlay.Prepare();
                                     Animations.Add((object)overlay);
                                     App.Tree.ItemKind.Logger.Write(Strings2.TextCatalog.Get(43754) + overlay.Options.Name);
@@ -358,19 +358,19 @@ internal partial class PhotoSlide {
             }
             if (item.GetType() == typeof(FourthGroupEntry)) {
                 FourthGroupEntry entry = (FourthGroupEntry)item;
-                if ((object)((Effects2.OverlayItem)entry).PathShape == null && (object)entry.CachedPath != null) {
-                    ((Effects2.OverlayItem)entry).PathShape = (System.Windows.Shapes.Path)(object)entry.CachedPath;
+                if ((object)((Overlays.OverlayItem)entry).PathShape == null && (object)entry.CachedPath != null) {
+                    ((Overlays.OverlayItem)entry).PathShape = (System.Windows.Shapes.Path)(object)entry.CachedPath;
                 }
-                if ((object)((Effects2.OverlayItem)entry).PathShape == null) {
+                if ((object)((Overlays.OverlayItem)entry).PathShape == null) {
                     continue;
                 }
                 // The path data must be a PathGeometry, or this cast throws.
-                System.Windows.Media.PathGeometry geometry = (System.Windows.Media.PathGeometry)(object)((Effects2.OverlayItem)entry).PathShape.Data;
+                System.Windows.Media.PathGeometry geometry = (System.Windows.Media.PathGeometry)(object)((Overlays.OverlayItem)entry).PathShape.Data;
                 System.Windows.Media.TranslateTransform offset = new System.Windows.Media.TranslateTransform(entry.GetOffset().X, entry.GetOffset().Y);
                 // The offset applies only to this geometry; the Pop below keeps it from moving
                 // later items.
                 context.PushTransform((System.Windows.Media.Transform)offset);
-                context.DrawGeometry(((Effects2.OverlayItem)entry).PathShape.Fill, new System.Windows.Media.Pen(((Effects2.OverlayItem)entry).PathShape.Stroke, ((Effects2.OverlayItem)entry).PathShape.StrokeThickness), (System.Windows.Media.Geometry)geometry);
+                context.DrawGeometry(((Overlays.OverlayItem)entry).PathShape.Fill, new System.Windows.Media.Pen(((Overlays.OverlayItem)entry).PathShape.Stroke, ((Overlays.OverlayItem)entry).PathShape.StrokeThickness), (System.Windows.Media.Geometry)geometry);
                 context.Pop();
             }
             if (item.GetType() == typeof(FifthGroupEntry)) {

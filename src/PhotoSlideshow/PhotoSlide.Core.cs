@@ -464,7 +464,7 @@ namespace PhotoSlideshow
             {
                 if (item.GetType() == typeof(Disposables.ItemGroup) && ((Disposables.ItemGroup)item).IsRemoved) continue;
                 if (item.GetType() == typeof(Handles.PhotoItem) && ((Handles.PhotoItem)item).IsRemoved) continue;
-                if (item.GetType() == typeof(Effects2.OverlayItem) && ((Effects2.OverlayItem)item).IsRemoved) continue;
+                if (item.GetType() == typeof(Overlays.OverlayItem) && ((Overlays.OverlayItem)item).IsRemoved) continue;
                 if (item.GetType() == typeof(Markers.ElementItem) && ((Markers.ElementItem)item).IsRemoved) continue;
                 list.Add(item);
             }

@@ -46,8 +46,8 @@ namespace PhotoSlideshow {
                     }
                     photo.Advance();
                 }
-                if (item.GetType() == typeof(Effects2.OverlayItem)) {
-                    Effects2.OverlayItem overlay = ((Effects2.OverlayItem)(item));
+                if (item.GetType() == typeof(Overlays.OverlayItem)) {
+                    Overlays.OverlayItem overlay = ((Overlays.OverlayItem)(item));
                     if (overlay.IsStopped || (object)overlay.Element == null) {
                         continue;
                     }

@@ -10,7 +10,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using Disposables;
 using Handles;
-using Effects2;
+using Overlays;
 using Markers;
 using AsMxwWeLafowvSYr9iT;
 using AnimationTimelines;

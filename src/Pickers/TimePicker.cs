@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
-using Controls2;
+using Controls;
 using TimePickers;
 
 namespace Pickers

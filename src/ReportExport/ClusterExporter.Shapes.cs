@@ -17,7 +17,7 @@ using LayoutItems;
 using AudioItems;
 using Albums;
 using Bitmaps;
-using Effects2;
+using Overlays;
 using ShapeEntries;
 using Markers;
 using TextEntries;

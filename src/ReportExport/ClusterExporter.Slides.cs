@@ -11,7 +11,7 @@ using AnimationTimelines;
 using FrameItems;
 using Bitmaps;
 using ShapeEntries;
-using Effects2;
+using Overlays;
 using TextEntries;
 using Markers;
 using Albums;

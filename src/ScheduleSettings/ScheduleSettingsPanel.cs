@@ -95,7 +95,7 @@ namespace ScheduleSettings
             _waitTimeBox.Background = Brushes.Transparent;
             _waitTimeBox.Text = Strings2.TextCatalog.GetText(3254);
             AnimationTimelines.LayoutHelper.AddChild(_dateCanvas, _waitTimeBox, new Point(100, 0));
-            _waitTimeBox.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.WaitTime);
+            _waitTimeBox.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.WaitTime);
             _waitTimeBox.KeyUp += TextBoxNumberKeyUp;
 
             Rectangle bg = new Rectangle();
@@ -113,7 +113,7 @@ namespace ScheduleSettings
             _daysBox.Text = Strings2.TextCatalog.GetText(3260);
             _daysBox.KeyUp += TextBoxTimeKeyUp;
             stackLine3.Children.Add(_daysBox);
-            _daysBox.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Days);
+            _daysBox.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Days);
             contentText = new TextBlock();
             contentText.Foreground = Brushes.LightGray;
             contentText.Text = Strings2.TextCatalog.GetText(3266);
@@ -125,7 +125,7 @@ namespace ScheduleSettings
             _hoursBox.Text = Strings2.TextCatalog.GetText(3272);
             _hoursBox.KeyUp += TextBoxTimeKeyUp;
             stackLine3.Children.Add(_hoursBox);
-            _hoursBox.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Hours);
+            _hoursBox.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Hours);
             contentText = new TextBlock();
             contentText.Foreground = Brushes.LightGray;
             contentText.Text = Strings2.TextCatalog.GetText(3278);
@@ -137,7 +137,7 @@ namespace ScheduleSettings
             _munitesBox.Text = Strings2.TextCatalog.GetText(3284);
             _munitesBox.KeyUp += TextBoxTimeKeyUp;
             stackLine3.Children.Add(_munitesBox);
-            _munitesBox.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Minutes);
+            _munitesBox.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Minutes);
             contentText = new TextBlock();
             contentText.Foreground = Brushes.LightGray;
             contentText.Text = Strings2.TextCatalog.GetText(3290);
@@ -150,7 +150,7 @@ namespace ScheduleSettings
             _secondsBox.KeyUp += TextBoxTimeKeyUp;
             stackLine3.Children.Add(_secondsBox);
             AnimationTimelines.LayoutHelper.AddChild(_dateCanvas, stackLine3, new Point(25, 31));
-            _secondsBox.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Seconds);
+            _secondsBox.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Seconds);
 
             // All five radio buttons share one group name, so checking one unchecks the others.
             // Only Checked is handled, and it fires on the newly selected button.
@@ -222,8 +222,8 @@ namespace ScheduleSettings
                    App.Strings.AttributeNames.LoopLabel);
             AnimationTimelines.LayoutHelper.AddChild(this, loopText, new Point(48, 0));
 
-            Controls2.ArrowButton addTimeButton = new Controls2.ArrowButton(
-            Controls2.ArrowButton.ToolIcon.Add, new Size(20, 20), new Size(16, 16),
+            Controls.ArrowButton addTimeButton = new Controls.ArrowButton(
+            Controls.ArrowButton.ToolIcon.Add, new Size(20, 20), new Size(16, 16),
                 new SolidColorBrush(App.Tree.ItemKind.BackgroundColor),
                    new SolidColorBrush(App.Tree.ItemKind.ForegroundColor));
             addTimeButton.MouseLeftButtonUp += AddNewTime;
@@ -269,15 +269,15 @@ namespace ScheduleSettings
             lsb.Fill = Brushes.LightGray;
             AnimationTimelines.LayoutHelper.AddChild(_editTimesCanvas, lsb, new System.Windows.Point(0, 0));
 
-            Controls2.ArrowButton greenBtn = new Controls2.ArrowButton(
-            Controls2.ArrowButton.ToolIcon.Close, new Size(14, 14), new Size(10, 10), Brushes.OrangeRed, Brushes.AliceBlue);
+            Controls.ArrowButton greenBtn = new Controls.ArrowButton(
+            Controls.ArrowButton.ToolIcon.Close, new Size(14, 14), new Size(10, 10), Brushes.OrangeRed, Brushes.AliceBlue);
             greenBtn.Name = App.Strings.AttributeNames.CloseButtonName;
             greenBtn.MouseLeftButtonUp += ItemSelected;
             AnimationTimelines.LayoutHelper.AddChild(_editTimesCanvas, greenBtn, new System.Windows.Point(5, 2));
 
             // Remove time button
-            Controls2.ArrowButton redBtn = new Controls2.ArrowButton(
-            Controls2.ArrowButton.ToolIcon.Delete, new Size(14, 14), new Size(10, 10), new SolidColorBrush(App.Tree.ItemKind.PrimaryColor), new SolidColorBrush(App.Tree.ItemKind.ForegroundColor), new SolidColorBrush(App.Tree.ItemKind.BorderColor));
+            Controls.ArrowButton redBtn = new Controls.ArrowButton(
+            Controls.ArrowButton.ToolIcon.Delete, new Size(14, 14), new Size(10, 10), new SolidColorBrush(App.Tree.ItemKind.PrimaryColor), new SolidColorBrush(App.Tree.ItemKind.ForegroundColor), new SolidColorBrush(App.Tree.ItemKind.BorderColor));
             redBtn.Name = App.Strings.AttributeNames.DeleteButtonName;
             redBtn.MouseLeftButtonUp += ItemSelected;
             AnimationTimelines.LayoutHelper.AddChild(_editTimesCanvas, redBtn, new System.Windows.Point(20, 2));
@@ -550,7 +550,7 @@ namespace ScheduleSettings
 
         void ItemSelected(object sender, MouseButtonEventArgs e)
         {
-            Controls2.ArrowButton ele = (Controls2.ArrowButton)sender;
+            Controls.ArrowButton ele = (Controls.ArrowButton)sender;
             if (ele.Name == App.Strings.AttributeNames.CloseButtonName)
             {
                 _editTimesCanvas.Visibility = Visibility.Collapsed;

@@ -9,7 +9,7 @@ namespace ShapeEntries
     /// The playable form of an overlay on a slide, in an album or on an effect host, as the
     /// project package stores it.
     /// </summary>
-    internal partial class FourthGroupEntry : Effects2.OverlayItem
+    internal partial class FourthGroupEntry : Overlays.OverlayItem
     {
         /// <summary>
         /// The stroke an entry is drawn with when it has no pen: brush and thickness.

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
-using Controls2;
+using Controls;
 using ItemChanges;
 
 namespace StripControls

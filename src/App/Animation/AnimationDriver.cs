@@ -114,9 +114,9 @@ namespace App.Animation
 				{
 					((Handles.PhotoItem)item).Advance();
 				}
-				if (item.GetType() == typeof(Effects2.OverlayItem) && !((Effects2.OverlayItem)item).IsStopped)
+				if (item.GetType() == typeof(Overlays.OverlayItem) && !((Overlays.OverlayItem)item).IsStopped)
 				{
-					((Effects2.OverlayItem)item).Advance();
+					((Overlays.OverlayItem)item).Advance();
 				}
 				if (item.GetType() == typeof(Markers.ElementItem) && !((Markers.ElementItem)item).IsStopped)
 				{
@@ -131,9 +131,9 @@ namespace App.Animation
 			{
 				return ((Handles.PhotoItem)item).Element;
 			}
-			if (item.GetType() == typeof(Effects2.OverlayItem))
+			if (item.GetType() == typeof(Overlays.OverlayItem))
 			{
-				return ((Effects2.OverlayItem)item).Element;
+				return ((Overlays.OverlayItem)item).Element;
 			}
 			if (item.GetType() == typeof(Markers.ElementItem))
 			{

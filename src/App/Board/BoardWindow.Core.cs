@@ -12,7 +12,7 @@ using App.Strings;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
-using Controls2;
+using Controls;
 using LabelItems;
 using MediaViewer;
 using PhotoSlideshow;

@@ -201,19 +201,19 @@ namespace App.Board
                     gradientBar.MouseLeftButtonUp += OnGradientBarClick;
 
 
-                    Controls2.ArrowButton firstButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.First, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton firstButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.First, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, firstButton, new Point(4, 20));
                     firstButton.MouseEnter += OnToolButtonEnter;    firstButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton previousButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Previous, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton previousButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Previous, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, previousButton, new Point(28, 20));
                     previousButton.MouseEnter += OnToolButtonEnter; previousButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton playButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Play, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton playButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Play, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, playButton, new Point(52, 20));
                     playButton.MouseEnter += OnToolButtonEnter; playButton.MouseLeave += OnToolButtonLeave; playButton.MouseLeftButtonUp += OnPlayClick;
-                    Controls2.ArrowButton nextButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton nextButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Next, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, nextButton, new Point(76, 20));
                     nextButton.MouseEnter += OnToolButtonEnter; nextButton.MouseLeave += OnToolButtonLeave;
-                    Controls2.ArrowButton lastButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton lastButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Last, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, lastButton, new Point(100, 20));
                     lastButton.MouseEnter += OnToolButtonEnter; lastButton.MouseLeave += OnToolButtonLeave;
 
@@ -222,7 +222,7 @@ namespace App.Board
                     lastButton.MouseLeftButtonUp += OnLastClick;
                     nextButton.MouseLeftButtonUp += OnNextClick;
 
-                    Controls2.ArrowButton repeatButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Repeat, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
+                    Controls.ArrowButton repeatButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Repeat, new Size(22, 20), new Size(8, 10), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor));
                     App.Tree.ItemKind.PlaceAt(toolbar, repeatButton, new Point(124, 20));
                     repeatButton.MouseEnter += OnToolButtonEnter; repeatButton.MouseLeave += OnToolButtonLeave;  
                     repeatButton.MouseLeftButtonUp += OnRepeatClick;

@@ -1,5 +1,5 @@
 using App.Visuals;
-using Controls2;
+using Controls;
 using App.Tree;
 using BoardLayout;
 using AnimationTimelines;

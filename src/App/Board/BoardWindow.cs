@@ -6,7 +6,7 @@ using BoardScenes;
 using AnimationTimelines;
 using App.Strings;
 using SettingsLookup;
-using TextCatalog2;
+using ToolTips;
 using Items = App.Visuals;
 
 namespace App.Board
@@ -97,32 +97,32 @@ namespace App.Board
 			tools.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			tools.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			tools.Width = 140.0;
-			Controls2.ArrowButton first = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.First, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.borderBrush, this.buttonBrush, this.hoverBrush);
+			Controls.ArrowButton first = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.First, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.borderBrush, this.buttonBrush, this.hoverBrush);
 			first.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnFirstClick);
 			LayoutHelper.PlaceInGrid(tools, first, 0, 0);
 			this.firstButton = first;
-			Controls2.ArrowButton previous = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Previous, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.borderBrush, this.buttonBrush, this.hoverBrush);
+			Controls.ArrowButton previous = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Previous, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.borderBrush, this.buttonBrush, this.hoverBrush);
 			previous.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnPreviousClick);
 			LayoutHelper.PlaceInGrid(tools, previous, 1, 0);
 			this.prevButton = previous;
-			Controls2.ArrowButton gridToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Grid, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton gridToggle = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Grid, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			gridToggle.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnGridToggleClick);
 			LayoutHelper.PlaceInGrid(tools, gridToggle, 0, 1);
 			gridToggle.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ShowGrid);
-			Controls2.ArrowButton layersToggle = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Layers, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.backgroundBrush, this.buttonBrush, this.hoverBrush);
+			Controls.ArrowButton layersToggle = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Layers, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), this.backgroundBrush, this.buttonBrush, this.hoverBrush);
 			layersToggle.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnLayersToggleClick);
 			LayoutHelper.PlaceInGrid(tools, layersToggle, 1, 1);
 			layersToggle.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ShowLayers);
 			// Zoom buttons react on MouseLeftButtonDown, unlike the navigation buttons, which use
 			// MouseLeftButtonUp.
-			Controls2.ArrowButton zoomIn = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomIn, new System.Windows.Size(16.0, 16.0), this.buttonBrush);
+			Controls.ArrowButton zoomIn = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.ZoomIn, new System.Windows.Size(16.0, 16.0), this.buttonBrush);
 			zoomIn.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomInClick);
 			LayoutHelper.PlaceInGrid(tools, zoomIn, 2, 1);
 			zoomIn.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomIn);
 			this.zoomInButton2 = zoomIn;
 			// Fit shares cell (2, 1) with zoom-in and starts hidden, so only one of the pair shows
 			// at a time. It uses the same handler and the same ZoomIn tooltip.
-			Controls2.ArrowButton fit = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Fit, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton fit = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Fit, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			this.fitButton = fit;
 			fit.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomIn);
 			fit.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomInClick);
@@ -130,25 +130,25 @@ namespace App.Board
 			fit.Visibility = System.Windows.Visibility.Hidden;
 			// Last and next share cell (3, 1) and both call OnNextClick; last starts hidden so
 			// next is the one shown at first.
-			Controls2.ArrowButton last = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Last, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton last = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Last, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, last, 3, 1);
 			last.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.lastButton = last;
 			this.lastButton.Visibility = System.Windows.Visibility.Hidden;
 			last.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
-			Controls2.ArrowButton next = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Next, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton next = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Next, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, next, 3, 1);
 			next.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnNextClick);
 			this.nextButton = next;
 			next.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Next);
 			// Rewind and fast-forward share cell (4, 1) and both call OnSpeedClick; rewind is
 			// hidden once both exist, so fast-forward shows at first.
-			Controls2.ArrowButton rewind = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rewind, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton rewind = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Rewind, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(11.0, 11.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, rewind, 4, 1);
 			rewind.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Speed);
 			rewind.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.rewindButton = rewind;
-			Controls2.ArrowButton fastForward = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.FastForward, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton fastForward = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.FastForward, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, fastForward, 4, 1);
 			fastForward.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnSpeedClick);
 			this.fastForwardButton = fastForward;
@@ -157,19 +157,19 @@ namespace App.Board
 			// Step, alternate step and replay all sit in cell (5, 1) and all call OnStepClick.
 			// Step and replay are hidden, so only the alternate step shows at first. isRunning is
 			// cleared here so the starting state matches the button that is visible.
-			Controls2.ArrowButton step = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Step, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton step = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Step, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, step, 5, 1);
 			step.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.stepButton = step;
 			step.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
-			Controls2.ArrowButton altStep = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.StepAlt, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton altStep = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.StepAlt, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, altStep, 5, 1);
 			altStep.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.altStepButton = altStep;
 			this.isRunning = false;
 			altStep.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.Step);
 			this.stepButton.Visibility = System.Windows.Visibility.Hidden;
-			Controls2.ArrowButton replay = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Replay, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton replay = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Replay, new System.Windows.Size(18.0, 18.0), new System.Windows.Size(14.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			LayoutHelper.PlaceInGrid(tools, replay, 5, 1);
 			replay.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnStepClick);
 			this.replayButton = replay;
@@ -178,7 +178,7 @@ namespace App.Board
 			this.replayButton.Visibility = System.Windows.Visibility.Hidden;
 			// The zoom-reset button is kept in firstZoomButton; it is the only control placed in
 			// column 6.
-			Controls2.ArrowButton zoomReset = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ZoomReset, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
+			Controls.ArrowButton zoomReset = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.ZoomReset, new System.Windows.Size(16.0, 16.0), new System.Windows.Size(12.0, 12.0), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconHoverColor), new System.Windows.Media.SolidColorBrush(App.Tree.ItemKind.IconPressedColor));
 			zoomReset.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OnZoomResetClick);
 			LayoutHelper.PlaceInGrid(tools, zoomReset, 6, 1);
 			zoomReset.ToolTip = ToolTipStrings.GetMessage(ToolTipStrings.ToolTipKey.ZoomReset);

@@ -272,7 +272,7 @@ namespace App.Dashboard
 
         private void ShowOnRuler(object entry)
         {
-            if (entry is Effects2.OverlayItem) PrimaryBinding.Show(((Effects2.OverlayItem)entry).Bounds.X, ((Effects2.OverlayItem)entry).Bounds.Width);
+            if (entry is Overlays.OverlayItem) PrimaryBinding.Show(((Overlays.OverlayItem)entry).Bounds.X, ((Overlays.OverlayItem)entry).Bounds.Width);
             if (entry is Markers.ElementItem) SecondaryBinding.Show(((Markers.ElementItem)entry).Bounds.X, ((Markers.ElementItem)entry).Bounds.Width);
         }
 
@@ -345,9 +345,9 @@ namespace App.Dashboard
         private void OnRulerChanged(object sender, ItemChangeArgs e)
         {
             double x = (double)e.Item;
-            if (currentItem is Effects2.OverlayItem)
+            if (currentItem is Overlays.OverlayItem)
             {
-                Effects2.OverlayItem overlay = (Effects2.OverlayItem)currentItem;
+                Overlays.OverlayItem overlay = (Overlays.OverlayItem)currentItem;
                 overlay.Bounds = new Rect(x, overlay.Bounds.Y, overlay.Bounds.Width, overlay.Bounds.Height);
                 if (overlay.Visual != null) Canvas.SetLeft(overlay.Visual, x);
             }

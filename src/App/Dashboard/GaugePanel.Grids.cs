@@ -11,7 +11,7 @@ using App.Strings;
 using App.Tree;
 using App.Visuals;
 using BoardLayout;
-using Controls2;
+using Controls;
 using SettingsLookup;
 
 #endregion

@@ -4,7 +4,7 @@ using App.Strings;
 using App.Visuals;
 using BoardLayout;
 using SettingsLookup;
-using TextCatalog2;
+using ToolTips;
 using EditorPages;
 using ClipKind = App.Tree.ItemKind.ClipKind;
 using ClipDirection = App.Tree.ItemKind.ClipDirection;

@@ -212,7 +212,7 @@ namespace App.Dashboard
             if(a == firstColumn)
             {
                 EditorPageBase colFirst = a.AddColumn(App.Tree.ItemKind.StripKind.Number, PropertyPaths.LookupKeyField(AttributeNames.Number), b);
-                Controls2.ArrowButton wx = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.fullevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton wx = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.fullevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 EditorPageBase z = a.AddIconColumn(App.Tree.ItemKind.StripKind.siglevel, wx, b, 22);
                 // Body is cast to Grid, so AddIconColumn must return a column whose body is a Grid
                 // or this throws.
@@ -224,21 +224,21 @@ namespace App.Dashboard
                 // AddIconColumn has laid it out.
                 rssiCell.ColumnDefinitions.Add(_overrideS);
 
-                Controls2.ArrowButton l1st01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.slenthlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l1st01Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.slenthlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.AccentColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.snrlevel, l1st01Bar, b, 22);
-                Controls2.ArrowButton l2nd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.currlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l2nd01Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.currlevel, new Size(12, 16), new Size(12, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.currlevel, l2nd01Bar, b, 22);
 
-                Controls2.ArrowButton l3rd01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ambienlevel, new Size(12, 16), new Size(10, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l3rd01Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.ambienlevel, new Size(12, 16), new Size(10, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.aisnRlev, l3rd01Bar, b, 22);
                 
-                Controls2.ArrowButton l4th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.clockevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l4th01Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.clockevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.sarlevel, l4th01Bar, b, 22);
 
-                Controls2.ArrowButton l5th01Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.alarmlevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l5th01Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.alarmlevel, new Size(14, 14), new Size(14, 14), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.cTScurrlev, l5th01Bar, b, 22);
 
-                Controls2.ArrowButton l6th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.maxTimElev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l6th04Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.maxTimElev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.cxScurrlev, l6th04Bar, b, 22);
                 Grid summCell = (Grid)z.Body;
                 int cols4Grid = 4;
@@ -248,7 +248,7 @@ namespace App.Dashboard
                 int[] colWidths = new int[] { (int)b.Width / 4, (int)b.Width / 4, (int)b.Width / 4, (int)b.Width / 4 };
                 LayoutHelper.SplitGrid(summCell, cols4Grid, rows4Grid, colWidths);
 
-                Controls2.ArrowButton l7th04Bar = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.txScurrlev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
+                Controls.ArrowButton l7th04Bar = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.txScurrlev, new Size(14, 16), new Size(14, 12), new SolidColorBrush(App.Tree.ItemKind.BaseColor), new SolidColorBrush(App.Tree.ItemKind.HighlightColor), new SolidColorBrush(App.Tree.ItemKind.EdgeColor));
                 z = a.AddIconColumn(App.Tree.ItemKind.StripKind.rxScurrlev, l7th04Bar, b, 22);
                 Grid retrvCell = (Grid)z.Body;
                 int cols4Gridl = 4;

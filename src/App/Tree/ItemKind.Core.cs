@@ -11,7 +11,7 @@ using AnimationTimelines;
 using App.Strings;
 using App.Visuals;
 using BoardLayout;
-using Controls2;
+using Controls;
 using Diagramming;
 using Editors;
 using LabelItems;
@@ -851,7 +851,7 @@ namespace App.Tree
                         return item;
                     if (kind == BlockKind.Photo && item is Handles.PhotoItem && Equals(((Handles.PhotoItem)item).Options.Name, id))
                         return item;
-                    if (kind == BlockKind.Overlay && item is Effects2.OverlayItem && Equals(((Effects2.OverlayItem)item).Options.Name, id))
+                    if (kind == BlockKind.Overlay && item is Overlays.OverlayItem && Equals(((Overlays.OverlayItem)item).Options.Name, id))
                         return item;
                     if (kind == BlockKind.Element && item is Markers.ElementItem && Equals(((Markers.ElementItem)item).Options.Name, id))
                         return item;

@@ -17,7 +17,7 @@ using Hosting;
 using ItemChanges;
 using TaskScheduling;
 using AnimationTimelines;
-using Controls2;
+using Controls;
 using App.Strings;
 
 namespace App.Tree{

@@ -14,10 +14,10 @@ using Pickers;
 using Charts;
 using Packaging;
 using Hosting;
-using Controls2;
+using Controls;
 using Editors;
 using CanvasEditor;
-using TextCatalog2;
+using ToolTips;
 using Playlists;
 using Rendering.Models;
 using AnimationTimelines;
@@ -176,8 +176,8 @@ namespace App.Tree
             // Each button gets its own SolidColorBrush built from BackgroundColor. Color is a
             // value type, so later changes to the static colour do not recolour buttons already
             // built.
-            ArrowButton button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Pointer, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Pointer);
+            ArrowButton button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Pointer, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Pointer);
             button.Name = App.Strings.AttributeNames.Segment;
             // All six tool buttons share HandleItemClick. Apart from icon, size and position, only
             // their Name and tool tip tell them apart.
@@ -185,44 +185,44 @@ namespace App.Tree
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(2d,2d));
             // The text tool is 22 by 22 with a 16 by 16 icon, two units larger than its
             // neighbours, and spans x 24 to 46 in the top row.
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Text, new System.Windows.Size(22d,22d), new System.Windows.Size(16d,16d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Text);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Text, new System.Windows.Size(22d,22d), new System.Windows.Size(16d,16d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Text);
             button.Name = App.Strings.AttributeNames.Block;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(24d,2d));
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Image, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Image);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Image, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Image);
             button.Name = App.Strings.AttributeNames.MediaItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             // The second row starts at y 26. That is 4 below the 20-high pointer button and 2
             // below the 22-high text button.
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(2d,26d));
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Line, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Line);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Line, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Line);
             button.Name = App.Strings.AttributeNames.CanvasItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(24d,26d));
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Rectangle, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Rectangle);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Rectangle, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Rectangle);
             button.Name = App.Strings.AttributeNames.RectangleItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(48d,26d));
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Ellipse, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Ellipse);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Ellipse, new System.Windows.Size(20d,20d), new System.Windows.Size(14d,14d), new System.Windows.Media.SolidColorBrush(BackgroundColor), System.Windows.Media.Brushes.Black);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Ellipse);
             button.Name = App.Strings.AttributeNames.OvalItem;
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(HandleItemClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(72d,26d));
             // This overload takes a third brush, built from BorderColor. The options button has no
             // Name, so only its own OnOptionsClick handler sets it apart.
-            ArrowButton optionsButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Gear, new System.Windows.Size(18d,16d), new System.Windows.Size(18d,16d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(IconColor), new System.Windows.Media.SolidColorBrush(BorderColor));
+            ArrowButton optionsButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Gear, new System.Windows.Size(18d,16d), new System.Windows.Size(18d,16d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(IconColor), new System.Windows.Media.SolidColorBrush(BorderColor));
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, optionsButton, new System.Windows.Point(76d,4d));
-            optionsButton.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Options);
+            optionsButton.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Options);
             optionsButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnOptionsClick);
             // Like options, refresh gets no Name and uses its own handler rather than
             // HandleItemClick.
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Refresh, new System.Windows.Size(20d,20d), new System.Windows.Size(16d,16d), new System.Windows.Media.SolidColorBrush(BackgroundColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Refresh, new System.Windows.Size(20d,20d), new System.Windows.Size(16d,16d), new System.Windows.Media.SolidColorBrush(BackgroundColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnRefreshClick);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.Refresh);
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.Refresh);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, button, new System.Windows.Point(96d,2d));
         }
 
@@ -233,18 +233,18 @@ namespace App.Tree
         /// </summary>
         private void BuildSecondaryButtons()
         {
-            ArrowButton button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Minimize, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Minimize, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             // The six window buttons are 22 wide and 22 apart, so they sit edge to edge. With
             // groupOffsetX at 100 they start at 120, 142, 164, 186, 208 and 230, and the last ends
             // at 252.
             AddToolButton(buttonCanvas, button, new System.Windows.Point(groupOffsetX + 20d, 2d));
             button.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             button.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
-            ArrowButton secondButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Maximize, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton secondButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Maximize, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             AddToolButton(buttonCanvas, secondButton, new System.Windows.Point(groupOffsetX + 42d, 2d));
             secondButton.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             secondButton.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
-            ArrowButton closeButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Close, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton closeButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Close, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             AddToolButton(buttonCanvas, closeButton, new System.Windows.Point(groupOffsetX + 64d, 2d));
             closeButton.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             closeButton.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
@@ -252,15 +252,15 @@ namespace App.Tree
             // press and release separately.
             closeButton.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnCloseMouseDown);
             closeButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnCloseClick);
-            ArrowButton fourthButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Help, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton fourthButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Help, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             AddToolButton(buttonCanvas, fourthButton, new System.Windows.Point(groupOffsetX + 86d, 2d));
             fourthButton.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             fourthButton.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
-            ArrowButton fifthButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Settings, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton fifthButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Settings, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             AddToolButton(buttonCanvas, fifthButton, new System.Windows.Point(groupOffsetX + 108d, 2d));
             fifthButton.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             fifthButton.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
-            ArrowButton sixthButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Pin, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
+            ArrowButton sixthButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Pin, new System.Windows.Size(22d,20d), new System.Windows.Size( 8d, 10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor));
             AddToolButton(buttonCanvas, sixthButton, new System.Windows.Point(groupOffsetX + 130d, 2d));
             sixthButton.MouseEnter += new System.Windows.Input.MouseEventHandler(OnButtonMouseEnter);
             sixthButton.MouseLeave += new System.Windows.Input.MouseEventHandler(OnButtonMouseLeave);
@@ -274,18 +274,18 @@ namespace App.Tree
             sixthButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnSixthButtonClick);
             // The up, down and add buttons are 18 wide and 18 apart at x 6, 24 and 42, so they
             // touch. Unlike the window row, they get no hover handlers.
-            ArrowButton upButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ArrowUp, new System.Windows.Size(18d,18d), new System.Windows.Size(12d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
+            ArrowButton upButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.ArrowUp, new System.Windows.Size(18d,18d), new System.Windows.Size(12d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
             AddToolButton(buttonCanvas, upButton, new System.Windows.Point(6d,buttonRowY));
             upButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnUpClick);
-            upButton.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.MoveUp);
-            button = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.ArrowDown, new System.Windows.Size(18d,18d), new System.Windows.Size(12d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
+            upButton.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.MoveUp);
+            button = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.ArrowDown, new System.Windows.Size(18d,18d), new System.Windows.Size(12d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
             AddToolButton(buttonCanvas, button, new System.Windows.Point(24d,buttonRowY));
             button.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnDownClick);
-            button.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.MoveDown);
-            ArrowButton addButton = new Controls2.ArrowButton(Controls2.ArrowButton.ToolIcon.Plus, new System.Windows.Size(18d,18d), new System.Windows.Size(10d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
+            button.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.MoveDown);
+            ArrowButton addButton = new Controls.ArrowButton(Controls.ArrowButton.ToolIcon.Plus, new System.Windows.Size(18d,18d), new System.Windows.Size(10d,10d), new System.Windows.Media.SolidColorBrush(PrimaryColor), new System.Windows.Media.SolidColorBrush(ForegroundColor), new System.Windows.Media.SolidColorBrush(BorderColor));
             AddToolButton(buttonCanvas, addButton, new System.Windows.Point(42d,buttonRowY));
             addButton.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnItemClick);
-            addButton.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.AddItem);
+            addButton.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.AddItem);
             // The two icon images sit at x 68 and 86. At 16 wide that leaves a 2-unit gap between
             // them and an 8-unit gap after the add button, which ends at 60.
             System.Windows.Controls.Image firstImage = CreateIconImage(App.Strings.AttributeNames.FirstIcon);
@@ -293,13 +293,13 @@ namespace App.Tree
             firstImage.Height = 14d;
             firstImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnFirstImageClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, firstImage, new System.Windows.Point(68d,buttonRowY));
-            firstImage.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.FirstIcon);
+            firstImage.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.FirstIcon);
             System.Windows.Controls.Image secondImage = CreateIconImage(App.Strings.AttributeNames.SecondIcon);
             secondImage.Width = 16d;
             secondImage.Height = 14d;
             secondImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(OnSecondImageClick);
             AnimationTimelines.LayoutHelper.PlaceAt(buttonCanvas, secondImage, new System.Windows.Point(86d,buttonRowY));
-            secondImage.ToolTip = TextCatalog2.ToolTipStrings.GetMessage(TextCatalog2.ToolTipStrings.ToolTipKey.SecondIcon);
+            secondImage.ToolTip = ToolTips.ToolTipStrings.GetMessage(ToolTips.ToolTipStrings.ToolTipKey.SecondIcon);
             // The slider receives the brush normalBrush refers to at this moment. Assigning a new
             // brush to normalBrush later does not reach it.
             volumeSlider = new Pickers.TimePicker((System.Windows.Media.Brush) normalBrush);

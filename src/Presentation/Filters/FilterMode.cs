@@ -1,4 +1,4 @@
-namespace Presentation.Rendering2
+namespace Presentation.Filters
 {
     /// <summary>
     /// The kind of a chart or shape preset: a visual filter, an audio-dynamics strip type or a

@@ -3,7 +3,7 @@ using App.Tree;
 using Localization;
 using Strings2;
 
-namespace TextCatalog2
+namespace ToolTips
 {
     internal partial class ToolTipStrings
     {

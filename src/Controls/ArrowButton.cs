@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-namespace Controls2
+namespace Controls
 {
     /// <summary>
     /// A small tool button: a box of the button size in the background brush (the hover brush

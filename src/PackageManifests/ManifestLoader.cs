@@ -1,4 +1,4 @@
-namespace PackageLoader2
+namespace PackageManifests
 {
     /// <summary>
     /// Builds ColumnItem models from a package manifest. In edit mode it builds the editing item
@@ -243,7 +243,7 @@ namespace PackageLoader2
                 {
                     if (editMode)
                     {
-                        var overlay = new Effects2.OverlayItem();
+                        var overlay = new Overlays.OverlayItem();
                         var read = ReadOverlay(child, overlay);
                         if (read)
                         {
@@ -465,7 +465,7 @@ namespace PackageLoader2
                 {
                     if (editMode)
                     {
-                        var overlay = new Effects2.OverlayItem();
+                        var overlay = new Overlays.OverlayItem();
                         var read = ReadOverlay(child, overlay);
                         if (read)
                         {
@@ -687,7 +687,7 @@ namespace PackageLoader2
         /// <summary>
         /// Always returns true. Exceptions from parsing attributes propagate to the column loop.
         /// </summary>
-        bool ReadOverlay(System.Xml.XmlNode node, Effects2.OverlayItem overlay)
+        bool ReadOverlay(System.Xml.XmlNode node, Overlays.OverlayItem overlay)
         {
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Media;
 
-namespace Effects2
+namespace Overlays
 {
     internal partial class OverlayItem
     {

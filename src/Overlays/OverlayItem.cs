@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using ElementModels;
 
-namespace Effects2
+namespace Overlays
 {
     /// <summary>
     /// A drawn overlay (fill, font, foreground and text style) with its own storyboard and

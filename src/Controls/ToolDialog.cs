@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using App.Tree;
 
-namespace Controls2
+namespace Controls
 {
     /// <summary>
     /// A tool dialog in the app's colours: its body above a row of add, approve and cancel

@@ -3,7 +3,7 @@ using System.IO;
 using System.Drawing;
 using System.Security;
 
-namespace App.Visuals2
+namespace App.ItemVisuals
 {
     class ItemVisual : ElementNodes.ItemBase
     {

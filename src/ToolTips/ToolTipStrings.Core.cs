@@ -1,4 +1,4 @@
-namespace TextCatalog2
+namespace ToolTips
 {
     internal partial class ToolTipStrings
     {
