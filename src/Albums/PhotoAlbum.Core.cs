@@ -22,8 +22,6 @@ namespace Albums
         public ScalableBlocks.ScalableItem Layout;
         public Canvas ogFhxl4w3;
 
-        public List<ElementSnapshot> Ep9kY2HdK { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public Storyboard HgEVRsG27 { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public List<ElementAnnotations.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
         public List<object> Images { get { return Items; } }
         public FrameworkElement View { get { return Visual as FrameworkElement; } set { Visual = value; } }

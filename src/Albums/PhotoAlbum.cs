@@ -46,21 +46,9 @@ namespace Albums
         public List<AnimationBase> Effects { get { return Animations; } set { Animations = value; } }
 
         // The package reader's names for the same values.
-        public string Bo8GFlubB { get { return Ellipsis; } set { Ellipsis = value; } }
         public string CJ3O5ZIZ9 { get { return Name; } set { Name = value; } }
-        public Rect bjf { get { return Bounds; } set { Bounds = value; } }
         public Brush tbdFiqJgj { get { return Background; } set { Background = value; } }
-        public double ADX3kS2EiE { get { return Opacity; } set { Opacity = value; } }
-        public double bjg { get { return TransitionDuration; } set { TransitionDuration = value; } }
-        public bool LI73A0XmTV { get { return Visible; } set { Visible = value; } }
-        public double pyk3dpyOXA { get { return CornerRadius; } set { CornerRadius = value; } }
-        public double QON36cPBap { get { return Spacing; } set { Spacing = value; } }
-        public LayoutMode bji { get { return Mode; } set { Mode = value; } }
-        public string IY63IDH0Vd { get { return SourceFolder; } set { SourceFolder = value; } }
-        public string bjj { get { return Source; } set { Source = value; } }
         public List<string> upLyWcmBL { get { return base.Decorations; } set { base.Decorations = value; } }
-        public List<AnimationBase> DeTeY3P9u { get { return Animations; } set { Animations = value; } }
-        public List<ScheduleBookmarks.Bookmark> VFDQs8diG { get { return Bookmarks; } set { Bookmarks = value; } }
         public App.Layout.AnimationController BVWzhiuss { get { return Transition; } set { Transition = value; } }
 
         /// <summary>

@@ -87,18 +87,8 @@ namespace AnimatedLayout
         public ScalableBlocks.ScalableItem FooterPanel { get { return DeferredTrack; } set { DeferredTrack = value; } }
         public List<ElementAnnotations.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
         public List<ElementSnapshots.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public List<ElementSnapshots.ElementSnapshot> mTB3nHkqKw { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public EffectHostBase Effect { get { return Parent; } set { Parent = value; } }
         public Size Size { get { return Bounds.Size; } }
-        public EffectHostBase v5s3W7OPkt { get { return Parent; } set { Parent = value; } }
-        public Rect ka { get { return Bounds; } set { Bounds = value; } }
-        public string Y293oNr5ed { get { return Label; } set { Label = value; } }
-        public int iVl32sNYRb { get { return LoopCount; } set { LoopCount = value; } }
-        public string kg { get { return AssetFolder; } set { AssetFolder = value; } }
-        public string aQf38J1Ppp { get { return AssetFile; } set { AssetFile = value; } }
-        public Dictionary<string, string> ZxtQE00Rs { get { return Properties; } set { Properties = value; } }
-        public List<ScheduleBookmarks.Bookmark> irK3iuAfkO { get { return Bookmarks; } set { Bookmarks = value; } }
-        public App.Layout.AnimationController ZNW3AjD6xU { get { return Controller; } set { Controller = value; } }
 
         public EffectHostBase()
             : this(false, Rect.Empty)
@@ -234,12 +224,8 @@ namespace AnimatedLayout
         }
 
         // The particle overlay reaches these members under its own names.
-        protected Window mMu3JKjrqg { get { return HostWindow; } set { HostWindow = value; } }
         protected Canvas g7w3dtixu9 { get { return ContentCanvas; } set { ContentCanvas = value; } }
-        public EffectModels.EffectModel jy { get { return Model; } set { Model = value; } }
         protected EffectTiming TimingConstants { get { return RenderState; } }
-        protected List<Point[]> jz { get { return CachedPaths; } set { CachedPaths = value; } }
-        protected List<ItemKind.ClipDirection> dHq3hUpMCk { get { return StripCodes; } set { StripCodes = value; } }
         protected void aTkSITps4() { BuildLayers(); }
         protected Point[] ogxoWQNKk() { return GetPathPoints(); }
         protected void YQgWWS2OS(object sender, EventArgs e) { OnTimerTick(sender, e); }
@@ -256,10 +242,6 @@ namespace AnimatedLayout
         public TimeSpan StartDelay;
         public TimeSpan DisplayDuration;
 
-        public TimeSpan k97uAGXdo { get { return TickInterval; } set { TickInterval = value; } }
-        public TimeSpan yrhgTnXCv { get { return EntranceDuration; } set { EntranceDuration = value; } }
-        public TimeSpan ii { get { return DisplayDuration; } set { DisplayDuration = value; } }
-        public TimeSpan GbOTqiWaP { get { return ExitDuration; } set { ExitDuration = value; } }
 
         // The names the project export writes the four settings' durations with, in the
         // settings' order (Duration1 to Duration4).

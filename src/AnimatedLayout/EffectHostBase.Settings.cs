@@ -315,17 +315,17 @@ namespace AnimatedLayout {
                 // Neither is caught here, so the duration keeps its old value and the exception
                 // reaches the caller.
                 if (setting == ItemKind.ClipDirection.Duration1)
-                    Parent.RenderState.k97uAGXdo =
+                    Parent.RenderState.TickInterval =
                     System.TimeSpan.FromSeconds(number);
                 if (setting == ItemKind.ClipDirection.Duration2)
-                    Parent.RenderState.yrhgTnXCv =
+                    Parent.RenderState.EntranceDuration =
                     System.TimeSpan.FromSeconds(number);
                 // Durations are stored on Parent.RenderState, not on Parent.Model like every other
                 // setting here.
                 if (setting == ItemKind.ClipDirection.Duration3)
-                    Parent.RenderState.ii = System.TimeSpan.FromSeconds(number);
+                    Parent.RenderState.DisplayDuration = System.TimeSpan.FromSeconds(number);
                 if (setting == ItemKind.ClipDirection.Duration4)
-                    Parent.RenderState.GbOTqiWaP = System.TimeSpan.FromSeconds(number);
+                    Parent.RenderState.ExitDuration = System.TimeSpan.FromSeconds(number);
                 // The cast truncates toward zero, so 2.9 stores 2 and -2.9 stores -2. In the
                 // default unchecked context, NaN, infinity or a number outside the int range gives
                 // an unspecified int rather than an exception.

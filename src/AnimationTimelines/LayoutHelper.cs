@@ -39,20 +39,20 @@ namespace AnimationTimelines
             // A null item, or one for which jdp35VKLEC returns true, is left as it is along with
             // its whole subtree.
             if ( item == null || jdp35VKLEC ( item ) ) return;
-            if ( item.GetType () == typeof ( BitmapItem ) )       { BitmapItem bitmap = (BitmapItem) item;          bitmap.w72VrSQbl = BuildVisibilityEntries ( bitmap.Vepw2TtDS , bitmap ); }
-            if ( item.GetType () == typeof ( FifthGroupEntry ) )  { FifthGroupEntry fifth = (FifthGroupEntry) item;  fifth.ptPaaFauQ = BuildVisibilityEntries ( fifth.gYKfY0iL0 , fifth ); }
-            if ( item.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.i5ungnlP3 = BuildVisibilityEntries ( fourth.MainStoryboard , fourth ); }
+            if ( item.GetType () == typeof ( BitmapItem ) )       { BitmapItem bitmap = (BitmapItem) item;          bitmap.VisibilityEntries = BuildVisibilityEntries ( bitmap.MainStoryboard , bitmap ); }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )  { FifthGroupEntry fifth = (FifthGroupEntry) item;  fifth.ptPaaFauQ = BuildVisibilityEntries ( fifth.Storyboard , fifth ); }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) ) { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.VisibilityEntries = BuildVisibilityEntries ( fourth.MainStoryboard , fourth ); }
             // Each container rebuilds its own entries before recursing, so a parent is always
             // refreshed ahead of its children.
-            if ( item.GetType () == typeof ( PhotoAlbum ) )       { PhotoAlbum album = (PhotoAlbum) item;          album.Ep9kY2HdK = BuildVisibilityEntries ( album.HgEVRsG27 , album ); foreach ( object child in album.Q7SDt5Uct ) RefreshTree ( child ); }
-            if ( item.GetType () == typeof ( LayoutItem ) )       { LayoutItem layout = (LayoutItem) item;         layout.Bo8GFlubB = BuildVisibilityEntries ( layout.biy , layout ); }
-            if ( item.GetType () == typeof ( AudioItem ) )        { AudioItem audio = (AudioItem) item;            audio.biw = BuildVisibilityEntries ( audio.NZ1ccun2f , audio ); }
+            if ( item.GetType () == typeof ( PhotoAlbum ) )       { PhotoAlbum album = (PhotoAlbum) item;          album.VisibilityEntries = BuildVisibilityEntries ( album.MainStoryboard , album ); foreach ( object child in album.Items ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( LayoutItem ) )       { LayoutItem layout = (LayoutItem) item;         layout.VisibilityEntries = BuildVisibilityEntries ( layout.MainStoryboard , layout ); }
+            if ( item.GetType () == typeof ( AudioItem ) )        { AudioItem audio = (AudioItem) item;            audio.VisibilityEntries = BuildVisibilityEntries ( audio.MainStoryboard , audio ); }
             if ( item.GetType () == typeof ( PhotoSlide ) )       { PhotoSlide slide = (PhotoSlide) item;          slide.pageQueue = BuildVisibilityEntries ( slide.IntroStoryboard , slide ); foreach ( object child in slide.Animations ) RefreshTree ( child ); }
-            if ( item.GetType () == typeof ( EffectHostBase ) )   { EffectHostBase host = (EffectHostBase) item;   host.mTB3nHkqKw = BuildVisibilityEntries ( host.MainStoryboard , host ); foreach ( object child in host.Animators ) RefreshTree ( child ); }
-            if ( item.GetType () == typeof ( LabelItem ) )        { LabelItem label = (LabelItem) item;            label.USMS8FpDk = BuildVisibilityEntries ( label.MaPEjNva9 , label ); foreach ( object child in label.lV5pRW9rP ) RefreshTree ( child ); }
-            if ( item.GetType () == typeof ( FrameItem ) )        { FrameItem frame = (FrameItem) item;            frame.USMS8FpDk = BuildVisibilityEntries ( frame.MaPEjNva9 , frame ); foreach ( object child in frame.lV5pRW9rP ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( EffectHostBase ) )   { EffectHostBase host = (EffectHostBase) item;   host.VisibilityEntries = BuildVisibilityEntries ( host.MainStoryboard , host ); foreach ( object child in host.Animators ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( LabelItem ) )        { LabelItem label = (LabelItem) item;            label.VisibilityEntries = BuildVisibilityEntries ( label.MainStoryboard , label ); foreach ( object child in label.Children ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( FrameItem ) )        { FrameItem frame = (FrameItem) item;            frame.VisibilityEntries = BuildVisibilityEntries ( frame.MainStoryboard , frame ); foreach ( object child in frame.Children ) RefreshTree ( child ); }
             // BoxItem passes null in place of a storyboard, and its children are still walked.
-            if ( item.GetType () == typeof ( BoxItem ) )          { BoxItem box = (BoxItem) item;                  box.L9A35r9WJZ = BuildVisibilityEntries ( null , box ); foreach ( object child in box.Items2 ) RefreshTree ( child ); }
+            if ( item.GetType () == typeof ( BoxItem ) )          { BoxItem box = (BoxItem) item;                  box.VisibilityEntries = BuildVisibilityEntries ( null , box ); foreach ( object child in box.Items2 ) RefreshTree ( child ); }
             // ImageItem keeps its own entries and only has its children refreshed.
             if ( item.GetType () == typeof ( ImageItem ) )        { ImageItem image = (ImageItem) item;            foreach ( object child in image.Children ) RefreshTree ( child ); }
         }
@@ -82,21 +82,21 @@ namespace AnimationTimelines
 
         /// <summary>
         /// Only these eight types yield an owner, and anything else, including ItemGroup, gives
-        /// null. Several types share a field name, such as bkb on PhotoItem and BitmapItem.
+        /// null. Several types share a field name, such as Schedule on PhotoItem and BitmapItem.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         public static ItemBase GetOwner ( object item )
         {
             if ( item == null ) return null;
-            if ( item.GetType () == typeof ( PhotoItem ) )          return ( (PhotoItem) item ).bkb;
-            if ( item.GetType () == typeof ( OverlayItem ) )        return ( (OverlayItem) item ).Zb5LWl4PG;
-            if ( item.GetType () == typeof ( ElementItem ) )        return ( (ElementItem) item ).MnmKm5DXy;
-            if ( item.GetType () == typeof ( BitmapItem ) )         return ( (BitmapItem) item ).bkb;
-            if ( item.GetType () == typeof ( FourthGroupEntry ) )   return ( (FourthGroupEntry) item ).Zb5LWl4PG;
-            if ( item.GetType () == typeof ( FifthGroupEntry ) )    return ( (FifthGroupEntry) item ).MnmKm5DXy;
-            if ( item.GetType () == typeof ( PhotoAlbum ) )         return ( (PhotoAlbum) item ).hQqu6OU9t;
-            if ( item.GetType () == typeof ( LayoutItem ) )         return ( (LayoutItem) item ).BqqUuAPO8;
+            if ( item.GetType () == typeof ( PhotoItem ) )          return ( (PhotoItem) item ).Schedule;
+            if ( item.GetType () == typeof ( OverlayItem ) )        return ( (OverlayItem) item ).Schedule;
+            if ( item.GetType () == typeof ( ElementItem ) )        return ( (ElementItem) item ).Schedule;
+            if ( item.GetType () == typeof ( BitmapItem ) )         return ( (BitmapItem) item ).Schedule;
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   return ( (FourthGroupEntry) item ).Schedule;
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    return ( (FifthGroupEntry) item ).Schedule;
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         return ( (PhotoAlbum) item ).Schedule;
+            if ( item.GetType () == typeof ( LayoutItem ) )         return ( (LayoutItem) item ).Schedule;
             return null;
         }
 
@@ -110,10 +110,10 @@ namespace AnimationTimelines
         private static ItemBase ResolveOwner ( object item )
         {
             ItemBase owner = null;
-            if ( item.GetType () == typeof ( PhotoItem ) )          { PhotoItem photo = (PhotoItem) item;          owner = photo.bkb; }
-            if ( item.GetType () == typeof ( OverlayItem ) )        { OverlayItem overlay = (OverlayItem) item;    owner = overlay.Zb5LWl4PG; }
-            if ( item.GetType () == typeof ( ElementItem ) )        { ElementItem element = (ElementItem) item;    owner = element.MnmKm5DXy; }
-            if ( item.GetType () == typeof ( ItemGroup ) )          { ItemGroup group = (ItemGroup) item;          owner = group.hQqu6OU9t; }
+            if ( item.GetType () == typeof ( PhotoItem ) )          { PhotoItem photo = (PhotoItem) item;          owner = photo.Schedule; }
+            if ( item.GetType () == typeof ( OverlayItem ) )        { OverlayItem overlay = (OverlayItem) item;    owner = overlay.Schedule; }
+            if ( item.GetType () == typeof ( ElementItem ) )        { ElementItem element = (ElementItem) item;    owner = element.Schedule; }
+            if ( item.GetType () == typeof ( ItemGroup ) )          { ItemGroup group = (ItemGroup) item;          owner = group.Schedule; }
             return owner;
         }
 
@@ -127,11 +127,11 @@ namespace AnimationTimelines
         public static void SetOwner ( object item , ItemBase owner )
         {
             if ( item == null ) return;
-            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.bkb = owner; }
-            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Zb5LWl4PG = owner; }
-            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.MnmKm5DXy = owner; }
-            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.hQqu6OU9t = owner; }
-            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.BqqUuAPO8 = owner; }
+            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.Schedule = owner; }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Schedule = owner; }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.Schedule = owner; }
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.Schedule = owner; }
+            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.Schedule = owner; }
         }
 
         /// <summary>
@@ -142,11 +142,11 @@ namespace AnimationTimelines
         public static void ClearOwner ( object item )
         {
             if ( item == null ) return;
-            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.bkb = null; }
-            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Zb5LWl4PG = null; }
-            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.MnmKm5DXy = null; }
-            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.hQqu6OU9t = null; }
-            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.BqqUuAPO8 = null; }
+            if ( item.GetType () == typeof ( BitmapItem ) )         { BitmapItem bitmap = (BitmapItem) item;             bitmap.Schedule = null; }
+            if ( item.GetType () == typeof ( FourthGroupEntry ) )   { FourthGroupEntry fourth = (FourthGroupEntry) item; fourth.Schedule = null; }
+            if ( item.GetType () == typeof ( FifthGroupEntry ) )    { FifthGroupEntry fifth = (FifthGroupEntry) item;    fifth.Schedule = null; }
+            if ( item.GetType () == typeof ( PhotoAlbum ) )         { PhotoAlbum album = (PhotoAlbum) item;             album.Schedule = null; }
+            if ( item.GetType () == typeof ( LayoutItem ) )         { LayoutItem layout = (LayoutItem) item;            layout.Schedule = null; }
         }
 
         /// <summary>
@@ -184,16 +184,16 @@ namespace AnimationTimelines
                 if ( child.GetType () == typeof ( LayoutItem ) ) { LayoutItem layout = (LayoutItem) child;
                 if ( layout.Q7SDt5Uct ) continue; }
                 if ( child.GetType () == typeof ( AudioItem ) ) { AudioItem audio = (AudioItem) child;
-                if ( audio.lBaajdASY ) continue; }
+                if ( audio.IsHidden ) continue; }
                 if ( child.GetType () == typeof ( BoxItem ) ) { BoxItem box = (BoxItem) child;
-                if ( box.Iso3Hd7s9Y || box.lHk3KIBubi ) continue; }
+                if ( box.IsSelected || box.IsHidden ) continue; }
                 if ( child.GetType () == typeof ( PhotoSlide ) ) { PhotoSlide slide = (PhotoSlide) child;
                 // The non-short-circuit | reads both flags. With bools the result matches ||.
                 if ( slide.isLoaded | slide.isZoomed ) continue; }
                 if ( child.GetType () == typeof ( FrameItem ) ) { FrameItem frame = (FrameItem) child;
                 if ( frame.CmyTDvsnG || frame.oHnoAmwjp ) continue; }
                 if ( child.GetType () == typeof ( LabelItem ) ) { LabelItem label = (LabelItem) child;
-                if ( label.lBaajdASY || label.bit ) continue; }
+                if ( label.IsHidden || label.bit ) continue; }
                 // Besides an exact EffectHostBase, any child accepted by IsKnownType reaches this
                 // cast, even one an earlier branch matched without skipping.
                 if ( child.GetType () == typeof ( EffectHostBase ) || EffectHostBase.IsKnownType ( child ) ) { EffectHostBase host = (EffectHostBase) child;

@@ -15,9 +15,6 @@ namespace AudioItems
 
         public string SourceName { get { return Name; } set { Name = value; } }
         public UIElement Visual { get { return Target; } set { Target = value; } }
-        public List<ElementSnapshot> biw { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public Storyboard NZ1ccun2f { get { return MainStoryboard; } set { MainStoryboard = value; } }
-        public bool lBaajdASY { get { return IsHidden; } set { IsHidden = value; } }
 
         public AudioItem()
         {

@@ -13,10 +13,7 @@ namespace Bitmaps
         public string SourcePath;
         public Storyboard MainStoryboard;
 
-        public List<ElementSnapshot> w72VrSQbl { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public Storyboard Vepw2TtDS { get { return MainStoryboard; } set { MainStoryboard = value; } }
         public System.Windows.Media.Imaging.BitmapSource ImageData { get { return Bitmap; } set { Bitmap = value; } }
-        public System.Windows.Media.Imaging.BitmapSource DPOr4IQ4U { get { return Bitmap; } set { Bitmap = value; } }
         public UIElement View { get { return Visual; } set { Visual = value; } }
         public UIElement GXIFNjxHs { get { return Visual; } set { Visual = value; } }
 

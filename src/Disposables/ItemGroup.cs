@@ -44,8 +44,6 @@ namespace Disposables
         public Canvas Container;
 
         // Names other readers use for the same values.
-        public List<object> Q7SDt5Uct { get { return Items; } set { Items = value; } }
-        public ElementNodes.ItemBase hQqu6OU9t { get { return Schedule; } set { Schedule = value; } }
 
         /// <summary>
         /// The longest run among the group's own animations and its items.

@@ -321,7 +321,7 @@ namespace Editors
             if (ob != null && ob.GetType() == typeof(PhotoAlbum))
             {
                 PhotoAlbum album = (PhotoAlbum)ob;
-                ApplyLayoutMode(album.bji);
+                ApplyLayoutMode(album.Mode);
                 if (album.Name != null) aie.Text = album.Name;
             }
             PF3N7Bn38();

@@ -102,15 +102,15 @@ namespace Editors
             // The layout modes cycle Auto → Crop → Fill → Fit → Auto. Any other sender resets the
             // album to Auto.
             if (sender == autoModeButton)
-                s.bji = ItemGroup.LayoutMode.Crop;
+                s.Mode = ItemGroup.LayoutMode.Crop;
             else if (sender == cropModeButton)
-                s.bji = ItemGroup.LayoutMode.Fill;
+                s.Mode = ItemGroup.LayoutMode.Fill;
             else if (sender == fillModeButton)
-                s.bji = ItemGroup.LayoutMode.Fit;
+                s.Mode = ItemGroup.LayoutMode.Fit;
             else
-                s.bji = ItemGroup.LayoutMode.Auto;
+                s.Mode = ItemGroup.LayoutMode.Auto;
 
-            ApplyLayoutMode(s.bji);
+            ApplyLayoutMode(s.Mode);
         }
 
         /// <summary>
@@ -193,13 +193,13 @@ namespace Editors
             object item = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
             if (item == null)
                 return;
-            int index = album.Q7SDt5Uct.IndexOf(item);
+            int index = album.Items.IndexOf(item);
             // The first item cannot move left, so the order stays the same, but the slot image is
             // still rebuilt below.
             if (index >= 1)
             {
-                album.Q7SDt5Uct.Remove(item);
-                album.Q7SDt5Uct.Insert(index - 1, item);
+                album.Items.Remove(item);
+                album.Items.Insert(index - 1, item);
                 channel.arguxgAVQ = index - 1;
             }
 
@@ -246,13 +246,13 @@ namespace Editors
             object item = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
             if (item == null)
                 return;
-            int index = album.Q7SDt5Uct.IndexOf(item);
+            int index = album.Items.IndexOf(item);
             // The last item cannot move right. An index of -1, meaning the item was not found,
             // also leaves the order unchanged.
-            if (index >= 0 && index + 1 < album.Q7SDt5Uct.Count)
+            if (index >= 0 && index + 1 < album.Items.Count)
             {
-                album.Q7SDt5Uct.Remove(item);
-                album.Q7SDt5Uct.Insert(index + 1, item);
+                album.Items.Remove(item);
+                album.Items.Insert(index + 1, item);
                 channel.arguxgAVQ = index + 1;
             }
 
@@ -303,7 +303,7 @@ namespace Editors
                 stp.ogFhxl4w3.RenderTransformOrigin = new Point(0.5, 0.5);
                 stp.ogFhxl4w3.RenderTransform = LayoutHelper.dwk3o3QKAM();
                 stp.ogFhxl4w3.Tag = stp;
-                stp.Q7SDt5Uct.Add(ob);
+                stp.Items.Add(ob);
                 ChannelItem r = new ChannelItem(ob, stp);
                 r.W3fAJIg8A = element;
                 channelItems.Add(r);
@@ -321,18 +321,18 @@ namespace Editors
                 if (ob.GetType() == typeof(FourthGroupEntry))
                 {
                     FourthGroupEntry v = (FourthGroupEntry)ob;
-                    if (v.SZHHwOIZ2 != null && stp.ogFhxl4w3.Children.Contains(v.SZHHwOIZ2) == false)
+                    if (v.Visual != null && stp.ogFhxl4w3.Children.Contains(v.Visual) == false)
                     {
-                        stp.ogFhxl4w3.Children.Add(v.SZHHwOIZ2);
+                        stp.ogFhxl4w3.Children.Add(v.Visual);
                     }
                 }
 
                 if (ob.GetType() == typeof(FifthGroupEntry))
                 {
                     ElementItem t = (FifthGroupEntry)ob;
-                    if (t.rKUMUoEnD != null && stp.ogFhxl4w3.Children.Contains(t.rKUMUoEnD) == false)
+                    if (t.TextControl != null && stp.ogFhxl4w3.Children.Contains(t.TextControl) == false)
                     {
-                        stp.ogFhxl4w3.Children.Add(t.rKUMUoEnD);
+                        stp.ogFhxl4w3.Children.Add(t.TextControl);
                     }
                 }
 
@@ -397,13 +397,13 @@ namespace Editors
 
             // An album is never reduced below one element. Removal also needs the visual to be on
             // the album's canvas and the item to be in its list.
-            if (ov_panel == null || ovn == null || ov_panel.Q7SDt5Uct.Count < 2)
+            if (ov_panel == null || ovn == null || ov_panel.Items.Count < 2)
                 return;
             if (ov_panel.ogFhxl4w3.Children.Contains(ovn) == true)
             {
-                if (ov != null && ov_panel.Q7SDt5Uct.Contains(ov) == true)
+                if (ov != null && ov_panel.Items.Contains(ov) == true)
                 {
-                    ov_panel.Q7SDt5Uct.Remove(ov);
+                    ov_panel.Items.Remove(ov);
                     ov_panel.ogFhxl4w3.Children.Remove(ovn);
                 }
             }
@@ -430,15 +430,15 @@ namespace Editors
                 {
                     BitmapItem m = (BitmapItem)ov;
                     BitmapItem m_ = new BitmapItem();
-                    m_.bkc = m.bkc;
-                    // The file name comes from bkd when it is set and falls back to oPp3dkNJcH
+                    m_.Name = m.Name;
+                    // The file name comes from OriginalFile when it is set and falls back to File
                     // otherwise. Only its extension is passed on.
-                    string extension = m.bkd != null ? m.bkd : m.oPp3dkNJcH;
+                    string extension = m.OriginalFile != null ? m.OriginalFile : m.File;
                     string ext = Path.GetExtension(extension);
-                    m_.bkd = CreateTempFileName(ext);
-                    m_.DPOr4IQ4U = m.DPOr4IQ4U.Clone();
-                    SaveImage(m_.DPOr4IQ4U, m_.bkd);
-                    m_.uuZ3lWIqoQ = App.Tree.ItemKind.dvB39WZKm6;
+                    m_.OriginalFile = CreateTempFileName(ext);
+                    m_.Bitmap = m.Bitmap.Clone();
+                    SaveImage(m_.Bitmap, m_.OriginalFile);
+                    m_.Folder = App.Tree.ItemKind.SecondaryLabel;
                     m_.e4oyuOx21();
 
                     m.ZsAlTekca(m_);
@@ -451,31 +451,31 @@ namespace Editors
                         ov_panel.ogFhxl4w3.Children.Insert(position, m_.GXIFNjxHs);
                     }
 
-                    ov_panel.Q7SDt5Uct.Insert(position, m_);
+                    ov_panel.Items.Insert(position, m_);
                     // The album's canvas only ever grows, to the largest width and height among
                     // inserted items. It never shrinks when smaller items are added.
-                    if (ov_panel.ogFhxl4w3.Width < m_.DPOr4IQ4U.PixelWidth)
+                    if (ov_panel.ogFhxl4w3.Width < m_.Bitmap.PixelWidth)
                     {
-                        ov_panel.ogFhxl4w3.Width = m_.DPOr4IQ4U.PixelWidth;
+                        ov_panel.ogFhxl4w3.Width = m_.Bitmap.PixelWidth;
                     }
-                    if (ov_panel.ogFhxl4w3.Height < m_.DPOr4IQ4U.PixelHeight)
+                    if (ov_panel.ogFhxl4w3.Height < m_.Bitmap.PixelHeight)
                     {
-                        ov_panel.ogFhxl4w3.Height = m_.DPOr4IQ4U.PixelHeight;
+                        ov_panel.ogFhxl4w3.Height = m_.Bitmap.PixelHeight;
                     }
                 }
                 if (ov.GetType() == typeof(FourthGroupEntry))
                 {
                     FourthGroupEntry v = (FourthGroupEntry)ov;
                     FourthGroupEntry v_ = v.aqd();
-                    v_.dltwbflUP = v.dltwbflUP;
+                    v_.Name = v.Name;
                     v.mpDliSgGZ(v_);
 
-                    if (v_.SZHHwOIZ2 != null && ov_panel.ogFhxl4w3.Children.Contains(v_.SZHHwOIZ2) == false)
+                    if (v_.Visual != null && ov_panel.ogFhxl4w3.Children.Contains(v_.Visual) == false)
                     {
-                        ov_panel.ogFhxl4w3.Children.Insert(position, v_.SZHHwOIZ2);
+                        ov_panel.ogFhxl4w3.Children.Insert(position, v_.Visual);
                     }
 
-                    ov_panel.Q7SDt5Uct.Insert(position, v_);
+                    ov_panel.Items.Insert(position, v_);
                     if (ov_panel.ogFhxl4w3.Width < v_.NPmoF9a8v().Width)
                     {
                         ov_panel.ogFhxl4w3.Width = v_.NPmoF9a8v().Width;
@@ -489,15 +489,15 @@ namespace Editors
                 {
                     FifthGroupEntry t = (FifthGroupEntry)ov;
                     FifthGroupEntry t_ = t.cp7LGSZGH();
-                    ((ElementItem)t_).hE1RF4PGs = ((ElementItem)t).hE1RF4PGs;
+                    ((ElementItem)t_).Name = ((ElementItem)t).Name;
                     t.IdKgSePnE(t_);
 
-                    if (((ElementItem)t).rKUMUoEnD != null && ov_panel.ogFhxl4w3.Children.Contains(((ElementItem)t_).rKUMUoEnD) == false)
+                    if (((ElementItem)t).TextControl != null && ov_panel.ogFhxl4w3.Children.Contains(((ElementItem)t_).TextControl) == false)
                     {
-                        ov_panel.ogFhxl4w3.Children.Insert(position, ((ElementItem)t_).rKUMUoEnD);
+                        ov_panel.ogFhxl4w3.Children.Insert(position, ((ElementItem)t_).TextControl);
                     }
 
-                    ov_panel.Q7SDt5Uct.Insert(position, t_);
+                    ov_panel.Items.Insert(position, t_);
                     if (ov_panel.ogFhxl4w3.Width < t_.rKUMUoEnD().Width)
                     {
                         ov_panel.ogFhxl4w3.Width = t_.rKUMUoEnD().Width;

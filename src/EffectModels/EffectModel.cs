@@ -101,8 +101,6 @@ namespace EffectModels
         public bool KeyFlag7 { get { return tH03LhYm4p; } set { tH03LhYm4p = value; } }
         public bool HasBackgroundLayer { get { return BUD3pqM0Rq; } set { BUD3pqM0Rq = value; } }
         public bool HasForegroundLayer { get { return tH03LhYm4p; } set { tH03LhYm4p = value; } }
-        public Rect tj9mUIJYC { get { return Bounds; } set { Bounds = value; } }
-        public List<Disposables.ItemGroup> ADX3kS2EiE { get { return Groups; } set { Groups = value; } }
 
         public double Value12 { get { return sLl1s0cAE; } set { sLl1s0cAE = value; } }
         public double Value13 { get { return kn8M1BVAL; } set { kn8M1BVAL = value; } }

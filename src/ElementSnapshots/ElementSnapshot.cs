@@ -35,7 +35,6 @@ namespace ElementSnapshots
         public Point Origin;
         public PathEditor.PathNode MotionPath;
 
-        public Point atu { get { return Origin; } set { Origin = value; } }
         public object Target { get { return Owner; } set { Owner = value; } }
         public object NewValue { get { return Value; } set { Value = value; } }
 

@@ -28,10 +28,5 @@ namespace FrameItems
         public TimeSpan ElapsedTime { get { return AnimationDelay; } set { AnimationDelay = value; } }
 
         // The package reader's names for the same values.
-        public List<ScheduleBookmarks.Bookmark> UcWqAii7q { get { return Bookmarks; } set { Bookmarks = value; } }
-        public bool jMoX1YcTR { get { return IsHitTestVisible; } set { IsHitTestVisible = value; } }
-        public bool VvrHGfBnY { get { return IsEnabled; } set { IsEnabled = value; } }
-        public string VHZt1XHjj { get { return DocumentPath; } set { DocumentPath = value; } }
-        public string uJqs2BcjC { get { return DocumentTitle; } set { DocumentTitle = value; } }
     }
 }

@@ -21,7 +21,6 @@ namespace Handles
         public bool okfovB56O;
 
         // Names the package reader and the layout helpers use for the same values.
-        public ElementNodes.ItemBase bkb { get { return Schedule; } set { Schedule = value; } }
         public ElementNodes.ItemBase Node { get { return Schedule; } set { Schedule = value; } }
     }
 }

@@ -15,7 +15,6 @@ namespace LabelItems
         public List<AnimationBase> Animations = new List<AnimationBase>();
         public ScalableBlocks.ScalableItem Lane { get { return Track; } set { Track = value; } }
         public UIElement TextElement { get { return Target; } set { Target = value; } }
-        public bool lBaajdASY { get { return IsHidden; } set { IsHidden = value; } }
 
         /// <summary>
         /// Sets the label up for showing: its card, and its clock from the start.

@@ -21,10 +21,5 @@ namespace LabelItems
         public List<ScheduleBookmarks.Bookmark> AttachedItems = new List<ScheduleBookmarks.Bookmark>();
 
         // The package reader's names for the same values.
-        public List<ScheduleBookmarks.Bookmark> UcWqAii7q { get { return AttachedItems; } set { AttachedItems = value; } }
-        public bool VvrHGfBnY { get { return Text; } set { Text = value; } }
-        public bool i0R8HtknT { get { return Style; } set { Style = value; } }
-        public string VHZt1XHjj { get { return SourceFolder; } set { SourceFolder = value; } }
-        public string jMoX1YcTR { get { return SourceFile; } set { SourceFile = value; } }
     }
 }

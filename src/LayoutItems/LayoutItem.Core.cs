@@ -18,9 +18,6 @@ namespace LayoutItems
         public PlaybackClock ExternalClock;
         public List<ElementNodes.ItemBase> Elements = new List<ElementNodes.ItemBase>();
 
-        public List<ElementSnapshot> Bo8GFlubB { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public Storyboard biy { get { return MainStoryboard; } set { MainStoryboard = value; } }
-        public ElementNodes.ItemBase BqqUuAPO8 { get { return Schedule; } set { Schedule = value; } }
 
         public LayoutItem()
         {

@@ -10,7 +10,6 @@ namespace Markers
         public bool dkKj2iX6b;
         public bool JvlywPcAP;
         public TextBlock TextControl;
-        public UIElement rKUMUoEnD { get { return TextControl; } }
 
         public UIElement Root { get { return Visual; } set { Visual = value; } }
         public TextBlock Source { get { return TextControl; } set { TextControl = value; } }

@@ -23,18 +23,6 @@ namespace Markers
         public List<Run> Runs = new List<Run>();
 
         // Names the package reader and the layout helpers use for the same values.
-        public ElementNodes.ItemBase MnmKm5DXy { get { return Schedule; } set { Schedule = value; } }
-        public List<string> dfPxSnCR2 { get { return Decorations; } set { Decorations = value; } }
-        public Storyboard BcJThHtcl { get { return Storyboard; } set { Storyboard = value; } }
-        public FrameworkElement i0HbgI3J0 { get { return Host; } set { Host = value; } }
-        public string ojJCxcUsn { get { return Effect; } set { Effect = value; } }
-        public List<ScheduleBookmarks.Bookmark> Bo2GswjBq { get { return Bookmarks; } set { Bookmarks = value; } }
-        public string hE1RF4PGs { get { return Name; } set { Name = value; } }
-        public string tT3sDY6jO { get { return ElementType; } set { ElementType = value; } }
-        public string jweel02eI { get { return FontSize; } set { FontSize = value; } }
         public string YEyuaYdqm { get { return TextAlignment; } set { TextAlignment = value; } }
-        public Rect AZcNHCtkG { get { return Bounds; } set { Bounds = value; } }
-        public Brush vGDrYoc8S { get { return Background; } set { Background = value; } }
-        public double G8KIcihOV { get { return Opacity; } set { Opacity = value; } }
     }
 }

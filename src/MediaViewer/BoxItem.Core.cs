@@ -113,19 +113,13 @@ namespace MediaViewer
         public Size Size { get { return Myl3NDOL7c.Size; } }
         public List<object> Children { get { return Items2; } set { Items2 = value; } }
         public List<object> alf { get { return Items2; } set { Items2 = value; } }
-        public List<LayoutItem> U44J8u2FuY { get { return Items; } set { Items = value; } }
-        public string MPCJuOZNVO { get { return Folder; } set { Folder = value; } }
         public string ImageFolder { get { return Folder; } set { Folder = value; } }
-        public List<ScheduleBookmarks.Bookmark> Tc33pDo0lQ { get { return Bookmarks; } set { Bookmarks = value; } }
         public List<ElementSnapshots.ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public List<ElementSnapshots.ElementSnapshot> L9A35r9WJZ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public App.Tree.ItemKind.ItemKind3 Kind { get { return RunMode; } set { RunMode = value; } }
         public TimeSpan AnimationSpeed { get { return RemainTime; } set { RemainTime = value; } }
         public int AnimationMode { get { return WaitTime; } set { WaitTime = value; } }
         public bool HasBookmarks { get { return IsLoop; } set { IsLoop = value; } }
         public bool IsExcluded { get { return IsSelected; } set { IsSelected = value; } }
-        public bool Iso3Hd7s9Y { get { return IsSelected; } set { IsSelected = value; } }
-        public bool lHk3KIBubi { get { return IsHidden; } set { IsHidden = value; } }
         public ScalableBlocks.ScalableItem Panel { get { return Handler; } }
         public ScalableBlocks.ScalableItem Lane { get { return Handler; } }
 

@@ -15,8 +15,5 @@ namespace Overlays
         public List<object> Triggers;
 
         // Names the package reader and the layout helpers use for the same values.
-        public ElementNodes.ItemBase Zb5LWl4PG { get { return Schedule; } set { Schedule = value; } }
-        public Rect cLtuJ1MMY { get { return Bounds; } set { Bounds = value; } }
-        public double yOP7MoMDh { get { return Opacity; } set { Opacity = value; } }
     }
 }

@@ -307,7 +307,7 @@ namespace PackageReader
 			{
 				if (attribute.Name == AttributeNames.Key)
 				{
-					record.sLl1s0cAE = attribute.Value;
+					record.Key = attribute.Value;
 				}
 			}
 
@@ -315,7 +315,7 @@ namespace PackageReader
 			{
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, record.lBaajdASY);
+					SlideLoader.CBp7BW81m(child, record.State);
 				}
 
 				if (child.Name == AttributeNames.ys)
@@ -323,7 +323,7 @@ namespace PackageReader
 					BoxItem item = ReadBox(child);
 					if (item != null)
 					{
-						record.Zhs7rZBvI.Add(item);
+						record.Children.Add(item);
 					}
 				}
 
@@ -334,7 +334,7 @@ namespace PackageReader
 					EffectHostBase effectHost = ReadEffectHost(child);
 					if (effectHost != null)
 					{
-						record.Zhs7rZBvI.Add(effectHost);
+						record.Children.Add(effectHost);
 
 					}
 				}
@@ -343,7 +343,7 @@ namespace PackageReader
 					PhotoSlide item = ReadPhotoSlide(child);
 					if (item != null)
 					{
-						record.Zhs7rZBvI.Add(item);
+						record.Children.Add(item);
 
 					}
 
@@ -355,7 +355,7 @@ namespace PackageReader
 					FrameItem item = ReadFrame(child);
 					if (item != null)
 					{
-						record.Zhs7rZBvI.Add(item);
+						record.Children.Add(item);
 					}
 
 				}
@@ -364,7 +364,7 @@ namespace PackageReader
 					LabelItem item = ReadLabel(child);
 					if (item != null)
 					{
-						record.Zhs7rZBvI.Add(item);
+						record.Children.Add(item);
 					}
 
 				}
@@ -379,13 +379,13 @@ namespace PackageReader
 		{
 			BoxItem result = new BoxItem();
 			result.lXH3g6Dw5(node, packagePath);
-			result.MPCJuOZNVO = extractDirectory;
+			result.Folder = extractDirectory;
 
 			foreach (XmlNode child in node.ChildNodes)
 			{
 				if (child.Name == AttributeNames.j8Wl23Ndrv)
 				{
-					result.U44J8u2FuY.Add(SlideLoader.NMaCrmvvW(child));
+					result.Items.Add(SlideLoader.NMaCrmvvW(child));
 				}
 
 				if (child.Name == AttributeNames.Animation)
@@ -395,7 +395,7 @@ namespace PackageReader
 
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.Tc33pDo0lQ);
+					SlideLoader.CBp7BW81m(child, result.Bookmarks);
 				}
 
 				if (IsEffectHostName(child.Name))
@@ -454,11 +454,11 @@ namespace PackageReader
 			{
 				if (child.Name == AttributeNames.h8OdSS4rRh)
 				{
-					result.FXB32pyAwf = SlideLoader.SGygLBgyA(child);
+					result.enterAnimation = SlideLoader.SGygLBgyA(child);
 				}
 				if (child.Name == AttributeNames.IPgdUckV3d)
 				{
-					result.ye13TOvmwv = SlideLoader.SGygLBgyA(child);
+					result.exitAnimation = SlideLoader.SGygLBgyA(child);
 				}
 				if (child.Name == AttributeNames.Animation)
 				{
@@ -467,11 +467,11 @@ namespace PackageReader
 
 				if (child.Name == AttributeNames.Storyboard)
 				{
-					result.ayb = child.OuterXml;
+					result.storyboardXaml = child.OuterXml;
 				}
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.DgN3rB1JdG);
+					SlideLoader.CBp7BW81m(child, result.pageBookmarks);
 				}
 
 
@@ -480,7 +480,7 @@ namespace PackageReader
 					PhotoAlbum item = ReadAlbum(child);
 					if (item != null)
 					{
-						result.iIvbYQRKp.Add(item);
+						result.Animations.Add(item);
 
 					}
 
@@ -490,7 +490,7 @@ namespace PackageReader
 					BitmapItem item = ReadBitmap(child);
 					if (item != null)
 					{
-						result.iIvbYQRKp.Add(item);
+						result.Animations.Add(item);
 
 					}
 
@@ -500,7 +500,7 @@ namespace PackageReader
 					FourthGroupEntry item = ReadFourthGroupEntry(child);
 					if (item != null)
 					{
-						result.iIvbYQRKp.Add(item);
+						result.Animations.Add(item);
 
 					}
 
@@ -510,7 +510,7 @@ namespace PackageReader
 					FifthGroupEntry item = ReadFifthGroupEntry(child);
 					if (item != null)
 					{
-						result.iIvbYQRKp.Add(item);
+						result.Animations.Add(item);
 
 					}
 				}
@@ -524,31 +524,31 @@ namespace PackageReader
 					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
-						result.iIvbYQRKp.Add(item);
+						result.Animations.Add(item);
 
 					}
 				}
 				if (child.Name == AttributeNames.File)
 				{
-					result.lgWJlg7cgY = SlideLoader.Pcjr8BndI(child, extractDirectory);
+					result.pageMargin = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
 				if (child.Name == AttributeNames.k3dlNpkh7v)
 				{
-					SlideLoader.kgcAks9Fx(child, result.KwNJA9EMAe);
+					SlideLoader.kgcAks9Fx(child, result.Descriptor);
 				}
 
 				if (child.Name == AttributeNames.abg + AttributeNames.Rakpio2Zyn)
 				{
-					result.ayg = SlideLoader.ZNZR7mn7M(child);
+					result.watermark = SlideLoader.ZNZR7mn7M(child);
 				}
 				if (child.Name == AttributeNames.TeBbZRw6Ww + AttributeNames.Rakpio2Zyn)
 				{
-					result.xbdJkTynA2 = SlideLoader.hBKSn5792(child, extractDirectory);
+					result.styleSheet = SlideLoader.hBKSn5792(child, extractDirectory);
 				}
 			}
 
 			result.ReadAttributes(node);
-			result.ZUnJue9uCk = extractDirectory;
+			result.basePath = extractDirectory;
 
 
 			
@@ -561,44 +561,44 @@ namespace PackageReader
 		private EffectHostBase ReadEffectHost(XmlNode node)
 		{
 			EffectHostBase result = new EffectHostBase();
-			result.v5s3W7OPkt = EffectHostBase.qCsHucEX9(node.Name);
+			result.Parent = EffectHostBase.qCsHucEX9(node.Name);
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
 				if (attribute.Name == AttributeNames.Bounds)
 				{
 					// Rect.Parse uses the invariant culture and expects "x,y,width,height", for
 					// example "10,20,300,200". Any other form throws and aborts the whole load.
-					result.ka = Rect.Parse(attribute.Value);
+					result.Bounds = Rect.Parse(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.Label)
 				{
-					result.Y293oNr5ed = attribute.Value;
+					result.Label = attribute.Value;
 				}
 
 				if (attribute.Name == AttributeNames.LoopCount)
 				{
-					result.iVl32sNYRb = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+					result.LoopCount = LayoutHelper.EiP3Wcwt7m(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.Source)
 				{
-					result.kg = extractDirectory;
-					result.aQf38J1Ppp = attribute.Value;
+					result.AssetFolder = extractDirectory;
+					result.AssetFile = attribute.Value;
 	
 				}
 
 
 			}
 
-			result.jy = SlideLoader.anNwAcPbN(node);
+			result.Model = SlideLoader.anNwAcPbN(node);
 
-			if (result.v5s3W7OPkt != null)
+			if (result.Parent != null)
 			{
-				SlideLoader.llMaLeRUl(node, result.v5s3W7OPkt.ZxtQE00Rs);
+				SlideLoader.llMaLeRUl(node, result.Parent.Properties);
 			}
 			else
 			{
-				SlideLoader.llMaLeRUl(node, result.ZxtQE00Rs);
+				SlideLoader.llMaLeRUl(node, result.Properties);
 			}
 
 			foreach (XmlNode child in GetHostChildren(node))
@@ -614,12 +614,12 @@ namespace PackageReader
 				}
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.irK3iuAfkO);
+					SlideLoader.CBp7BW81m(child, result.Bookmarks);
 				}
 
 				if (child.Name == AttributeNames.File)
 				{
-					result.ZNW3AjD6xU = SlideLoader.Pcjr8BndI(child, extractDirectory);
+					result.Controller = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
 
 				if (child.Name == AttributeNames.oKN3VOcncJ)
@@ -690,18 +690,18 @@ namespace PackageReader
 				if (child.Name == AttributeNames.eOQ1XJA7n3)
 				{
 					
-					result.N0qRbw28t = child.OuterXml;
+					result.StoryboardXaml = child.OuterXml;
 				}
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
+					SlideLoader.CBp7BW81m(child, result.Bookmarks);
 				}
 				if (child.Name == AttributeNames.Group)
 				{
 					AudioItem item = SlideLoader.kAl4DEunq(child);
 					if (item != null)
 					{
-						result.lV5pRW9rP.Add(item);
+						result.Children.Add(item);
 					}
 				}
 			}
@@ -714,29 +714,29 @@ namespace PackageReader
 				}
 				if (attribute.Name == AttributeNames.Bounds)
 				{
-					result.drs5y3v0Z = Rect.Parse(attribute.Value);
+					result.Bounds = Rect.Parse(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.Name)
 				{
-					result.BqqUuAPO8 = attribute.Value;
+					result.Name = attribute.Value;
 				}
 
 
 				if (attribute.Name == AttributeNames.HitTestVisible)
 				{
-					result.jMoX1YcTR = Convert.ToBoolean(attribute.Value);
+					result.IsHitTestVisible = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.Enabled)
 				{
-					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
+					result.IsEnabled = Convert.ToBoolean(attribute.Value);
 				}
 
 
 				if (attribute.Name == AttributeNames.Document)
 				{
-					result.VHZt1XHjj = extractDirectory;
-					result.uJqs2BcjC = attribute.Value;
+					result.DocumentPath = extractDirectory;
+					result.DocumentTitle = attribute.Value;
 				
 				}
 
@@ -759,18 +759,18 @@ namespace PackageReader
 
 				if (child.Name == AttributeNames.eOQ1XJA7n3)
 				{
-					result.N0qRbw28t = child.OuterXml;
+					result.StoryboardXaml = child.OuterXml;
 				}
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.UcWqAii7q);
+					SlideLoader.CBp7BW81m(child, result.AttachedItems);
 				}
 				if (child.Name == AttributeNames.Group)
 				{
 					LayoutItem item = SlideLoader.td8PpMxQI(child, packagePath);
 					if (item != null)
 					{
-						result.lV5pRW9rP.Add(item);
+						result.Children.Add(item);
 					}
 				}
 			}
@@ -779,27 +779,27 @@ namespace PackageReader
 			{
 				if (attribute.Name == AttributeNames.Bounds)
 				{
-					result.drs5y3v0Z = Rect.Parse(attribute.Value);
+					result.Bounds = Rect.Parse(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.Name)
 				{
-					result.BqqUuAPO8 = attribute.Value;
+					result.Name = attribute.Value;
 				}
 
 
 				if (attribute.Name == AttributeNames.Text)
 				{
-					result.VvrHGfBnY = Convert.ToBoolean(attribute.Value);
+					result.Text = Convert.ToBoolean(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.Style)
 				{
-					result.i0R8HtknT = Convert.ToBoolean(attribute.Value);
+					result.Style = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.Source)
 				{
-					result.VHZt1XHjj = extractDirectory;
-					result.jMoX1YcTR = attribute.Value;
+					result.SourceFolder = extractDirectory;
+					result.SourceFile = attribute.Value;
 				
 				}
 
@@ -811,12 +811,12 @@ namespace PackageReader
 		}
 		/// <summary>
 		/// Reads a picture. It returns null, and the item is dropped, when the attribute behind
-		/// oPp3dkNJcH is missing.
+		/// File is missing.
 		/// </summary>
 		private BitmapItem ReadBitmap(XmlNode node)
 		{
 			BitmapItem result = new BitmapItem();
-			result.uuZ3lWIqoQ = extractDirectory;
+			result.Folder = extractDirectory;
 			try
 			{
 				
@@ -825,12 +825,12 @@ namespace PackageReader
 
 					if (child.Name == AttributeNames.eOQ1XJA7n3)
 					{
-						result.yJQbXL2vP = child.OuterXml;
+						result.Border = child.OuterXml;
 					}
 
 					if (child.Name == AttributeNames.G8ieUUfURg)
 					{
-						result.a5XE2SgEU = child.OuterXml;
+						result.Effect = child.OuterXml;
 					}
 
 
@@ -839,24 +839,24 @@ namespace PackageReader
 						ElementModels.AnimationBase entry = CreateNodeEntry(child, result);
 						if (entry != null)
 						{
-							result.DbtD8bMSQ.Add(entry);
+							result.Animations.Add(entry);
 						}
 					}
 
 
 					if (child.Name == AttributeNames.aau)
 					{
-						SlideLoader.CBp7BW81m(child, result.i7JzSwwJP);
+						SlideLoader.CBp7BW81m(child, result.AttachedItems);
 					}
 
 					if (child.Name == AttributeNames.Node)
 					{
-						result.bkb = SlideLoader.j4Jydio9Y(child, packagePath);
+						result.Schedule = SlideLoader.j4Jydio9Y(child, packagePath);
 					}
 
 					if (child.Name == AttributeNames.File)
 					{
-						result.bke = SlideLoader.Pcjr8BndI(child, extractDirectory);
+						result.Transition = SlideLoader.Pcjr8BndI(child, extractDirectory);
 					}
 				}
 
@@ -864,47 +864,47 @@ namespace PackageReader
 				{
 					if (attribute.Name == AttributeNames.NMD1H0ti6N)
 					{
-						result.bkc = attribute.Value;
+						result.Name = attribute.Value;
 					}
 
 					if (attribute.Name == AttributeNames.aej)
 					{
-						result.dbCc7wM7q = Rect.Parse(attribute.Value);
+						result.Bounds = Rect.Parse(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.aek)
 					{
 						// The same value is kept in two fields.
-						result.oPp3dkNJcH = attribute.Value;
-						result.bkd = attribute.Value;
+						result.File = attribute.Value;
+						result.OriginalFile = attribute.Value;
 					}
 
 					if (attribute.Name == AttributeNames.sr9lA6ccZk)
 					{
-						result.Ae00q973H = LayoutHelper.jSH33NZFmU(attribute.Value);
+						result.Background = LayoutHelper.jSH33NZFmU(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.YSb3ApehFP)
 					{
-						result.bjy = LayoutHelper.K7R3n1kPOL(attribute.Value);
+						result.Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 					{
-						result.RFG3W2v7aj = LayoutHelper.K7R3n1kPOL(attribute.Value);
+						result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.ib8py53Ksm)
 					{
-						result.Wdq34XeVso = Convert.ToBoolean(attribute.Value);
+						result.Visible = Convert.ToBoolean(attribute.Value);
 					}
 					if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
 					{
-						result.wMZ3GlN0fO = Convert.ToBoolean(attribute.Value);
+						result.AutoPlay = Convert.ToBoolean(attribute.Value);
 					}
 				}
 
-				if (result.oPp3dkNJcH == null)
+				if (result.File == null)
 				{
 					return null;
 				}
@@ -926,59 +926,59 @@ namespace PackageReader
 			{
 				if (child.Name == AttributeNames.eOQ1XJA7n3)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 				if (child.Name == AttributeNames.C5GecEavVc)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 
 
 				if (child.Name == AttributeNames.bF9e4uBsl7)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 				if (child.Name == AttributeNames.DpLeXCHvGV)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 
 
 				if (child.Name == AttributeNames.EWWeQwxuhC)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 
 
 				if (child.Name == AttributeNames.G8ieUUfURg)
 				{
-					result.apr.Add(child.OuterXml);
+					result.Decorations.Add(child.OuterXml);
 				}
 
 				if (child.Name == AttributeNames.IOalT7B4cb)
 				{
-					result.Ehpr5cVK6 = SlideLoader.gg(child, result.uidh2x3Sf);
+					result.Storyboard = SlideLoader.gg(child, result.Host);
 				}
 
 				if (child.Name == AttributeNames.zx)
 				{
-					result.apu = SlideLoader.MLRfU7bQL(child, result.uidh2x3Sf);
+					result.apu = SlideLoader.MLRfU7bQL(child, result.Host);
 				}
 
 
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.apv);
+					SlideLoader.CBp7BW81m(child, result.Bookmarks);
 				}
 
 				if (child.Name == AttributeNames.Node)
 				{
-					result.Zb5LWl4PG = SlideLoader.j4Jydio9Y(child, packagePath);
+					result.Schedule = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
 				if (child.Name == AttributeNames.File)
 				{
-					result.EJD4nS67S = SlideLoader.Pcjr8BndI(child, extractDirectory);
+					result.Transition = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
 
 			}
@@ -988,20 +988,20 @@ namespace PackageReader
 			{
 				if (attribute.Name == AttributeNames.NMD1H0ti6N)
 				{
-					result.dltwbflUP = attribute.Value;
+					result.Name = attribute.Value;
 				}
 				if (attribute.Name == AttributeNames.aej)
 				{
-					((OverlayItem)result).cLtuJ1MMY = Rect.Parse(attribute.Value);
+					((OverlayItem)result).Bounds = Rect.Parse(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
-					result.apo = LayoutHelper.jSH33NZFmU(attribute.Value);
+					result.Background = LayoutHelper.jSH33NZFmU(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					((OverlayItem)result).yOP7MoMDh = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					((OverlayItem)result).Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 
 
@@ -1009,21 +1009,21 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.s9X3JnWAur)
 				{
-					result.apt = Convert.ToBoolean(attribute.Value);
+					result.Locked = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.vyiMi1Dxu = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
-					result.xUI23P6B1 = Convert.ToBoolean(attribute.Value);
+					result.Visible = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
 				{
-					result.DObtbwqXH = Convert.ToBoolean(attribute.Value);
+					result.AutoPlay = Convert.ToBoolean(attribute.Value);
 				}
 			}
 			return result;
@@ -1040,46 +1040,46 @@ namespace PackageReader
 			{
 				if (child.Name == AttributeNames.bF9e4uBsl7)
 				{
-					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+					((ElementItem)result).Decorations.Add(child.OuterXml);
 				}
 				if (child.Name == AttributeNames.DpLeXCHvGV)
 				{
-					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+					((ElementItem)result).Decorations.Add(child.OuterXml);
 				}
 				if (child.Name == AttributeNames.EWWeQwxuhC)
 				{
-					((ElementItem)result).dfPxSnCR2.Add(child.OuterXml);
+					((ElementItem)result).Decorations.Add(child.OuterXml);
 				}
 				if (child.Name == AttributeNames.IOalT7B4cb)
 				{
-					((ElementItem)result).BcJThHtcl = SlideLoader.gg(child, ((ElementItem)result).i0HbgI3J0);
+					((ElementItem)result).Storyboard = SlideLoader.gg(child, ((ElementItem)result).Host);
 				}
 				if (child.Name == AttributeNames.Ps91v8rKO6)
 				{
-					result.azy.Add(SlideLoader.gf(child));
+					result.Runs.Add(SlideLoader.gf(child));
 				}
 				if (child.Name == AttributeNames.eOQ1XJA7n3)
 				{
-					result.bab = child.OuterXml;
+					result.Border = child.OuterXml;
 				}
 				if (child.Name == AttributeNames.G8ieUUfURg)
 				{
-					((ElementItem)result).ojJCxcUsn = child.OuterXml;
+					((ElementItem)result).Effect = child.OuterXml;
 				}
 
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, ((ElementItem)result).Bo2GswjBq);
+					SlideLoader.CBp7BW81m(child, ((ElementItem)result).Bookmarks);
 
 				}
 				if (child.Name == AttributeNames.Node)
 				{
-					((ElementItem)result).MnmKm5DXy = SlideLoader.j4Jydio9Y(child, packagePath);
+					((ElementItem)result).Schedule = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
 				if (child.Name == AttributeNames.File)
 				{
-					result.IE0on2mTI = SlideLoader.Pcjr8BndI(child, extractDirectory);
+					result.Transition = SlideLoader.Pcjr8BndI(child, extractDirectory);
 				}
 
 
@@ -1090,23 +1090,23 @@ namespace PackageReader
 			{
 				if (attribute.Name == AttributeNames.NMD1H0ti6N)
 				{
-					((ElementItem)result).hE1RF4PGs = attribute.Value;
+					((ElementItem)result).Name = attribute.Value;
 				}
 
 				if (attribute.Name == AttributeNames.EPg33y7OOh)
 				{
-					((ElementItem)result).tT3sDY6jO = attribute.Value;
+					((ElementItem)result).ElementType = attribute.Value;
 				}
 
 				if (attribute.Name == AttributeNames.XHNlWoR3e0)
 				{
 
-					result.azz = attribute.Value;
+					result.FontFamily = attribute.Value;
 				}
 				if (attribute.Name == AttributeNames.rkelB0gXw2)
 				{
 
-					((ElementItem)result).jweel02eI = attribute.Value;
+					((ElementItem)result).FontSize = attribute.Value;
 				}
 				if (attribute.Name == AttributeNames.ONWlmeyOOH)
 				{
@@ -1119,30 +1119,30 @@ namespace PackageReader
 				}
 				if (attribute.Name == AttributeNames.aej)
 				{
-					((ElementItem)result).AZcNHCtkG = Rect.Parse(attribute.Value);
+					((ElementItem)result).Bounds = Rect.Parse(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
-					((ElementItem)result).vGDrYoc8S = LayoutHelper.jSH33NZFmU(attribute.Value);
+					((ElementItem)result).Background = LayoutHelper.jSH33NZFmU(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					((ElementItem)result).G8KIcihOV = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					((ElementItem)result).Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.uV7nKDt1n = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
-					result.bac = Convert.ToBoolean(attribute.Value);
+					result.Visible = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.ys + AttributeNames.wCakC3v4R)
 				{
-					result.bad = Convert.ToBoolean(attribute.Value);
+					result.AutoPlay = Convert.ToBoolean(attribute.Value);
 				}
 			}
 			return result;
@@ -1163,7 +1163,7 @@ namespace PackageReader
 				}
 				if (child.Name == AttributeNames.G8ieUUfURg)
 				{
-					result.nfJMcXm9Q = child.OuterXml;
+					result.TransformXaml = child.OuterXml;
 				}
 			}
 
@@ -1177,12 +1177,12 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.k3L391GBn3)
 				{
-					result.PF3N7Bn38 = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+					result.Order = LayoutHelper.EiP3Wcwt7m(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.s9X3JnWAur)
 				{
-					result.WXR3Jgakqw = Convert.ToBoolean(attribute.Value);
+					result.IsClosed = Convert.ToBoolean(attribute.Value);
 				}
 				// A kind value matching none of the four names leaves the kind at its default.
 				if (attribute.Name == AttributeNames.A3DI26u39)
@@ -1207,7 +1207,7 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.FfZJCP1leo)
 				{
-					result.Dy53XwHFIx = attribute.Value;
+					result.Title = attribute.Value;
 				}
 				if (attribute.Name == AttributeNames.aei)
 				{
@@ -1223,7 +1223,7 @@ namespace PackageReader
 							try
 							{
 								Point point = new Point(Convert.ToDouble(coordinates[0], CultureInfo.InvariantCulture), Convert.ToDouble(coordinates[1], CultureInfo.InvariantCulture));
-								result.ajy.Add(point);
+								result.Points.Add(point);
 							}
 							catch { }
 						}
@@ -1247,7 +1247,7 @@ namespace PackageReader
 			{
 				if (attribute.Name == AttributeNames.Ellipsis)
 				{
-					result.Bo8GFlubB = attribute.Value;
+					result.Ellipsis = attribute.Value;
 				}
 
 				if (attribute.Name == AttributeNames.NMD1H0ti6N)
@@ -1256,7 +1256,7 @@ namespace PackageReader
 				}
 				if (attribute.Name == AttributeNames.aej)
 				{
-					result.bjf = Rect.Parse(attribute.Value);
+					result.Bounds = Rect.Parse(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
@@ -1270,41 +1270,41 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					result.ADX3kS2EiE = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.bjg = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
-					result.LI73A0XmTV = Convert.ToBoolean(attribute.Value);
+					result.Visible = Convert.ToBoolean(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.L2SVdcvSHe + AttributeNames.PfgV3QX4vt)
 				{
-					result.pyk3dpyOXA = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.CornerRadius = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.KnhdLfhPkW)
 				{
-					result.QON36cPBap = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.Spacing = LayoutHelper.K7R3n1kPOL(attribute.Value);
 				}
 
-				// A layout-mode value matching none of the three names leaves bji unchanged.
+				// A layout-mode value matching none of the three names leaves Mode unchanged.
 				if (attribute.Name == AttributeNames.y7OphCnFKR)
 				{
 					if (attribute.Value == AttributeNames.DGJdOIlBvE)
 					{
-						result.bji = ItemGroup.LayoutMode.NextExecuted;
+						result.Mode = ItemGroup.LayoutMode.NextExecuted;
 					}
 					if (attribute.Value == AttributeNames.sbVdouqiFG)
 					{
-						result.bji = ItemGroup.LayoutMode.Slideshow;
+						result.Mode = ItemGroup.LayoutMode.Slideshow;
 					}
 					if (attribute.Value == AttributeNames.qZpb6KqIDb)
 					{
-						result.bji = ItemGroup.LayoutMode.Publish;
+						result.Mode = ItemGroup.LayoutMode.Publish;
 					}
 
 
@@ -1313,8 +1313,8 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.TJopbScdfT)
 				{
-					result.IY63IDH0Vd = extractDirectory;
-					result.bjj = attribute.Value;
+					result.SourceFolder = extractDirectory;
+					result.Source = attribute.Value;
 				}
 
 
@@ -1339,7 +1339,7 @@ namespace PackageReader
 					BitmapItem item = ReadBitmap(child);
 					if (item != null)
 					{
-						result.Q7SDt5Uct.Add(item);
+						result.Items.Add(item);
 					}
 
 				}
@@ -1348,7 +1348,7 @@ namespace PackageReader
 					FourthGroupEntry item = ReadFourthGroupEntry(child);
 					if (item != null)
 					{
-						result.Q7SDt5Uct.Add(item);
+						result.Items.Add(item);
 					}
 				}
 				if (child.Name == AttributeNames.EPg33y7OOh)
@@ -1356,7 +1356,7 @@ namespace PackageReader
 					FifthGroupEntry item = ReadFifthGroupEntry(child);
 					if (item != null)
 					{
-						result.Q7SDt5Uct.Add(item);
+						result.Items.Add(item);
 
 					}
 				}
@@ -1365,7 +1365,7 @@ namespace PackageReader
 					PathEditor.PathNode item = ReadShape(child);
 					if (item != null)
 					{
-						result.Q7SDt5Uct.Add(item);
+						result.Items.Add(item);
 
 					}
 				}
@@ -1374,7 +1374,7 @@ namespace PackageReader
 					PhotoAlbum item = ReadAlbum(child);
 					if (item != null)
 					{
-						result.Q7SDt5Uct.Add(item);
+						result.Items.Add(item);
 
 					}
 
@@ -1384,18 +1384,18 @@ namespace PackageReader
 					ElementModels.AnimationBase entry = CreateNodeEntry(child, result);
 					if (entry != null)
 					{
-						result.DeTeY3P9u.Add(entry);
+						result.Animations.Add(entry);
 					}
 				}
 
 				if (child.Name == AttributeNames.aau)
 				{
-					SlideLoader.CBp7BW81m(child, result.VFDQs8diG);
+					SlideLoader.CBp7BW81m(child, result.Bookmarks);
 				}
 
 				if (child.Name == AttributeNames.Node)
 				{
-					result.hQqu6OU9t = SlideLoader.j4Jydio9Y(child, packagePath);
+					result.Schedule = SlideLoader.j4Jydio9Y(child, packagePath);
 				}
 
 				if (child.Name == AttributeNames.File)

@@ -11,7 +11,7 @@ namespace ParticleEffects
 {
     /// <summary>
     /// Drives a sparkle effect on a borderless, transparent, topmost window placed over
-    /// jy.tj9mUIJYC. One update tick moves, fades and shrinks the particles and adds at most one
+    /// Model.Bounds. One update tick moves, fades and shrinks the particles and adds at most one
     /// new particle, until the run time ends.
     /// </summary>
     class ParticleOverlay : EffectHostBase
@@ -36,7 +36,7 @@ namespace ParticleEffects
         public override void Start()
         {
             // No effect runs while either list is empty.
-            if (jy.ADX3kS2EiE.Count < 1 || jy.ADX3kS2EiE[0].Q7SDt5Uct.Count < 1)
+            if (Model.Groups.Count < 1 || Model.Groups[0].Items.Count < 1)
                 return;
             // Clears timers and particles from any earlier run before the counters are reset.
             StopEffect();
@@ -45,11 +45,11 @@ namespace ParticleEffects
 
             // Both timers share one interval, so spawning and moving keep the same tick.
             System.Windows.Threading.DispatcherTimer updateTick = new System.Windows.Threading.DispatcherTimer();
-            updateTick.Interval = TimingConstants.k97uAGXdo;
+            updateTick.Interval = TimingConstants.TickInterval;
             updateTick.Tick += OnUpdateTick;
             updateTimer = updateTick;
             System.Windows.Threading.DispatcherTimer spawnTick = new System.Windows.Threading.DispatcherTimer();
-            spawnTick.Interval = TimingConstants.k97uAGXdo;
+            spawnTick.Interval = TimingConstants.TickInterval;
             spawnTick.Tick += base.YQgWWS2OS;
             spawnTimer = spawnTick;
             updateTick.Start();
@@ -64,48 +64,48 @@ namespace ParticleEffects
             // Opacity taken off per tick during the fade-out, sized so a fully opaque particle
             // reaches zero when the fade period ends. With the defaults (1 s fade, 100 ms tick)
             // this is 1 / (1000 / 100) = 0.1 per tick, so 10 ticks.
-            fadeStep = 1.0 / (TimingConstants.GbOTqiWaP.TotalMilliseconds / TimingConstants.k97uAGXdo.TotalMilliseconds);
+            fadeStep = 1.0 / (TimingConstants.ExitDuration.TotalMilliseconds / TimingConstants.TickInterval.TotalMilliseconds);
             // Defaults for out-of-range settings: a direction-change interval below 1 becomes 20,
-            // and jy.HgEVRsG27 outside 0 to 1 becomes 0.
-            if (jy.k9wWNIC0n < 1)
+            // and Model.HgEVRsG27 outside 0 to 1 becomes 0.
+            if (Model.k9wWNIC0n < 1)
             {
-                jy.k9wWNIC0n = 20;
+                Model.k9wWNIC0n = 20;
             }
-            if (jy.HgEVRsG27 < 0 || jy.HgEVRsG27 > 1)
+            if (Model.HgEVRsG27 < 0 || Model.HgEVRsG27 > 1)
             {
-                jy.HgEVRsG27 = 0;
+                Model.HgEVRsG27 = 0;
             }
-            // When jz is empty, one point at the centre of the region is used instead. It is in
+            // When CachedPaths is empty, one point at the centre of the region is used instead. It is in
             // canvas coordinates, so it is measured from the window's own corner.
             spawnPoints = ogxoWQNKk();
-            if (jz == null || jz.Count < 1)
+            if (CachedPaths == null || CachedPaths.Count < 1)
             {
-                spawnPoints = new Point[] { new Point(jy.tj9mUIJYC.Width / 2, jy.tj9mUIJYC.Height / 2) };
+                spawnPoints = new Point[] { new Point(Model.Bounds.Width / 2, Model.Bounds.Height / 2) };
             }
             // The window and canvas are made only once and reused on later starts. The window is
             // shown and Topmost is set again on every start.
-            if (mMu3JKjrqg == null)
+            if (HostWindow == null)
             {
-                mMu3JKjrqg = new Window();
-                mMu3JKjrqg.Left = jy.tj9mUIJYC.X;
-                mMu3JKjrqg.Top = jy.tj9mUIJYC.Y;
-                mMu3JKjrqg.Width = jy.tj9mUIJYC.Width;
-                mMu3JKjrqg.Height = jy.tj9mUIJYC.Height;
-                mMu3JKjrqg.WindowStyle = WindowStyle.None;
-                mMu3JKjrqg.ResizeMode = ResizeMode.NoResize;
-                mMu3JKjrqg.AllowsTransparency = true;
-                mMu3JKjrqg.Background = Brushes.Transparent;
-                mMu3JKjrqg.ShowInTaskbar = false;
+                HostWindow = new Window();
+                HostWindow.Left = Model.Bounds.X;
+                HostWindow.Top = Model.Bounds.Y;
+                HostWindow.Width = Model.Bounds.Width;
+                HostWindow.Height = Model.Bounds.Height;
+                HostWindow.WindowStyle = WindowStyle.None;
+                HostWindow.ResizeMode = ResizeMode.NoResize;
+                HostWindow.AllowsTransparency = true;
+                HostWindow.Background = Brushes.Transparent;
+                HostWindow.ShowInTaskbar = false;
                 canvas = new Canvas();
-                mMu3JKjrqg.Content = canvas;
+                HostWindow.Content = canvas;
                 g7w3dtixu9 = canvas;
-                if (jy.BUD3pqM0Rq || jy.tH03LhYm4p)
+                if (Model.BUD3pqM0Rq || Model.tH03LhYm4p)
                 {
                     base.aTkSITps4();
                 }
             }
-            mMu3JKjrqg.Show();
-            mMu3JKjrqg.Topmost = true;
+            HostWindow.Show();
+            HostWindow.Topmost = true;
         }
         private void SpawnParticle()
         {
@@ -115,7 +115,7 @@ namespace ParticleEffects
             {
                 spawnPointIndex = 0;
             }
-            Particle particle = ParticleFactory.NbcdZLhhr(jy);
+            Particle particle = ParticleFactory.NbcdZLhhr(Model);
             if (particle == null)
                 return;
             Point point = spawnPoints[spawnPointIndex];
@@ -169,30 +169,30 @@ namespace ParticleEffects
                     }
                 }
                 Double size = (a.o2A2PSwAW.Width + a.o2A2PSwAW.Height) / 2.0;
-                // Step length per tick, drawn uniformly between jy.UcWqAii7q and jy.bhf times the
+                // Step length per tick, drawn uniformly between Model.UcWqAii7q and Model.bhf times the
                 // particle's mean size. With the defaults 0.1 and 0.2, a 20 px particle moves 2 to
                 // 4 px.
-                Double distance = jy.UcWqAii7q * size
+                Double distance = Model.UcWqAii7q * size
                     + App.Tree.ItemKind.Randomizer.NextDouble()
-                    * (jy.bhf - jy.UcWqAii7q) * size;
+                    * (Model.bhf - Model.UcWqAii7q) * size;
                 Point point = VectorMath.gvs3QHcTy(a.N0qRbw28t, distance, 45);
                 a.BDQkapENb += point.X;
                 a.tj9mUIJYC += point.Y;
-                a.Zhs7rZBvI -= jy.bhe;
-                // Both scale axes shrink by the same jy.wcoLYZJR5 step (0.02 by default). A
+                a.Zhs7rZBvI -= Model.bhe;
+                // Both scale axes shrink by the same Model.wcoLYZJR5 step (0.02 by default). A
                 // full-size particle goes negative after about 50 ticks and is then removed in
                 // RemoveFinishedParticles.
-                a.lV5pRW9rP -= jy.wcoLYZJR5;
-                a.wcoLYZJR5 -= jy.wcoLYZJR5;
-                a.drs5y3v0Z += jy.lBaajdASY;
+                a.lV5pRW9rP -= Model.wcoLYZJR5;
+                a.wcoLYZJR5 -= Model.wcoLYZJR5;
+                a.drs5y3v0Z += Model.lBaajdASY;
                 // The post-increment means the heading changes once the counter was already past
-                // jy.k9wWNIC0n. With 20, that is every 22 ticks.
-                if (a.BqqUuAPO8++ > jy.k9wWNIC0n)
+                // Model.k9wWNIC0n. With 20, that is every 22 ticks.
+                if (a.BqqUuAPO8++ > Model.k9wWNIC0n)
                 {
-                    // A new heading is always the start heading plus 0 to jy.bhh - 1, so a
+                    // A new heading is always the start heading plus 0 to Model.bhh - 1, so a
                     // particle stays close to its first direction. With bhh = 2 it is the start
                     // value or one above it.
-                    a.N0qRbw28t = a.CmyTDvsnG + App.Tree.ItemKind.Randomizer.Next(0, jy.bhh);
+                    a.N0qRbw28t = a.CmyTDvsnG + App.Tree.ItemKind.Randomizer.Next(0, Model.bhh);
                     a.BqqUuAPO8 = 0;
                 }
                 ApplyTransforms(a);
@@ -258,22 +258,22 @@ namespace ParticleEffects
         {
             // The fade-out starts one fade period before the end. With the defaults (10 s run, 1 s
             // fade) that is 9 s after start.
-            if (DateTime.Now > startTime + TimingConstants.ii - TimingConstants.GbOTqiWaP)
+            if (DateTime.Now > startTime + TimingConstants.DisplayDuration - TimingConstants.ExitDuration)
             {
                 fadingOut = true;
             }
             // This check runs before any update, so no particle moves after the end time. Hiding
             // the overlay window also ends the run.
-            if (DateTime.Now > startTime + TimingConstants.ii || mMu3JKjrqg.Visibility == Visibility.Hidden)
+            if (DateTime.Now > startTime + TimingConstants.DisplayDuration || HostWindow.Visibility == Visibility.Hidden)
             {
                 StopEffect();
                 return;
             }
             UpdateParticles();
             RemoveFinishedParticles();
-            // The post-increment lets exactly jy.BDQkapENb particles spawn, one per tick. With the
+            // The post-increment lets exactly Model.BDQkapENb particles spawn, one per tick. With the
             // default of 25 and 100 ms ticks, spawning ends after about 2.5 s.
-            if (spawnCount++ >= jy.BDQkapENb)
+            if (spawnCount++ >= Model.BDQkapENb)
                 return;
             SpawnParticle();
         }
@@ -314,27 +314,27 @@ namespace ParticleEffects
             updateTimer = null;
             spawnTimer = null;
             particles = new List<Particle>();
-            jy = new EffectModels.EffectModel();
+            Model = new EffectModels.EffectModel();
             if (!useDefaults)
             {
                 return;
             }
-            jy.tj9mUIJYC = bounds;
+            Model.Bounds = bounds;
             // TimingConstants is the host's render state, the timings the settings panel and the
             // export use too.
-            TimingConstants.ii = TimeSpan.FromSeconds(10);
-            TimingConstants.k97uAGXdo = TimeSpan.FromMilliseconds(100);
-            TimingConstants.GbOTqiWaP = TimeSpan.FromSeconds(1);
-            jy.rHh3wfxHJp = AttributeNames.snIdeaktNv;
-            jy.BDQkapENb = 25;
-            jy.k9wWNIC0n = 20;
-            jy.UcWqAii7q = 0.1;
-            jy.bhf = 0.2;
-            jy.bhh = 2;
-            jy.lBaajdASY = 2;
-            jy.bhe = 0.02;
-            jy.wcoLYZJR5 = 0.02;
-            jy.P7Hfljb5i = true;
+            TimingConstants.DisplayDuration = TimeSpan.FromSeconds(10);
+            TimingConstants.TickInterval = TimeSpan.FromMilliseconds(100);
+            TimingConstants.ExitDuration = TimeSpan.FromSeconds(1);
+            Model.rHh3wfxHJp = AttributeNames.snIdeaktNv;
+            Model.BDQkapENb = 25;
+            Model.k9wWNIC0n = 20;
+            Model.UcWqAii7q = 0.1;
+            Model.bhf = 0.2;
+            Model.bhh = 2;
+            Model.lBaajdASY = 2;
+            Model.bhe = 0.02;
+            Model.wcoLYZJR5 = 0.02;
+            Model.P7Hfljb5i = true;
             RegisterSupportedKinds();
         }
         /// <summary>
@@ -511,32 +511,32 @@ namespace ParticleEffects
         /// </summary>
         private void RegisterSupportedKinds()
         {
-            dHq3hUpMCk = new List<App.Tree.ItemKind.ClipDirection>();
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction41);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction35);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction59);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction34);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction43);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction56);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction50);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction51);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction12);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction25);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction19);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction198);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction200);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction199);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction201);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction151);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction152);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction153);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction154);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction155);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction156);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction157);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction158);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction202);
-            dHq3hUpMCk.Add(App.Tree.ItemKind.ClipDirection.Direction203);
+            StripCodes = new List<App.Tree.ItemKind.ClipDirection>();
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction41);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction35);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction59);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction34);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction43);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction56);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction50);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction51);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction12);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction25);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction19);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction198);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction200);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction199);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction201);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction151);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction152);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction153);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction154);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction155);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction156);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction157);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction158);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction202);
+            StripCodes.Add(App.Tree.ItemKind.ClipDirection.Direction203);
         }
     }
 }

@@ -102,11 +102,6 @@ namespace PathElements
         // geometry as XAML, the shape's transform as XAML (applied by BuildShape), the bounds
         // (canvas position and size), order, closed flag and title.
         public string feyZwptUe { get { return PathData == null ? null : System.Windows.Markup.XamlWriter.Save(PathData); } set { PathData = System.Windows.Markup.XamlReader.Parse(value) as PathGeometry ?? PathData; } }
-        public string nfJMcXm9Q { get { return TransformXaml; } set { TransformXaml = value; } }
         public Rect MK33YB52p0 { get { return Bounds; } set { Bounds = value; Position = value.Location; } }
-        public int PF3N7Bn38 { get { return Order; } set { Order = value; } }
-        public bool WXR3Jgakqw { get { return IsClosed; } set { IsClosed = value; } }
-        public string Dy53XwHFIx { get { return Title; } set { Title = value; } }
-        public List<Point> ajy { get { return Points; } set { Points = value; } }
     }
 }

@@ -207,16 +207,6 @@ namespace PhotoSlideshow
         public string titleText { get { return slideName; } set { slideName = value; } }
         public List<object> Children { get { return Animations; } set { Animations = value; } }
         public Size Size { get { return Bounds.Size; } }
-        public List<object> iIvbYQRKp { get { return Animations; } set { Animations = value; } }
-        public string ayb { get { return storyboardXaml; } set { storyboardXaml = value; } }
-        public string ZUnJue9uCk { get { return basePath; } set { basePath = value; } }
-        public SlideAnimation FXB32pyAwf { get { return enterAnimation; } set { enterAnimation = value; } }
-        public SlideAnimation ye13TOvmwv { get { return exitAnimation; } set { exitAnimation = value; } }
-        public List<ScheduleBookmarks.Bookmark> DgN3rB1JdG { get { return pageBookmarks; } set { pageBookmarks = value; } }
-        public App.Layout.AnimationController lgWJlg7cgY { get { return pageMargin; } set { pageMargin = value; } }
-        public App.Styling.LoaderStyle ayg { get { return watermark; } set { watermark = value; } }
-        public App.Layout.LayoutState xbdJkTynA2 { get { return styleSheet; } set { styleSheet = value; } }
-        public SlideDescriptor KwNJA9EMAe { get { return Descriptor; } set { Descriptor = value; } }
         public InputGate iqcRmnaBj { get { return InputGate; } set { InputGate = value; } }
 
         public enum TransitionKind

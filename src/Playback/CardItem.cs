@@ -31,8 +31,6 @@ namespace Playback
         public ScalableBlocks.ScalableItem Track;
         public ScalableBlocks.ScalableItem Renderer { get { return Track; } set { Track = value; } }
 
-        public Storyboard MaPEjNva9 { get { return MainStoryboard; } set { MainStoryboard = value; } }
-        public List<ElementSnapshot> USMS8FpDk { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementSnapshot> VisibilityQueue { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public List<ElementAnnotations.Annotation> Notes { get { return Annotations; } set { Annotations = value; } }
         public List<object> Items { get { return Children; } set { Children = value; } }
@@ -41,10 +39,6 @@ namespace Playback
         public Size Size { get { return Bounds.Size; } }
 
         // The package reader's names for the same values.
-        public string N0qRbw28t { get { return StoryboardXaml; } set { StoryboardXaml = value; } }
-        public List<object> lV5pRW9rP { get { return Children; } set { Children = value; } }
-        public Rect drs5y3v0Z { get { return Bounds; } set { Bounds = value; } }
-        public string BqqUuAPO8 { get { return Name; } set { Name = value; } }
 
         /// <summary>
         /// Builds the item's card, a border at its bounds, when it has none yet.

@@ -69,7 +69,6 @@ namespace ScalableBlocks
             Refresh();
         }
 
-        public double dvEPLXaZq { get { return ContentWidth; } }
         public double LaneWidth { get { return ContentWidth; } }
         public double TrackWidth { get { return ContentWidth; } }
         public double LayoutWidth { get { return ContentWidth; } }

@@ -12,16 +12,11 @@ namespace ShapeEntries
         public Point Position;
         public System.Windows.Shapes.Path CachedPath;
 
-        public List<ElementSnapshot> i5ungnlP3 { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public Brush Fill { get { return Background; } set { Background = value; } }
-        public Brush IwPjbofWU { get { return Background; } set { Background = value; } }
         public Geometry Outline { get { return Geometry; } set { Geometry = value; } }
-        public Geometry aps { get { return Geometry; } set { Geometry = value; } }
-        public Pen aHQDqPlZ0 { get { return Pen; } set { Pen = value; } }
         public UIElement View { get { return Visual; } set { Visual = value; } }
         public UIElement ShapeElement { get { return Visual; } set { Visual = value; } }
         public UIElement LinePath { get { return Visual; } set { Visual = value; } }
-        public UIElement SZHHwOIZ2 { get { return Visual; } set { Visual = value; } }
 
         public FourthGroupEntry()
         {

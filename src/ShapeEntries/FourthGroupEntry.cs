@@ -23,16 +23,5 @@ namespace ShapeEntries
         public Stroke apu;
 
         // The package reader's names for the same values.
-        public List<string> apr { get { return Decorations; } set { Decorations = value; } }
-        public Storyboard Ehpr5cVK6 { get { return Storyboard; } set { Storyboard = value; } }
-        public FrameworkElement uidh2x3Sf { get { return Host; } set { Host = value; } }
-        public List<ScheduleBookmarks.Bookmark> apv { get { return Bookmarks; } set { Bookmarks = value; } }
-        public App.Layout.AnimationController EJD4nS67S { get { return Transition; } set { Transition = value; } }
-        public string dltwbflUP { get { return Name; } set { Name = value; } }
-        public Brush apo { get { return Background; } set { Background = value; } }
-        public bool apt { get { return Locked; } set { Locked = value; } }
-        public double vyiMi1Dxu { get { return TransitionDuration; } set { TransitionDuration = value; } }
-        public bool xUI23P6B1 { get { return Visible; } set { Visible = value; } }
-        public bool DObtbwqXH { get { return AutoPlay; } set { AutoPlay = value; } }
     }
 }

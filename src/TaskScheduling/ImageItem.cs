@@ -15,8 +15,5 @@ namespace TaskScheduling
         public ScalableBlocks.ScalableItem Handler;
 
         // The package reader's names for the same values.
-        public string sLl1s0cAE { get { return Key; } set { Key = value; } }
-        public List<ScheduleBookmarks.Bookmark> lBaajdASY { get { return State; } set { State = value; } }
-        public List<object> Zhs7rZBvI { get { return Children; } set { Children = value; } }
     }
 }

@@ -18,7 +18,6 @@ namespace TextEntries
         public TextBox Editor;
 
         public List<ElementSnapshot> ptPaaFauQ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
-        public Storyboard gYKfY0iL0 { get { return Storyboard; } set { Storyboard = value; } }
         public UIElement View { get { return Visual; } set { Visual = value; } }
 
         public new FrameworkElement rKUMUoEnD()

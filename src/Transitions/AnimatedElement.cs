@@ -199,10 +199,10 @@ namespace Transitions{
 			// The origin is read here before the null check that comes later, so a null element
 			// throws for these two properties.
 			if(e.Property == RotateTransform.CenterXProperty){
-				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(e.atu.X,Lne8APla8.RenderTransformOrigin.Y);
+				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(e.Origin.X,Lne8APla8.RenderTransformOrigin.Y);
 			}
 			if(e.Property == RotateTransform.CenterYProperty){
-				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(Lne8APla8.RenderTransformOrigin.X,e.atu.Y);
+				Lne8APla8.RenderTransformOrigin=new System.Windows.Point(Lne8APla8.RenderTransformOrigin.X,e.Origin.Y);
 			}
 			// Only the one property named in the snapshot is written back; all other stored values
 			// are ignored.

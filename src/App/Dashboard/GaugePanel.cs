@@ -100,9 +100,9 @@ namespace App.Dashboard
             MainStack.Children.Add(tb3);
             // The same size (row width × 180) goes to the constructor, RenderIconRow and
             // KSelO1CZa; keep all three equal when changing it.
-            this.firstColumn = new GroupPanel(new Size(tb3.dvEPLXaZq, 180));
-            RenderIconRow(this.firstColumn, new Size(tb3.dvEPLXaZq, 180));
-            tb3.KSelO1CZa(this.firstColumn, new Size(tb3.dvEPLXaZq, 180));
+            this.firstColumn = new GroupPanel(new Size(tb3.ContentWidth, 180));
+            RenderIconRow(this.firstColumn, new Size(tb3.ContentWidth, 180));
+            tb3.KSelO1CZa(this.firstColumn, new Size(tb3.ContentWidth, 180));
             // 0.1.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount,
                 PropertyPaths.LookupKeyField(AttributeNames.yr), LastSize.Width, AccentBrush.Color, fillBrush.Color);
@@ -111,7 +111,7 @@ namespace App.Dashboard
             MainStack.Children.Add(tb7);
             AddModeGrid(tb7, this.MainItems, ItemKind.BlockKind.WideBoard);
             // The item size uses the view-count row's width with a fixed height of 100.
-            Size sz = new Size(tb7.dvEPLXaZq, 100);
+            Size sz = new Size(tb7.ContentWidth, 100);
             // Runs last so that MainItems already holds the items added by every row above.
             BuildItems(this.MainItems, sz);
         }
@@ -167,13 +167,13 @@ namespace App.Dashboard
             tb3.Name = AttributeNames.fNdl86adix;
             tb3.Margin = new Thickness(0, 0, 0, 3);
             this.SecondStack.Children.Add(tb3);
-            this.MeasureSeven = new GroupPanel(new Size(tb3.dvEPLXaZq, 120));
+            this.MeasureSeven = new GroupPanel(new Size(tb3.ContentWidth, 120));
             // The group panel keeps its date row in Tag.
             this.MeasureSeven.Tag = tb3;
             // The row width × 120 size is repeated in the constructor, BuildTopLayout and
             // KSelO1CZa; keep them equal.
-            BuildTopLayout(this.MeasureSeven, new Size(tb3.dvEPLXaZq, 120));
-            tb3.KSelO1CZa(this.MeasureSeven, new Size(tb3.dvEPLXaZq, 120));
+            BuildTopLayout(this.MeasureSeven, new Size(tb3.ContentWidth, 120));
+            tb3.KSelO1CZa(this.MeasureSeven, new Size(tb3.ContentWidth, 120));
             // 0.2.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount, PropertyPaths.LookupKeyField(AttributeNames.yr), this.LastSize.Width, this.AccentBrush.Color, this.fillBrush.Color);
             tb7.Name = AttributeNames.yr;
@@ -232,12 +232,12 @@ namespace App.Dashboard
             tb3.Name = AttributeNames.fNdl86adix;
             tb3.Margin = new Thickness(0, 0, 0, 3);
             this.SectionPanel10.Children.Add(tb3);
-            this.MeasureSix = new GroupPanel(new Size(tb3.dvEPLXaZq, 120));
+            this.MeasureSix = new GroupPanel(new Size(tb3.ContentWidth, 120));
             this.MeasureSix.Tag = tb3;
             // The row width × 120 size is repeated in the constructor, BuildBottomLayout and
             // KSelO1CZa; keep them equal.
-            BuildBottomLayout(this.MeasureSix, new Size(tb3.dvEPLXaZq, 120));
-            tb3.KSelO1CZa(this.MeasureSix, new Size(tb3.dvEPLXaZq, 120));
+            BuildBottomLayout(this.MeasureSix, new Size(tb3.ContentWidth, 120));
+            tb3.KSelO1CZa(this.MeasureSix, new Size(tb3.ContentWidth, 120));
             // 0.3.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount, PropertyPaths.LookupKeyField(AttributeNames.yr), this.LastSize.Width, this.AccentBrush.Color, this.fillBrush.Color);
             tb7.Name = AttributeNames.yr;

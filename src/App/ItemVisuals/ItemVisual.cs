@@ -31,7 +31,7 @@ namespace App.ItemVisuals
                     Bitmaps.BitmapItem bitmapItem = (Bitmaps.BitmapItem)SxDwVQEWP;
                     System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                     // Throws InvalidCastException if the stored object is not an ImageSource.
-                    image.Source = (System.Windows.Media.ImageSource)bitmapItem.DPOr4IQ4U;
+                    image.Source = (System.Windows.Media.ImageSource)bitmapItem.Bitmap;
                     // The tag lets code holding the element get back to its item.
                     image.Tag = bitmapItem;
                     Visual = image;
@@ -47,22 +47,22 @@ namespace App.ItemVisuals
                 {
                     ShapeEntries.FourthGroupEntry shapeEntry = (ShapeEntries.FourthGroupEntry)SxDwVQEWP;
                     // Without geometry no shape is built and Visual is left unchanged.
-                    if ((object)shapeEntry.aps != null)
+                    if ((object)shapeEntry.Geometry != null)
                     {
                         System.Windows.Shapes.Path shapePath = new System.Windows.Shapes.Path();
                         // Clones give the preview its own geometry and brushes, so changes made to
                         // the preview do not reach the item's objects.
-                        shapePath.Data = (System.Windows.Media.Geometry)shapeEntry.aps.Clone();
-                        if ((object)shapeEntry.IwPjbofWU != null)
+                        shapePath.Data = (System.Windows.Media.Geometry)shapeEntry.Geometry.Clone();
+                        if ((object)shapeEntry.Background != null)
                         {
-                            shapePath.Fill = shapeEntry.IwPjbofWU.Clone();
+                            shapePath.Fill = shapeEntry.Background.Clone();
                         }
                         // This stroke wins; the other is used only when this one is null, and its
                         // brush is assigned uncloned, so it stays shared with the item.
-                        if ((object)shapeEntry.aHQDqPlZ0 != null)
+                        if ((object)shapeEntry.Pen != null)
                         {
-                            shapePath.Stroke = shapeEntry.aHQDqPlZ0.Brush.Clone();
-                            shapePath.StrokeThickness = shapeEntry.aHQDqPlZ0.Thickness;
+                            shapePath.Stroke = shapeEntry.Pen.Brush.Clone();
+                            shapePath.StrokeThickness = shapeEntry.Pen.Thickness;
                         }
                         else
                         {

@@ -866,7 +866,6 @@ namespace App.Tree
         public static Color HighlightColor { get { return ForegroundColor; } }
         public static Color IconHoverColor { get { return HoverColor; } }
         public static Color IconPressedColor { get { return PressedColor; } }
-        public static string dvB39WZKm6 { get { return SecondaryLabel; } }
 
         /// <summary>
         /// The block whose rows take new visual items; null while a segment itself is active.
@@ -962,8 +961,8 @@ namespace App.Tree
             title.Margin = new Thickness(4d, 2d, 0d, 0d);
             if (item.GetType() == typeof(PhotoSlide)) title.Text = ((PhotoSlide)item).titleText;
             if (item.GetType() == typeof(EffectHostBase)) title.Text = ((EffectHostBase)item).Label;
-            if (item.GetType() == typeof(FrameItem)) title.Text = ((FrameItem)item).BqqUuAPO8;
-            if (item.GetType() == typeof(LabelItem)) title.Text = ((LabelItem)item).BqqUuAPO8;
+            if (item.GetType() == typeof(FrameItem)) title.Text = ((FrameItem)item).Name;
+            if (item.GetType() == typeof(LabelItem)) title.Text = ((LabelItem)item).Name;
             ClipControl clip = new ClipControl(new ClipBinding(ClipKind.Clip, new Size(width, 20d), title));
             clip.Children.Add(title);
             clip.Tag = item;

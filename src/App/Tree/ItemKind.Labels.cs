@@ -163,7 +163,7 @@ namespace App.Tree
                 dataReminder.tbdFiqJgj = new System.Windows.Controls.TextBlock();
                 dataReminder.tbdFiqJgj.FontWeight = System.Windows.FontWeights.Bold;
                 dataReminder.tbdFiqJgj.FontSize = 14;
-                dataReminder.tbdFiqJgj.Text = dataReminder.BqqUuAPO8;
+                dataReminder.tbdFiqJgj.Text = dataReminder.Name;
                 canvas2.Children.Add(dataReminder.tbdFiqJgj);
                 System.Windows.Controls.Image img = XGI3eyJ69r(App.Strings.AttributeNames.XYd1Bdgn4Q);
                 System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush(img.Source);
@@ -180,7 +180,7 @@ namespace App.Tree
                 dataLocalTask.tbdFiqJgj = new System.Windows.Controls.TextBlock();
                 dataLocalTask.tbdFiqJgj.FontWeight = System.Windows.FontWeights.Bold;
                 dataLocalTask.tbdFiqJgj.FontSize = 14;
-                dataLocalTask.tbdFiqJgj.Text = dataLocalTask.BqqUuAPO8;
+                dataLocalTask.tbdFiqJgj.Text = dataLocalTask.Name;
                 canvas2.Children.Add(dataLocalTask.tbdFiqJgj);
                 System.Windows.Controls.Image img = XGI3eyJ69r(App.Strings.AttributeNames.JtGReepmo);
                 System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush(img.Source);
