@@ -20,21 +20,20 @@ namespace Albums
         public List<ElementAnnotations.Annotation> Annotations = new List<ElementAnnotations.Annotation>();
         public ScalableBlocks.ScalableItem Track { get { return Layout; } set { Layout = value; } }
         public ScalableBlocks.ScalableItem Layout;
-        public Canvas ogFhxl4w3;
+        public Canvas Surface;
 
         public List<ElementAnnotations.Annotation> Tracks { get { return Annotations; } set { Annotations = value; } }
         public List<object> Images { get { return Items; } }
         public FrameworkElement View { get { return Visual as FrameworkElement; } set { Visual = value; } }
-        public Canvas Surface { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
-        public Canvas HostCanvas { get { return ogFhxl4w3; } set { ogFhxl4w3 = value; } }
+        public Canvas HostCanvas { get { return Surface; } set { Surface = value; } }
         public Size Size { get { return GetSize(); } }
         public bool IsEmpty { get { return Items.Count == 0; } }
 
         public PhotoAlbum()
         {
             // The album is drawn as its surface: Visual, View and Element are that canvas.
-            ogFhxl4w3 = new Canvas();
-            Visual = ogFhxl4w3;
+            Surface = new Canvas();
+            Visual = Surface;
             Frame = new Border();
             // The package writer stores the album's background without a null check.
             Background = Brushes.Transparent;
@@ -78,7 +77,7 @@ namespace Albums
             int width = (int)Math.Max(1, Math.Ceiling(size.Width));
             int height = (int)Math.Max(1, Math.Ceiling(size.Height));
             RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
-            UIElement source = ogFhxl4w3 != null ? (UIElement)ogFhxl4w3 : Visual;
+            UIElement source = Surface != null ? (UIElement)Surface : Visual;
             if (source != null)
             {
                 source.Measure(size);
@@ -106,8 +105,8 @@ namespace Albums
             PhotoAlbum copy = (PhotoAlbum)MemberwiseClone();
             copy.Container = null;
             copy.Layout = null;
-            copy.ogFhxl4w3 = new Canvas();
-            copy.Visual = copy.ogFhxl4w3;
+            copy.Surface = new Canvas();
+            copy.Visual = copy.Surface;
             copy.Items = new List<object>(Items);
             copy.Animations = new List<AnimationBase>(Animations);
             copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);

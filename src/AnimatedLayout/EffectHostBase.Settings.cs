@@ -30,13 +30,13 @@ namespace AnimatedLayout {
             // match.
             if (value.GetType() == typeof(System.Windows.Media.Color)) {
                 if (setting == ItemKind.ClipDirection.Color1) {
-                    Parent.Model.QmqnnWEb7 = (System.Windows.Media.Color)value;
+                    Parent.Model.ThemeColor1 = (System.Windows.Media.Color)value;
                 }
                 if (setting == ItemKind.ClipDirection.Color2) {
-                    Parent.Model.MaPEjNva9 = (System.Windows.Media.Color)value;
+                    Parent.Model.ThemeColor2 = (System.Windows.Media.Color)value;
                 }
                 if (setting == ItemKind.ClipDirection.Color3) {
-                    Parent.Model.USMS8FpDk = (System.Windows.Media.Color)value;
+                    Parent.Model.ThemeColor3 = (System.Windows.Media.Color)value;
                 }
             }
                         
@@ -46,25 +46,25 @@ namespace AnimatedLayout {
             if (value.GetType() == typeof(bool)) {
                 bool flag = (bool)value;
                 if (setting == ItemKind.ClipDirection.Flag1) {
-                    Parent.Model.CMn3vMFNix = flag;
+                    Parent.Model.KeyFlag1 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag2) {
-                    Parent.Model.P7Hfljb5i = flag;
+                    Parent.Model.KeyFlag2 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag3) {
-                    Parent.Model.VtLjyhLyL = flag;
+                    Parent.Model.KeyFlag3 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag4) {
-                    Parent.Model.vB1r79bLO = flag;
+                    Parent.Model.KeyFlag4 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag5) {
-                    Parent.Model.CmyTDvsnG = flag;
+                    Parent.Model.KeyFlag5 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag6) {
-                    Parent.Model.BUD3pqM0Rq = flag;
+                    Parent.Model.KeyFlag6 = flag;
                 }
                 if (setting == ItemKind.ClipDirection.Flag7) {
-                    Parent.Model.tH03LhYm4p = flag;
+                    Parent.Model.KeyFlag7 = flag;
                 }
             }
                         
@@ -360,15 +360,15 @@ namespace AnimatedLayout {
                 if (setting == ItemKind.ClipDirection.Value9)
                     Parent.Model.UcWqAii7q = number;
                 if (setting == ItemKind.ClipDirection.Value10)
-                    Parent.Model.bhf = number;
+                    Parent.Model.Property10 = number;
                 if (setting == ItemKind.ClipDirection.Value11)
                     Parent.Model.lBaajdASY = number;
                 if (setting == ItemKind.ClipDirection.Value12)
-                    Parent.Model.sLl1s0cAE = number;
+                    Parent.Model.Value12 = number;
                 if (setting == ItemKind.ClipDirection.Value13)
-                    Parent.Model.kn8M1BVAL = number;
+                    Parent.Model.Value13 = number;
                 if (setting == ItemKind.ClipDirection.Value14)
-                    Parent.Model.bhe = number;
+                    Parent.Model.Value14 = number;
                 if (setting == ItemKind.ClipDirection.Value15)
                     Parent.Model.thw9ZhYP2 = number;
                 if (setting == ItemKind.ClipDirection.Value16)
@@ -378,31 +378,31 @@ namespace AnimatedLayout {
                 if (setting == ItemKind.ClipDirection.Value18)
                     Parent.Model.Zhs7rZBvI = number;
                 if (setting == ItemKind.ClipDirection.Value19)
-                    Parent.Model.drs5y3v0Z = number;
+                    Parent.Model.Value19 = number;
                 if (setting == ItemKind.ClipDirection.Value20)
-                    Parent.Model.HgEVRsG27 = number;
+                    Parent.Model.Value20 = number;
                 if (setting == ItemKind.ClipDirection.Value21)
-                    Parent.Model.dK932F4cID = number;
+                    Parent.Model.Value21 = number;
                 if (setting == ItemKind.ClipDirection.Value22)
-                    Parent.Model.LI73A0XmTV = number;
+                    Parent.Model.Value22 = number;
                 if (setting == ItemKind.ClipDirection.Value23)
-                    Parent.Model.IY63IDH0Vd = number;
+                    Parent.Model.Property23 = number;
                 if (setting == ItemKind.ClipDirection.Value24)
                     Parent.Model.bhj = number;
                 if (setting == ItemKind.ClipDirection.Value25)
-                    Parent.Model.bm03CEm74h = number;
+                    Parent.Model.Value25 = number;
                 if (setting == ItemKind.ClipDirection.Value26)
                     Parent.Model.IL63WIMATH = number;
                 if (setting == ItemKind.ClipDirection.Value27)
-                    Parent.Model.bhg = number;
+                    Parent.Model.Value27 = number;
                 if (setting == ItemKind.ClipDirection.Value28)
-                    Parent.Model.VFDQs8diG = number;
+                    Parent.Model.Property28 = number;
                 if (setting == ItemKind.ClipDirection.Value29)
-                    Parent.Model.hQqu6OU9t = number;
+                    Parent.Model.Property29 = number;
                 if (setting == ItemKind.ClipDirection.Value30)
-                    Parent.Model.QON36cPBap = number;
+                    Parent.Model.Value30 = number;
                 if (setting == ItemKind.ClipDirection.Value31)
-                    Parent.Model.IV13lfPDRM = number;
+                    Parent.Model.Value31 = number;
                 // Count6 sits among the Value settings but is still truncated to int, like Count1
                 // to Count5.
                 if (setting == ItemKind.ClipDirection.Count6)
@@ -412,7 +412,7 @@ namespace AnimatedLayout {
                 if (setting == ItemKind.ClipDirection.Value33)
                     Parent.Model.DeTeY3P9u = number;
                 if (setting == ItemKind.ClipDirection.Value34)
-                    Parent.Model.bhl = number;
+                    Parent.Model.Property34 = number;
                 if (setting == ItemKind.ClipDirection.Value35)
                     Parent.Model.ur63rCbqI9 = number;
                 if (setting == ItemKind.ClipDirection.Value36)
@@ -430,7 +430,7 @@ namespace AnimatedLayout {
                 if (setting == ItemKind.ClipDirection.Value42)
                     Parent.Model.bhm = number;
                 if (setting == ItemKind.ClipDirection.Value43)
-                    Parent.Model.oux31VYTJ5 = number;
+                    Parent.Model.Value43 = number;
             }
         }
         #endregion

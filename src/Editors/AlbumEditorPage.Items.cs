@@ -300,9 +300,9 @@ namespace Editors
                 // Swap the single element to an album
                 stp = new PhotoAlbum();
                 stp.USMS8FpDk = true;
-                stp.ogFhxl4w3.RenderTransformOrigin = new Point(0.5, 0.5);
-                stp.ogFhxl4w3.RenderTransform = LayoutHelper.dwk3o3QKAM();
-                stp.ogFhxl4w3.Tag = stp;
+                stp.Surface.RenderTransformOrigin = new Point(0.5, 0.5);
+                stp.Surface.RenderTransform = LayoutHelper.dwk3o3QKAM();
+                stp.Surface.Tag = stp;
                 stp.Items.Add(ob);
                 ChannelItem r = new ChannelItem(ob, stp);
                 r.W3fAJIg8A = element;
@@ -312,27 +312,27 @@ namespace Editors
                 if (ob.GetType() == typeof(BitmapItem))
                 {
                     BitmapItem m_ = (BitmapItem)ob;
-                    if (m_.GXIFNjxHs != null && stp.ogFhxl4w3.Children.Contains(m_.GXIFNjxHs) == false)
+                    if (m_.GXIFNjxHs != null && stp.Surface.Children.Contains(m_.GXIFNjxHs) == false)
                     {
-                        stp.ogFhxl4w3.Children.Add(m_.GXIFNjxHs);
+                        stp.Surface.Children.Add(m_.GXIFNjxHs);
                     }
                 }
 
                 if (ob.GetType() == typeof(FourthGroupEntry))
                 {
                     FourthGroupEntry v = (FourthGroupEntry)ob;
-                    if (v.Visual != null && stp.ogFhxl4w3.Children.Contains(v.Visual) == false)
+                    if (v.Visual != null && stp.Surface.Children.Contains(v.Visual) == false)
                     {
-                        stp.ogFhxl4w3.Children.Add(v.Visual);
+                        stp.Surface.Children.Add(v.Visual);
                     }
                 }
 
                 if (ob.GetType() == typeof(FifthGroupEntry))
                 {
                     ElementItem t = (FifthGroupEntry)ob;
-                    if (t.TextControl != null && stp.ogFhxl4w3.Children.Contains(t.TextControl) == false)
+                    if (t.TextControl != null && stp.Surface.Children.Contains(t.TextControl) == false)
                     {
-                        stp.ogFhxl4w3.Children.Add(t.TextControl);
+                        stp.Surface.Children.Add(t.TextControl);
                     }
                 }
 
@@ -399,12 +399,12 @@ namespace Editors
             // the album's canvas and the item to be in its list.
             if (ov_panel == null || ovn == null || ov_panel.Items.Count < 2)
                 return;
-            if (ov_panel.ogFhxl4w3.Children.Contains(ovn) == true)
+            if (ov_panel.Surface.Children.Contains(ovn) == true)
             {
                 if (ov != null && ov_panel.Items.Contains(ov) == true)
                 {
                     ov_panel.Items.Remove(ov);
-                    ov_panel.ogFhxl4w3.Children.Remove(ovn);
+                    ov_panel.Surface.Children.Remove(ovn);
                 }
             }
         }
@@ -443,24 +443,24 @@ namespace Editors
 
                     m.ZsAlTekca(m_);
 
-                    if (m_.GXIFNjxHs != null && ov_panel.ogFhxl4w3.Children.Contains(m_.GXIFNjxHs) == false)
+                    if (m_.GXIFNjxHs != null && ov_panel.Surface.Children.Contains(m_.GXIFNjxHs) == false)
                     {
                         // Every copy is inserted at the same position. A list of A, B dropped at 2
                         // therefore ends up as B, A from index 2, because each later item pushes
                         // the earlier one to the right.
-                        ov_panel.ogFhxl4w3.Children.Insert(position, m_.GXIFNjxHs);
+                        ov_panel.Surface.Children.Insert(position, m_.GXIFNjxHs);
                     }
 
                     ov_panel.Items.Insert(position, m_);
                     // The album's canvas only ever grows, to the largest width and height among
                     // inserted items. It never shrinks when smaller items are added.
-                    if (ov_panel.ogFhxl4w3.Width < m_.Bitmap.PixelWidth)
+                    if (ov_panel.Surface.Width < m_.Bitmap.PixelWidth)
                     {
-                        ov_panel.ogFhxl4w3.Width = m_.Bitmap.PixelWidth;
+                        ov_panel.Surface.Width = m_.Bitmap.PixelWidth;
                     }
-                    if (ov_panel.ogFhxl4w3.Height < m_.Bitmap.PixelHeight)
+                    if (ov_panel.Surface.Height < m_.Bitmap.PixelHeight)
                     {
-                        ov_panel.ogFhxl4w3.Height = m_.Bitmap.PixelHeight;
+                        ov_panel.Surface.Height = m_.Bitmap.PixelHeight;
                     }
                 }
                 if (ov.GetType() == typeof(FourthGroupEntry))
@@ -470,19 +470,19 @@ namespace Editors
                     v_.Name = v.Name;
                     v.mpDliSgGZ(v_);
 
-                    if (v_.Visual != null && ov_panel.ogFhxl4w3.Children.Contains(v_.Visual) == false)
+                    if (v_.Visual != null && ov_panel.Surface.Children.Contains(v_.Visual) == false)
                     {
-                        ov_panel.ogFhxl4w3.Children.Insert(position, v_.Visual);
+                        ov_panel.Surface.Children.Insert(position, v_.Visual);
                     }
 
                     ov_panel.Items.Insert(position, v_);
-                    if (ov_panel.ogFhxl4w3.Width < v_.NPmoF9a8v().Width)
+                    if (ov_panel.Surface.Width < v_.NPmoF9a8v().Width)
                     {
-                        ov_panel.ogFhxl4w3.Width = v_.NPmoF9a8v().Width;
+                        ov_panel.Surface.Width = v_.NPmoF9a8v().Width;
                     }
-                    if (ov_panel.ogFhxl4w3.Height < v_.NPmoF9a8v().Height)
+                    if (ov_panel.Surface.Height < v_.NPmoF9a8v().Height)
                     {
-                        ov_panel.ogFhxl4w3.Height = v_.NPmoF9a8v().Height;
+                        ov_panel.Surface.Height = v_.NPmoF9a8v().Height;
                     }
                 }
                 if (ov.GetType() == typeof(FifthGroupEntry))
@@ -492,19 +492,19 @@ namespace Editors
                     ((ElementItem)t_).Name = ((ElementItem)t).Name;
                     t.IdKgSePnE(t_);
 
-                    if (((ElementItem)t).TextControl != null && ov_panel.ogFhxl4w3.Children.Contains(((ElementItem)t_).TextControl) == false)
+                    if (((ElementItem)t).TextControl != null && ov_panel.Surface.Children.Contains(((ElementItem)t_).TextControl) == false)
                     {
-                        ov_panel.ogFhxl4w3.Children.Insert(position, ((ElementItem)t_).TextControl);
+                        ov_panel.Surface.Children.Insert(position, ((ElementItem)t_).TextControl);
                     }
 
                     ov_panel.Items.Insert(position, t_);
-                    if (ov_panel.ogFhxl4w3.Width < t_.rKUMUoEnD().Width)
+                    if (ov_panel.Surface.Width < t_.rKUMUoEnD().Width)
                     {
-                        ov_panel.ogFhxl4w3.Width = t_.rKUMUoEnD().Width;
+                        ov_panel.Surface.Width = t_.rKUMUoEnD().Width;
                     }
-                    if (ov_panel.ogFhxl4w3.Height < t_.rKUMUoEnD().Height)
+                    if (ov_panel.Surface.Height < t_.rKUMUoEnD().Height)
                     {
-                        ov_panel.ogFhxl4w3.Height = t_.rKUMUoEnD().Height;
+                        ov_panel.Surface.Height = t_.rKUMUoEnD().Height;
                     }
                 }
             }

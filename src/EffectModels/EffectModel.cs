@@ -20,22 +20,22 @@ namespace EffectModels
         public string GiQK26DTN;
         public string rHh3wfxHJp;
         public string lV5pRW9rP;
-        public Color QmqnnWEb7;
-        public Color MaPEjNva9;
-        public Color USMS8FpDk;
+        public Color ThemeColor1;
+        public Color ThemeColor2;
+        public Color ThemeColor3;
         public int bhi;
         public int bhh;
         public int BDQkapENb;
         public int FFFICOeQX;
         public int fQLvkXFp3;
         public int o2A2PSwAW;
-        public bool CMn3vMFNix;
-        public bool P7Hfljb5i;
-        public bool VtLjyhLyL;
-        public bool vB1r79bLO;
-        public bool CmyTDvsnG;
-        public bool BUD3pqM0Rq;
-        public bool tH03LhYm4p;
+        public bool KeyFlag1;
+        public bool KeyFlag2;
+        public bool KeyFlag3;
+        public bool KeyFlag4;
+        public bool KeyFlag5;
+        public bool KeyFlag6;
+        public bool KeyFlag7;
         public string kv13cgCbwY;
         public string ahv3x0xKhV;
         public double VHZt1XHjj;
@@ -47,31 +47,31 @@ namespace EffectModels
         public double afZNPQZDx;
         public double tbdFiqJgj;
         public double UcWqAii7q;
-        public double bhf;
+        public double Property10;
         public double lBaajdASY;
-        public double sLl1s0cAE;
-        public double kn8M1BVAL;
-        public double bhe;
+        public double Value12;
+        public double Value13;
+        public double Value14;
         public double thw9ZhYP2;
         public double Bo8GFlubB;
         public double wcoLYZJR5;
         public double Zhs7rZBvI;
-        public double drs5y3v0Z;
-        public double HgEVRsG27;
-        public double dK932F4cID;
-        public double LI73A0XmTV;
-        public double IY63IDH0Vd;
+        public double Value19;
+        public double Value20;
+        public double Value21;
+        public double Value22;
+        public double Property23;
         public double bhj;
-        public double bm03CEm74h;
+        public double Value25;
         public double IL63WIMATH;
-        public double bhg;
-        public double VFDQs8diG;
-        public double hQqu6OU9t;
-        public double QON36cPBap;
-        public double IV13lfPDRM;
+        public double Value27;
+        public double Property28;
+        public double Property29;
+        public double Value30;
+        public double Value31;
         public double M0OiPeqaX;
         public double DeTeY3P9u;
-        public double bhl;
+        public double Property34;
         public double ur63rCbqI9;
         public double DdW37CcwIY;
         public double s4T354Lm5y;
@@ -80,7 +80,7 @@ namespace EffectModels
         public double pYt3aEB0Tt;
         public double SBB3oeT0CF;
         public double bhm;
-        public double oux31VYTJ5;
+        public double Value43;
 
         public Rect Bounds;
         public bool HasBounds;
@@ -89,32 +89,10 @@ namespace EffectModels
         public int k9wWNIC0n;
 
         // Read names of the values written above.
-        public Color ThemeColor1 { get { return QmqnnWEb7; } set { QmqnnWEb7 = value; } }
-        public Color ThemeColor2 { get { return MaPEjNva9; } set { MaPEjNva9 = value; } }
-        public Color ThemeColor3 { get { return USMS8FpDk; } set { USMS8FpDk = value; } }
-        public bool KeyFlag1 { get { return CMn3vMFNix; } set { CMn3vMFNix = value; } }
-        public bool KeyFlag2 { get { return P7Hfljb5i; } set { P7Hfljb5i = value; } }
-        public bool KeyFlag3 { get { return VtLjyhLyL; } set { VtLjyhLyL = value; } }
-        public bool KeyFlag4 { get { return vB1r79bLO; } set { vB1r79bLO = value; } }
-        public bool KeyFlag5 { get { return CmyTDvsnG; } set { CmyTDvsnG = value; } }
-        public bool KeyFlag6 { get { return BUD3pqM0Rq; } set { BUD3pqM0Rq = value; } }
-        public bool KeyFlag7 { get { return tH03LhYm4p; } set { tH03LhYm4p = value; } }
-        public bool HasBackgroundLayer { get { return BUD3pqM0Rq; } set { BUD3pqM0Rq = value; } }
-        public bool HasForegroundLayer { get { return tH03LhYm4p; } set { tH03LhYm4p = value; } }
+        public bool HasBackgroundLayer { get { return KeyFlag6; } set { KeyFlag6 = value; } }
+        public bool HasForegroundLayer { get { return KeyFlag7; } set { KeyFlag7 = value; } }
 
-        public double Value12 { get { return sLl1s0cAE; } set { sLl1s0cAE = value; } }
-        public double Value13 { get { return kn8M1BVAL; } set { kn8M1BVAL = value; } }
-        public double Value14 { get { return bhe; } set { bhe = value; } }
-        public double Value19 { get { return drs5y3v0Z; } set { drs5y3v0Z = value; } }
-        public double Value20 { get { return HgEVRsG27; } set { HgEVRsG27 = value; } }
-        public double Value21 { get { return dK932F4cID; } set { dK932F4cID = value; } }
-        public double Value22 { get { return LI73A0XmTV; } set { LI73A0XmTV = value; } }
-        public double Value25 { get { return bm03CEm74h; } set { bm03CEm74h = value; } }
         public double Value26 { get { return IL63WIMATH; } set { IL63WIMATH = value; } }
-        public double Value27 { get { return bhg; } set { bhg = value; } }
-        public double Value30 { get { return QON36cPBap; } set { QON36cPBap = value; } }
-        public double Value31 { get { return IV13lfPDRM; } set { IV13lfPDRM = value; } }
-        public double Value43 { get { return oux31VYTJ5; } set { oux31VYTJ5 = value; } }
         public double Value44;
         public double Value46;
         public double Value47;
@@ -163,7 +141,6 @@ namespace EffectModels
         public string Text201;
 
         // The same settings under the names the project export writes them with.
-        public double Property10 { get { return bhf; } set { bhf = value; } }
         public string Property11 { get { return Text11; } set { Text11 = value; } }
         public double Property12 { get { return Value12; } set { Value12 = value; } }
         public double Property13 { get { return Value13; } set { Value13 = value; } }
@@ -173,16 +150,12 @@ namespace EffectModels
         public double Property20 { get { return Value20; } set { Value20 = value; } }
         public double Property21 { get { return Value21; } set { Value21 = value; } }
         public double Property22 { get { return Value22; } set { Value22 = value; } }
-        public double Property23 { get { return IY63IDH0Vd; } set { IY63IDH0Vd = value; } }
         public string Property24 { get { return Text24; } set { Text24 = value; } }
         public double Property25 { get { return Value25; } set { Value25 = value; } }
         public double Property26 { get { return Value26; } set { Value26 = value; } }
         public double Property27 { get { return Value27; } set { Value27 = value; } }
-        public double Property28 { get { return VFDQs8diG; } set { VFDQs8diG = value; } }
-        public double Property29 { get { return hQqu6OU9t; } set { hQqu6OU9t = value; } }
         public double Property30 { get { return Value30; } set { Value30 = value; } }
         public double Property31 { get { return Value31; } set { Value31 = value; } }
-        public double Property34 { get { return bhl; } set { bhl = value; } }
         public double Property43 { get { return Value43; } set { Value43 = value; } }
         public double Property44 { get { return Value44; } set { Value44 = value; } }
         public string Property45;

@@ -22,7 +22,7 @@ namespace MediaViewer
         // Read from the box's attributes and edited in the property panel.
         public string Id;
         public string BaseName;
-        public Rect Myl3NDOL7c;
+        public Rect Bounds;
         public bool IsActive;
         public double Rotation;
         public double Opacity = 1;
@@ -109,8 +109,7 @@ namespace MediaViewer
         public Controls.ArrowButton fourthNavButton;
 
         // The same values under the names the editor, the exporter and the package reader use.
-        public Rect Bounds { get { return Myl3NDOL7c; } set { Myl3NDOL7c = value; } }
-        public Size Size { get { return Myl3NDOL7c.Size; } }
+        public Size Size { get { return Bounds.Size; } }
         public List<object> Children { get { return Items2; } set { Items2 = value; } }
         public List<object> alf { get { return Items2; } set { Items2 = value; } }
         public string ImageFolder { get { return Folder; } set { Folder = value; } }
@@ -129,7 +128,7 @@ namespace MediaViewer
         /// </summary>
         public Rect ItemBounds
         {
-            get { return Items.Count > 0 ? Items[0].PNZA6MwlZ : Myl3NDOL7c; }
+            get { return Items.Count > 0 ? Items[0].Bounds : Bounds; }
         }
 
         /// <summary>
@@ -141,7 +140,7 @@ namespace MediaViewer
             {
                 if (attribute.Name == AttributeNames.Id) Id = attribute.Value;
                 if (attribute.Name == AttributeNames.Ellipsis) BaseName = attribute.Value;
-                if (attribute.Name == AttributeNames.Bounds) Myl3NDOL7c = Rect.Parse(attribute.Value);
+                if (attribute.Name == AttributeNames.Bounds) Bounds = Rect.Parse(attribute.Value);
                 if (attribute.Name == AttributeNames.Active) IsActive = Convert.ToBoolean(attribute.Value);
                 if (attribute.Name == AttributeNames.Rotation) Rotation = LayoutHelper.ParseNumber(attribute.Value);
                 if (attribute.Name == AttributeNames.Opacity) Opacity = LayoutHelper.ParseNumber(attribute.Value);
@@ -175,10 +174,10 @@ namespace MediaViewer
         /// </summary>
         public double GetPropertyDouble(DependencyProperty property)
         {
-            if (property == Canvas.LeftProperty) return Myl3NDOL7c.X;
-            if (property == Canvas.TopProperty) return Myl3NDOL7c.Y;
-            if (property == FrameworkElement.WidthProperty) return Myl3NDOL7c.Width;
-            if (property == FrameworkElement.HeightProperty) return Myl3NDOL7c.Height;
+            if (property == Canvas.LeftProperty) return Bounds.X;
+            if (property == Canvas.TopProperty) return Bounds.Y;
+            if (property == FrameworkElement.WidthProperty) return Bounds.Width;
+            if (property == FrameworkElement.HeightProperty) return Bounds.Height;
             return 0;
         }
 
@@ -198,8 +197,8 @@ namespace MediaViewer
         private PhotoSlide CreatePhotoSlide(List<string> images)
         {
             PhotoSlide slide = new PhotoSlide();
-            slide.Bounds = Myl3NDOL7c;
-            slide.area = Myl3NDOL7c;
+            slide.Bounds = Bounds;
+            slide.area = Bounds;
             slide.Mode = PhotoSlide.DisplayMode.Slideshow;
             foreach (string image in images)
             {
@@ -230,9 +229,9 @@ namespace MediaViewer
         /// </summary>
         public void Initialize()
         {
-            Target = App.Tree.ItemKind.CreateItemBorder(this, Brushes.Gray, Brushes.SteelBlue, Myl3NDOL7c.Size);
-            Canvas.SetLeft(Target, Myl3NDOL7c.X);
-            Canvas.SetTop(Target, Myl3NDOL7c.Y);
+            Target = App.Tree.ItemKind.CreateItemBorder(this, Brushes.Gray, Brushes.SteelBlue, Bounds.Size);
+            Canvas.SetLeft(Target, Bounds.X);
+            Canvas.SetTop(Target, Bounds.Y);
         }
 
         /// <summary>

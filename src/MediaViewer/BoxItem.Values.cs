@@ -66,13 +66,13 @@ namespace MediaViewer
 			if (kind == App.Tree.ItemKind.ClipDirection.Brightness)
 				return Brightness;
 			if (kind == App.Tree.ItemKind.ClipDirection.X)
-				return Myl3NDOL7c.X;
+				return Bounds.X;
 			if (kind == App.Tree.ItemKind.ClipDirection.Y)
-				return Myl3NDOL7c.Y;
+				return Bounds.Y;
 			if (kind == App.Tree.ItemKind.ClipDirection.Width)
-				return Myl3NDOL7c.Width;
+				return Bounds.Width;
 			if (kind == App.Tree.ItemKind.ClipDirection.Height)
-				return Myl3NDOL7c.Height;
+				return Bounds.Height;
 			if ((kind == App.Tree.ItemKind.ClipDirection.ItemHeight) ||
 			(kind == App.Tree.ItemKind.ClipDirection.ItemWidth) ||
 			(kind == App.Tree.ItemKind.ClipDirection.ItemY) ||
@@ -81,10 +81,10 @@ namespace MediaViewer
                 // can grow the list. Later reads and writes then share that item.
                 if (Items.Count < 1) Items.Add(new LayoutItems.LayoutItem());
                 LayoutItems.LayoutItem item = Items[0];
-				if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) return item.PNZA6MwlZ.Height;
-				if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) return item.PNZA6MwlZ.Width;
-				if (kind == App.Tree.ItemKind.ClipDirection.ItemY) return item.PNZA6MwlZ.Y;
-				if (kind == App.Tree.ItemKind.ClipDirection.ItemX) return item.PNZA6MwlZ.X;
+				if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) return item.Bounds.Height;
+				if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) return item.Bounds.Width;
+				if (kind == App.Tree.ItemKind.ClipDirection.ItemY) return item.Bounds.Y;
+				if (kind == App.Tree.ItemKind.ClipDirection.ItemX) return item.Bounds.X;
             }
 			if (kind == App.Tree.ItemKind.ClipDirection.Index)
 				return Index;
@@ -168,10 +168,10 @@ namespace MediaViewer
 				if (kind == App.Tree.ItemKind.ClipDirection.Radius) Radius = number;
 				if (kind == App.Tree.ItemKind.ClipDirection.BorderWidth) BorderWidth = number;
 				if (kind == App.Tree.ItemKind.ClipDirection.ItemMargin) ItemMargin = number;
-				if (kind == App.Tree.ItemKind.ClipDirection.X) Myl3NDOL7c.X = number;
-				if (kind == App.Tree.ItemKind.ClipDirection.Y) Myl3NDOL7c.Y = number;
-				if (kind == App.Tree.ItemKind.ClipDirection.Width) Myl3NDOL7c.Width = number;
-				if (kind == App.Tree.ItemKind.ClipDirection.Height) Myl3NDOL7c.Height = number;
+				if (kind == App.Tree.ItemKind.ClipDirection.X) Bounds.X = number;
+				if (kind == App.Tree.ItemKind.ClipDirection.Y) Bounds.Y = number;
+				if (kind == App.Tree.ItemKind.ClipDirection.Width) Bounds.Width = number;
+				if (kind == App.Tree.ItemKind.ClipDirection.Height) Bounds.Height = number;
 				if ((kind == App.Tree.ItemKind.ClipDirection.ItemHeight) ||
 				(kind == App.Tree.ItemKind.ClipDirection.ItemWidth) ||
 				(kind == App.Tree.ItemKind.ClipDirection.ItemY) ||
@@ -180,10 +180,10 @@ namespace MediaViewer
 					// still has an item to write to.
 					if (Items.Count < 1) Items.Add(new LayoutItems.LayoutItem());
 					LayoutItems.LayoutItem item = Items[0];
-					if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) item.PNZA6MwlZ.Height = number;
-					if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) item.PNZA6MwlZ.Width = number;
-					if (kind == App.Tree.ItemKind.ClipDirection.ItemY) item.PNZA6MwlZ.Y = number;
-					if (kind == App.Tree.ItemKind.ClipDirection.ItemX) item.PNZA6MwlZ.X = number;
+					if (kind == App.Tree.ItemKind.ClipDirection.ItemHeight) item.Bounds.Height = number;
+					if (kind == App.Tree.ItemKind.ClipDirection.ItemWidth) item.Bounds.Width = number;
+					if (kind == App.Tree.ItemKind.ClipDirection.ItemY) item.Bounds.Y = number;
+					if (kind == App.Tree.ItemKind.ClipDirection.ItemX) item.Bounds.X = number;
 				}
 				// The cast truncates toward zero, so 2.9 becomes 2 and -1.5 becomes -1.
 				if (kind == App.Tree.ItemKind.ClipDirection.Index) Index = (int)number;

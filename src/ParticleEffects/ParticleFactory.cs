@@ -16,8 +16,8 @@ namespace ParticleEffects
         public static Particle NbcdZLhhr(EffectModels.EffectModel model)
         {
             double size = model.o2A2PSwAW > 0 ? model.o2A2PSwAW : 10;
-            size = size * (1 - model.HgEVRsG27 * App.Tree.ItemKind.Randomizer.NextDouble());
-            Brush fill = new SolidColorBrush(model.QmqnnWEb7.A == 0 ? Colors.White : model.QmqnnWEb7);
+            size = size * (1 - model.Value20 * App.Tree.ItemKind.Randomizer.NextDouble());
+            Brush fill = new SolidColorBrush(model.ThemeColor1.A == 0 ? Colors.White : model.ThemeColor1);
             Shape shape;
             if (model.rHh3wfxHJp == AttributeNames.snIdeaktNv)
             {
@@ -34,7 +34,7 @@ namespace ParticleEffects
             shape.Height = size;
             shape.Fill = fill;
             Particle particle = new Particle();
-            particle.o2A2PSwAW = new Size(size, size);
+            particle.Size = new Size(size, size);
             particle.P7Hfljb5i = shape;
             return particle;
         }

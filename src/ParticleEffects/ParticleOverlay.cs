@@ -71,9 +71,9 @@ namespace ParticleEffects
             {
                 Model.k9wWNIC0n = 20;
             }
-            if (Model.HgEVRsG27 < 0 || Model.HgEVRsG27 > 1)
+            if (Model.Value20 < 0 || Model.Value20 > 1)
             {
-                Model.HgEVRsG27 = 0;
+                Model.Value20 = 0;
             }
             // When CachedPaths is empty, one point at the centre of the region is used instead. It is in
             // canvas coordinates, so it is measured from the window's own corner.
@@ -99,7 +99,7 @@ namespace ParticleEffects
                 canvas = new Canvas();
                 HostWindow.Content = canvas;
                 g7w3dtixu9 = canvas;
-                if (Model.BUD3pqM0Rq || Model.tH03LhYm4p)
+                if (Model.KeyFlag6 || Model.KeyFlag7)
                 {
                     base.aTkSITps4();
                 }
@@ -119,8 +119,8 @@ namespace ParticleEffects
             if (particle == null)
                 return;
             Point point = spawnPoints[spawnPointIndex];
-            particle.BDQkapENb = point.X;
-            particle.tj9mUIJYC = point.Y;
+            particle.X = point.X;
+            particle.Y = point.Y;
             particle.BqqUuAPO8 = 0;
             // Start heading in the range 0 to 7. It is kept in CmyTDvsnG as the base for later
             // heading changes.
@@ -132,18 +132,18 @@ namespace ParticleEffects
             // TransformGroup.
             TransformGroup transformGroup = new TransformGroup();
             transformGroup.Children
-                        .Add(new ScaleTransform(particle.lV5pRW9rP,
-                                                particle.wcoLYZJR5,
-                                                particle.o2A2PSwAW.Width / 2.0,
-                                                particle.o2A2PSwAW.Height / 2.0));
+                        .Add(new ScaleTransform(particle.ScaleX,
+                                                particle.ScaleY,
+                                                particle.Size.Width / 2.0,
+                                                particle.Size.Height / 2.0));
             transformGroup.Children
-                        .Add(new RotateTransform(particle.drs5y3v0Z,
-                                                particle.o2A2PSwAW.Width / 2.0,
-                                                particle.o2A2PSwAW.Height / 2.0));
+                        .Add(new RotateTransform(particle.Angle,
+                                                particle.Size.Width / 2.0,
+                                                particle.Size.Height / 2.0));
             particle.P7Hfljb5i.RenderTransform = transformGroup;
             particles.Add(particle);
-            Canvas.SetLeft(particle.P7Hfljb5i, particle.BDQkapENb);
-            Canvas.SetTop(particle.P7Hfljb5i, particle.tj9mUIJYC);
+            Canvas.SetLeft(particle.P7Hfljb5i, particle.X);
+            Canvas.SetTop(particle.P7Hfljb5i, particle.Y);
             canvas.Children.Add(particle.P7Hfljb5i);
         }
         private void UpdateParticles()
@@ -168,23 +168,23 @@ namespace ParticleEffects
                         continue;
                     }
                 }
-                Double size = (a.o2A2PSwAW.Width + a.o2A2PSwAW.Height) / 2.0;
+                Double size = (a.Size.Width + a.Size.Height) / 2.0;
                 // Step length per tick, drawn uniformly between Model.UcWqAii7q and Model.bhf times the
                 // particle's mean size. With the defaults 0.1 and 0.2, a 20 px particle moves 2 to
                 // 4 px.
                 Double distance = Model.UcWqAii7q * size
                     + App.Tree.ItemKind.Randomizer.NextDouble()
-                    * (Model.bhf - Model.UcWqAii7q) * size;
+                    * (Model.Property10 - Model.UcWqAii7q) * size;
                 Point point = VectorMath.gvs3QHcTy(a.N0qRbw28t, distance, 45);
-                a.BDQkapENb += point.X;
-                a.tj9mUIJYC += point.Y;
-                a.Zhs7rZBvI -= Model.bhe;
+                a.X += point.X;
+                a.Y += point.Y;
+                a.Zhs7rZBvI -= Model.Value14;
                 // Both scale axes shrink by the same Model.wcoLYZJR5 step (0.02 by default). A
                 // full-size particle goes negative after about 50 ticks and is then removed in
                 // RemoveFinishedParticles.
-                a.lV5pRW9rP -= Model.wcoLYZJR5;
-                a.wcoLYZJR5 -= Model.wcoLYZJR5;
-                a.drs5y3v0Z += Model.lBaajdASY;
+                a.ScaleX -= Model.wcoLYZJR5;
+                a.ScaleY -= Model.wcoLYZJR5;
+                a.Angle += Model.lBaajdASY;
                 // The post-increment means the heading changes once the counter was already past
                 // Model.k9wWNIC0n. With 20, that is every 22 ticks.
                 if (a.BqqUuAPO8++ > Model.k9wWNIC0n)
@@ -207,18 +207,18 @@ namespace ParticleEffects
                 if (t.GetType() == typeof(ScaleTransform))
                 {
                     ScaleTransform s = (ScaleTransform)t;
-                    s.ScaleX = a.lV5pRW9rP;
-                    s.ScaleY = a.wcoLYZJR5;
+                    s.ScaleX = a.ScaleX;
+                    s.ScaleY = a.ScaleY;
                 }
                 if (t.GetType() == typeof(RotateTransform))
                 {
                     RotateTransform r = (RotateTransform)t;
-                    r.Angle = a.drs5y3v0Z;
+                    r.Angle = a.Angle;
                 }
             }
             a.P7Hfljb5i.Opacity = a.Zhs7rZBvI;
-            Canvas.SetLeft(a.P7Hfljb5i, a.BDQkapENb);
-            Canvas.SetTop(a.P7Hfljb5i, a.tj9mUIJYC);
+            Canvas.SetLeft(a.P7Hfljb5i, a.X);
+            Canvas.SetTop(a.P7Hfljb5i, a.Y);
         }
         private void RemoveFinishedParticles()
         {
@@ -244,7 +244,7 @@ namespace ParticleEffects
                 }
                 // A negative scale would mirror the image, so the particle is removed as soon as
                 // either axis drops below zero.
-                if (a.lV5pRW9rP < 0 || a.wcoLYZJR5 < 0)
+                if (a.ScaleX < 0 || a.ScaleY < 0)
                 {
                     if (canvas.Children.Contains(a.P7Hfljb5i))
                     {
@@ -329,12 +329,12 @@ namespace ParticleEffects
             Model.BDQkapENb = 25;
             Model.k9wWNIC0n = 20;
             Model.UcWqAii7q = 0.1;
-            Model.bhf = 0.2;
+            Model.Property10 = 0.2;
             Model.bhh = 2;
             Model.lBaajdASY = 2;
-            Model.bhe = 0.02;
+            Model.Value14 = 0.02;
             Model.wcoLYZJR5 = 0.02;
-            Model.P7Hfljb5i = true;
+            Model.KeyFlag2 = true;
             RegisterSupportedKinds();
         }
         /// <summary>

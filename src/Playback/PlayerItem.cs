@@ -15,7 +15,7 @@ namespace Playback
     {
         public string File;
         public string Id;
-        public Rect PNZA6MwlZ;
+        public Rect Bounds;
         public bool IsTemplate;
         // The loader's name for the item's storyboard, which the editor reads as MainStoryboard.
         public Storyboard Animation { get { return MainStoryboard; } set { MainStoryboard = value; } }
@@ -24,7 +24,6 @@ namespace Playback
         public ObjectAnimationUsingKeyFrames VisibilityAnimation;
         public List<string> Items = new List<string>();
 
-        public Rect Bounds { get { return PNZA6MwlZ; } set { PNZA6MwlZ = value; } }
         public List<ElementSnapshot> Snapshots { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public MediaElement Media { get { return Player; } set { Player = value; } }
         public string Source { get { return File; } set { File = value; } }

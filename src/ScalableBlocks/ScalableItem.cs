@@ -27,7 +27,7 @@ namespace ScalableBlocks
         /// Collapsed: the rows panel is hidden and takes no height.
         /// </summary>
         public bool dfPxSnCR2;
-        public StackPanel gYKfY0iL0;
+        public StackPanel ContentPanel;
         /// <summary>
         /// The header strip.
         /// </summary>
@@ -61,10 +61,10 @@ namespace ScalableBlocks
             header.Drop += OnHeaderDrop;
             dkKj2iX6b = header;
             Children.Add(header);
-            gYKfY0iL0 = new StackPanel();
-            gYKfY0iL0.Orientation = Orientation.Vertical;
-            gYKfY0iL0.Background = new SolidColorBrush(fill);
-            Children.Add(gYKfY0iL0);
+            ContentPanel = new StackPanel();
+            ContentPanel.Orientation = Orientation.Vertical;
+            ContentPanel.Background = new SolidColorBrush(fill);
+            Children.Add(ContentPanel);
             FPa8NIeP9(width);
             Refresh();
         }
@@ -72,8 +72,7 @@ namespace ScalableBlocks
         public double LaneWidth { get { return ContentWidth; } }
         public double TrackWidth { get { return ContentWidth; } }
         public double LayoutWidth { get { return ContentWidth; } }
-        public StackPanel ContentPanel { get { return gYKfY0iL0; } }
-        public StackPanel ClipPanel { get { return gYKfY0iL0; } }
+        public StackPanel ClipPanel { get { return ContentPanel; } }
 
         /// <summary>
         /// Resizes the block to the width; the rows panel gets the width less the indent.
@@ -83,8 +82,8 @@ namespace ScalableBlocks
             Width = width;
             dkKj2iX6b.Width = width;
             ContentWidth = width - indent;
-            gYKfY0iL0.Width = ContentWidth;
-            gYKfY0iL0.Margin = new Thickness(indent, 0, 0, 0);
+            ContentPanel.Width = ContentWidth;
+            ContentPanel.Margin = new Thickness(indent, 0, 0, 0);
         }
 
         public void SetIndent(double value)
@@ -98,7 +97,7 @@ namespace ScalableBlocks
         /// </summary>
         public void AddChild(UIElement element, Size size)
         {
-            FT8wE6DTm(element, size, gYKfY0iL0.Children.Count);
+            FT8wE6DTm(element, size, ContentPanel.Children.Count);
         }
 
         public void AddClip(UIElement element, Size size) { AddChild(element, size); }
@@ -118,7 +117,7 @@ namespace ScalableBlocks
                 frameworkElement.Width = size.Width;
                 frameworkElement.Height = size.Height;
             }
-            gYKfY0iL0.Children.Insert(index, element);
+            ContentPanel.Children.Insert(index, element);
             Refresh();
         }
 
@@ -127,7 +126,7 @@ namespace ScalableBlocks
         /// </summary>
         public void bei(UIElement element)
         {
-            gYKfY0iL0.Children.Remove(element);
+            ContentPanel.Children.Remove(element);
             Refresh();
         }
 
@@ -138,17 +137,17 @@ namespace ScalableBlocks
         public void Refresh()
         {
             double height = 0;
-            gYKfY0iL0.Visibility = dfPxSnCR2 ? Visibility.Collapsed : Visibility.Visible;
+            ContentPanel.Visibility = dfPxSnCR2 ? Visibility.Collapsed : Visibility.Visible;
             if (!dfPxSnCR2)
             {
-                foreach (UIElement child in gYKfY0iL0.Children)
+                foreach (UIElement child in ContentPanel.Children)
                 {
                     FrameworkElement frameworkElement = child as FrameworkElement;
                     if (frameworkElement != null && frameworkElement.Visibility != Visibility.Collapsed && !double.IsNaN(frameworkElement.Height))
                         height += frameworkElement.Height + frameworkElement.Margin.Top + frameworkElement.Margin.Bottom;
                 }
             }
-            gYKfY0iL0.Height = height;
+            ContentPanel.Height = height;
             Height = dkKj2iX6b.Height + 2 * PJwUrNX3y + height;
             ScalableItem owner = Owner;
             if (owner != null)

@@ -159,16 +159,16 @@ namespace App.Dashboard
                         {
                             continue;
                         }
-                        // The children below are sized to gYKfY0iL0.Width, read after this call,
+                        // The children below are sized to ContentPanel.Width, read after this call,
                         // not to size.Width. That is the inner width as it stands once FPa8NIeP9
                         // has run.
                         scalable.FPa8NIeP9(size.Width);
-                        foreach (UIElement element in scalable.gYKfY0iL0.Children)
+                        foreach (UIElement element in scalable.ContentPanel.Children)
                         {
                             if (element.GetType() == typeof(GroupPanel))
                             {
                                 GroupPanel groupPanel = (GroupPanel)element;
-                                groupPanel.gncZwb7Gs(scalable.gYKfY0iL0.Width);
+                                groupPanel.gncZwb7Gs(scalable.ContentPanel.Width);
                                 foreach (EditorPageBase page in groupPanel.jyI7H4Vcf)
                                 {
                                     // Only pages whose content is exactly a Grid have their clips
@@ -180,7 +180,7 @@ namespace App.Dashboard
                                         {
                                             if (gridChild.GetType() == typeof(BoardLayout.ClipControl))
                                             {
-                                                ResizeItem((BoardLayout.ClipControl)gridChild, scalable.gYKfY0iL0.Width);
+                                                ResizeItem((BoardLayout.ClipControl)gridChild, scalable.ContentPanel.Width);
                                             }
                                         }
                                     }
@@ -189,16 +189,16 @@ namespace App.Dashboard
                             if (element.GetType() == typeof(ValueItem))
                             {
                                 ValueItem valueItem = (ValueItem)element;
-                                valueItem.XbuHHLI1P(scalable.gYKfY0iL0.Width);
+                                valueItem.XbuHHLI1P(scalable.ContentPanel.Width);
                             }
                             if (element.GetType() == typeof(SliderItem))
                             {
                                 SliderItem sliderItem = (SliderItem)element;
-                                sliderItem.WlIIfVEBc(scalable.gYKfY0iL0.Width);
+                                sliderItem.WlIIfVEBc(scalable.ContentPanel.Width);
                             }
                             if (element.GetType() == typeof(BoardLayout.ClipControl))
                             {
-                                ResizeItem((BoardLayout.ClipControl)element, scalable.gYKfY0iL0.Width);
+                                ResizeItem((BoardLayout.ClipControl)element, scalable.ContentPanel.Width);
                             }
                         }
                     }

@@ -42,7 +42,7 @@ namespace App.Tree
                 if (iro.dfPxSnCR2)
                     {
                     foreach (UIElement
-                        ij in iro.gYKfY0iL0.Children)
+                        ij in iro.ContentPanel.Children)
                         {
                         if (ij.GetType() == typeof(ScalableItem))
                             {
@@ -51,7 +51,7 @@ namespace App.Tree
                                     (ScalableItem)ij;
                             jk.beg.Visibility = Visibility.Collapsed;
                             foreach (UIElement
-                                ik in jk.gYKfY0iL0.Children)
+                                ik in jk.ContentPanel.Children)
                                 {
                                 if (ik.GetType() == typeof(ClipControl))
                                     {
@@ -68,7 +68,7 @@ namespace App.Tree
                 else
                     {
                     foreach (UIElement
-                        ij in iro.gYKfY0iL0.Children)
+                        ij in iro.ContentPanel.Children)
                         {
                         if (ij.GetType() == typeof(ScalableItem))
                             {
@@ -83,7 +83,7 @@ namespace App.Tree
                             if (jk.dfPxSnCR2)
                                 {
                                 foreach (UIElement
-                                    ik in jk.gYKfY0iL0.Children)
+                                    ik in jk.ContentPanel.Children)
                                     {
                                     if (ik.GetType() == typeof(ClipControl))
                                         {
@@ -94,7 +94,7 @@ namespace App.Tree
                             else
                                 {
                                 foreach (UIElement
-                                    ik in jk.gYKfY0iL0.Children)
+                                    ik in jk.ContentPanel.Children)
                                     {
                                     if (ik.GetType() == typeof(ClipControl))
                                         {
@@ -144,21 +144,21 @@ namespace App.Tree
                 ScalableItem
                     row = (ScalableItem)overflowPanel.Children[i];
                 for (int
-                    j = (row.gYKfY0iL0.Children.Count - 1); j >= 0; j--)
+                    j = (row.ContentPanel.Children.Count - 1); j >= 0; j--)
                     {
                     UIElement
-                        oi = row.gYKfY0iL0.Children[j];
+                        oi = row.ContentPanel.Children[j];
                     if (oi.GetType() == typeof(ScalableItem))
                         {
                         ScalableItem
                             oj = (ScalableItem)oi;
                         for (int
-                            k = (oj.gYKfY0iL0.Children.Count - 1); k >= 0; k--)
+                            k = (oj.ContentPanel.Children.Count - 1); k >= 0; k--)
                             {
                             // Children of a nested group are cast straight to ClipControl, so any
                             // other child there throws InvalidCastException.
                             ClipControl
-                                ok = (ClipControl)oj.gYKfY0iL0.Children[k];
+                                ok = (ClipControl)oj.ContentPanel.Children[k];
                             UIElement
                                 visual = LayoutHelper.tkBQrxSqy(ok.Tag);
                             // A clip with no board visual takes no index, so the numbers stay
@@ -203,11 +203,11 @@ namespace App.Tree
                     // puts the same elements back through Pcjr8BndI.
                     if (group.beg != null)
                         Host.CBp7BW81m(group.beg);
-                    for (int ffeee = 0; ffeee < group.gYKfY0iL0.Children.Count; ffeee++)
+                    for (int ffeee = 0; ffeee < group.ContentPanel.Children.Count; ffeee++)
                         {
-                        if (group.gYKfY0iL0.Children[ffeee].GetType() == typeof(ClipControl))
+                        if (group.ContentPanel.Children[ffeee].GetType() == typeof(ClipControl))
                             {
-                            ClipControl er = (ClipControl)group.gYKfY0iL0.Children[ffeee];
+                            ClipControl er = (ClipControl)group.ContentPanel.Children[ffeee];
                             Host.CBp7BW81m(er.rUF3IBJQJ7);
                             UIElement
                                 visual = LayoutHelper.tkBQrxSqy(er.Tag);
@@ -219,16 +219,16 @@ namespace App.Tree
                                     }
                                 }
                             }
-                        if (group.gYKfY0iL0.Children[ffeee].GetType() == typeof(ScalableItem))
+                        if (group.ContentPanel.Children[ffeee].GetType() == typeof(ScalableItem))
                             {
-                            ScalableItem yt = (ScalableItem)group.gYKfY0iL0.Children[ffeee];
+                            ScalableItem yt = (ScalableItem)group.ContentPanel.Children[ffeee];
                             if (yt.beg != null)
                                 Host.CBp7BW81m(yt.beg);
-                            for (int ffrw = 0; ffrw < yt.gYKfY0iL0.Children.Count; ffrw++)
+                            for (int ffrw = 0; ffrw < yt.ContentPanel.Children.Count; ffrw++)
                                 {
-                                if (yt.gYKfY0iL0.Children[ffrw].GetType() == typeof(ClipControl))
+                                if (yt.ContentPanel.Children[ffrw].GetType() == typeof(ClipControl))
                                     {
-                                    ClipControl er = (ClipControl)yt.gYKfY0iL0.Children[ffrw];
+                                    ClipControl er = (ClipControl)yt.ContentPanel.Children[ffrw];
                                     Host.CBp7BW81m(er.rUF3IBJQJ7);
                                     UIElement
                                         visual = LayoutHelper.tkBQrxSqy(er.Tag);
@@ -248,12 +248,12 @@ namespace App.Tree
                     {
                     // Detach the group's clip rows and remove their visuals before handing the
                     // group to its new parent through bei.
-                    for (int i = 0; i < group.gYKfY0iL0.Children.Count; i++)
+                    for (int i = 0; i < group.ContentPanel.Children.Count; i++)
                         {
-                        if (group.gYKfY0iL0.Children[i].GetType() == typeof(ClipControl))
+                        if (group.ContentPanel.Children[i].GetType() == typeof(ClipControl))
                             {
                             ClipControl
-                                jk = (ClipControl)group.gYKfY0iL0.Children[i];
+                                jk = (ClipControl)group.ContentPanel.Children[i];
                             Host.CBp7BW81m(jk.rUF3IBJQJ7);
                             UIElement
                                 visual = LayoutHelper.tkBQrxSqy(jk.Tag);
@@ -338,7 +338,7 @@ namespace App.Tree
                     return;
                     }
                 foreach (UIElement
-                    child in row.gYKfY0iL0.Children)
+                    child in row.ContentPanel.Children)
                     {
                     if (child.GetType() == typeof(ScalableItem))
                         {
@@ -353,7 +353,7 @@ namespace App.Tree
                             MoveGroup(subGroup, node);
                             return;
                             }
-                        foreach (UIElement subChild in subGroup.gYKfY0iL0.Children)
+                        foreach (UIElement subChild in subGroup.ContentPanel.Children)
                             {
                             if (subChild == hoverTarget)
                                 {
@@ -418,12 +418,12 @@ namespace App.Tree
                                 AlbumEditorPage.ajo(node.Overlay);
                             if (group.beg != null)
                                 Host.Pcjr8BndI(group.beg);
-                            for (int iq = 0; iq < group.gYKfY0iL0.Children.Count; iq++)
+                            for (int iq = 0; iq < group.ContentPanel.Children.Count; iq++)
                                 {
-                                if (group.gYKfY0iL0.Children[iq].GetType() == typeof(ClipControl))
+                                if (group.ContentPanel.Children[iq].GetType() == typeof(ClipControl))
                                     {
                                     ClipControl
-                                        hello = (ClipControl)group.gYKfY0iL0.Children[iq];
+                                        hello = (ClipControl)group.ContentPanel.Children[iq];
                                     Host.Pcjr8BndI(hello.rUF3IBJQJ7);
                                     UIElement
                                         visual = LayoutHelper.tkBQrxSqy(hello.Tag);
@@ -438,18 +438,18 @@ namespace App.Tree
                                             }
                                         }
                                     }
-                                if (group.gYKfY0iL0.Children[iq].GetType() == typeof(ScalableItem))
+                                if (group.ContentPanel.Children[iq].GetType() == typeof(ScalableItem))
                                     {
                                     ScalableItem
-                                        ifg = (ScalableItem)group.gYKfY0iL0.Children[iq];
+                                        ifg = (ScalableItem)group.ContentPanel.Children[iq];
                                     if (ifg.beg != null)
                                         Host.Pcjr8BndI(ifg.beg);
-                                    for (int jkttt = 0; jkttt < ifg.gYKfY0iL0.Children.Count; jkttt++)
+                                    for (int jkttt = 0; jkttt < ifg.ContentPanel.Children.Count; jkttt++)
                                         {
-                                        if (ifg.gYKfY0iL0.Children[jkttt].GetType() == typeof(ClipControl))
+                                        if (ifg.ContentPanel.Children[jkttt].GetType() == typeof(ClipControl))
                                             {
                                             ClipControl
-                                                hello = (ClipControl)ifg.gYKfY0iL0.Children[jkttt];
+                                                hello = (ClipControl)ifg.ContentPanel.Children[jkttt];
                                             Host.Pcjr8BndI(hello.rUF3IBJQJ7);
                                             UIElement
                                                 visual = LayoutHelper.tkBQrxSqy(hello.Tag);

@@ -1333,7 +1333,7 @@ namespace App.Tree
                 return;
             int index = 0;
             double bottom = 0d;
-            foreach (UIElement child in target.gYKfY0iL0.Children)
+            foreach (UIElement child in target.ContentPanel.Children)
             {
                 bottom += ((FrameworkElement)child).Height;
                 if (bottom > point.Y - target.dkKj2iX6b.Height)
