@@ -401,9 +401,9 @@ namespace Editors
             object shape = LayoutHelper.td8PpMxQI(ov);
             if (shape == null || shape.GetType() != typeof(PhotoAlbum)) return;
             ChannelItem channel = jbl3vxRPqB((PhotoAlbum)shape);
-            int index = channel.Y0bySX3Up.IndexOf((UIElement)sender);
+            int index = channel.Elements.IndexOf((UIElement)sender);
             if (index < 0) return;
-            channel.arguxgAVQ = index;
+            channel.Index = index;
             mpV2I4G8K(((FrameworkElement)sender).Tag);
             RefreshLayout(0);
         }

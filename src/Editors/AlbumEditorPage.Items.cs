@@ -184,13 +184,13 @@ namespace Editors
             if (isHovering)
             {
                 RefreshLayout(-1);
-                object current = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
+                object current = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
                 if (current != null)
                     mpV2I4G8K(current);
                 return;
             }
 
-            object item = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
+            object item = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
             if (item == null)
                 return;
             int index = album.Items.IndexOf(item);
@@ -200,7 +200,7 @@ namespace Editors
             {
                 album.Items.Remove(item);
                 album.Items.Insert(index - 1, item);
-                channel.arguxgAVQ = index - 1;
+                channel.Index = index - 1;
             }
 
             // A fresh image is built from the album after every move and swapped into the grid
@@ -237,13 +237,13 @@ namespace Editors
             if (isHovering)
             {
                 RefreshLayout(1);
-                object current = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
+                object current = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
                 if (current != null)
                     mpV2I4G8K(current);
                 return;
             }
 
-            object item = LayoutHelper.td8PpMxQI(channel.Y0bySX3Up[channel.arguxgAVQ]);
+            object item = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
             if (item == null)
                 return;
             int index = album.Items.IndexOf(item);
@@ -253,7 +253,7 @@ namespace Editors
             {
                 album.Items.Remove(item);
                 album.Items.Insert(index + 1, item);
-                channel.arguxgAVQ = index + 1;
+                channel.Index = index + 1;
             }
 
             Image image = album.oHnoAmwjp();
@@ -305,7 +305,7 @@ namespace Editors
                 stp.Surface.Tag = stp;
                 stp.Items.Add(ob);
                 ChannelItem r = new ChannelItem(ob, stp);
-                r.W3fAJIg8A = element;
+                r.ContentElement = element;
                 channelItems.Add(r);
 
                 // Carry over the visual of the single element
@@ -346,28 +346,28 @@ namespace Editors
                 {
                     // In single view the grid position is never read, and the items go in at the
                     // current index.
-                    Point p = e.GetPosition(l.TYRXWRgn2);
-                    Point positionInGrid = ZPL3VFcqK7(l.TYRXWRgn2, p);
+                    Point p = e.GetPosition(l.RootGrid);
+                    Point positionInGrid = ZPL3VFcqK7(l.RootGrid, p);
 
                     // The default index is list Count, which means append at the end. It is
                     // replaced only when the drop point falls on a cell held by an element other
                     // than the marker.
-                    l.arguxgAVQ = l.Y0bySX3Up.Count;
-                    foreach (UIElement child in l.Y0bySX3Up)
+                    l.Index = l.Elements.Count;
+                    foreach (UIElement child in l.Elements)
                     {
                         // The marker shares a cell with an element, so it is skipped to avoid
                         // matching the marker's index instead of the element under the pointer.
-                        if (child == l.e2KlAPcxy)
+                        if (child == l.FrameBorder)
                             continue;
                         if (Grid.GetColumn(child) == (int)positionInGrid.X && Grid.GetRow(child) == (int)positionInGrid.Y)
                         {
-                            l.arguxgAVQ = l.Y0bySX3Up.IndexOf(child);
+                            l.Index = l.Elements.IndexOf(child);
                             break;
                         }
                     }
                 }
 
-                InsertItemsAt(stp, list, l.arguxgAVQ);
+                InsertItemsAt(stp, list, l.Index);
             }
             else
             {
@@ -577,21 +577,21 @@ namespace Editors
             }
             // The step is applied before the range is known. The clamping further down pulls the
             // index back into 0 .. list.Count - 1 once the list has been rebuilt.
-            g.arguxgAVQ += number;
+            g.Index += number;
             g.ahz();
-            List<UIElement> list = g.Y0bySX3Up;
+            List<UIElement> list = g.Elements;
 
             IwB3AfYXAv(list);
 
             // The grid is rebuilt from nothing on every call. Children, columns and rows are all
             // cleared first, so elements placed by an earlier layout never stay behind in stale
             // cells.
-            g.TYRXWRgn2.Children.Clear();
-            g.TYRXWRgn2.ColumnDefinitions.Clear();
-            g.TYRXWRgn2.RowDefinitions.Clear();
+            g.RootGrid.Children.Clear();
+            g.RootGrid.ColumnDefinitions.Clear();
+            g.RootGrid.RowDefinitions.Clear();
 
-            g.TYRXWRgn2.Width = dropZone.Width;
-            g.TYRXWRgn2.Height = dropZone.Height;
+            g.RootGrid.Width = dropZone.Width;
+            g.RootGrid.Height = dropZone.Height;
 
             // An empty list leaves the grid cleared and sized, and dropZone.Child is not
             // reassigned, so whatever it already held stays shown.
@@ -600,30 +600,30 @@ namespace Editors
 
             // The marker element is added first. Only in grid view is it placed with Grid.SetRow
             // and Grid.SetColumn, so in single view it keeps whatever cell it last had.
-            g.TYRXWRgn2.Children.Add(g.e2KlAPcxy);
+            g.RootGrid.Children.Add(g.FrameBorder);
 
             if (isHovering == true)
             {
-                g.TYRXWRgn2.ColumnDefinitions.Add(new ColumnDefinition());
-                g.TYRXWRgn2.RowDefinitions.Add(new RowDefinition());
+                g.RootGrid.ColumnDefinitions.Add(new ColumnDefinition());
+                g.RootGrid.RowDefinitions.Add(new RowDefinition());
 
                 // In single view the index is clamped to 0 .. list.Count - 1 before indexing, so
                 // stepping past the first or last element stays on it rather than throwing.
-                if (g.arguxgAVQ < 0)
-                    g.arguxgAVQ = 0;
-                if (g.arguxgAVQ >= list.Count)
-                    g.arguxgAVQ = list.Count - 1;
+                if (g.Index < 0)
+                    g.Index = 0;
+                if (g.Index >= list.Count)
+                    g.Index = list.Count - 1;
 
-                g.TYRXWRgn2.Children.Add(list[g.arguxgAVQ]);
+                g.RootGrid.Children.Add(list[g.Index]);
             }
             else
             {
                 Point positions = KiX3uEWSsG(list);
 
                 for (int d = 0; d < positions.X; d++)
-                    g.TYRXWRgn2.ColumnDefinitions.Add(new ColumnDefinition());
+                    g.RootGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 for (int d = 0; d < positions.Y; d++)
-                    g.TYRXWRgn2.RowDefinitions.Add(new RowDefinition());
+                    g.RootGrid.RowDefinitions.Add(new RowDefinition());
 
                 int c;
                 int r;
@@ -639,7 +639,7 @@ namespace Editors
                         if (count >= list.Count)
                             break;
                         UIElement u = list[count];
-                        LayoutHelper.iiohdtjQl(g.TYRXWRgn2, u, c, r);
+                        LayoutHelper.iiohdtjQl(g.RootGrid, u, c, r);
                         count++;
                     }
                     if (count >= list.Count)
@@ -648,22 +648,22 @@ namespace Editors
 
                 // The index is clamped only after the grid is filled, so an index pushed past
                 // either end by the -1 or 1 step still lands on the first or last element.
-                if (g.arguxgAVQ < 0)
-                    g.arguxgAVQ = 0;
-                if (g.arguxgAVQ >= list.Count)
-                    g.arguxgAVQ = list.Count - 1;
+                if (g.Index < 0)
+                    g.Index = 0;
+                if (g.Index >= list.Count)
+                    g.Index = list.Count - 1;
 
                 // Turns the clamped linear index into a row and column, filling row by row. With 3
                 // columns and index 7, k = 7 / 3 = 2 and i = 7 - 2 * 3 = 1, so the marker goes to
                 // row 2, column 1.
-                k = g.arguxgAVQ / g.TYRXWRgn2.ColumnDefinitions.Count;
-                i = g.arguxgAVQ - k * g.TYRXWRgn2.ColumnDefinitions.Count;
+                k = g.Index / g.RootGrid.ColumnDefinitions.Count;
+                i = g.Index - k * g.RootGrid.ColumnDefinitions.Count;
 
-                Grid.SetRow(g.e2KlAPcxy, k);
-                Grid.SetColumn(g.e2KlAPcxy, i);
+                Grid.SetRow(g.FrameBorder, k);
+                Grid.SetColumn(g.FrameBorder, i);
             }
 
-            dropZone.Child = g.TYRXWRgn2;
+            dropZone.Child = g.RootGrid;
         }
     }
 }
