@@ -123,11 +123,6 @@ namespace AnimatedLayout
             else StartTicking();
         }
 
-        public static EffectHostBase qCsHucEX9(string name)
-        {
-            return CreateByName(name);
-        }
-
         public EffectHostBase Clone()
         {
             return CreateCopy();
@@ -217,7 +212,7 @@ namespace AnimatedLayout
         /// <summary>
         /// Puts the model's first group of items on the overlay canvas behind the effect layer.
         /// </summary>
-        private void BuildLayers()
+        protected void BuildLayers()
         {
             if (Model.Groups.Count > 0)
                 StartPlayback(Model.Groups[0]);
@@ -226,9 +221,6 @@ namespace AnimatedLayout
         // The particle overlay reaches these members under its own names.
         protected Canvas g7w3dtixu9 { get { return ContentCanvas; } set { ContentCanvas = value; } }
         protected EffectTiming TimingConstants { get { return RenderState; } }
-        protected void aTkSITps4() { BuildLayers(); }
-        protected Point[] ogxoWQNKk() { return GetPathPoints(); }
-        protected void YQgWWS2OS(object sender, EventArgs e) { OnTimerTick(sender, e); }
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ namespace AnimatedLayout
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnTimerTick(object sender, EventArgs e)
+        protected void OnTimerTick(object sender, EventArgs e)
         {
             var timer = (DispatcherTimer)sender;
             timer.Stop();

@@ -22,8 +22,6 @@ namespace AnimationTimelines
 
         public static void PlaceOnCanvas(Canvas canvas, UIElement element, Point position) { PlaceAt(canvas, element, position); }
 
-        public static void VxDBmnZXU(Canvas canvas, UIElement element, Point position) { PlaceAt(canvas, element, position); }
-
         /// <summary>
         /// Adds the element to the grid in the given column and row (column first).
         /// </summary>
@@ -94,8 +92,6 @@ namespace AnimationTimelines
 
         public static TransformGroup CreateCenterTransform() { return CreateTransformGroup(); }
 
-        public static Transform dwk3o3QKAM() { return CreateTransformGroup(); }
-
         /// <summary>
         /// The first child of the group whose runtime type is exactly the given type, or null.
         /// </summary>
@@ -161,11 +157,6 @@ namespace AnimationTimelines
             if (item.GetType() == typeof(AudioItems.AudioItem)) return ((AudioItems.AudioItem)item).Visual;
             return null;
         }
-
-        /// <summary>
-        /// The item a board visual stands for, which the visual carries in its Tag.
-        /// </summary>
-        public static object td8PpMxQI(UIElement element) { return GetTag(element); }
 
         /// <summary>
         /// Gives the object a registered name, unless it already has one, so that timelines can

@@ -34,29 +34,9 @@ namespace AnimationTimelines
             return folder;
         }
 
-        public static double K7R3n1kPOL(string value)
-        {
-            return ParseNumber(value);
-        }
-
         public static double ParseDouble(string value)
         {
             return ParseNumber(value);
-        }
-
-        public static int EiP3Wcwt7m(string value)
-        {
-            return ParseInt(value);
-        }
-
-        public static bool vGk3dJ31pS(string value)
-        {
-            return ParseFlag(value);
-        }
-
-        public static Brush jSH33NZFmU(string value)
-        {
-            return ParseBrush(value);
         }
 
         /// <summary>

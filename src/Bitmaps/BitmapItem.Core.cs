@@ -22,11 +22,6 @@ namespace Bitmaps
             CreateVisual();
         }
 
-        public void e4oyuOx21()
-        {
-            CreateVisual();
-        }
-
         /// <summary>
         /// A copy with its own lists and no visual; the picture itself is shared.
         /// </summary>

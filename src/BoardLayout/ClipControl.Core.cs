@@ -203,14 +203,6 @@ namespace BoardLayout
         }
 
         /// <summary>
-        /// Attach under its obfuscated name.
-        /// </summary>
-        public void MSXzqsRIi(object formula)
-        {
-            Attach(formula);
-        }
-
-        /// <summary>
         /// Attach under the name the board uses.
         /// </summary>
         public void AttachTo(object formula)

@@ -173,7 +173,7 @@ namespace CanvasEditor
             ItemKind.ProgressBar = a;
             ClipTracker = new UndoManager();
             ActiveTool = oJxJgKNCjX();
-            bridge.MSXzqsRIi(this);
+            bridge.Attach(this);
         }
         void BuildMenuBar()
         {
@@ -185,7 +185,7 @@ namespace CanvasEditor
             menuBar = new Menu();
             menuBar.Background = new SolidColorBrush(ItemKind.BackgroundColor);
             menuBar.Width = Width - 6;
-            LayoutHelper.VxDBmnZXU(menuBarHost, menuBar, new Point(0, 0));
+            LayoutHelper.PlaceAt(menuBarHost, menuBar, new Point(0, 0));
             m0rZNcpYd();
             dropBar = new Grid();
             dropBar.Height = 20;
@@ -230,7 +230,7 @@ namespace CanvasEditor
             fileSaver = new GroupPanel(new Size(sideColumnWidth, 800));
             fileSaver.HorizontalAlignment = HorizontalAlignment.Left;
             fileSaver.vQdFcVsWh = GroupPanel.ChartOrientation.LEFT_RIGHT_EQUAL;
-            fileSaver.avj(Brushes.LightSteelBlue, new SolidColorBrush(ItemKind.ForegroundColor), new SolidColorBrush(ItemKind.PrimaryColor));
+            fileSaver.SetColors(Brushes.LightSteelBlue, new SolidColorBrush(ItemKind.ForegroundColor), new SolidColorBrush(ItemKind.PrimaryColor));
             fileSaver.Background = new SolidColorBrush(ItemKind.PrimaryColor);
             fileSaver.Ur2M0S49L += tCAJiDLOec;
             fileSaver.wpoDKtdQk += GH4J5lmdKj;
@@ -245,7 +245,7 @@ namespace CanvasEditor
             fileLoader = new GroupPanel(new Size(sideColumnWidth, 800));
             fileLoader.HorizontalAlignment = HorizontalAlignment.Left;
             fileLoader.vQdFcVsWh = GroupPanel.ChartOrientation.LEFT_RIGHT_EQUAL;
-            fileLoader.avj(Brushes.LightSteelBlue, new SolidColorBrush(ItemKind.ForegroundColor), new SolidColorBrush(ItemKind.PrimaryColor));
+            fileLoader.SetColors(Brushes.LightSteelBlue, new SolidColorBrush(ItemKind.ForegroundColor), new SolidColorBrush(ItemKind.PrimaryColor));
             fileLoader.Background = new SolidColorBrush(ItemKind.PrimaryColor);
             fileLoader.wpoDKtdQk += GH4J5lmdKj;
             rightPanelBorder.Child = fileLoader;
@@ -320,7 +320,7 @@ namespace CanvasEditor
             PreviewPlayer.uiaXocO8D += YZxJoI9agW;
             PreviewPlayer.Vnk1ABRwn += UM6Je7JKAQ;
             SecondaryTimeline = new ChartControl(MainCanvas, new Size(leftPanelBorder.Width - 10, 700), ItemKind.PrimaryColor, ItemKind.BackgroundColor, ItemKind.HoverColor);
-            SecondaryTimeline.RkDJCB5WF(PropertyPaths.LookupKeyField(AttributeNames.oKN3VOcncJ));
+            SecondaryTimeline.SetTitle(PropertyPaths.LookupKeyField(AttributeNames.oKN3VOcncJ));
             SecondaryTimeline.Visibility = Visibility.Collapsed;
             // Both timelines share the same change and removal handlers.
             SecondaryTimeline.vGk3dJ31pS += rPnJbAE6KA;

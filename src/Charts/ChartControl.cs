@@ -70,14 +70,6 @@ namespace Charts
         }
 
         /// <summary>
-        /// Titles the page.
-        /// </summary>
-        public void RkDJCB5WF(string title)
-        {
-            SetTitle(title);
-        }
-
-        /// <summary>
         /// A 20-high clip row for the item, tagged with it, and the item's entry. The caller puts
         /// the clip on the track of the item's owner.
         /// </summary>

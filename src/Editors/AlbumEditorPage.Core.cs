@@ -118,7 +118,7 @@ namespace Editors
             BuildHeader();
             foreach (ClipControl clip in EigdBsMJIR)
             {
-                clip.MSXzqsRIi(this);
+                clip.Attach(this);
             }
             // Every edit of the album marks the page changed.
             autoModeButton.MouseLeftButtonUp += OnAlbumEdited;
@@ -316,7 +316,7 @@ namespace Editors
         private void aix(UIElement element)
         {
             if (element != null) dropZone.Tag = element;
-            object ob = dropZone.Tag == null ? null : LayoutHelper.td8PpMxQI((UIElement)dropZone.Tag);
+            object ob = dropZone.Tag == null ? null : LayoutHelper.GetTag((UIElement)dropZone.Tag);
             aim.Visibility = ob != null && ob.GetType() == typeof(PhotoAlbum) ? Visibility.Visible : Visibility.Hidden;
             if (ob != null && ob.GetType() == typeof(PhotoAlbum))
             {
@@ -398,7 +398,7 @@ namespace Editors
         private void OnElementClick(object sender, MouseButtonEventArgs e)
         {
             UIElement ov = (UIElement)dropZone.Tag;
-            object shape = LayoutHelper.td8PpMxQI(ov);
+            object shape = LayoutHelper.GetTag(ov);
             if (shape == null || shape.GetType() != typeof(PhotoAlbum)) return;
             ChannelItem channel = jbl3vxRPqB((PhotoAlbum)shape);
             int index = channel.Elements.IndexOf((UIElement)sender);

@@ -95,7 +95,7 @@ namespace Editors
         private void OnLayoutModeClick(object sender, MouseButtonEventArgs e)
         {
             UIElement element = (UIElement)dropZone.Tag;
-            object ob = LayoutHelper.td8PpMxQI(element);
+            object ob = LayoutHelper.GetTag(element);
             if (ob == null || ob.GetType() != typeof(PhotoAlbum))
                 return;
             PhotoAlbum s = (PhotoAlbum)ob;
@@ -148,7 +148,7 @@ namespace Editors
             if (dropZone.Tag == null)
                 return;
             UIElement element = (UIElement)dropZone.Tag;
-            object ob = LayoutHelper.td8PpMxQI(element);
+            object ob = LayoutHelper.GetTag(element);
             // Locking applies only to elements that can hold drops. Single items of these types
             // are left untouched.
             if (ob == null ||
@@ -171,7 +171,7 @@ namespace Editors
         private void MoveItemLeft(object sender, MouseButtonEventArgs e)
         {
             UIElement element = (UIElement)dropZone.Tag;
-            object ob = LayoutHelper.td8PpMxQI(element);
+            object ob = LayoutHelper.GetTag(element);
             if (ob == null || ob.GetType() != typeof(PhotoAlbum))
                 return;
             PhotoAlbum album = (PhotoAlbum)ob;
@@ -184,13 +184,13 @@ namespace Editors
             if (isHovering)
             {
                 RefreshLayout(-1);
-                object current = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
+                object current = LayoutHelper.GetTag(channel.Elements[channel.Index]);
                 if (current != null)
                     mpV2I4G8K(current);
                 return;
             }
 
-            object item = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
+            object item = LayoutHelper.GetTag(channel.Elements[channel.Index]);
             if (item == null)
                 return;
             int index = album.Items.IndexOf(item);
@@ -226,7 +226,7 @@ namespace Editors
         private void MoveItemRight(object sender, MouseButtonEventArgs e)
         {
             UIElement element = (UIElement)dropZone.Tag;
-            object ob = LayoutHelper.td8PpMxQI(element);
+            object ob = LayoutHelper.GetTag(element);
             if (ob == null || ob.GetType() != typeof(PhotoAlbum))
                 return;
             PhotoAlbum album = (PhotoAlbum)ob;
@@ -237,13 +237,13 @@ namespace Editors
             if (isHovering)
             {
                 RefreshLayout(1);
-                object current = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
+                object current = LayoutHelper.GetTag(channel.Elements[channel.Index]);
                 if (current != null)
                     mpV2I4G8K(current);
                 return;
             }
 
-            object item = LayoutHelper.td8PpMxQI(channel.Elements[channel.Index]);
+            object item = LayoutHelper.GetTag(channel.Elements[channel.Index]);
             if (item == null)
                 return;
             int index = album.Items.IndexOf(item);
@@ -288,7 +288,7 @@ namespace Editors
             List<object> list = GetDroppedItems(e, new Point(0, 0));
             UIElement element = (UIElement)dropZone.Tag;
             PhotoAlbum stp = null;
-            object ob = LayoutHelper.td8PpMxQI(element);
+            object ob = LayoutHelper.GetTag(element);
             if (ob == null)
                 return;
             else if (ob.GetType() == typeof(PhotoAlbum))
@@ -301,7 +301,7 @@ namespace Editors
                 stp = new PhotoAlbum();
                 stp.USMS8FpDk = true;
                 stp.Surface.RenderTransformOrigin = new Point(0.5, 0.5);
-                stp.Surface.RenderTransform = LayoutHelper.dwk3o3QKAM();
+                stp.Surface.RenderTransform = LayoutHelper.CreateTransformGroup();
                 stp.Surface.Tag = stp;
                 stp.Items.Add(ob);
                 ChannelItem r = new ChannelItem(ob, stp);
@@ -439,7 +439,7 @@ namespace Editors
                     m_.Bitmap = m.Bitmap.Clone();
                     SaveImage(m_.Bitmap, m_.OriginalFile);
                     m_.Folder = App.Tree.ItemKind.SecondaryLabel;
-                    m_.e4oyuOx21();
+                    m_.CreateVisual();
 
                     m.ZsAlTekca(m_);
 
@@ -466,7 +466,7 @@ namespace Editors
                 if (ov.GetType() == typeof(FourthGroupEntry))
                 {
                     FourthGroupEntry v = (FourthGroupEntry)ov;
-                    FourthGroupEntry v_ = v.aqd();
+                    FourthGroupEntry v_ = v.Clone();
                     v_.Name = v.Name;
                     v.mpDliSgGZ(v_);
 
@@ -488,7 +488,7 @@ namespace Editors
                 if (ov.GetType() == typeof(FifthGroupEntry))
                 {
                     FifthGroupEntry t = (FifthGroupEntry)ov;
-                    FifthGroupEntry t_ = t.cp7LGSZGH();
+                    FifthGroupEntry t_ = t.Clone();
                     ((ElementItem)t_).Name = ((ElementItem)t).Name;
                     t.IdKgSePnE(t_);
 
@@ -563,7 +563,7 @@ namespace Editors
         void RefreshLayout(int number)
         {
             UIElement ov = (UIElement)dropZone.Tag;
-            object shape = LayoutHelper.td8PpMxQI(ov);
+            object shape = LayoutHelper.GetTag(ov);
             if (shape == null || shape.GetType() != typeof(PhotoAlbum))
                 return;
             PhotoAlbum p = (PhotoAlbum)shape;
@@ -578,7 +578,7 @@ namespace Editors
             // The step is applied before the range is known. The clamping further down pulls the
             // index back into 0 .. list.Count - 1 once the list has been rebuilt.
             g.Index += number;
-            g.ahz();
+            g.CreateElements();
             List<UIElement> list = g.Elements;
 
             IwB3AfYXAv(list);

@@ -125,11 +125,6 @@ namespace GroupPanels
             SetColors(header, selectedHeader, text);
         }
 
-        public void avj(Brush header, Brush selectedHeader, Brush text)
-        {
-            SetColors(header, selectedHeader, text);
-        }
-
         /// <summary>
         /// Adds a page; the first page added is selected.
         /// </summary>

@@ -561,7 +561,7 @@ namespace PackageReader
 		private EffectHostBase ReadEffectHost(XmlNode node)
 		{
 			EffectHostBase result = new EffectHostBase();
-			result.Parent = EffectHostBase.qCsHucEX9(node.Name);
+			result.Parent = EffectHostBase.CreateByName(node.Name);
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
 				if (attribute.Name == AttributeNames.Bounds)
@@ -577,7 +577,7 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.LoopCount)
 				{
-					result.LoopCount = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+					result.LoopCount = LayoutHelper.ParseInt(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.Source)
@@ -881,17 +881,17 @@ namespace PackageReader
 
 					if (attribute.Name == AttributeNames.sr9lA6ccZk)
 					{
-						result.Background = LayoutHelper.jSH33NZFmU(attribute.Value);
+						result.Background = LayoutHelper.ParseBrush(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.YSb3ApehFP)
 					{
-						result.Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
+						result.Opacity = LayoutHelper.ParseNumber(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 					{
-						result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
+						result.TransitionDuration = LayoutHelper.ParseNumber(attribute.Value);
 					}
 
 					if (attribute.Name == AttributeNames.ib8py53Ksm)
@@ -996,12 +996,12 @@ namespace PackageReader
 				}
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
-					result.Background = LayoutHelper.jSH33NZFmU(attribute.Value);
+					result.Background = LayoutHelper.ParseBrush(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					((OverlayItem)result).Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					((OverlayItem)result).Opacity = LayoutHelper.ParseNumber(attribute.Value);
 				}
 
 
@@ -1014,7 +1014,7 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.ParseNumber(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
@@ -1115,7 +1115,7 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.WFHlgy5YSc)
 				{
-					result.baa = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+					result.baa = LayoutHelper.ParseInt(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.aej)
 				{
@@ -1124,16 +1124,16 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
-					((ElementItem)result).Background = LayoutHelper.jSH33NZFmU(attribute.Value);
+					((ElementItem)result).Background = LayoutHelper.ParseBrush(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					((ElementItem)result).Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					((ElementItem)result).Opacity = LayoutHelper.ParseNumber(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.ParseNumber(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
@@ -1177,7 +1177,7 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.k3L391GBn3)
 				{
-					result.Order = LayoutHelper.EiP3Wcwt7m(attribute.Value);
+					result.Order = LayoutHelper.ParseInt(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.s9X3JnWAur)
@@ -1260,22 +1260,22 @@ namespace PackageReader
 				}
 				if (attribute.Name == AttributeNames.sr9lA6ccZk)
 				{
-					result.tbdFiqJgj = LayoutHelper.jSH33NZFmU(attribute.Value);
+					result.tbdFiqJgj = LayoutHelper.ParseBrush(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.Bi9MVP5ZRd)
 				{
-					result.thw9ZhYP2 = LayoutHelper.vGk3dJ31pS(attribute.Value);
+					result.thw9ZhYP2 = LayoutHelper.ParseFlag(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.YSb3ApehFP)
 				{
-					result.Opacity = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.Opacity = LayoutHelper.ParseNumber(attribute.Value);
 				}
 
 				if (attribute.Name == AttributeNames.sNC3WySmYA + AttributeNames.Tt73X3knmt)
 				{
-					result.TransitionDuration = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.TransitionDuration = LayoutHelper.ParseNumber(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.ib8py53Ksm)
 				{
@@ -1284,11 +1284,11 @@ namespace PackageReader
 
 				if (attribute.Name == AttributeNames.L2SVdcvSHe + AttributeNames.PfgV3QX4vt)
 				{
-					result.CornerRadius = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.CornerRadius = LayoutHelper.ParseNumber(attribute.Value);
 				}
 				if (attribute.Name == AttributeNames.KnhdLfhPkW)
 				{
-					result.Spacing = LayoutHelper.K7R3n1kPOL(attribute.Value);
+					result.Spacing = LayoutHelper.ParseNumber(attribute.Value);
 				}
 
 				// A layout-mode value matching none of the three names leaves Mode unchanged.

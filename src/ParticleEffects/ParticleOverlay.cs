@@ -50,7 +50,7 @@ namespace ParticleEffects
             updateTimer = updateTick;
             System.Windows.Threading.DispatcherTimer spawnTick = new System.Windows.Threading.DispatcherTimer();
             spawnTick.Interval = TimingConstants.TickInterval;
-            spawnTick.Tick += base.YQgWWS2OS;
+            spawnTick.Tick += base.OnTimerTick;
             spawnTimer = spawnTick;
             updateTick.Start();
             spawnTick.Start();
@@ -77,7 +77,7 @@ namespace ParticleEffects
             }
             // When CachedPaths is empty, one point at the centre of the region is used instead. It is in
             // canvas coordinates, so it is measured from the window's own corner.
-            spawnPoints = ogxoWQNKk();
+            spawnPoints = GetPathPoints();
             if (CachedPaths == null || CachedPaths.Count < 1)
             {
                 spawnPoints = new Point[] { new Point(Model.Bounds.Width / 2, Model.Bounds.Height / 2) };
@@ -101,7 +101,7 @@ namespace ParticleEffects
                 g7w3dtixu9 = canvas;
                 if (Model.KeyFlag6 || Model.KeyFlag7)
                 {
-                    base.aTkSITps4();
+                    base.BuildLayers();
                 }
             }
             HostWindow.Show();

@@ -103,7 +103,6 @@ namespace ScalableBlocks
         public void AddClip(UIElement element, Size size) { AddChild(element, size); }
         public void SetSlot(UIElement element, Size size) { AddChild(element, size); }
         public void SetContent(UIElement element, Size size) { AddChild(element, size); }
-        public void KSelO1CZa(UIElement element, Size size) { AddChild(element, size); }
         public void AddElement(UIElement element, Size size) { AddChild(element, size); }
 
         /// <summary>

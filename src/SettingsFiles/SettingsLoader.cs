@@ -71,9 +71,9 @@ namespace SettingsFiles
                     if (subAttr.Name == AttributeNames.egnM8nPGN2) { ItemKind.Footer = subAttr.Value; }
                     // These attribute names are formed by joining two name constants, so renaming
                     // either constant changes the key the file must use.
-                    if (subAttr.Name == AttributeNames.kBbCKXcQE + AttributeNames.zo) { ItemKind.MarginLeft = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.YtE314Zmhg + AttributeNames.zo) { ItemKind.MarginTop = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.Grip + AttributeNames.zo) { ItemKind.PaddingRight = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.kBbCKXcQE + AttributeNames.zo) { ItemKind.MarginLeft = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.YtE314Zmhg + AttributeNames.zo) { ItemKind.MarginTop = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.Grip + AttributeNames.zo) { ItemKind.PaddingRight = LayoutHelper.ParseNumber(subAttr.Value); }
                 }
             }
             if (paramNode.Name == AttributeNames.Zpq3sG1abI)
@@ -125,30 +125,30 @@ namespace SettingsFiles
             {
                 foreach (XmlAttribute subAttr in paramNode.Attributes)
                 {
-                    if (subAttr.Name == AttributeNames.ys) { ItemKind.ButtonSpacing = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.Onv9M3mCo) { ItemKind.SecondStart = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.ck0NNcAvp) { ItemKind.Duration = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.HZBDqX8Dc) { ItemKind.FourthStart = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.Opacity = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.ys) { ItemKind.ButtonSpacing = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.Onv9M3mCo) { ItemKind.SecondStart = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.ck0NNcAvp) { ItemKind.Duration = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.HZBDqX8Dc) { ItemKind.FourthStart = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.Opacity = LayoutHelper.ParseNumber(subAttr.Value); }
                 }
             }
             if (paramNode.Name == AttributeNames.wZ2lMsXQhp)
             {
                 foreach (XmlAttribute subAttr in paramNode.Attributes)
                 {
-                    if (subAttr.Name == AttributeNames.ys) { ItemKind.FirstDuration = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.Onv9M3mCo) { ItemKind.MinZoom = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.ck0NNcAvp) { ItemKind.MaxZoom = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.HZBDqX8Dc) { ItemKind.AnimationSpeed = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.FadeDuration = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.ys) { ItemKind.FirstDuration = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.Onv9M3mCo) { ItemKind.MinZoom = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.ck0NNcAvp) { ItemKind.MaxZoom = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.HZBDqX8Dc) { ItemKind.AnimationSpeed = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.JtGReepmo) { ItemKind.FadeDuration = LayoutHelper.ParseNumber(subAttr.Value); }
                 }
             }
             if (paramNode.Name == AttributeNames.aew)
             {
                 foreach (XmlAttribute subAttr in paramNode.Attributes)
                 {
-                    if (subAttr.Name == AttributeNames.kBbCKXcQE) { ItemKind.ColumnCount = LayoutHelper.EiP3Wcwt7m(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.iepMqpZKdf) { ItemKind.RowCount = LayoutHelper.EiP3Wcwt7m(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.kBbCKXcQE) { ItemKind.ColumnCount = LayoutHelper.ParseInt(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.iepMqpZKdf) { ItemKind.RowCount = LayoutHelper.ParseInt(subAttr.Value); }
                 }
             }
             if (paramNode.Name == AttributeNames.yx)
@@ -156,30 +156,30 @@ namespace SettingsFiles
                 foreach (XmlAttribute subAttr in paramNode.Attributes)
                 {
                     if (subAttr.Name == AttributeNames.aax) { ItemKind.StatusText = (subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.wXDJyRPX4o) { ItemKind.PlaybackRate = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.wXDJyRPX4o) { ItemKind.PlaybackRate = LayoutHelper.ParseNumber(subAttr.Value); }
                 }
             }
             if (paramNode.Name == AttributeNames.GfK1W0OFaI)
             {
                 foreach (XmlAttribute subAttr in paramNode.Attributes)
                 {
-                    if (subAttr.Name == AttributeNames.qfK6v9lyQ + AttributeNames.dw7locp2wh) { ItemKind.PaddingBottom = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.crjd9Xj1m1 + AttributeNames.dw7locp2wh) { ItemKind.LineHeight = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.OGTVN1bFxS + AttributeNames.dw7locp2wh) { ItemKind.LetterSpacing = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.aad) { ItemKind.BorderThickness = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.qfK6v9lyQ + AttributeNames.dw7locp2wh) { ItemKind.PaddingBottom = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.crjd9Xj1m1 + AttributeNames.dw7locp2wh) { ItemKind.LineHeight = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.OGTVN1bFxS + AttributeNames.dw7locp2wh) { ItemKind.LetterSpacing = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.aad) { ItemKind.BorderThickness = LayoutHelper.ParseNumber(subAttr.Value); }
                     // Convert.ToBoolean accepts only "True" or "False", in any case. "1" or "yes"
                     // throws.
                     if (subAttr.Name == AttributeNames.KORp8vdQJD) { ItemKind.ShowTooltips = System.Convert.ToBoolean(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.KORp8vdQJD + AttributeNames.s4ZJndZMA0) { ItemKind.ElapsedSeconds = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.PfgV3QX4vt) { ItemKind.ThresholdDistance = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.L2SVdcvSHe) { ItemKind.DelayMilliseconds = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.wN0VYESjqI + AttributeNames.Ykr34pJyuW) { ItemKind.TimeoutSeconds = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
-                    if (subAttr.Name == AttributeNames.wN0VYESjqI + AttributeNames.ze) { ItemKind.RetryInterval = LayoutHelper.K7R3n1kPOL(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.KORp8vdQJD + AttributeNames.s4ZJndZMA0) { ItemKind.ElapsedSeconds = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.PfgV3QX4vt) { ItemKind.ThresholdDistance = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.L2SVdcvSHe) { ItemKind.DelayMilliseconds = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.wN0VYESjqI + AttributeNames.Ykr34pJyuW) { ItemKind.TimeoutSeconds = LayoutHelper.ParseNumber(subAttr.Value); }
+                    if (subAttr.Name == AttributeNames.wN0VYESjqI + AttributeNames.ze) { ItemKind.RetryInterval = LayoutHelper.ParseNumber(subAttr.Value); }
                     if (subAttr.Name == AttributeNames.rbnpnOm0Sw) { ItemKind.IsOverlayVisible = System.Convert.ToBoolean(subAttr.Value); }
                     if (subAttr.Name == AttributeNames.Onv9M3mCo + AttributeNames.Zpq3sG1abI) { ItemKind.ShadowColor = (System.Windows.Media.Color)(System.Windows.Media.ColorConverter.ConvertFromString(subAttr.Value)); }
                     // IsDragging is always set to the opposite of IsRunning, so the two never
                     // agree after this attribute is read.
-                    if (subAttr.Name == AttributeNames.DGJdOIlBvE) { ItemKind.IsRunning = LayoutHelper.vGk3dJ31pS(subAttr.Value); ItemKind.IsDragging = !ItemKind.IsRunning; }
+                    if (subAttr.Name == AttributeNames.DGJdOIlBvE) { ItemKind.IsRunning = LayoutHelper.ParseFlag(subAttr.Value); ItemKind.IsDragging = !ItemKind.IsRunning; }
                     // A value matching neither name leaves Timeline unchanged and does not throw.
                     if (subAttr.Name == AttributeNames.aae)
                     {
@@ -258,8 +258,8 @@ namespace SettingsFiles
                         // Missing attributes leave the entry's default values in place.
                         foreach (XmlAttribute subAttr in subNode.Attributes)
                         {
-                            if (subAttr.Name == AttributeNames.PfgV3QX4vt) { tickerjp.unU3xKsT4 = LayoutHelper.EiP3Wcwt7m(subAttr.Value); }
-                            if (subAttr.Name == AttributeNames.L2SVdcvSHe) { tickerjp.VgDJpN1NL = LayoutHelper.EiP3Wcwt7m(subAttr.Value); }
+                            if (subAttr.Name == AttributeNames.PfgV3QX4vt) { tickerjp.unU3xKsT4 = LayoutHelper.ParseInt(subAttr.Value); }
+                            if (subAttr.Name == AttributeNames.L2SVdcvSHe) { tickerjp.VgDJpN1NL = LayoutHelper.ParseInt(subAttr.Value); }
                             // Rect.Parse takes "x,y,width,height", e.g. "0,1040,1920,40" for a
                             // 40-high strip at the bottom of a 1080-high area.
                             if (subAttr.Name == AttributeNames.aej) { tickerjp.R28d98nsP = Rect.Parse(subAttr.Value); }

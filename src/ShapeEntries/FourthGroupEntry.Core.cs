@@ -76,11 +76,6 @@ namespace ShapeEntries
             return Clone();
         }
 
-        public FourthGroupEntry aqd()
-        {
-            return Clone();
-        }
-
         /// <summary>
         /// Gives the copy this entry's placement and a visual of its own.
         /// </summary>

@@ -75,11 +75,6 @@ namespace TextEntries
             return RenderImage();
         }
 
-        public Image wOZ5vobi8()
-        {
-            return RenderImage();
-        }
-
         /// <summary>
         /// A copy with its own lists and no visual; runs are shared.
         /// </summary>
@@ -93,11 +88,6 @@ namespace TextEntries
         }
 
         public FifthGroupEntry CreateCopy()
-        {
-            return Clone();
-        }
-
-        public FifthGroupEntry cp7LGSZGH()
         {
             return Clone();
         }

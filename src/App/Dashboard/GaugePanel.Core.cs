@@ -200,7 +200,7 @@ namespace App.Dashboard
             if (currentGroup == null) return;
             foreach (ClipControl clip in currentGroup)
             {
-                clip.MSXzqsRIi(item);
+                clip.Attach(item);
             }
         }
 

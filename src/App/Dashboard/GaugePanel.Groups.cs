@@ -30,7 +30,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }
@@ -41,7 +41,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }
@@ -63,7 +63,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace App.Dashboard
             {
                 if (clip.eJt3UIxuZE.bdf == property)
                 {
-                    clip.MSXzqsRIi(value);
+                    clip.Attach(value);
                 }
             }
         }

@@ -60,7 +60,7 @@ namespace App.Dashboard
             bd8.Width = 22;
             bd8.Height = 22;
             bd8.Child = img;
-            LayoutHelper.VxDBmnZXU(icc9, bd8, new Point(2, 0));
+            LayoutHelper.PlaceAt(icc9, bd8, new Point(2, 0));
             // 0.1.3 제목 표시
             if (ItemKind.IsLooping)
             {
@@ -102,7 +102,7 @@ namespace App.Dashboard
             // KSelO1CZa; keep all three equal when changing it.
             this.firstColumn = new GroupPanel(new Size(tb3.ContentWidth, 180));
             RenderIconRow(this.firstColumn, new Size(tb3.ContentWidth, 180));
-            tb3.KSelO1CZa(this.firstColumn, new Size(tb3.ContentWidth, 180));
+            tb3.AddChild(this.firstColumn, new Size(tb3.ContentWidth, 180));
             // 0.1.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount,
                 PropertyPaths.LookupKeyField(AttributeNames.yr), LastSize.Width, AccentBrush.Color, fillBrush.Color);
@@ -140,7 +140,7 @@ namespace App.Dashboard
             bd8.Width = 22;
             bd8.Height = 22;
             bd8.Child = img;
-            LayoutHelper.VxDBmnZXU(cv, bd8, new Point(2, 0));
+            LayoutHelper.PlaceAt(cv, bd8, new Point(2, 0));
 
             // 0.2.3 제목
             if (ItemKind.IsLooping)
@@ -173,7 +173,7 @@ namespace App.Dashboard
             // The row width × 120 size is repeated in the constructor, BuildTopLayout and
             // KSelO1CZa; keep them equal.
             BuildTopLayout(this.MeasureSeven, new Size(tb3.ContentWidth, 120));
-            tb3.KSelO1CZa(this.MeasureSeven, new Size(tb3.ContentWidth, 120));
+            tb3.AddChild(this.MeasureSeven, new Size(tb3.ContentWidth, 120));
             // 0.2.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount, PropertyPaths.LookupKeyField(AttributeNames.yr), this.LastSize.Width, this.AccentBrush.Color, this.fillBrush.Color);
             tb7.Name = AttributeNames.yr;
@@ -208,7 +208,7 @@ namespace App.Dashboard
             bd8.Width = 22;
             bd8.Height = 22;
             bd8.Child = img;
-            LayoutHelper.VxDBmnZXU(cv, bd8, new Point(2, 0));
+            LayoutHelper.PlaceAt(cv, bd8, new Point(2, 0));
 
             // 0.3.3 제목
             if (ItemKind.IsLooping)
@@ -237,7 +237,7 @@ namespace App.Dashboard
             // The row width × 120 size is repeated in the constructor, BuildBottomLayout and
             // KSelO1CZa; keep them equal.
             BuildBottomLayout(this.MeasureSix, new Size(tb3.ContentWidth, 120));
-            tb3.KSelO1CZa(this.MeasureSix, new Size(tb3.ContentWidth, 120));
+            tb3.AddChild(this.MeasureSix, new Size(tb3.ContentWidth, 120));
             // 0.3.9 조회수
             ScalableItem tb7 = new ScalableItem( ItemKind.BlockKind.ViewCount, PropertyPaths.LookupKeyField(AttributeNames.yr), this.LastSize.Width, this.AccentBrush.Color, this.fillBrush.Color);
             tb7.Name = AttributeNames.yr;

@@ -81,7 +81,7 @@ namespace App.ItemVisuals
                 if (SxDwVQEWP.GetType() == typeof(TextEntries.FifthGroupEntry))
                 {
                     TextEntries.FifthGroupEntry fifthEntry = (TextEntries.FifthGroupEntry)SxDwVQEWP;
-                    System.Windows.Controls.Image image = fifthEntry.wOZ5vobi8();
+                    System.Windows.Controls.Image image = fifthEntry.RenderImage();
                     image.Tag = fifthEntry;
                     Visual = image;
                 }

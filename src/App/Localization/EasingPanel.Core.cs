@@ -324,7 +324,7 @@ namespace App.Localization
             foreach (ItemKind.ClipDirection setting in effect.Strategies)
             {
                 ClipControl clip = new ClipControl(new ClipBinding(ItemKind.ClipKind.Number, setting, PropertyPaths.LookupKeyField(setting.ToString()), editorSize));
-                clip.MSXzqsRIi(effect);
+                clip.Attach(effect);
                 clips.Add(clip);
             }
             ClipControl.ArrangeCellRowsFlat(l1H3EBankL, clips, editorSize);

@@ -342,28 +342,28 @@ namespace App.Localization
             if (lbl.Tag.GetType() == typeof(EasingDoubleKeyFrame))
             {
                 if (content == App.Strings.AttributeNames.gXN1oKaLVf || content == App.Strings.AttributeNames.KhS1OjROPG)
-                    SelectedItem.Address.BgRJ7MpfF(-10000, 10000, 1, false);
+                    SelectedItem.Address.SetBounds(-10000, 10000, 1, false);
                 else if (content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.G5t383s6H1))
-                    SelectedItem.Address.BgRJ7MpfF(-36000, 36000, 1, false);
+                    SelectedItem.Address.SetBounds(-36000, 36000, 1, false);
                 else if (content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.qUv3PET0g0) ||
                          content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.sdn3HAARS8))
-                    SelectedItem.Address.BgRJ7MpfF(-5000, 5000, 1, false);
+                    SelectedItem.Address.SetBounds(-5000, 5000, 1, false);
                 else if (content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.dw1329ZgxI) ||
                          content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.zd))
-                    SelectedItem.Address.BgRJ7MpfF(0, 1, 0.05, false);
+                    SelectedItem.Address.SetBounds(0, 1, 0.05, false);
                 else if (content == SettingsLookup.PropertyPaths.LookupKeyField(App.Strings.AttributeNames.yt))
-                    SelectedItem.Address.BgRJ7MpfF(0, 1, 0.05, false);
+                    SelectedItem.Address.SetBounds(0, 1, 0.05, false);
                 else
-                    SelectedItem.Address.BgRJ7MpfF(-10, 10, 0.05, false);
+                    SelectedItem.Address.SetBounds(-10, 10, 0.05, false);
 
-                SelectedItem.MSXzqsRIi(this);
+                SelectedItem.Attach(this);
                 var lista = new List<BoardLayout.ClipControl> { SelectedItem };
                 BoardLayout.ClipControl.ArrangeCellRowsFlat(l1H3EBankL, lista, editorSize);
             }
             // Color keyframes use HoveredItem. Other keyframe types leave the editor area empty.
             if (lbl.Tag.GetType() == typeof(EasingColorKeyFrame))
             {
-                HoveredItem.MSXzqsRIi(this);
+                HoveredItem.Attach(this);
                 var lista = new List<BoardLayout.ClipControl> { HoveredItem };
                 BoardLayout.ClipControl.ArrangeCellRowsFlat(l1H3EBankL, lista, editorSize);
             }

@@ -30,7 +30,7 @@ namespace App.Tree
             canvas2.Height = 22;
             canvas2.Background = e;
             canvas2.Opacity = 0.5;
-            AnimationTimelines.LayoutHelper.VxDBmnZXU(canvas, canvas2, new System.Windows.Point(0, 0));
+            AnimationTimelines.LayoutHelper.PlaceAt(canvas, canvas2, new System.Windows.Point(0, 0));
             border.Child = canvas;
             border.CornerRadius = new System.Windows.CornerRadius(2, 2, 2, 2);
             border.BorderThickness = new System.Windows.Thickness(1, 2, 1, 1);

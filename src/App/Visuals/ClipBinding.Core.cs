@@ -62,14 +62,6 @@ namespace App.Visuals
         }
 
         /// <summary>
-        /// SetRange under its obfuscated name.
-        /// </summary>
-        public void BgRJ7MpfF(double minimum, double maximum, double step, bool isSelected)
-        {
-            SetBounds(minimum, maximum, step, isSelected);
-        }
-
-        /// <summary>
         /// Property under its obfuscated name.
         /// </summary>
         public System.Windows.DependencyProperty bdf

@@ -14,11 +14,6 @@ namespace Rendering.Layout
 
 
 
-        public void ahz()
-        {
-            this.CreateElements();
-        }
-
         /// <summary>
         ///     The grid the place holder's elements are laid out in.
         /// </summary>
