@@ -20,7 +20,7 @@ namespace TextEntries
         public List<ElementSnapshot> ptPaaFauQ { get { return VisibilityEntries; } set { VisibilityEntries = value; } }
         public UIElement View { get { return Visual; } set { Visual = value; } }
 
-        public new FrameworkElement rKUMUoEnD()
+        public FrameworkElement rKUMUoEnD()
         {
             return Visual as FrameworkElement;
         }
