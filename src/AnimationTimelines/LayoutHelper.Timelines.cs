@@ -130,6 +130,8 @@ namespace AnimationTimelines
                     Brush brush = null;
                     if (sourceElement.GetType() == typeof(FourthGroupEntry))
                         brush = ((FourthGroupEntry)targetElement).GetBrush(false);
+                    else if (sourceElement.GetType() == typeof(FifthGroupEntry))
+                        brush = ((FifthGroupEntry)targetElement).GetBrush(false);
                     if (brush != null)
                     {
                         if (ChartItem.GetRegisteredName(brush) == null) ChartItem.bft.Add(new ChartItem(brush));
