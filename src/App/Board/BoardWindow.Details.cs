@@ -292,8 +292,8 @@ namespace App.Board
                     {
                         binding = new Items.ClipBinding(App.Tree.ItemKind.ClipKind.Number, App.Tree.ItemKind.ClipDirection.Horizontal, AttributeNames.Horizontal, new Size(50, 20));
                         binding.SetRange(0, 100000, 1, false); horizontalControl = CreateControl(binding); items.Add(horizontalControl);
-                        App.Tree.ItemKind.PlaceAt(toolbar, horizontalControl.GetView(), new Point(220, -1));
                     }
+                    App.Tree.ItemKind.PlaceAt(toolbar, horizontalControl.GetView(), new Point(220, -1));
                     BoardLayout.ClipControl verticalControl = FindControl(App.Tree.ItemKind.ClipDirection.Vertical);
                     if (verticalControl == null)
                     {
