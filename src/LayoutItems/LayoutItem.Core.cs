@@ -28,6 +28,16 @@ namespace LayoutItems
         }
 
         /// <summary>
+        /// The copy a duplicate command adds, with an element list of its own.
+        /// </summary>
+        public new LayoutItem Clone()
+        {
+            LayoutItem copy = (LayoutItem)base.Clone();
+            copy.Elements = new List<ElementNodes.ItemBase>(Elements);
+            return copy;
+        }
+
+        /// <summary>
         /// Opens the file in the player, building the player first when needed.
         /// </summary>
         public void Open()

@@ -65,6 +65,20 @@ namespace Playback
         }
 
         /// <summary>
+        /// The copy a duplicate command adds: the same file, bounds, schedule and animations, with
+        /// lists of its own and no player or visual yet.
+        /// </summary>
+        public PlayerItem Clone()
+        {
+            PlayerItem copy = (PlayerItem)MemberwiseClone();
+            copy.Player = null;
+            copy.Target = null;
+            copy.Items = new List<string>(Items);
+            copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
+            return copy;
+        }
+
+        /// <summary>
         /// Stops the player and rewinds it and the clock to the start.
         /// </summary>
         public void Reset()

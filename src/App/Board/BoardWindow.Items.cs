@@ -387,9 +387,9 @@ namespace App.Board
             }
             else if (source.GetType() == typeof(LayoutItem))
             {
-                // LayoutItem and AudioItem are not cloned: the same instance is reset or
+                // LayoutItem and AudioItem are copied without a player: the copy is reset or
                 // refreshed, registered and returned.
-                LayoutItem uiElement = (LayoutItem)source;
+                LayoutItem uiElement = ((LayoutItem)source).Clone();
                 uiElement.Reset();
 
                 LayoutHelper.Register(uiElement);
@@ -397,7 +397,7 @@ namespace App.Board
             }
             else if (source.GetType() == typeof(AudioItem))
             {
-                AudioItem uiElement = (AudioItem)source;
+                AudioItem uiElement = (AudioItem)((AudioItem)source).Clone();
                 uiElement.Refresh();
 
                 LayoutHelper.Register(uiElement);
