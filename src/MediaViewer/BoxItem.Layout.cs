@@ -580,7 +580,7 @@ namespace MediaViewer
                 {
                     this.Items = loadedItems;
                 }
-                viewerWindow.LoadItems(Source.Poller, this.Items, pageBounds);
+                viewerWindow.LoadItems(Source != null ? Source.Poller : null, this.Items, pageBounds);
             }
             else
             {
@@ -595,7 +595,7 @@ namespace MediaViewer
                 item.Elements.Add(element);
                 item.IsModified = true;
                 item.IsActive = true;
-                viewerWindow.LoadItems(Source.Poller, Items, pageBounds);
+                viewerWindow.LoadItems(Source != null ? Source.Poller : null, Items, pageBounds);
             }
         }
         #endregion
