@@ -542,11 +542,11 @@ namespace Routing
                     var color = new Rendering.PenStyles.PenDescriptor(transit.PenValue, transit.BrushValue);
                     Anchors.Add(color);
                 }
-                // Extras is created only by the list constructor and is null after the other two.
-                // Every item must be a ChartLayout, or the cast throws InvalidCastException.
+                // An extras setting replaces the extras with its items. Every item must be a
+                // ChartLayout, or the cast throws InvalidCastException.
                 if (transit.Name == App.Strings.AttributeNames.ExtrasKey)
                 {
-                    Tags = new List<string>();
+                    Extras = new List<Charting.ChartLayout>();
                     foreach (var item in transit.Items)
                     {
                         var rectangle = (Charting.ChartLayout)item;
