@@ -66,7 +66,7 @@ namespace Playback
 
         /// <summary>
         /// The copy a duplicate command adds: the same file, bounds, schedule and animations, with
-        /// lists of its own and no player or visual yet.
+        /// item and bookmark lists of its own and no player or visual yet.
         /// </summary>
         public PlayerItem Clone()
         {
