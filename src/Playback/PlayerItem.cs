@@ -66,15 +66,18 @@ namespace Playback
 
         /// <summary>
         /// The copy a duplicate command adds: the same file, bounds, schedule and animations, with
-        /// item and bookmark lists of its own and no player or visual yet.
+        /// a clock and item and bookmark lists of its own and no player or visual yet, as
+        /// CardItem.CopyCard copies a card.
         /// </summary>
         public PlayerItem Clone()
         {
             PlayerItem copy = (PlayerItem)MemberwiseClone();
             copy.Player = null;
             copy.Target = null;
+            copy.Clock = Clock == null ? null : Clock.Clone();
             copy.Items = new List<string>(Items);
             copy.Bookmarks = new List<ScheduleBookmarks.Bookmark>(Bookmarks);
+            copy.VisibilityEntries = null;
             return copy;
         }
 
